@@ -1,0 +1,11 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Fixed values of the game's layout.
+	/// </summary>
+	public partial class SCDefaults
+	{
+		// The terrain tile where the video-ad TV stands.
+		public static readonly Neuron.CPoint SC_VIDEO_AD_OBJECT_POSITION = new Neuron.CPoint(12.0f, 4.0f);
+	}
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using Prime31;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Reports the game's analytics: Localytics custom dimensions that describe the player, and named
+	/// events with their attributes (Apsalar for the ad impressions it tracks).
+	/// </summary>
+	public partial class SCEventManager
+	{
+		private const int kLevelDimension = 0;
+		private const int kIAPDimension = 1;
+		private const int kIAPPackDimension = 2;
+		private const int kPlatformDimension = 3;
+		private const string kIAPPackDimensionKey = "iap_pack_dimension";
+
+		private static readonly SCEventManager instance = new SCEventManager();
+
+		public static SCEventManager Instance
+		{
+			get { return instance; }
+		}
+
+		#region Custom dimensions
+		public void CheckAndSetInitialLevelCustomDimension()
+		{
+			if(SCUserDetailsManager.Instance != null)
+			{
+				SetCustomDimension(kLevelDimension, Convert.ToInt32(SCUserDetailsManager.Instance.GetCurrentLevelNumber()).ToString());
+			}
+		}
+
+		public void CheckAndSetInitialIAPCustomDimension()
+		{
+			if(SCUserDetailsManager.Instance != null)
+			{
+				SetCustomDimension(kIAPDimension, SCUserDetailsManager.Instance.HasMadeInApp() ? "Payer" : "Non_Payer");
+			}
+		}
+
+		/// <summary>
+		/// The kind of pack last bought, kept across launches; "None" before any purchase.
+		/// </summary>
+		public void CheckAndSetInitialIAPPackCustomDimension()
+		{
+			SetCustomDimension(kIAPPackDimension, PlayerPrefs.GetString(kIAPPackDimensionKey, "None"));
+		}
+
+		public void CheckAndSetPlatformCustomDimension()
+		{
+			SetCustomDimension(kPlatformDimension, Application.platform.ToString());
+		}
+
+		public void SetIAPPackCustomDimension(string inPackType)
+		{
+			PlayerPrefs.SetString(kIAPPackDimensionKey, inPackType);
+			SetCustomDimension(kIAPPackDimension, inPackType);
+		}
+
+		private void SetCustomDimension(int inDimension, string inValue)
+		{
+			if(Localytics.getCustomDimension(inDimension) != inValue)
+			{
+				Localytics.setCustomDimension(inDimension, inValue);
+			}
+		}
+		#endregion
+
+		#region Purchases
+		public void SendFirstPurchaseEvent()
+		{
+			TagEvent("First_Purchase", "Level", PlayerLevel());
+		}
+
+		public void SendIndividualInAppEvents(int inLocationType, int inPackLevel, int inBalance, int inBonus)
+		{
+			TagEvent("InApp_Individual", "Location", inLocationType, "Pack_Level", inPackLevel, "Balance", inBalance, "Bonus", inBonus, "Level", PlayerLevel());
+		}
+
+		public void SendInAppEvents(string inPackName, string inBoxName, int inCurrencyType, uint inAmount, double inCost, double inLocalCost, string inCurrencyCode, bool inIsSuccessful, string inProductId, int inBuyingLocation, bool inIsFirstPurchase)
+		{
+			TagEvent("InApp_Purchase", "Pack", inPackName, "Box", inBoxName, "Currency_Type", inCurrencyType, "Amount", inAmount, "Cost", inCost, "Local_Cost", inLocalCost,
+				"Currency", inCurrencyCode, "Success", inIsSuccessful, "Product", inProductId, "Location", inBuyingLocation, "First_Purchase", inIsFirstPurchase, "Level", PlayerLevel());
+		}
+
+		public void SendInAppStorePackPurchasedEvent(int inProductType, string inPackName, double inCost, bool inIsSuccessful)
+		{
+			TagEvent("InApp_Store_Pack", "Product_Type", inProductType, "Pack", inPackName, "Cost", inCost, "Success", inIsSuccessful);
+		}
+
+		public void SendOfferPackPurchasedEvent(string inOfferName)
+		{
+			TagEvent("Offer_Pack_Purchased", "Offer", inOfferName, "Level", PlayerLevel());
+		}
+
+		public void SendStarterPackPurchaseEvents(string inPackId, double inTimeTaken, bool inIsSuccessful)
+		{
+			TagEvent("Starter_Pack_Purchase", "Pack", inPackId, "Seconds_To_Buy", Math.Round(inTimeTaken), "Success", inIsSuccessful);
+		}
+
+		public void SendCashSourcesByLevel(int inSource, int inAmount)
+		{
+			TagEvent("Cash_Sources", "Source", inSource, "Amount", inAmount, "Level", PlayerLevel());
+		}
+
+		public void SendCoinSourcesByLevelEvent(int inSource, int inAmount)
+		{
+			TagEvent("Coin_Sources", "Source", inSource, "Amount", inAmount, "Level", PlayerLevel());
+		}
+		#endregion
+
+		#region Ads
+		public void SendAdInteractionsEvent(int inAdConfigType, int inAdNetworkType)
+		{
+			TagEvent("Ad_Interactions", "Ad_Type", (SCAdConfigType)inAdConfigType, "Network", (SCAdNetworkType)inAdNetworkType);
+		}
+
+		public void SendAdMobInterstitialImpression_ApsalarEvent(string inAdName)
+		{
+			Apsalar.Event("AdMob_Interstitial_Impression", "Name", inAdName);
+		}
+
+		public void SendAdMobBannerImpression_ApsalarEvent(string inAdName)
+		{
+			Apsalar.Event("AdMob_Banner_Impression", "Name", inAdName);
+		}
+
+		public void SendAdMobVideoConversionEvent()
+		{
+			TagEvent("Video_Ad_Conversion", "Network", "AdMob");
+		}
+
+		public void SendFBVideoConversionEvent()
+		{
+			TagEvent("Video_Ad_Conversion", "Network", "Facebook");
+		}
+
+		public void SendSuperSonicVideoAdTVClickEvent()
+		{
+			TagEvent("Video_Ad_TV_Click", "Network", "SuperSonic");
+		}
+
+		public void SendAdMobVideoAdTVClickEvent()
+		{
+			TagEvent("Video_Ad_TV_Click", "Network", "AdMob");
+		}
+
+		public void SendSuperSonicVideoAdViewsEvent()
+		{
+			TagEvent("Video_Ad_Views", "Network", "SuperSonic", "Level", PlayerLevel());
+		}
+
+		public void SendAdMobVideoAdViewsEvent()
+		{
+			TagEvent("Video_Ad_Views", "Network", "AdMob", "Level", PlayerLevel());
+		}
+		#endregion
+
+		private int PlayerLevel()
+		{
+			return (SCUserDetailsManager.Instance != null) ? Convert.ToInt32(SCUserDetailsManager.Instance.GetCurrentLevelNumber()) : 0;
+		}
+
+		/// <summary>
+		/// Tags a Localytics event; inAttributes alternate attribute names and values.
+		/// </summary>
+		private void TagEvent(string inEventName, params object[] inAttributes)
+		{
+			Dictionary<string, string> aAttributes = new Dictionary<string, string>();
+			for(int i = 0; i + 1 < inAttributes.Length; i += 2)
+			{
+				aAttributes[inAttributes[i].ToString()] = Convert.ToString(inAttributes[i + 1], CultureInfo.InvariantCulture);
+			}
+			Localytics.tagEvent(inEventName, aAttributes);
+		}
+	}
+}

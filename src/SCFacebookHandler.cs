@@ -1,0 +1,29 @@
+namespace StarChef
+{
+	/// <summary>
+	/// The game's Facebook features: rewards handed out through Facebook app links.
+	/// </summary>
+	public partial class SCFacebookHandler
+	{
+		private static readonly SCFacebookHandler instance = new SCFacebookHandler();
+
+		public static SCFacebookHandler Instance
+		{
+			get { return instance; }
+		}
+
+		/// <summary>
+		/// inReward is the cash the link gives; it is credited and saved at once.
+		/// </summary>
+		public void ClaimFBReward(string inReward)
+		{
+			int aCash = 0;
+			if(int.TryParse(inReward, out aCash) && aCash > 0)
+			{
+				SCUserDetailsManager.Instance.AddToCashCount(aCash);
+				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+				DebugLog.Log("Facebook reward claimed: " + aCash + " cash");
+			}
+		}
+	}
+}

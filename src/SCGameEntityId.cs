@@ -1,0 +1,10 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Virtual-item ids the code places or looks up by itself.
+	/// </summary>
+	public enum SCGameEntityId : uint
+	{
+		eSCGameEntityIdVideoAdTV = 10180
+	}
+}

@@ -1,0 +1,60 @@
+namespace StarChef
+{
+	/// <summary>
+	/// A virtual item placed on the terrain: its object id, its entity, its tile and its state.
+	/// Counted references: whoever gets a new object holds one reference and gives it up with
+	/// Release; the object manager holds another while the object stays on the terrain.
+	/// </summary>
+	public partial class SCGameObject
+	{
+		private uint mObjectID;
+
+		private SCGameEntity mGameEntityRef;
+
+		private Neuron.CPoint mTilePosition;
+
+		private SCGameObjectStates mObjectState;
+
+		private bool mIsFlipped;
+
+		private int mRetainCount;
+
+		public SCGameObject(uint inObjectID, SCGameEntity inGameEntity, Neuron.CPoint inTilePosition, SCGameObjectStates inObjectState, bool inIsFlipped)
+		{
+			mObjectID = inObjectID;
+			mGameEntityRef = inGameEntity;
+			mTilePosition = inTilePosition;
+			mObjectState = inObjectState;
+			mIsFlipped = inIsFlipped;
+			mRetainCount = 1;
+		}
+
+		public uint GetObjectID()
+		{
+			return mObjectID;
+		}
+
+		public SCGameEntity GetGameEntityRef()
+		{
+			return mGameEntityRef;
+		}
+
+		public void Retain()
+		{
+			mRetainCount++;
+		}
+
+		/// <summary>
+		/// Gives up one reference; when none is left the object lets go of its entity.
+		/// </summary>
+		public void Release()
+		{
+			mRetainCount--;
+			if (mRetainCount == 0)
+			{
+				DebugLog.Log(string.Format("Game object {0} at {1} freed", mObjectID, mTilePosition));
+				mGameEntityRef = null;
+			}
+		}
+	}
+}

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Singleton keeping the game objects placed on the terrain, by entity id. It creates them on
+	/// a tile and terminates them.
+	/// </summary>
+	public partial class SCGameObjectManager
+	{
+		private Dictionary<uint, List<SCGameObject>> mGameObjectsByEntityId;
+
+		private uint mLastObjectID;
+
+		private static readonly SCGameObjectManager instance = new SCGameObjectManager();
+
+		private SCGameObjectManager()
+		{
+			mGameObjectsByEntityId = new Dictionary<uint, List<SCGameObject>>();
+			mLastObjectID = 0;
+		}
+
+		public static SCGameObjectManager Instance
+		{
+			get { return instance; }
+		}
+
+		/// <summary>
+		/// A new list of the placed objects of that entity, empty when there are none.
+		/// </summary>
+		public List<SCGameObject> GetGameObjectsOfEntityId(uint inEntityID)
+		{
+			List<SCGameObject> aGameObjects;
+			if (mGameObjectsByEntityId.TryGetValue(inEntityID, out aGameObjects))
+			{
+				return new List<SCGameObject>(aGameObjects);
+			}
+			return new List<SCGameObject>();
+		}
+
+		/// <summary>
+		/// Places a new object of the entity on the tile. An object id of 0 takes the next free id.
+		/// Returns null when the entity is unknown or not of the given type. The caller holds one
+		/// reference to the object and releases it.
+		/// </summary>
+		public SCGameObject GetNewTiledGameObject(Neuron.CPoint inTilePosition, SCGameEntityTypes inEntityType, uint inEntityID, uint inObjectID, SCGameObjectStates inObjectState, bool inIsFlipped)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityID);
+			if (aEntity == null || aEntity.GetEntityType() != inEntityType)
+			{
+				DebugLog.Log(string.Format("No entity {0} of type {1} to place", inEntityID, inEntityType));
+				return null;
+			}
+
+			uint aObjectID = inObjectID;
+			if (aObjectID == 0)
+			{
+				aObjectID = mLastObjectID + 1;
+			}
+			if (aObjectID > mLastObjectID)
+			{
+				mLastObjectID = aObjectID;
+			}
+
+			SCGameObject aGameObject = new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
+			aGameObject.Retain();
+			if (!mGameObjectsByEntityId.ContainsKey(inEntityID))
+			{
+				mGameObjectsByEntityId[inEntityID] = new List<SCGameObject>();
+			}
+			mGameObjectsByEntityId[inEntityID].Add(aGameObject);
+			DebugLog.Log(string.Format("Placed game object {0} of entity {1} at {2}", aObjectID, inEntityID, inTilePosition));
+			return aGameObject;
+		}
+
+		/// <summary>
+		/// Takes the object off the terrain and gives up the manager's reference to it.
+		/// </summary>
+		public void TerminateGameObject(SCGameObject inGameObject)
+		{
+			if (inGameObject == null || inGameObject.GetGameEntityRef() == null)
+			{
+				return;
+			}
+
+			uint aEntityID = inGameObject.GetGameEntityRef().GetEntityID();
+			List<SCGameObject> aGameObjects;
+			if (mGameObjectsByEntityId.TryGetValue(aEntityID, out aGameObjects) && aGameObjects.Remove(inGameObject))
+			{
+				DebugLog.Log(string.Format("Terminated game object {0} of entity {1}", inGameObject.GetObjectID(), aEntityID));
+				inGameObject.Release();
+			}
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+
+namespace StarChef
+{
+	/// <summary>
+	/// The game's clock in seconds since 1970 (UTC). It is read from the wall clock once, at first
+	/// use, and then moves with the engine's clock.
+	/// </summary>
+	public partial class SCGameTimeManager
+	{
+		private double mStartTime;
+
+		private static SCGameTimeManager sInstance = null;
+
+		private SCGameTimeManager()
+		{
+			mStartTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0 - Time.realtimeSinceStartup;
+		}
+
+		public static SCGameTimeManager Instance()
+		{
+			if (sInstance == null)
+			{
+				sInstance = new SCGameTimeManager();
+			}
+			return sInstance;
+		}
+
+		public double GetCurrentTime()
+		{
+			return mStartTime + Time.realtimeSinceStartup;
+		}
+	}
+}

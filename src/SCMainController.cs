@@ -1,0 +1,41 @@
+using UnityEngine;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Follows the application's life: the player's saved data is written when the app goes to the
+	/// background or quits, and notifications are cleared when the player comes back.
+	/// </summary>
+	public partial class SCMainController : MonoBehaviour
+	{
+		private static SCMainController sInstance = null;
+
+		public static SCMainController Instance()
+		{
+			if(sInstance == null)
+			{
+				GameObject aControllerObject = new GameObject("SCMainController");
+				aControllerObject.transform.parent = InterfaceUtility.GetInterfaceUtilityParent().transform;
+				sInstance = aControllerObject.AddComponent<SCMainController>();
+			}
+			return sInstance;
+		}
+
+		void OnApplicationPause(bool inIsPaused)
+		{
+			if(inIsPaused)
+			{
+				PlayerPrefs.Save();
+			}
+			else
+			{
+				LocalNotifications.ClearAllNotification();
+			}
+		}
+
+		void OnApplicationQuit()
+		{
+			PlayerPrefs.Save();
+		}
+	}
+}

@@ -1,0 +1,409 @@
+using System;
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// The player's state: cash, coins, level, what was bought in the store and not yet collected,
+	/// the offers made to the player, the booster pack and the day's video ad counts. It is loaded
+	/// from the saved state (SCUserStateManager) at first use.
+	/// </summary>
+	public partial class SCUserDetailsManager
+	{
+		private int mCashCount = 0;
+
+		private int mCoinsCount = 0;
+
+		private uint mLevelNumber = 1;
+
+		private bool mHasMadeInApp = false;
+
+		// Bought in the store and not yet collected into the player's cash, coins and goodies.
+		private int mInAppPurchasedCash = 0;
+
+		private int mInAppPurchasedCoins = 0;
+
+		private int mInAppPurchasedGoodies = 0;
+
+		// Pack type of the purchase under way, kept in case the store answers after a restart.
+		private int mCurrIAPPackType = 0;
+
+		// Purchase details the game would sync with the server.
+		private int mInAppPurchaseCount = 0;
+
+		private int mOfferPackPurchaseCount = 0;
+
+		private double mInAppPurchaseTotal = 0.0;
+
+		private string mLastInAppPackId = string.Empty;
+
+		private SCUserOfferStore mPersonalOfferPack = new SCUserOfferStore();
+
+		private SCUserOfferStore mComboOfferPack = new SCUserOfferStore();
+
+		private SCOfferStore mInAppOfferInfo = null;
+
+		private SCUserBoosterPackInfo mCurrentBoosterPackInfo = new SCUserBoosterPackInfo();
+
+		private List<string> mCompletedOfferPackIds = new List<string>();
+
+		private Dictionary<string, double> mOfferPackStartTimes = new Dictionary<string, double>();
+
+		private double mSuperSonicAdTime = 0.0;
+
+		private int mSuperSonicAdCountPerDay = 0;
+
+		private int mSuperSonicStoreAdCountPerDay = 0;
+
+		private int mFBRewardedVideoAdCountPerDay = 0;
+
+		private int mAdMobRewardedVideoAdCountPerDay = 0;
+
+		private double mTapjoyAddTime = 0.0;
+
+		private int mTapjoyUserViewedAdCountPerDay = 0;
+
+		private int mVideoAdPlacement = 0;
+
+		private SCVideoAdItemRewardInfo mVideoAdItemRewardInfo = new SCVideoAdItemRewardInfo();
+
+		private static SCUserDetailsManager instance = null;
+
+		public static SCUserDetailsManager Instance
+		{
+			get
+			{
+				if (instance == null)
+				{
+					instance = new SCUserDetailsManager();
+					instance.LoadUserStateJson(SCUserStateManager.Instance.LoadUserStateForPlayer());
+				}
+				return instance;
+			}
+		}
+
+		#region Saved state
+
+		/// <summary>
+		/// A null state (nothing saved yet) or a missing key keeps the starting value.
+		/// </summary>
+		public void LoadUserStateJson(Dictionary<string, object> inJsonValue)
+		{
+			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
+			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
+			mLevelNumber = SCJsonValue.GetUInt(inJsonValue, "level", mLevelNumber);
+			mHasMadeInApp = SCJsonValue.GetBool(inJsonValue, "has_made_inapp", mHasMadeInApp);
+			mInAppPurchasedCash = SCJsonValue.GetInt(inJsonValue, "inapp_cash", mInAppPurchasedCash);
+			mInAppPurchasedCoins = SCJsonValue.GetInt(inJsonValue, "inapp_coins", mInAppPurchasedCoins);
+			mInAppPurchasedGoodies = SCJsonValue.GetInt(inJsonValue, "inapp_goodies", mInAppPurchasedGoodies);
+			mCurrIAPPackType = SCJsonValue.GetInt(inJsonValue, "iap_pack_type", mCurrIAPPackType);
+			mInAppPurchaseCount = SCJsonValue.GetInt(inJsonValue, "inapp_count", mInAppPurchaseCount);
+			mOfferPackPurchaseCount = SCJsonValue.GetInt(inJsonValue, "offer_pack_count", mOfferPackPurchaseCount);
+			mInAppPurchaseTotal = SCJsonValue.GetDouble(inJsonValue, "inapp_total", mInAppPurchaseTotal);
+			mLastInAppPackId = SCJsonValue.GetString(inJsonValue, "last_inapp_pack", mLastInAppPackId);
+			mPersonalOfferPack.LoadFromJson(SCJsonValue.Get(inJsonValue, "personal_offer") as Dictionary<string, object>);
+			mComboOfferPack.LoadFromJson(SCJsonValue.Get(inJsonValue, "combo_offer") as Dictionary<string, object>);
+			Dictionary<string, object> aInAppOfferJson = SCJsonValue.Get(inJsonValue, "inapp_offer") as Dictionary<string, object>;
+			if (aInAppOfferJson != null)
+			{
+				mInAppOfferInfo = new SCOfferStore();
+				mInAppOfferInfo.LoadFromJson(aInAppOfferJson);
+			}
+			mCurrentBoosterPackInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "booster_pack") as Dictionary<string, object>);
+			List<object> aCompletedJson = SCJsonValue.Get(inJsonValue, "completed_offers") as List<object>;
+			if (aCompletedJson != null)
+			{
+				mCompletedOfferPackIds = aCompletedJson.ConvertAll(aId => aId.ToString());
+			}
+			Dictionary<string, object> aStartTimesJson = SCJsonValue.Get(inJsonValue, "offer_start_times") as Dictionary<string, object>;
+			if (aStartTimesJson != null)
+			{
+				foreach (KeyValuePair<string, object> aItem in aStartTimesJson)
+				{
+					mOfferPackStartTimes[aItem.Key] = Convert.ToDouble(aItem.Value);
+				}
+			}
+			mSuperSonicAdTime = SCJsonValue.GetDouble(inJsonValue, "ss_ad_time", mSuperSonicAdTime);
+			mSuperSonicAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "ss_ad_count", mSuperSonicAdCountPerDay);
+			mSuperSonicStoreAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "ss_store_ad_count", mSuperSonicStoreAdCountPerDay);
+			mFBRewardedVideoAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "fb_ad_count", mFBRewardedVideoAdCountPerDay);
+			mAdMobRewardedVideoAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "admob_ad_count", mAdMobRewardedVideoAdCountPerDay);
+			mTapjoyAddTime = SCJsonValue.GetDouble(inJsonValue, "tapjoy_ad_time", mTapjoyAddTime);
+			mTapjoyUserViewedAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "tapjoy_ad_count", mTapjoyUserViewedAdCountPerDay);
+			mVideoAdPlacement = SCJsonValue.GetInt(inJsonValue, "video_ad_placement", mVideoAdPlacement);
+		}
+
+		/// <summary>
+		/// The state as LoadUserStateJson reads it.
+		/// </summary>
+		public Dictionary<string, object> GetUserStateJson()
+		{
+			Dictionary<string, object> aJson = new Dictionary<string, object>();
+			aJson["cash"] = mCashCount;
+			aJson["coins"] = mCoinsCount;
+			aJson["level"] = mLevelNumber;
+			aJson["has_made_inapp"] = mHasMadeInApp;
+			aJson["inapp_cash"] = mInAppPurchasedCash;
+			aJson["inapp_coins"] = mInAppPurchasedCoins;
+			aJson["inapp_goodies"] = mInAppPurchasedGoodies;
+			aJson["iap_pack_type"] = mCurrIAPPackType;
+			aJson["inapp_count"] = mInAppPurchaseCount;
+			aJson["offer_pack_count"] = mOfferPackPurchaseCount;
+			aJson["inapp_total"] = mInAppPurchaseTotal;
+			aJson["last_inapp_pack"] = mLastInAppPackId;
+			aJson["personal_offer"] = mPersonalOfferPack.ToJson();
+			aJson["combo_offer"] = mComboOfferPack.ToJson();
+			aJson["inapp_offer"] = (mInAppOfferInfo != null) ? mInAppOfferInfo.ToJson() : null;
+			aJson["booster_pack"] = mCurrentBoosterPackInfo.ToJson();
+			aJson["completed_offers"] = mCompletedOfferPackIds;
+			aJson["offer_start_times"] = mOfferPackStartTimes;
+			aJson["ss_ad_time"] = mSuperSonicAdTime;
+			aJson["ss_ad_count"] = mSuperSonicAdCountPerDay;
+			aJson["ss_store_ad_count"] = mSuperSonicStoreAdCountPerDay;
+			aJson["fb_ad_count"] = mFBRewardedVideoAdCountPerDay;
+			aJson["admob_ad_count"] = mAdMobRewardedVideoAdCountPerDay;
+			aJson["tapjoy_ad_time"] = mTapjoyAddTime;
+			aJson["tapjoy_ad_count"] = mTapjoyUserViewedAdCountPerDay;
+			aJson["video_ad_placement"] = mVideoAdPlacement;
+			return aJson;
+		}
+
+		#endregion
+
+		#region Currencies and level
+
+		public int GetCashCount()
+		{
+			return mCashCount;
+		}
+
+		public int GetCoinsCount()
+		{
+			return mCoinsCount;
+		}
+
+		public uint GetCurrentLevelNumber()
+		{
+			return mLevelNumber;
+		}
+
+		public uint GetCurrentUserLevelNumber()
+		{
+			return GetCurrentLevelNumber();
+		}
+
+		#endregion
+
+		#region In-app purchases
+
+		public bool HasMadeInApp()
+		{
+			return mHasMadeInApp;
+		}
+
+		public void SetHasMadeInApp(bool inHasMadeInApp)
+		{
+			mHasMadeInApp = inHasMadeInApp;
+		}
+
+		public int GetCurrIAPPackType()
+		{
+			return mCurrIAPPackType;
+		}
+
+		public void SetCurrIAPPackType(int inIAPPackType)
+		{
+			mCurrIAPPackType = inIAPPackType;
+		}
+
+		public int GetInAppPurchasedCash()
+		{
+			return mInAppPurchasedCash;
+		}
+
+		public int GetInAppPurchasedCoins()
+		{
+			return mInAppPurchasedCoins;
+		}
+
+		public int GetInAppPurchasedGoodies()
+		{
+			return mInAppPurchasedGoodies;
+		}
+
+		public void AddToInAppPurchasedCash(int inCash)
+		{
+			mInAppPurchasedCash += inCash;
+		}
+
+		public void AddToInAppPurchasedCoins(int inCoins)
+		{
+			mInAppPurchasedCoins += inCoins;
+		}
+
+		public void AddToInAppPurchasedGoodies(int inGoodies)
+		{
+			mInAppPurchasedGoodies += inGoodies;
+		}
+
+		/// <summary>
+		/// The game server has no message for purchase details, so they are kept with the player's
+		/// state: the purchase count, the amount spent in the event currency and the last pack.
+		/// </summary>
+		public void SyncInAppPurchaseDetails(string inPackId, double inCost, bool inIsOfferPack)
+		{
+			mInAppPurchaseCount++;
+			mInAppPurchaseTotal += inCost;
+			mLastInAppPackId = inPackId;
+			if (inIsOfferPack)
+			{
+				mOfferPackPurchaseCount++;
+			}
+			DebugLog.Log("In-app purchase " + inPackId + " for " + inCost + ", " + mInAppPurchaseCount + " in all");
+		}
+
+		#endregion
+
+		#region Offers
+
+		public SCUserOfferStore GetPersonalOfferPack()
+		{
+			return mPersonalOfferPack;
+		}
+
+		public SCUserOfferStore GetComboOfferPack()
+		{
+			return mComboOfferPack;
+		}
+
+		/// <summary>
+		/// The in-app offer shown to the player, or null when none is.
+		/// </summary>
+		public SCOfferStore GetInAppOfferInfo()
+		{
+			return mInAppOfferInfo;
+		}
+
+		public void RemoveInAppOfferInfo()
+		{
+			mInAppOfferInfo = null;
+		}
+
+		public SCUserBoosterPackInfo GetCurrentBoosterPackInfo()
+		{
+			return mCurrentBoosterPackInfo;
+		}
+
+		public void AddCompletedOfferPackWithId(string inOfferId)
+		{
+			if (!mCompletedOfferPackIds.Contains(inOfferId))
+			{
+				mCompletedOfferPackIds.Add(inOfferId);
+			}
+		}
+
+		/// <summary>
+		/// When the offer was first shown to the player; 0 when it was not.
+		/// </summary>
+		public double GetOfferStartTimeWithId(string inOfferId)
+		{
+			double aStartTime = 0.0;
+			mOfferPackStartTimes.TryGetValue(inOfferId, out aStartTime);
+			return aStartTime;
+		}
+
+		public void RemoveOfferPackStartTimeWithId(string inOfferId)
+		{
+			mOfferPackStartTimes.Remove(inOfferId);
+		}
+
+		#endregion
+
+		#region Video ads
+
+		/// <summary>
+		/// Video ads are offered from the configured level on.
+		/// </summary>
+		public bool CanShowVideoAds()
+		{
+			return GetCurrentLevelNumber() >= SCGameVariablesConfigManager.Instance().GetVideoAdShowLevel();
+		}
+
+		public double GetSuperSonicAdTime()
+		{
+			return mSuperSonicAdTime;
+		}
+
+		public void SetSuperSonicAdTime(double inTime)
+		{
+			mSuperSonicAdTime = inTime;
+		}
+
+		public int GetSuperSonicAdCountPerDay()
+		{
+			return mSuperSonicAdCountPerDay;
+		}
+
+		public void SetSuperSonicAdCountPerDay(int inCount)
+		{
+			mSuperSonicAdCountPerDay = inCount;
+		}
+
+		public int GetSuperSonicStoreAdCountPerDay()
+		{
+			return mSuperSonicStoreAdCountPerDay;
+		}
+
+		public void SetSuperSonicStoreAdCountPerDay(int inCount)
+		{
+			mSuperSonicStoreAdCountPerDay = inCount;
+		}
+
+		public int GetFBRewardedVideoAdCountPerDay()
+		{
+			return mFBRewardedVideoAdCountPerDay;
+		}
+
+		public void SetFBRewardedVideoAdCountPerDay(int inCount)
+		{
+			mFBRewardedVideoAdCountPerDay = inCount;
+		}
+
+		public int GetAdMobRewardedVideoAdCountPerDay()
+		{
+			return mAdMobRewardedVideoAdCountPerDay;
+		}
+
+		public void SetAdMobRewardedVideoAdCountPerDay(int inCount)
+		{
+			mAdMobRewardedVideoAdCountPerDay = inCount;
+		}
+
+		public void SetTapjoyAddTime(double inTime)
+		{
+			mTapjoyAddTime = inTime;
+		}
+
+		public void SetTapjoyUserViewedAdCountPerDay(int inCount)
+		{
+			mTapjoyUserViewedAdCountPerDay = inCount;
+		}
+
+		public void SetVideoAdPlacement(int inPlacement)
+		{
+			mVideoAdPlacement = inPlacement;
+		}
+
+		public SCVideoAdItemRewardInfo GetVideoAdItemRewardInfo()
+		{
+			return mVideoAdItemRewardInfo;
+		}
+
+		#endregion
+
+		public void AddToCashCount(int inCash)
+		{
+			mCashCount += inCash;
+		}
+	}
+}

@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Prime31;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Shared helpers: device and platform facts, currency parsing, day arithmetic and the queue of
+	/// native alerts.
+	/// </summary>
+	public partial class SCUtilities
+	{
+		/// <summary>
+		/// One native alert waiting for, or showing, its answer.
+		/// </summary>
+		public class AlertInfo
+		{
+			public string mTitle;
+			public string mMessage;
+			public int mDialogId;
+			public string mOkButton;
+			public string mCancelButton;
+		}
+
+		// Android's AlertDialog themes: the device default light theme (API 14 and up), else Holo light.
+		private const int kThemeDeviceDefaultLight = 5;
+		private const int kThemeHoloLight = 3;
+
+		/// <summary>
+		/// Alerts queued by the game; the first one is on screen. Empty when no alert of the game is up.
+		/// </summary>
+		public static List<AlertInfo> mAlertInfo = new List<AlertInfo>();
+
+		/// <summary>
+		/// True while a full-screen SDK view (purchase, video) is over the game.
+		/// </summary>
+		public static bool mDelayedBackSwitch = false;
+
+		private static string sAdvertisingId = null;
+		private static bool sAdvertisingIdRequested = false;
+
+		/// <summary>
+		/// The Android API level, read from the "API-NN" part of the OS description; 0 when absent.
+		/// </summary>
+		public static int GetSDKLevel()
+		{
+			Match aMatch = Regex.Match(SystemInfo.operatingSystem ?? string.Empty, @"API-(\d+)");
+			return aMatch.Success ? int.Parse(aMatch.Groups[1].Value) : 0;
+		}
+
+		public static void setNativeTheme()
+		{
+			EtceteraAndroid.setAlertDialogTheme(GetSDKLevel() >= 14 ? kThemeDeviceDefaultLight : kThemeHoloLight);
+		}
+
+		/// <summary>
+		/// The advertising id, asked for once and cached. Null until it has arrived, or when the
+		/// player limits ad tracking.
+		/// </summary>
+		public static string GetAndroidADID()
+		{
+			if(!sAdvertisingIdRequested)
+			{
+				sAdvertisingIdRequested = Application.RequestAdvertisingIdentifierAsync((string advertisingId, bool trackingEnabled, string error) => {
+					if(trackingEnabled && string.IsNullOrEmpty(error))
+					{
+						sAdvertisingId = advertisingId;
+					}
+				});
+			}
+			return sAdvertisingId;
+		}
+
+		public static string GetAndroidID()
+		{
+			return SystemInfo.deviceUniqueIdentifier;
+		}
+
+		public static string GetBundleIdentifier()
+		{
+			return Application.identifier;
+		}
+
+		public static void OpenAppSystemSettings()
+		{
+			Application.OpenURL("package:" + GetBundleIdentifier());
+		}
+
+		/// <summary>
+		/// The amount in a localized price such as "$4.99", "4,99 €" or "1.234,56 €"; 0 when there is
+		/// no number. A last separator followed by one or two digits is the decimal point; any
+		/// other separator groups thousands.
+		/// </summary>
+		public static double GetDoubleValueFromCurrency(string inCurrency)
+		{
+			string aNumber = Regex.Match(inCurrency ?? string.Empty, @"\d[\d.,]*").Value.TrimEnd('.', ',');
+			if(aNumber.Length == 0)
+			{
+				return 0.0;
+			}
+			int aLastSeparator = aNumber.LastIndexOfAny(new char[] { '.', ',' });
+			int aDecimals = (aLastSeparator < 0) ? 0 : aNumber.Length - aLastSeparator - 1;
+			string aWhole = (aDecimals == 1 || aDecimals == 2) ? aNumber.Substring(0, aLastSeparator) : aNumber;
+			string aFraction = (aDecimals == 1 || aDecimals == 2) ? aNumber.Substring(aLastSeparator + 1) : "0";
+			aWhole = aWhole.Replace(".", string.Empty).Replace(",", string.Empty);
+			return double.Parse(aWhole + "." + aFraction, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Whole calendar days (local time) from one time in seconds to another; negative when the
+		/// second is earlier.
+		/// </summary>
+		public static int GetDayDifference(double inFromTime, double inToTime)
+		{
+			DateTime aFromDay = DateTimeOffset.FromUnixTimeMilliseconds((long)(inFromTime * 1000.0)).LocalDateTime.Date;
+			DateTime aToDay = DateTimeOffset.FromUnixTimeMilliseconds((long)(inToTime * 1000.0)).LocalDateTime.Date;
+			return (int)(aToDay - aFromDay).TotalDays;
+		}
+
+		/// <summary>
+		/// A one-button alert whose title and message are localization keys.
+		/// </summary>
+		public static void ShowAlertDialogForKey(string inTitleKey, string inMessageKey)
+		{
+			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey, inTitleKey);
+			string aMessage = CLocalizationManager.Instance().GetLocalizedStringForKey(inMessageKey, inMessageKey);
+			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey("OK", "Ok");
+			ShowAlertDialogForStringOKCancel(aTitle, aMessage, (int)eDialogID.eDialogID_None, aOk, string.Empty);
+		}
+
+		/// <summary>
+		/// Queues a native alert; it is shown at once when no other alert of the game is up. An
+		/// empty inCancel gives a single button. The answer is handled by inDialogId.
+		/// </summary>
+		public static void ShowAlertDialogForStringOKCancel(string inTitle, string inMessage, int inDialogId, string inOk, string inCancel)
+		{
+			AlertInfo aAlertInfo = new AlertInfo();
+			aAlertInfo.mTitle = inTitle;
+			aAlertInfo.mMessage = inMessage;
+			aAlertInfo.mDialogId = inDialogId;
+			aAlertInfo.mOkButton = inOk;
+			aAlertInfo.mCancelButton = inCancel;
+			mAlertInfo.Add(aAlertInfo);
+			if(mAlertInfo.Count == 1)
+			{
+				ShowFirstAlert();
+			}
+		}
+
+		private static void ShowFirstAlert()
+		{
+			AlertInfo aAlertInfo = mAlertInfo[0];
+			EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClicked;
+			EtceteraAndroidManager.alertCancelledEvent += OnAlertCancelled;
+			setNativeTheme();
+			if(string.IsNullOrEmpty(aAlertInfo.mCancelButton))
+			{
+				EtceteraAndroid.showAlert(aAlertInfo.mTitle, aAlertInfo.mMessage, aAlertInfo.mOkButton);
+			}
+			else
+			{
+				EtceteraAndroid.showAlert(aAlertInfo.mTitle, aAlertInfo.mMessage, aAlertInfo.mOkButton, aAlertInfo.mCancelButton);
+			}
+		}
+
+		private static void OnAlertButtonClicked(string inButton)
+		{
+			AlertDidFinish(inButton == mAlertInfo[0].mOkButton);
+		}
+
+		private static void OnAlertCancelled()
+		{
+			AlertDidFinish(false);
+		}
+
+		/// <summary>
+		/// Removes the answered alert, acts on its dialog id and shows the next queued one.
+		/// </summary>
+		private static void AlertDidFinish(bool inIsOk)
+		{
+			EtceteraAndroidManager.alertButtonClickedEvent -= OnAlertButtonClicked;
+			EtceteraAndroidManager.alertCancelledEvent -= OnAlertCancelled;
+			AlertInfo aAlertInfo = mAlertInfo[0];
+			mAlertInfo.RemoveAt(0);
+			DebugLog.Log("Alert " + aAlertInfo.mDialogId + " answered " + (inIsOk ? "OK" : "Cancel"));
+			switch((eDialogID)aAlertInfo.mDialogId)
+			{
+			case eDialogID.eDialogID_ExitGame:
+				if(inIsOk)
+				{
+					Application.Quit();
+				}
+				break;
+			}
+			if(mAlertInfo.Count > 0)
+			{
+				ShowFirstAlert();
+			}
+		}
+	}
+}

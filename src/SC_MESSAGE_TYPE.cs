@@ -1,0 +1,14 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Message types of the game-server protocol: SCM_ for requests, SCR_ for their replies. A reply's
+	/// number is its request's number plus one. The server keeps the same numbers.
+	/// </summary>
+	public enum SC_MESSAGE_TYPE
+	{
+		SCM_INAPP_PURCHASE_REGISTER = 21,
+		SCR_INAPP_PURCHASE_REGISTER = 22,
+		SCM_DEVICE_MEM_CHECK = 61,
+		SCR_DEVICE_MEM_CHECK = 62,
+	}
+}

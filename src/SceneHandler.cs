@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Opens scenes and dialogs from their prefabs by name and finds an open one by its id.
+	/// </summary>
+	public partial class SceneHandler
+	{
+		private const string kDialogPrefabPath = "Prefabs/Dialogs/";
+
+		private static SceneHandler sInstance = null;
+
+		private Dictionary<int, DialogScene> mDialogScenes = new Dictionary<int, DialogScene>();
+
+		public static SceneHandler Instance()
+		{
+			if(sInstance == null)
+			{
+				sInstance = new SceneHandler();
+			}
+			return sInstance;
+		}
+
+		/// <summary>
+		/// The open dialog or scene with this id, when it is a T; null when none is open.
+		/// </summary>
+		public T GetDialogScene<T>(int inDialogId) where T : DialogScene
+		{
+			DialogScene aDialogScene = null;
+			if(mDialogScenes.TryGetValue(inDialogId, out aDialogScene) && aDialogScene != null)
+			{
+				return aDialogScene as T;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Shows the dialog with this id under inParent, loading its prefab by name when it is not
+		/// open yet. A stacked dialog joins the dialog stack (the back key closes it); others, such as
+		/// the order view, are only shown. A prefab whose script is not in the game gives a plain
+		/// dialog of that name.
+		/// </summary>
+		public DialogScene ShowDialogScene(string inPrefabName, int inDialogId, Transform inParent, bool inIsStacked)
+		{
+			DialogScene aDialogScene = GetDialogScene<DialogScene>(inDialogId);
+			if(aDialogScene == null)
+			{
+				GameObject aPrefab = Resources.Load<GameObject>(kDialogPrefabPath + inPrefabName);
+				GameObject aDialogObject = (aPrefab != null) ? Object.Instantiate(aPrefab, inParent) : new GameObject(inPrefabName);
+				aDialogObject.transform.SetParent(inParent, false);
+				aDialogScene = aDialogObject.GetComponent<DialogScene>();
+				if(aDialogScene == null)
+				{
+					aDialogScene = aDialogObject.AddComponent<DialogScene>();
+				}
+				aDialogScene.mDialogId = inDialogId;
+				mDialogScenes[inDialogId] = aDialogScene;
+			}
+			if(inIsStacked)
+			{
+				aDialogScene.ShowDialog();
+			}
+			else
+			{
+				aDialogScene.gameObject.SetActive(true);
+			}
+			DebugLog.Log("Showing " + inPrefabName);
+			return aDialogScene;
+		}
+	}
+}

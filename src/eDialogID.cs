@@ -1,0 +1,17 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Ids of native alerts (what their answer does) and of the scenes and dialogs the HUD opens.
+	/// </summary>
+	public enum eDialogID
+	{
+		eDialogID_None = 0,
+		eDialogID_ExitGame = 1001,
+		eDialogID_OrderView = 11001,
+		eDialogID_InAppCollect = 12001,
+		eDialogID_VideoAdBegin = 13001,
+		eDialogID_VideoAdEnd = 13002,
+		eDialogID_VideoAdTutorial = 13003,
+		eDialogID_SocialLoginReminder = 14001,
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Google Mobile Ads (AdMob) Unity plugin: SDK start-up.
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+	public static class MobileAds
+	{
+		public static string AppId = null;
+
+		public static void Initialize(string appId)
+		{
+			AppId = appId;
+			Debug.Log("MobileAds: initialized for " + appId);
+		}
+	}
+}

@@ -1,0 +1,739 @@
+// Stand-in for the Unity engine: the player loop (lifecycle, Invoke, coroutines, Destroy), Inspector wiring,
+// Instantiate and Resources. EngineLoop is not Unity API: it is what the host drives.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	/// <summary>The frame loop the host runs, and the engine's bookkeeping of live objects.</summary>
+	public static class EngineLoop
+	{
+		/// <summary>Deepest level at which blank scene objects are made for unwired Inspector fields.</summary>
+		public const int MaxWireDepth = 4;
+
+		static readonly List<GameObject> s_Objects = new List<GameObject>();
+		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+		static readonly List<KeyValuePair<Object, float>> s_PendingDestroy = new List<KeyValuePair<Object, float>>();
+		static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
+		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
+		static readonly List<Action> s_NextFrame = new List<Action>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
+		static readonly Dictionary<string, Type> s_TypesByName = new Dictionary<string, Type>();
+		static readonly Dictionary<string, Object> s_Resources = new Dictionary<string, Object>();
+		static readonly Assembly s_EngineAssembly = typeof(Object).Assembly;
+		static long s_InvokeOrder;
+		static double s_Time, s_UnscaledTime;
+
+		class InvokeEntry
+		{
+			public MonoBehaviour target;
+			public string method;
+			public float due;
+			public float repeat;
+			public long order;
+		}
+
+		/// <summary>True once Application.Quit was called.</summary>
+		public static bool QuitRequested { get; internal set; }
+		/// <summary>Wall-clock time when the process started; the engine clock counts from it.</summary>
+		public static readonly DateTime StartTime = DateTime.Now;
+		/// <summary>The engine clock as a local date: process start plus the time the frames have run.</summary>
+		public static DateTime Now { get { return StartTime.AddSeconds(s_UnscaledTime); } }
+		/// <summary>The engine clock as a UTC date.</summary>
+		public static DateTime UtcNow { get { return Now.ToUniversalTime(); } }
+
+		/// <summary>Every live scene object (not prefab assets), in creation order.</summary>
+		public static List<GameObject> AllLiveObjects()
+		{
+			List<GameObject> result = new List<GameObject>(s_Objects.Count);
+			foreach(GameObject go in s_Objects) if(!go.m_Destroyed && !go.IsAsset) result.Add(go);
+			return result;
+		}
+
+		/// <summary>Holds the key down for exactly the next frame.</summary>
+		public static void PressKey(KeyCode key) { Input.s_Pending.Add(key); }
+
+		/// <summary>Reports an exception thrown by game code the way the host shows it, then goes on.</summary>
+		public static void ReportException(Exception e)
+		{
+			while(e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+			Console.Out.WriteLine("[error] " + e.GetType().FullName + ": " + e.Message);
+			Console.Out.Flush();
+			Console.Error.WriteLine(e.ToString());
+		}
+
+		/// <summary>Sends OnApplicationPause to every live script, as the device does on leaving or returning to the app.</summary>
+		public static void SetApplicationPause(bool paused) { SendToAll("OnApplicationPause", paused); }
+
+		/// <summary>Runs one frame of dt seconds: Start, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.</summary>
+		public static void Step(float dt)
+		{
+			// The clocks add up in double precision so that long waits do not drift.
+			Time.unscaledDeltaTime = dt;
+			Time.deltaTime = dt * Time.timeScale;
+			s_Time += Time.deltaTime;
+			s_UnscaledTime += dt;
+			Time.time = (float)s_Time;
+			Time.unscaledTime = (float)s_UnscaledTime;
+			Time.realtimeSinceStartup = (float)s_UnscaledTime;
+			Time.frameCount++;
+			Input.NextFrame();
+
+			Action[] next = s_NextFrame.ToArray();
+			s_NextFrame.Clear();
+			foreach(Action a in next) Guard(a);
+
+			MonoBehaviour[] behaviours = s_Behaviours.ToArray();
+			// Fixed steps cover at most a third of a second per frame, as Unity's maximumDeltaTime does; the rest is skipped.
+			int fixedSteps = 0;
+			while(Time.fixedDeltaTime > 0f && Time.fixedTime + Time.fixedDeltaTime <= Time.time)
+			{
+				if(fixedSteps++ * Time.fixedDeltaTime >= 1f / 3f) { Time.fixedTime = Time.time; break; }
+				Time.fixedTime += Time.fixedDeltaTime;
+				foreach(MonoBehaviour mb in behaviours) if(mb.m_Started && Runs(mb)) Call(mb, "FixedUpdate");
+			}
+			foreach(MonoBehaviour mb in behaviours)
+			{
+				if(mb.m_Started || !mb.m_Awoken || !Runs(mb)) continue;
+				mb.m_Started = true;
+				object r = Call(mb, "Start");
+				if(r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, "Start");
+			}
+			foreach(MonoBehaviour mb in behaviours) if(mb.m_Started && Runs(mb)) Call(mb, "Update");
+			RunInvokes();
+			RunCoroutines(false);
+			foreach(MonoBehaviour mb in behaviours) if(mb.m_Started && Runs(mb)) Call(mb, "LateUpdate");
+			RunCoroutines(true);
+			RunDestroys();
+		}
+
+		static bool Runs(MonoBehaviour mb) { return !mb.m_Destroyed && mb.m_Enabled && mb.m_GameObject != null && mb.m_GameObject.activeInHierarchy; }
+
+		static void Guard(Action a)
+		{
+			try { a(); }
+			catch(Exception e) { ReportException(e); }
+		}
+
+		internal static void RunNextFrame(Action a) { s_NextFrame.Add(a); }
+
+		// ---------- Objects and lifecycle ----------
+
+		internal static void Register(GameObject go) { s_Objects.Add(go); }
+
+		internal static void CollectHierarchy(GameObject go, List<GameObject> into)
+		{
+			into.Add(go);
+			foreach(Transform child in go.m_Transform.m_Children) CollectHierarchy(child.m_GameObject, into);
+		}
+
+		/// <summary>Brings every script under go in line with its object's active state: Awake, OnEnable, OnDisable.</summary>
+		internal static void RefreshHierarchy(GameObject go)
+		{
+			if(go == null || go.m_Destroyed) return;
+			List<GameObject> all = new List<GameObject>();
+			CollectHierarchy(go, all);
+			foreach(GameObject g in all)
+			{
+				if(g.m_Destroyed) continue;
+				foreach(Component c in g.m_Components.ToArray())
+					if(c is MonoBehaviour) RefreshBehaviour((MonoBehaviour)c);
+			}
+		}
+
+		internal static void RefreshBehaviour(MonoBehaviour mb)
+		{
+			if(mb.m_Destroyed || mb.m_GameObject == null) return;
+			if(!mb.m_Awoken && mb.m_GameObject.activeInHierarchy)
+			{
+				mb.m_Awoken = true;
+				Call(mb, "Awake");
+			}
+			bool active = !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy;
+			bool enable = active && mb.m_Enabled;
+			if(enable && !mb.m_EnableCalled)
+			{
+				mb.m_EnableCalled = true;
+				Call(mb, "OnEnable");
+			}
+			else if(!enable && mb.m_EnableCalled)
+			{
+				mb.m_EnableCalled = false;
+				Call(mb, "OnDisable");
+			}
+			if(!active) StopCoroutines(mb, c => true);
+		}
+
+		internal static bool CanAdd(Type type)
+		{
+			return type != null && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters
+				&& type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour);
+		}
+
+		/// <summary>Adds a component: the components it requires first, then its Inspector fields, then Awake and OnEnable.</summary>
+		internal static Component AddComponent(GameObject go, Type type, bool wire, bool lifecycle)
+		{
+			if(go == null || go.m_Destroyed) return null;
+			if(type == typeof(Transform)) return go.m_Transform;
+			if(type == typeof(RectTransform)) return MakeRectTransform(go);
+			if(!CanAdd(type))
+			{
+				Debug.LogError("AddComponent asking for invalid type " + (type == null ? "null" : type.FullName));
+				return null;
+			}
+			if(type.GetCustomAttribute<DisallowMultipleComponent>(true) != null && go.FindComponent(type) != null) return go.FindComponent(type);
+			foreach(RequireComponent rc in type.GetCustomAttributes<RequireComponent>(true))
+				foreach(Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+					if(t != null && go.FindComponent(t) == null && (CanAdd(t) || t == typeof(RectTransform))) AddComponent(go, t, wire, lifecycle);
+			if(IsUI(type)) MakeRectTransform(go);
+
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.m_GameObject = go;
+			go.m_Components.Add(c);
+			MonoBehaviour mb = c as MonoBehaviour;
+			if(mb != null) s_Behaviours.Add(mb);
+			if(wire) Wire(c, go.m_WireDepth + 1);
+			if(lifecycle && mb != null) RefreshBehaviour(mb);
+			return c;
+		}
+
+		static bool IsUI(Type t) { return typeof(EventSystems.UIBehaviour).IsAssignableFrom(t) || typeof(Canvas).IsAssignableFrom(t); }
+
+		/// <summary>Replaces the object's plain Transform by a RectTransform, keeping its place in the hierarchy.</summary>
+		internal static RectTransform MakeRectTransform(GameObject go)
+		{
+			RectTransform rt = go.m_Transform as RectTransform;
+			if(rt != null) return rt;
+			Transform old = go.m_Transform;
+			rt = new RectTransform();
+			rt.m_GameObject = go;
+			old.CopyPlacementTo(rt);
+			rt.m_Parent = old.m_Parent;
+			if(old.m_Parent != null) old.m_Parent.m_Children[old.m_Parent.m_Children.IndexOf(old)] = rt;
+			foreach(Transform child in old.m_Children) { child.m_Parent = rt; rt.m_Children.Add(child); }
+			old.m_Children.Clear();
+			old.m_Parent = null;
+			old.m_Destroyed = true;
+			go.m_Components[go.m_Components.IndexOf(old)] = rt;
+			go.m_Transform = rt;
+			return rt;
+		}
+
+		// ---------- Inspector wiring ----------
+
+		/// <summary>The engine's own components (UnityEngine namespaces), whose state lives in private fields.</summary>
+		static bool IsEngineType(Type t)
+		{
+			return t.Assembly == s_EngineAssembly && t.Namespace != null && (t.Namespace == "UnityEngine" || t.Namespace.StartsWith("UnityEngine."));
+		}
+
+		static bool IsSerialized(FieldInfo f)
+		{
+			if(f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
+			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+		}
+
+		static IEnumerable<FieldInfo> SerializedFields(Type type, Type stopAt)
+		{
+			List<Type> chain = new List<Type>();
+			for(Type t = type; t != null && t != stopAt && t != typeof(object); t = t.BaseType) chain.Insert(0, t);
+			foreach(Type t in chain)
+				foreach(FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if(IsSerialized(f)) yield return f;
+		}
+
+		/// <summary>
+		/// Fills the component's still-empty Inspector fields as the scene would have: a blank child object holding the
+		/// field's type for GameObject/Transform/Component fields; empty arrays, lists and strings; new serializable objects.
+		/// </summary>
+		static void Wire(Component c, int depth)
+		{
+			GameObject go = c.m_GameObject;
+			foreach(FieldInfo f in SerializedFields(c.GetType(), typeof(Component)))
+			{
+				if(IsEngineType(f.DeclaringType) && !f.IsPublic) continue;
+				if(f.GetValue(c) != null) continue;
+				Type ft = f.FieldType;
+				object value = null;
+				if(ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
+				{
+					if(depth > MaxWireDepth || f.IsDefined(typeof(HideInInspector), true)) continue;
+					if(ft != typeof(GameObject) && ft != typeof(Transform) && !CanAdd(ft) && ft != typeof(RectTransform)) continue;
+					GameObject child = MakeBlankChild(go, f.Name, depth);
+					if(ft == typeof(GameObject)) value = child;
+					else if(ft == typeof(Transform)) value = child.m_Transform;
+					else value = child.GetComponent(ft);
+				}
+				else value = DefaultSerializedValue(ft, 0);
+				if(value != null) f.SetValue(c, value);
+			}
+		}
+
+		static GameObject MakeBlankChild(GameObject parent, string name, int depth)
+		{
+			GameObject child = new GameObject(name);
+			child.m_Blank = true;
+			child.m_WireDepth = depth;
+			child.m_Transform.m_Parent = parent.m_Transform;
+			parent.m_Transform.m_Children.Add(child.m_Transform);
+			return child;
+		}
+
+		/// <summary>What Unity's serializer leaves in an unset field: empty arrays, lists and strings, new serializable objects.</summary>
+		static object DefaultSerializedValue(Type ft, int depth)
+		{
+			if(ft == typeof(string)) return "";
+			if(ft.IsArray && ft.GetArrayRank() == 1) return Array.CreateInstance(ft.GetElementType(), 0);
+			if(ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+			if(depth < MaxWireDepth && ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft)
+				&& !typeof(Delegate).IsAssignableFrom(ft) && ft.Assembly != typeof(object).Assembly && !ft.ContainsGenericParameters
+				&& ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+			{
+				object o = Activator.CreateInstance(ft, true);
+				foreach(FieldInfo f in SerializedFields(ft, typeof(object)))
+				{
+					if(f.GetValue(o) != null || f.FieldType == typeof(GameObject) || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+					object v = DefaultSerializedValue(f.FieldType, depth + 1);
+					if(v != null) f.SetValue(o, v);
+				}
+				return o;
+			}
+			return null;
+		}
+
+		// ---------- Messages ----------
+
+		static MethodInfo FindMethod(Type type, string name, int argCount)
+		{
+			(Type, string, int) key = (type, name, argCount);
+			MethodInfo found;
+			if(s_Methods.TryGetValue(key, out found)) return found;
+			for(Type t = type; t != null && found == null; t = t.BaseType)
+			{
+				foreach(MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if(m.Name != name || m.ContainsGenericParameters) continue;
+					int n = m.GetParameters().Length;
+					if(n == argCount || (argCount < 0 && n <= 1)) { found = m; break; }
+				}
+			}
+			s_Methods[key] = found;
+			return found;
+		}
+
+		/// <summary>Calls a lifecycle message if the script has it; an exception is reported and the loop goes on.</summary>
+		internal static object Call(MonoBehaviour mb, string message)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), message, 0);
+			if(m == null) return null;
+			try { return m.Invoke(m.IsStatic ? null : mb, null); }
+			catch(Exception e) { ReportException(e); return null; }
+		}
+
+		internal static bool SendMessage(GameObject go, string methodName, object value)
+		{
+			bool any = false;
+			foreach(Component c in go.m_Components.ToArray())
+			{
+				if(c.m_Destroyed) continue;
+				MethodInfo m = FindMethod(c.GetType(), methodName, -1);
+				if(m == null) continue;
+				any = true;
+				object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
+				try { m.Invoke(m.IsStatic ? null : c, args); }
+				catch(Exception e) { ReportException(e); }
+			}
+			return any;
+		}
+
+		internal static void SendToAll(string message, object value)
+		{
+			foreach(MonoBehaviour mb in s_Behaviours.ToArray())
+			{
+				if(mb.m_Destroyed || mb.m_GameObject == null || mb.m_GameObject.IsAsset) continue;
+				MethodInfo m = FindMethod(mb.GetType(), message, value == null ? 0 : 1);
+				if(m == null) continue;
+				try { m.Invoke(m.IsStatic ? null : mb, value == null ? null : new object[] { value }); }
+				catch(Exception e) { ReportException(e); }
+			}
+		}
+
+		// ---------- Invoke ----------
+
+		internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+		{
+			s_Invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.time + Math.Max(0f, delay), repeat = repeat, order = s_InvokeOrder++ });
+		}
+		internal static void CancelInvoke(MonoBehaviour mb, string method)
+		{
+			s_Invokes.RemoveAll(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
+		}
+		internal static bool IsInvoking(MonoBehaviour mb, string method)
+		{
+			return s_Invokes.Exists(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
+		}
+
+		/// <summary>Calls every due Invoke in time order; a repeating one catches up when a long frame passed several periods.</summary>
+		static void RunInvokes()
+		{
+			for(int guard = 0; guard < 100000; guard++)
+			{
+				InvokeEntry next = null;
+				foreach(InvokeEntry e in s_Invokes)
+					if(e.due <= Time.time && (next == null || e.due < next.due || (e.due == next.due && e.order < next.order))) next = e;
+				if(next == null) return;
+				if(next.target.m_Destroyed) { s_Invokes.Remove(next); continue; }
+				if(next.repeat > 0f) next.due += next.repeat;
+				else s_Invokes.Remove(next);
+				MethodInfo m = FindMethod(next.target.GetType(), next.method, 0);
+				if(m == null)
+				{
+					Debug.LogError("Trying to Invoke method: " + next.target.GetType().Name + "." + next.method + " couldn't be called.");
+					continue;
+				}
+				try { m.Invoke(m.IsStatic ? null : next.target, null); }
+				catch(Exception ex) { ReportException(ex); }
+			}
+		}
+
+		// ---------- Coroutines ----------
+
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, string methodName, object value)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), methodName, value == null ? -1 : 1);
+			if(m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+			{
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
+			IEnumerator routine;
+			try { routine = (IEnumerator)m.Invoke(m.IsStatic ? null : mb, args); }
+			catch(Exception e) { ReportException(e); return null; }
+			return StartCoroutine(mb, routine, methodName);
+		}
+
+		/// <summary>Starts a coroutine and runs it at once up to its first yield.</summary>
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		{
+			if(routine == null) throw new NullReferenceException("routine is null");
+			if(mb.m_GameObject == null || !mb.m_GameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+				return null;
+			}
+			Coroutine co = new Coroutine { m_Owner = mb, m_Routine = routine, m_MethodName = methodName };
+			s_Coroutines.Add(co);
+			Advance(co);
+			return co;
+		}
+
+		static void Advance(Coroutine co)
+		{
+			co.m_LastFrame = Time.frameCount;
+			bool more;
+			try { more = co.m_Routine.MoveNext(); }
+			catch(Exception e) { ReportException(e); co.m_Done = true; return; }
+			if(!more || co.m_Done) { co.m_Done = true; return; }
+			object y = co.m_Routine.Current;
+			co.m_Wait = y;
+			co.m_Child = null;
+			if(y is WaitForSeconds) co.m_WaitUntil = Time.time + ((WaitForSeconds)y).m_Seconds;
+			else if(y is Coroutine) co.m_Child = (Coroutine)y;
+			else if(y is IEnumerator)
+			{
+				Coroutine child = new Coroutine { m_Owner = co.m_Owner, m_Routine = (IEnumerator)y };
+				s_Coroutines.Add(child);
+				Advance(child);
+				co.m_Child = child;
+			}
+		}
+
+		static bool Ready(Coroutine co)
+		{
+			if(co.m_Child != null) return co.m_Child.m_Done;
+			if(co.m_Wait is WaitForSeconds) return Time.time >= co.m_WaitUntil;
+			return true;
+		}
+
+		static void RunCoroutines(bool endOfFrame)
+		{
+			foreach(Coroutine co in s_Coroutines.ToArray())
+			{
+				if(co.m_Done) continue;
+				if(co.m_Owner.m_Destroyed) { co.m_Done = true; continue; }
+				if((co.m_Wait is WaitForEndOfFrame) != endOfFrame) continue;
+				if(co.m_LastFrame == Time.frameCount || !Ready(co)) continue;
+				Advance(co);
+			}
+			s_Coroutines.RemoveAll(c => c.m_Done);
+		}
+
+		internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+		{
+			foreach(Coroutine co in s_Coroutines)
+				if(ReferenceEquals(co.m_Owner, mb) && which(co)) co.m_Done = true;
+		}
+
+		// ---------- Destroy ----------
+
+		internal static void ScheduleDestroy(Object obj, float delay)
+		{
+			if(ReferenceEquals(obj, null) || obj.m_Destroyed) return;
+			if(obj is Transform)
+			{
+				Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+				return;
+			}
+			if(delay <= 0f)
+			{
+				if(obj.m_DestroyPending) return;
+				obj.m_DestroyPending = true;
+			}
+			s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + Math.Max(0f, delay)));
+		}
+
+		static void RunDestroys()
+		{
+			for(int guard = 0; guard < 100; guard++)
+			{
+				List<KeyValuePair<Object, float>> due = s_PendingDestroy.FindAll(p => p.Value <= Time.time);
+				if(due.Count == 0) return;
+				s_PendingDestroy.RemoveAll(p => p.Value <= Time.time);
+				foreach(KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
+			}
+		}
+
+		/// <summary>Destroys at once: OnDisable then OnDestroy for its scripts (and its children's), then it counts as null.</summary>
+		internal static void DestroyNow(Object obj)
+		{
+			if(ReferenceEquals(obj, null) || obj.m_Destroyed) return;
+			GameObject go = obj as GameObject;
+			if(go != null)
+			{
+				List<GameObject> all = new List<GameObject>();
+				CollectHierarchy(go, all);
+				foreach(GameObject g in all) foreach(Component c in g.m_Components.ToArray()) DisableForDestroy(c as MonoBehaviour);
+				foreach(GameObject g in all) foreach(Component c in g.m_Components.ToArray()) CallOnDestroy(c as MonoBehaviour);
+				if(go.m_Transform.m_Parent != null) go.m_Transform.m_Parent.m_Children.Remove(go.m_Transform);
+				go.m_Transform.m_Parent = null;
+				foreach(GameObject g in all)
+				{
+					foreach(Component c in g.m_Components) Forget(c);
+					g.m_Destroyed = true;
+					s_Objects.Remove(g);
+				}
+				return;
+			}
+			Component comp = obj as Component;
+			if(comp != null)
+			{
+				if(comp is Transform) return;
+				DisableForDestroy(comp as MonoBehaviour);
+				CallOnDestroy(comp as MonoBehaviour);
+				if(comp.m_GameObject != null) comp.m_GameObject.m_Components.Remove(comp);
+				Forget(comp);
+				return;
+			}
+			obj.m_Destroyed = true;
+		}
+
+		static void DisableForDestroy(MonoBehaviour mb)
+		{
+			if(mb == null || mb.m_Destroyed || !mb.m_EnableCalled) return;
+			mb.m_EnableCalled = false;
+			Call(mb, "OnDisable");
+		}
+		static void CallOnDestroy(MonoBehaviour mb)
+		{
+			if(mb == null || mb.m_Destroyed || !mb.m_Awoken) return;
+			Call(mb, "OnDestroy");
+		}
+		static void Forget(Component c)
+		{
+			c.m_Destroyed = true;
+			MonoBehaviour mb = c as MonoBehaviour;
+			if(mb == null) return;
+			s_Behaviours.Remove(mb);
+			CancelInvoke(mb, null);
+			StopCoroutines(mb, co => true);
+		}
+
+		/// <summary>What Unity does when the application ends after Quit: every scene object is destroyed.</summary>
+		public static void Shutdown()
+		{
+			foreach(GameObject go in AllLiveObjects())
+				if(!go.m_Destroyed && go.m_Transform.m_Parent == null) DestroyNow(go);
+		}
+
+		// ---------- Instantiate ----------
+
+		internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+		{
+			if(ReferenceEquals(original, null) || original.m_Destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject src = original as GameObject;
+			if(src == null && original is Component) src = ((Component)original).m_GameObject;
+			if(src == null) return original.CloneAsset();
+
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+			List<Component> sources = new List<Component>();
+			GameObject root = CloneObject(src, null, map, sources);
+			root.m_Name = src.m_Name + "(Clone)";
+			foreach(Component s in sources) CopyFields(s, (Component)map[s], map);
+
+			Transform rt = root.m_Transform;
+			if(parent != null)
+			{
+				rt.m_Parent = parent;
+				parent.m_Children.Add(rt);
+				if(worldPositionStays && !position.HasValue)
+				{
+					rt.position = src.m_Transform.position;
+					rt.rotation = src.m_Transform.rotation;
+				}
+			}
+			if(position.HasValue) rt.position = position.Value;
+			if(rotation.HasValue) rt.rotation = rotation.Value;
+			RefreshHierarchy(root);
+			return map[original];
+		}
+
+		static GameObject CloneObject(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> sources)
+		{
+			GameObject g = new GameObject(src.m_Name);
+			if(src.m_Transform is RectTransform) MakeRectTransform(g);
+			src.m_Transform.CopyPlacementTo(g.m_Transform);
+			g.m_ActiveSelf = src.m_ActiveSelf;
+			g.tag = src.tag;
+			g.layer = src.layer;
+			g.m_Blank = src.m_Blank;
+			g.m_WireDepth = src.m_WireDepth;
+			map[src] = g;
+			map[src.m_Transform] = g.m_Transform;
+			if(parent != null)
+			{
+				g.m_Transform.m_Parent = parent;
+				parent.m_Children.Add(g.m_Transform);
+			}
+			foreach(Component c in src.m_Components)
+			{
+				if(c is Transform || c.m_Destroyed) continue;
+				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				n.m_GameObject = g;
+				g.m_Components.Add(n);
+				if(c is Behaviour) ((Behaviour)n).m_Enabled = ((Behaviour)c).m_Enabled;
+				if(n is MonoBehaviour) s_Behaviours.Add((MonoBehaviour)n);
+				map[c] = n;
+				sources.Add(c);
+			}
+			foreach(Transform child in src.m_Transform.m_Children.ToArray())
+				if(!child.m_Destroyed) CloneObject(child.m_GameObject, g.m_Transform, map, sources);
+			return g;
+		}
+
+		/// <summary>Copies the serialized fields (all fields of engine components), pointing references inside the copied hierarchy at the copies.</summary>
+		static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
+		{
+			for(Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+			{
+				bool engine = IsEngineType(t);
+				foreach(FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if(f.IsLiteral || (f.IsInitOnly && !engine)) continue;
+					if(!engine && !IsSerialized(f)) continue;
+					f.SetValue(dst, Remap(f.GetValue(src), map));
+				}
+			}
+		}
+
+		static object Remap(object v, Dictionary<Object, Object> map)
+		{
+			if(v == null) return null;
+			Object o = v as Object;
+			if(o != null) { Object c; return map.TryGetValue(o, out c) ? c : o; }
+			if(v is Events.UnityEventBase) return ((Events.UnityEventBase)v).CloneEmpty();
+			Array a = v as Array;
+			if(a != null && a.Rank == 1)
+			{
+				Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+				for(int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
+				return copy;
+			}
+			Type t = v.GetType();
+			if(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList list = (IList)Activator.CreateInstance(t);
+				foreach(object e in (IList)v) list.Add(Remap(e, map));
+				return list;
+			}
+			return v;
+		}
+
+		// ---------- Resources ----------
+
+		/// <summary>A type by its simple name (any namespace) among the loaded assemblies, deriving from baseType.</summary>
+		public static Type FindTypeByName(string name, Type baseType)
+		{
+			string key = name + "|" + baseType.FullName;
+			Type found;
+			if(s_TypesByName.TryGetValue(key, out found) && found != null) return found;
+			foreach(Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				if(asm.IsDynamic) continue;
+				Type[] types;
+				try { types = asm.GetTypes(); }
+				catch(ReflectionTypeLoadException e) { types = e.Types; }
+				foreach(Type t in types)
+				{
+					if(t == null || t.Name != name || !baseType.IsAssignableFrom(t)) continue;
+					if(found == null || (found.IsAbstract && !t.IsAbstract)) found = t;
+				}
+			}
+			s_TypesByName[key] = found;
+			return found;
+		}
+
+		internal static Object LoadResource(string path, Type type)
+		{
+			if(string.IsNullOrEmpty(path)) return null;
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			bool prefab = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+			string key = (prefab ? "prefab" : type.FullName) + ":" + path;
+			Object asset;
+			if(!s_Resources.TryGetValue(key, out asset) || asset.m_Destroyed)
+			{
+				if(prefab)
+				{
+					Type script = FindTypeByName(name, typeof(MonoBehaviour));
+					if(script == null || script.IsAbstract) return null;
+					GameObject go = new GameObject(name);
+					go.m_IsAsset = true;
+					go.m_Blank = true;
+					AddComponent(go, script, true, false);
+					asset = go;
+				}
+				else
+				{
+					if(type.IsAbstract || !typeof(Object).IsAssignableFrom(type) || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+						return null;
+					asset = (Object)Activator.CreateInstance(type, true);
+					asset.m_Name = name;
+				}
+				s_Resources[key] = asset;
+			}
+			if(typeof(Component).IsAssignableFrom(type)) return ((GameObject)asset).GetComponent(type);
+			return type.IsInstanceOfType(asset) ? asset : null;
+		}
+	}
+
+	/// <summary>Prefabs known by name: Load of ".../Name" gives an object holding the script called Name.</summary>
+	public sealed class Resources
+	{
+		public static Object Load(string path) { return EngineLoop.LoadResource(path, typeof(Object)); }
+		public static Object Load(string path, Type systemTypeInstance) { return EngineLoop.LoadResource(path, systemTypeInstance); }
+		public static T Load<T>(string path) where T : Object { return EngineLoop.LoadResource(path, typeof(T)) as T; }
+		public static AsyncOperation UnloadUnusedAssets() { GC.Collect(); return new AsyncOperation(); }
+	}
+}
