@@ -173,6 +173,9 @@ namespace Host
 			int dot = args.Count == 0 ? -1 : args[0].LastIndexOf('.');
 			if(dot <= 0) { Console.Out.WriteLine("[error] usage: tap Type.Method [args]"); return; }
 			string typeName = args[0].Substring(0, dot), methodName = args[0].Substring(dot + 1);
+			string selector = null;
+			int at = typeName.IndexOf('@');
+			if(at > 0) { selector = typeName.Substring(at + 1); typeName = typeName.Substring(0, at); }
 			List<string> values = args.GetRange(1, args.Count - 1);
 			Type type = FindType(typeName);
 			if(type == null) { Console.Out.WriteLine("[error] unknown type: " + typeName); return; }
@@ -187,19 +190,26 @@ namespace Host
 			object target = null;
 			if(!method.IsStatic)
 			{
-				target = NewestActive(type);
+				target = NewestActive(type, selector);
 				if(target == null) { Console.Out.WriteLine("[error] no active " + typeName); return; }
 			}
 			try { method.Invoke(target, callArgs); }
 			catch(TargetInvocationException e) { EngineLoop.ReportException(e.InnerException ?? e); }
 		}
 
-		static Component NewestActive(Type type)
+		static bool Matches(GameObject go, string selector)
+		{
+			if(selector == null || go.name == selector) return true;
+			foreach(Text t in go.GetComponentsInChildren<Text>()) if(t.text == selector) return true;
+			return false;
+		}
+
+		static Component NewestActive(Type type, string selector = null)
 		{
 			Component newest = null;
 			foreach(GameObject go in EngineLoop.AllLiveObjects())
 			{
-				if(!go.activeInHierarchy) continue;
+				if(!go.activeInHierarchy || !Matches(go, selector)) continue;
 				foreach(Component c in go.GetComponents(type))
 					if(newest == null || c.GetInstanceID() > newest.GetInstanceID()) newest = c;
 			}
@@ -215,6 +225,7 @@ namespace Host
 			{
 				if(i >= values.Count)
 				{
+					if(parameters[i].ParameterType == typeof(GameObject)) { result[i] = null; continue; }
 					if(!parameters[i].HasDefaultValue) return null;
 					result[i] = parameters[i].DefaultValue;
 					continue;
@@ -227,6 +238,7 @@ namespace Host
 					else if(pt.IsEnum) result[i] = Enum.Parse(pt, v, true);
 					else if(pt == typeof(bool)) result[i] = v == "1" || (v != "0" && bool.Parse(v));
 					else if(pt.IsPrimitive || pt == typeof(decimal)) result[i] = System.Convert.ChangeType(v, pt, CultureInfo.InvariantCulture);
+					else if(pt == typeof(GameObject)) { Component c = NewestActive(typeof(Transform), v); if(c == null) return null; result[i] = c.gameObject; }
 					else return null;
 				}
 				catch(Exception e) when(e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Facebook.Unity;
+using System.Collections.Generic;
 
 namespace StarChef
 {
@@ -33,6 +34,41 @@ namespace StarChef
 		public bool IsSessionOpen()
 		{
 			return FB.IsInitialized && !string.IsNullOrEmpty(mAccessToken);
+		}
+
+		private static readonly List<string> kReadPermissions = new List<string>() { "public_profile", "user_friends" };
+
+		/// <summary>
+		/// Asks the SDK to log the player in; the token it gives is kept for later starts.
+		/// inOnComplete runs once the SDK has answered.
+		/// </summary>
+		public void LogIn(System.Action inOnComplete)
+		{
+			FB.LogInWithReadPermissions(kReadPermissions, delegate(ILoginResult inResult)
+			{
+				if(string.IsNullOrEmpty(inResult.Error) && inResult.AccessToken != null)
+				{
+					mAccessToken = inResult.AccessToken.TokenString;
+					PlayerPrefs.SetString(kAccessTokenKey, mAccessToken);
+					DebugLog.Log("Facebook session opened for " + inResult.AccessToken.UserId);
+				}
+				else
+				{
+					DebugLog.Log("Facebook log-in failed: " + inResult.Error);
+				}
+				if(inOnComplete != null)
+				{
+					inOnComplete();
+				}
+			});
+		}
+
+		public void LogOut()
+		{
+			FB.LogOut();
+			mAccessToken = string.Empty;
+			PlayerPrefs.DeleteKey(kAccessTokenKey);
+			DebugLog.Log("Facebook session closed");
 		}
 	}
 }

@@ -1,12 +1,17 @@
 using System.Collections.Generic;
+using Neuron;
 
 namespace StarChef
 {
 	/// <summary>
-	/// Looks texts up by key in the loaded language table (filled from the language config).
+	/// Looks texts up by key in the current language's table, loaded from the localization file that
+	/// SCTextConfigManager extracts from the language config.
 	/// </summary>
 	public partial class CLocalizationManager
 	{
+		// One file, under the documents folder, holds the current language's texts.
+		public const string kLocalizationFilePath = "en.lproj/Localization.json";
+
 		private Dictionary<string, string> mLocalizedStrings = new Dictionary<string, string>();
 
 		private static CLocalizationManager sInstance = null;
@@ -18,6 +23,33 @@ namespace StarChef
 				sInstance = new CLocalizationManager();
 			}
 			return sInstance;
+		}
+
+		/// <summary>
+		/// Replaces the table by the localization file's texts; without the file the table stays.
+		/// </summary>
+		public void LoadLocalizationForCurrentLanguage()
+		{
+			string aPath = CPathUtilities.GetFullPathForPathFromDocumentDirectory(kLocalizationFilePath);
+			Dictionary<string, object> aTexts = MiniJSON.Json.Deserialize(CFileManager.GetFileContent(aPath)) as Dictionary<string, object>;
+			if(aTexts == null)
+			{
+				DebugLog.Log("No localization file at " + aPath);
+				return;
+			}
+			mLocalizedStrings.Clear();
+			foreach(KeyValuePair<string, object> aText in aTexts)
+			{
+				mLocalizedStrings[aText.Key] = aText.Value as string;
+			}
+		}
+
+		/// <summary>
+		/// A key missing from the table gives the key itself.
+		/// </summary>
+		public string GetLocalizedStringForKey(string inKey)
+		{
+			return GetLocalizedStringForKey(inKey, inKey);
 		}
 
 		/// <summary>

@@ -3,25 +3,66 @@ using UnityEngine;
 namespace StarChef
 {
 	/// <summary>
-	/// Base of the game's dialogs. A dialog shown through ShowDialog joins the dialog stack and leaves
-	/// it when closed or destroyed.
+	/// Base of the game's dialogs. A dialog shown through ShowDialog is set up, comes to the front,
+	/// joins the dialog stack and leaves it when closed or destroyed. It counts as loading from its
+	/// Awake until its show completes.
 	/// </summary>
 	public partial class DialogScene : MonoBehaviour
 	{
 		public int mDialogId;
 
-		public virtual bool CanCloseDialog()
+		protected bool mIsDialogLoading;
+
+		/// <summary>
+		/// Whether a tap on the shade around the dialog's box closes it.
+		/// </summary>
+		public bool CanCloseDialogForOutsideTap { get; set; }
+
+		public virtual void Awake()
 		{
-			return true;
+			mIsDialogLoading = true;
 		}
 
-		public void ShowDialog()
+		/// <summary>
+		/// Dialogs fill their labels and controls here; the base brings the dialog in front of the
+		/// ones already open.
+		/// </summary>
+		public virtual void SetupScene()
+		{
+			transform.SetAsLastSibling();
+		}
+
+		/// <summary>
+		/// The show starts: the dialog becomes visible and joins the dialog stack. There is no show
+		/// animation, so inObject (the animation's object) is null.
+		/// </summary>
+		public virtual void DialogShowWillStart(object inObject)
 		{
 			gameObject.SetActive(true);
 			if(!SCDialogManager.mDialogList.Contains(this))
 			{
 				SCDialogManager.mDialogList.Add(this);
 			}
+		}
+
+		public virtual void DialogShowComplete(object inObject)
+		{
+			mIsDialogLoading = false;
+		}
+
+		/// <summary>
+		/// A dialog still showing cannot be closed yet.
+		/// </summary>
+		public virtual bool CanCloseDialog()
+		{
+			return !mIsDialogLoading;
+		}
+
+		public void ShowDialog()
+		{
+			SetupScene();
+			DialogShowWillStart(null);
+			DialogShowComplete(null);
 		}
 
 		/// <summary>
@@ -31,6 +72,17 @@ namespace StarChef
 		{
 			SCDialogManager.mDialogList.Remove(this);
 			Destroy(gameObject);
+		}
+
+		/// <summary>
+		/// A tap on the shade around the dialog's box closes the dialogs that allow it.
+		/// </summary>
+		public void OnOutsideTapped()
+		{
+			if(CanCloseDialogForOutsideTap)
+			{
+				CloseDialog();
+			}
 		}
 
 		/// <summary>

@@ -7,5 +7,10 @@ namespace StarChef
 	{
 		// The terrain tile where the video-ad TV stands.
 		public static readonly Neuron.CPoint SC_VIDEO_AD_OBJECT_POSITION = new Neuron.CPoint(12.0f, 4.0f);
+
+		// The music of the restaurant.
+		public const string kDefaultMusic = "main_theme";
+		// The maker's page of its other games.
+		public const string SC_MORE_GAMES = "https://www.games-studio.example/games";
 	}
 }

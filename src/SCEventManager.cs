@@ -16,6 +16,8 @@ namespace StarChef
 		private const int kIAPDimension = 1;
 		private const int kIAPPackDimension = 2;
 		private const int kPlatformDimension = 3;
+		private const int kGameConfigDimension = 4;
+		private const int kRobinhoodConfigDimension = 5;
 		private const string kIAPPackDimensionKey = "iap_pack_dimension";
 
 		private static readonly SCEventManager instance = new SCEventManager();
@@ -61,12 +63,44 @@ namespace StarChef
 			SetCustomDimension(kIAPPackDimension, inPackType);
 		}
 
+		/// <summary>
+		/// The id of the game config the player runs on.
+		/// </summary>
+		public void SetGameConfigCustomDimension(int inConfigId)
+		{
+			SetCustomDimension(kGameConfigDimension, inConfigId.ToString());
+		}
+
+		/// <summary>
+		/// The SegTar segment config that overrides the game config, or "Default_Config".
+		/// </summary>
+		public void SetRobinhoodConfigOverrideCustomDimension(string inConfigName)
+		{
+			SetCustomDimension(kRobinhoodConfigDimension, inConfigName);
+		}
+
 		private void SetCustomDimension(int inDimension, string inValue)
 		{
 			if(Localytics.getCustomDimension(inDimension) != inValue)
 			{
 				Localytics.setCustomDimension(inDimension, inValue);
 			}
+		}
+		#endregion
+
+		#region Config
+		public void SendConfigSelectionEvent(int inConfigId)
+		{
+			TagEvent("Config_Selection", "Config_Id", inConfigId, "Level", PlayerLevel());
+		}
+
+		/// <summary>
+		/// A failure met while talking to the server or reading what it sent: the steps named in
+		/// inAction, such as the failing method and the error.
+		/// </summary>
+		public void SendServerEvent(List<string> inAction)
+		{
+			TagEvent("Server_Event", "Action", string.Join(" | ", inAction), "Level", PlayerLevel());
 		}
 		#endregion
 
@@ -176,6 +210,38 @@ namespace StarChef
 				aAttributes[inAttributes[i].ToString()] = Convert.ToString(inAttributes[i + 1], CultureInfo.InvariantCulture);
 			}
 			Localytics.tagEvent(inEventName, aAttributes);
+		}
+
+		/// <summary>
+		/// Tags inEventName with the attributes of inPayload, a JSON object.
+		/// </summary>
+		public void SendEvent(string inEventName, string inPayload)
+		{
+			Dictionary<string, string> aAttributes = new Dictionary<string, string>();
+			Dictionary<string, object> aPayload = MiniJSON.Json.Deserialize(inPayload) as Dictionary<string, object>;
+			if(aPayload != null)
+			{
+				foreach(KeyValuePair<string, object> aEntry in aPayload)
+				{
+					aAttributes[aEntry.Key] = System.Convert.ToString(aEntry.Value, System.Globalization.CultureInfo.InvariantCulture);
+				}
+			}
+			Localytics.tagEvent(inEventName, aAttributes);
+		}
+
+		public void SendLikeUsClicks(string inMedia)
+		{
+			TagEvent("Like_Us_Clicks", "Media", inMedia);
+		}
+
+		public void SendFBLikeUsImpression(string inLocation)
+		{
+			TagEvent("FB_Like_Us_Impression", "Location", inLocation);
+		}
+
+		public void SendSettingsDoubleTapConfirmEvents(bool inIsOn)
+		{
+			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
 	}
 }

@@ -26,6 +26,14 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The restaurant's terrain scene; null while none is up.
+		/// </summary>
+		public SCTileMapScene GetTileMapScene()
+		{
+			return SCUserInterfaceManager.Instance().GetGameScene();
+		}
+
+		/// <summary>
 		/// A new list of the placed objects of that entity, empty when there are none.
 		/// </summary>
 		public List<SCGameObject> GetGameObjectsOfEntityId(uint inEntityID)

@@ -31,5 +31,13 @@ namespace StarChef
 		{
 			return mStartTime + Time.realtimeSinceStartup;
 		}
+
+		/// <summary>
+		/// True when the game runs on the player's progress saved on this device.
+		/// </summary>
+		public bool IsInLocalSave()
+		{
+			return SCUserStateManager.Instance.LoadUserStateForPlayer() != null;
+		}
 	}
 }

@@ -82,5 +82,45 @@ namespace StarChef
 			}
 			return aAmount;
 		}
+
+		/// <summary>
+		/// One object of inMakeRow for each row of the JSON list inRows (under inKey when a key is
+		/// given); an absent list gives an empty one.
+		/// </summary>
+		public static List<T> GetRows<T>(object inRows, Func<Dictionary<string, object>, T> inMakeRow)
+		{
+			List<T> aRows = new List<T>();
+			List<object> aRowsJson = inRows as List<object>;
+			if (aRowsJson != null)
+			{
+				foreach (object aRow in aRowsJson)
+				{
+					aRows.Add(inMakeRow(aRow as Dictionary<string, object>));
+				}
+			}
+			return aRows;
+		}
+
+		public static List<T> GetRows<T>(Dictionary<string, object> inJsonValue, string inKey, Func<Dictionary<string, object>, T> inMakeRow)
+		{
+			return GetRows(Get(inJsonValue, inKey), inMakeRow);
+		}
+
+		/// <summary>
+		/// A JSON list of numbers under inKey as uints; an absent list gives an empty one.
+		/// </summary>
+		public static List<uint> GetUIntList(Dictionary<string, object> inJsonValue, string inKey)
+		{
+			List<uint> aValues = new List<uint>();
+			List<object> aValuesJson = Get(inJsonValue, inKey) as List<object>;
+			if (aValuesJson != null)
+			{
+				foreach (object aValue in aValuesJson)
+				{
+					aValues.Add(Convert.ToUInt32(aValue));
+				}
+			}
+			return aValues;
+		}
 	}
 }

@@ -3,8 +3,9 @@ using UnityEngine;
 namespace StarChef
 {
 	/// <summary>
-	/// Follows the application's life: the player's saved data is written when the app goes to the
-	/// background or quits, and notifications are cleared when the player comes back.
+	/// Brings up the main scene, which loads the game, and follows the application's life: the
+	/// player's saved data is written when the app goes to the background or quits, and
+	/// notifications are cleared when the player comes back.
 	/// </summary>
 	public partial class SCMainController : MonoBehaviour
 	{
@@ -19,6 +20,11 @@ namespace StarChef
 				sInstance = aControllerObject.AddComponent<SCMainController>();
 			}
 			return sInstance;
+		}
+
+		void Start()
+		{
+			new GameObject("SCMainScene").AddComponent<SCMainScene>();
 		}
 
 		void OnApplicationPause(bool inIsPaused)

@@ -25,6 +25,9 @@ namespace StarChef
 
 		private List<SCRequest> mPendingRequests = new List<SCRequest>();
 
+		// Whether the last message sent got its reply.
+		private bool mIsServerReachable = true;
+
 		public static SCNetworkInterface Instance()
 		{
 			if(sInstance == null)
@@ -39,6 +42,14 @@ namespace StarChef
 		public bool IsConnectedToNetwork()
 		{
 			return Application.internetReachability != NetworkReachability.NotReachable && Server.GameServer.Reachable;
+		}
+
+		/// <summary>
+		/// False while there is no network, or when the last message sent went unanswered.
+		/// </summary>
+		public bool IsServerReachable()
+		{
+			return Application.internetReachability != NetworkReachability.NotReachable && mIsServerReachable;
 		}
 
 		public void PostRequest(Dictionary<string, object> inData, SC_MESSAGE_TYPE inMessageType, object inTarget, Action<object> inStart, Action<object> inComplete, Action<object> inFail, bool inIsPriority = false)
@@ -78,6 +89,7 @@ namespace StarChef
 			{
 				Dictionary<string, object> aReply = Server.GameServer.Post((int)aRequest.mMessageType, aRequest.mData);
 				DebugLog.Log("Server " + aRequest.mMessageType + ": " + (aReply != null ? "replied" : "no reply"));
+				mIsServerReachable = (aReply != null);
 				// A caller destroyed while waiting gets no callback.
 				if(aRequest.mTarget is UnityEngine.Object && (UnityEngine.Object)aRequest.mTarget == null)
 				{

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Neuron;
 
 namespace StarChef
 {
@@ -7,6 +8,8 @@ namespace StarChef
 	/// </summary>
 	public partial class SCTileMapScene : MonoBehaviour
 	{
+		private const string kUserInterfacePrefabPath = "Prefabs/SCUserInterfaceScene";
+
 		private bool mIsGameLoadingCompleted;
 
 		public bool IsGameLoadingCompleted()
@@ -15,14 +18,19 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Called once the config has been read: the game is loaded, and the terrain's video-ad TV
-		/// is placed or removed now that it can be.
+		/// Called once the config has been read: the game is loaded, the terrain's video-ad TV is
+		/// placed or removed now that it can be, and the HUD comes up over the restaurant (once).
 		/// </summary>
 		public void GameConfiLoadingCompleted()
 		{
 			mIsGameLoadingCompleted = true;
 			DebugLog.Log("Game loading completed");
 			SCVideoAdManager.Instance.CheckAndShowVideoAdTVInTerrain();
+			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
+			{
+				Instantiate(Resources.Load<GameObject>(kUserInterfacePrefabPath), transform.parent);
+			}
+			CSceneManager.Instance().CurrentScene().gameObject.GetComponent<SCMainScene>().SetLoadingStage(SCGameLoadingStage.eSCGameLoadingStageCompleted);
 		}
 	}
 }

@@ -115,5 +115,43 @@ namespace StarChef
 			aTextObject.AddComponent<Text>().text = "+" + inCount + " " + inCurrencyName;
 			Destroy(aTextObject, kCollectingTextSeconds);
 		}
+
+		/// <summary>
+		/// The Settings button on the HUD.
+		/// </summary>
+		public void OnSettingsButtonTapped()
+		{
+			SCAudioManager.SC_PLAY_SFX("tap");
+			OpenDialog("SettingsScene", eDialogID.eDialogID_Settings);
+		}
+
+		public void ShowAdvancedSettingScene()
+		{
+			OpenDialog("AdvancedSettingScene", eDialogID.eDialogID_AdvancedSettings);
+		}
+
+		public void ShowAboutScene()
+		{
+			OpenDialog("AboutScene", eDialogID.eDialogID_About);
+		}
+
+		/// <summary>
+		/// inCanClose lets a tap outside the dialog close it; the first naming must be finished.
+		/// </summary>
+		public void ShowChangeRestaurantNameDialog(bool inCanClose)
+		{
+			DialogScene aDialogScene = OpenDialog("ChangeRestaurantNameDialog", eDialogID.eDialogID_ChangeRestaurantName);
+			aDialogScene.CanCloseDialogForOutsideTap = inCanClose;
+		}
+
+		public void ShowChangeLanguageScene()
+		{
+			OpenDialog("LanguageSelectionDialog", eDialogID.eDialogID_LanguageSelection);
+		}
+
+		public void ShowLocalNotificationSelectionDialog()
+		{
+			OpenDialog("LocalNotificationSelectionDialog", eDialogID.eDialogID_LocalNotificationSelection);
+		}
 	}
 }

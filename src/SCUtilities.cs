@@ -1,15 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Prime31;
+using Neuron;
 
 namespace StarChef
 {
 	/// <summary>
-	/// Shared helpers: device and platform facts, currency parsing, day arithmetic and the queue of
-	/// native alerts.
+	/// Shared helpers: device and platform facts, the player's language, config files (digest,
+	/// inflate, JSON), currency parsing, day arithmetic and the queue of native alerts.
 	/// </summary>
 	public partial class SCUtilities
 	{
@@ -28,6 +33,12 @@ namespace StarChef
 		// Android's AlertDialog themes: the device default light theme (API 14 and up), else Holo light.
 		private const int kThemeDeviceDefaultLight = 5;
 		private const int kThemeHoloLight = 3;
+
+		// A screen of 7 inches across or more is a pad's.
+		private const float kPadScreenInches = 7.0f;
+
+		// The language the player picked; the device's language until then.
+		private const string kSelectedLanguageKey = "selected_language";
 
 		/// <summary>
 		/// Alerts queued by the game; the first one is on screen. Empty when no alert of the game is up.
@@ -87,6 +98,100 @@ namespace StarChef
 		public static void OpenAppSystemSettings()
 		{
 			Application.OpenURL("package:" + GetBundleIdentifier());
+		}
+
+		/// <summary>
+		/// An eDeviceType, from the screen's size across.
+		/// </summary>
+		public static int GetDeviceType()
+		{
+			float aInches = Mathf.Sqrt(Screen.width * Screen.width + Screen.height * Screen.height) / Screen.dpi;
+			return (int)(aInches >= kPadScreenInches ? eDeviceType.PAD : eDeviceType.PHONE);
+		}
+
+		/// <summary>
+		/// The code of the player's language ("en", "fr", "zh-Hans"): the one picked in the game, else
+		/// the device's; "en" when the device's has no code.
+		/// </summary>
+		public static string GetSelectedLanguage()
+		{
+			if(PlayerPrefs.HasKey(kSelectedLanguageKey))
+			{
+				return PlayerPrefs.GetString(kSelectedLanguageKey);
+			}
+			switch(Application.systemLanguage)
+			{
+			case SystemLanguage.Chinese:
+			case SystemLanguage.ChineseSimplified:
+				return "zh-Hans";
+			case SystemLanguage.ChineseTraditional:
+				return "zh-Hant";
+			}
+			foreach(CultureInfo aCulture in CultureInfo.GetCultures(CultureTypes.NeutralCultures))
+			{
+				if(aCulture.EnglishName == Application.systemLanguage.ToString())
+				{
+					return aCulture.Name;
+				}
+			}
+			return "en";
+		}
+
+		/// <summary>
+		/// The MD5 digest, in lower-case hex, of the app's file at that path (its downloaded copy when
+		/// there is one); empty when there is no such file.
+		/// </summary>
+		public static string GetMD5DigestForFileAtPath(string inPath)
+		{
+			byte[] aBytes = CFileManager.GetFileContentAsByteArray(CPathUtilities.GetEffectivePathForPath(inPath));
+			return (aBytes == null) ? string.Empty : Convert.ToHexStringLower(MD5.HashData(aBytes));
+		}
+
+		public static bool RemoveFileAtPath(string inPath)
+		{
+			if(!File.Exists(inPath))
+			{
+				return false;
+			}
+			File.Delete(inPath);
+			return true;
+		}
+
+		/// <summary>
+		/// Inflates gzip data (inIsRawDeflate: deflate data without the gzip header) into UTF-8 text.
+		/// False, with empty text, when the data does not inflate.
+		/// </summary>
+		public static bool GzipInflate(byte[] inData, out string outText, bool inIsRawDeflate)
+		{
+			try
+			{
+				using(MemoryStream aInput = new MemoryStream(inData))
+				using(Stream aInflater = inIsRawDeflate ? new DeflateStream(aInput, CompressionMode.Decompress) : new GZipStream(aInput, CompressionMode.Decompress))
+				using(StreamReader aReader = new StreamReader(aInflater, Encoding.UTF8))
+				{
+					outText = aReader.ReadToEnd();
+				}
+				return true;
+			}
+			catch(InvalidDataException)
+			{
+				outText = string.Empty;
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// JSON text as Dictionary&lt;string, object&gt;, List&lt;object&gt;, long, double, string or bool; null
+		/// when it is not JSON.
+		/// </summary>
+		public static object Deserialize(string inJson)
+		{
+			return MiniJSON.Json.Deserialize(inJson);
+		}
+
+		public static byte[] Base64DecodeToByte(string inBase64)
+		{
+			return Convert.FromBase64String(inBase64);
 		}
 
 		/// <summary>
@@ -185,6 +290,8 @@ namespace StarChef
 			EtceteraAndroidManager.alertCancelledEvent -= OnAlertCancelled;
 			AlertInfo aAlertInfo = mAlertInfo[0];
 			mAlertInfo.RemoveAt(0);
+			// An alert that the answer itself queues while none waits is shown as it is queued.
+			bool aIsNextWaiting = (mAlertInfo.Count > 0);
 			DebugLog.Log("Alert " + aAlertInfo.mDialogId + " answered " + (inIsOk ? "OK" : "Cancel"));
 			switch((eDialogID)aAlertInfo.mDialogId)
 			{
@@ -194,11 +301,54 @@ namespace StarChef
 					Application.Quit();
 				}
 				break;
+			case (eDialogID)SCStarChefDelegate.kLoadingErrorAlertId:
+			case (eDialogID)SCStarChefDelegate.kLoadingErrorAgainAlertId:
+				if(inIsOk)
+				{
+					SCGameConfigManager.Instance().LoadGameConfig();
+				}
+				break;
 			}
-			if(mAlertInfo.Count > 0)
+			if(aIsNextWaiting)
 			{
 				ShowFirstAlert();
 			}
+		}
+
+		// The language flags: the normal image, and the selected one with this suffix.
+		private const string kLanguageIconPath = "gen_texture/lang_";
+		private const string kLanguageIconSelectedSuffix = "_sel";
+
+		public static void OpenURL(string inURL)
+		{
+			DebugLog.Log("Opening " + inURL);
+			Application.OpenURL(inURL);
+		}
+
+		public static string GetNormalImagePathForLanguageKey(string inLanguageKey)
+		{
+			return kLanguageIconPath + inLanguageKey;
+		}
+
+		public static string GetSelectedImagePathForLanguageKey(string inLanguageKey)
+		{
+			return kLanguageIconPath + inLanguageKey + kLanguageIconSelectedSuffix;
+		}
+
+		/// <summary>
+		/// The installed app's version name.
+		/// </summary>
+		public static string GetAndroidAPKAppVersion()
+		{
+			return Application.version;
+		}
+
+		/// <summary>
+		/// The privacy policy's address in the player's language.
+		/// </summary>
+		public static string GetLocalizedPolicyURL()
+		{
+			return CLocalizationManager.Instance().GetLocalizedStringForKey("PRIVACY_POLICY_URL");
 		}
 	}
 }

@@ -38,14 +38,15 @@ namespace StarChef
 
 		/// <summary>
 		/// Shows the dialog with this id under inParent, loading its prefab by name when it is not
-		/// open yet. A stacked dialog joins the dialog stack (the back key closes it); others, such as
-		/// the order view, are only shown. A prefab whose script is not in the game gives a plain
-		/// dialog of that name.
+		/// open yet. A new stacked dialog is set up and shown, joining the dialog stack (the back key
+		/// closes it); others, such as the order view, and a dialog already open are only shown. A
+		/// prefab whose script is not in the game gives a plain dialog of that name.
 		/// </summary>
 		public DialogScene ShowDialogScene(string inPrefabName, int inDialogId, Transform inParent, bool inIsStacked)
 		{
 			DialogScene aDialogScene = GetDialogScene<DialogScene>(inDialogId);
-			if(aDialogScene == null)
+			bool aIsNew = (aDialogScene == null);
+			if(aIsNew)
 			{
 				GameObject aPrefab = Resources.Load<GameObject>(kDialogPrefabPath + inPrefabName);
 				GameObject aDialogObject = (aPrefab != null) ? Object.Instantiate(aPrefab, inParent) : new GameObject(inPrefabName);
@@ -58,7 +59,7 @@ namespace StarChef
 				aDialogScene.mDialogId = inDialogId;
 				mDialogScenes[inDialogId] = aDialogScene;
 			}
-			if(inIsStacked)
+			if(inIsStacked && aIsNew)
 			{
 				aDialogScene.ShowDialog();
 			}

@@ -13,5 +13,11 @@ namespace StarChef
 		eDialogID_VideoAdEnd = 13002,
 		eDialogID_VideoAdTutorial = 13003,
 		eDialogID_SocialLoginReminder = 14001,
+		eDialogID_Settings = 15001,
+		eDialogID_AdvancedSettings = 15002,
+		eDialogID_About = 15003,
+		eDialogID_ChangeRestaurantName = 15004,
+		eDialogID_LanguageSelection = 15005,
+		eDialogID_LocalNotificationSelection = 15006,
 	}
 }

@@ -9,6 +9,9 @@ namespace Tests
 	{
 		public readonly string SaveFolder = Directory.CreateTempSubdirectory("host-test").FullName;
 
+		/// <summary>What the game logged (standard error) in the last run.</summary>
+		public string Log = string.Empty;
+
 		public string Run(string inCommands, string inOptions = "")
 		{
 			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" " + inOptions);
@@ -18,7 +21,8 @@ namespace Tests
 			info.Environment["UNITY_PERSISTENT_DATA_PATH"] = SaveFolder;
 			using(Process process = Process.Start(info))
 			{
-				process.ErrorDataReceived += (sender, e) => { };
+				System.Text.StringBuilder log = new System.Text.StringBuilder();
+				process.ErrorDataReceived += (sender, e) => { lock(log) { log.AppendLine(e.Data); } };
 				process.BeginErrorReadLine();
 				process.StandardInput.Write(inCommands.Replace(";", "\n") + "\nquit\n");
 				process.StandardInput.Close();
@@ -27,6 +31,8 @@ namespace Tests
 				{
 					process.Kill();
 				}
+				process.WaitForExit();
+				Log = log.ToString();
 				return output;
 			}
 		}

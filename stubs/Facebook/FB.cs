@@ -1,4 +1,5 @@
-// Stand-in for the Facebook Unity SDK: initialization, app activation and the launch's app link.
+// Stand-in for the Facebook Unity SDK: initialization, app activation, the launch's app link and log-in.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -14,6 +15,7 @@ namespace Facebook.Unity
 		public static int ActivateAppCount = 0;
 
 		static bool sIsInitialized = false;
+		static AccessToken sAccessToken = null;
 
 		public static bool IsInitialized
 		{
@@ -49,5 +51,61 @@ namespace Facebook.Unity
 				callback(new AppLinkResult(LaunchAppLink ?? string.Empty));
 			}
 		}
+
+		/// <summary>
+		/// The log-in answers on the next frame, as the SDK's own dialog would: the local player,
+		/// or an error before Init.
+		/// </summary>
+		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
+		{
+			EngineLoop.RunNextFrame(delegate
+			{
+				LoginResult result = new LoginResult();
+				if(!sIsInitialized)
+				{
+					result.Error = "FB.Init has not been called";
+				}
+				else
+				{
+					sAccessToken = new AccessToken("local_token_" + EngineLoop.Now.Ticks, "local_player");
+					result.AccessToken = sAccessToken;
+				}
+				Debug.Log("FB: log-in " + (result.Error ?? "as " + sAccessToken.UserId));
+				if(callback != null)
+				{
+					callback(result);
+				}
+			});
+		}
+
+		public static void LogOut()
+		{
+			sAccessToken = null;
+			Debug.Log("FB: logged out");
+		}
+	}
+
+	public class AccessToken
+	{
+		public string TokenString { get; private set; }
+		public string UserId { get; private set; }
+
+		public AccessToken(string tokenString, string userId)
+		{
+			TokenString = tokenString;
+			UserId = userId;
+		}
+	}
+
+	public interface ILoginResult
+	{
+		AccessToken AccessToken { get; }
+		string Error { get; }
+	}
+
+	class LoginResult : ILoginResult
+	{
+		public AccessToken AccessToken { get; set; }
+		public string Error { get; set; }
 	}
 }

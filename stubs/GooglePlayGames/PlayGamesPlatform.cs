@@ -1,11 +1,15 @@
-// Stand-in for Google Play Games for Unity: activation of the Play Games platform.
+// Stand-in for Google Play Games for Unity: activation of the Play Games platform and the player's sign-in.
+using System;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 
 namespace GooglePlayGames
 {
-	public partial class PlayGamesPlatform
+	public partial class PlayGamesPlatform : ISocialPlatform
 	{
 		static PlayGamesPlatform sInstance = null;
+
+		readonly PlayGamesLocalUser mLocalUser = new PlayGamesLocalUser();
 
 		public static PlayGamesPlatform Instance
 		{
@@ -21,14 +25,58 @@ namespace GooglePlayGames
 
 		public static bool IsActivated = false;
 
+		/// <summary>Makes Play Games the active Social platform.</summary>
 		public static PlayGamesPlatform Activate()
 		{
 			if(!IsActivated)
 			{
 				IsActivated = true;
+				Social.Active = Instance;
 				Debug.Log("PlayGamesPlatform: activated");
 			}
 			return Instance;
+		}
+
+		public ILocalUser localUser
+		{
+			get { return mLocalUser; }
+		}
+
+		public void SignOut()
+		{
+			mLocalUser.mAuthenticated = false;
+			Debug.Log("PlayGamesPlatform: signed out");
+		}
+	}
+
+	/// <summary>The device's player: signed out until the game asks, then signed in as the local player.</summary>
+	public class PlayGamesLocalUser : ILocalUser
+	{
+		internal bool mAuthenticated = false;
+
+		public bool authenticated
+		{
+			get { return mAuthenticated; }
+		}
+
+		public string userName
+		{
+			get { return mAuthenticated ? "Player" : string.Empty; }
+		}
+
+		public string id
+		{
+			get { return mAuthenticated ? "local_player" : string.Empty; }
+		}
+
+		public void Authenticate(Action<bool> callback)
+		{
+			mAuthenticated = true;
+			Debug.Log("PlayGamesPlatform: signed in as " + id);
+			if(callback != null)
+			{
+				callback(true);
+			}
 		}
 	}
 }

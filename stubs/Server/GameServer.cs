@@ -13,11 +13,14 @@ namespace Server
 	/// (the reply's number, the request's plus one) and "message_data" with its "status". A message
 	/// it has no answer for, or any message while unreachable, gets null, as a dead connection would.
 	/// What it has registered persists in game_server.json in the UNITY_PERSISTENT_DATA_PATH folder,
-	/// else in the temp folder.
+	/// else in the temp folder. The config files it serves are those the app ships, in the app
+	/// folder's assets/config.
 	/// </summary>
 	public static class GameServer
 	{
 		// The protocol's message numbers (the game's SC_MESSAGE_TYPE).
+		public const int SCM_GAME_SETTINGS = 11;
+		public const int SCM_CONFIG_CHECKSUM = 13;
 		public const int SCM_INAPP_PURCHASE_REGISTER = 21;
 		public const int SCM_DEVICE_MEM_CHECK = 61;
 
@@ -34,6 +37,22 @@ namespace Server
 		const string kDevicesKey = "device_memory_signatures";
 		const string kPurchasesKey = "purchase_tokens";
 
+		// The configs by their key in the protocol, and the files holding them (gzipped JSON). A
+		// language's key is its code: language_fr.gz is "fr".
+		static readonly Dictionary<string, string> kConfigFiles = new Dictionary<string, string> {
+			{ "virtual_items", "virtual_items" }, { "terrain_plots", "terrain_plots" }, { "level_details", "level_data" },
+			{ "tutorial_details", "tutorial_data" }, { "inapp_details", "inapp_data" }, { "variable_details", "config_variables" },
+			{ "star_ratings", "star_ratings_data" }, { "collectible_details", "collectibles_data" }, { "traffic_details", "traffic_data" },
+			{ "bot1_profile", "example1" }, { "bot_details", "bot_info" }, { "social_info", "social_info" },
+			{ "gc_achievement_info", "gc_achievement_info" }, { "cuisine_dialogs", "cuisine_intro_conf" }, { "chef_store_info", "chef_store_info" },
+			{ "order_now", "order_now_info" }, { "daily_login", "daily_login_info" }, { "fest_rwd", "fest_rwd_info" },
+			{ "catering_order", "catering_order_info" }, { "notif_infs", "notif_infos" }, { "wine_counter_fill_info", "wine_ctr_info" },
+			{ "shr_infs", "shr_infos" }, { "evnt_infs", "evnt_infos" }, { "chf_hat_infs", "ch_infos" },
+			{ "watch_cfg_info", "watch_cfg_info" }, { "misc_infs", "misc_infos" }, { "ftn_ht", "ftn_infos" },
+			{ "pl_pty_infs", "pp_infos" }, { "spl_evnt_goal", "spl_evnt_goal_infos" }, { "daily_challenge_goal", "daily_challenge_goal_infos" },
+			{ "cal_evnt_info", "cal_evnt_infos" }, { "cte_is", "com_evt_infos" }, { "lodg_tip", "lodg_tip_info" },
+			{ "text_details", "text_data_iphone" } };
+
 		static Dictionary<string, List<string>> sState = null;
 
 		public static Dictionary<string, object> Post(int inMessageType, IDictionary<string, object> inRequest)
@@ -45,6 +64,12 @@ namespace Server
 			Dictionary<string, object> data;
 			switch(inMessageType)
 			{
+			case SCM_CONFIG_CHECKSUM:
+				data = SendChecksums();
+				break;
+			case SCM_GAME_SETTINGS:
+				data = SendConfigs(inRequest);
+				break;
 			case SCM_DEVICE_MEM_CHECK:
 				data = CheckDeviceMemory(inRequest);
 				break;
@@ -108,6 +133,61 @@ namespace Server
 				Save();
 			}
 			return new Dictionary<string, object> { { "status", valid ? STATUS_PURCHASE_REGISTERED : STATUS_FAILED }, { "productID", productId } };
+		}
+
+		/// <summary>
+		/// checksum holds the MD5 digest (lower-case hex) of each config file the server has, by key.
+		/// </summary>
+		static Dictionary<string, object> SendChecksums()
+		{
+			Dictionary<string, object> checksums = new Dictionary<string, object>();
+			foreach(KeyValuePair<string, string> config in ConfigFiles())
+			{
+				checksums[config.Key] = Convert.ToHexStringLower(MD5.HashData(File.ReadAllBytes(config.Value)));
+			}
+			return new Dictionary<string, object> { { "status", STATUS_OK }, { "checksum", checksums } };
+		}
+
+		/// <summary>
+		/// game_config holds each config asked for in required_configs that the server has, as the
+		/// base64 of its file; one it lacks is left out.
+		/// </summary>
+		static Dictionary<string, object> SendConfigs(IDictionary<string, object> inRequest)
+		{
+			object required;
+			inRequest.TryGetValue("required_configs", out required);
+			Dictionary<string, string> files = ConfigFiles();
+			Dictionary<string, object> configs = new Dictionary<string, object>();
+			foreach(object key in (required as System.Collections.IEnumerable) ?? new object[0])
+			{
+				string file;
+				if(key is string && files.TryGetValue((string)key, out file))
+				{
+					configs[(string)key] = Convert.ToBase64String(File.ReadAllBytes(file));
+				}
+			}
+			return new Dictionary<string, object> { { "status", STATUS_OK }, { "game_config", configs } };
+		}
+
+		/// <summary>
+		/// The config files the server holds, by key.
+		/// </summary>
+		static Dictionary<string, string> ConfigFiles()
+		{
+			string folder = Path.Combine(AppContext.BaseDirectory, "assets", "config");
+			Dictionary<string, string> files = new Dictionary<string, string>();
+			foreach(KeyValuePair<string, string> config in kConfigFiles)
+			{
+				if(File.Exists(Path.Combine(folder, config.Value + ".gz")))
+				{
+					files[config.Key] = Path.Combine(folder, config.Value + ".gz");
+				}
+			}
+			foreach(string file in Directory.Exists(folder) ? Directory.GetFiles(folder, "language_*.gz") : new string[0])
+			{
+				files[Path.GetFileNameWithoutExtension(file).Substring("language_".Length)] = file;
+			}
+			return files;
 		}
 
 		static string Field(IDictionary<string, object> inRequest, string inKey)

@@ -1,0 +1,30 @@
+namespace StarChef
+{
+	/// <summary>
+	/// The player's social-network friends and the log-in that brings them.
+	/// </summary>
+	public partial class SCFacebookFriend
+	{
+		private static readonly SCFacebookFriend instance = new SCFacebookFriend();
+
+		public static SCFacebookFriend Instance
+		{
+			get { return instance; }
+		}
+
+		/// <summary>
+		/// The log-in finishes later; an open Settings dialog then refreshes its labels.
+		/// </summary>
+		public void LoginToFacebook()
+		{
+			CFacebookHandler.SharedManager().LogIn(delegate()
+			{
+				SettingsScene aSettingsScene = SceneHandler.Instance().GetDialogScene<SettingsScene>((int)eDialogID.eDialogID_Settings);
+				if(aSettingsScene != null)
+				{
+					aSettingsScene.FacebookLoginDidComplete();
+				}
+			});
+		}
+	}
+}

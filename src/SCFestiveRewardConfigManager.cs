@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// The rewards of watching a video ad, from the festive-reward config: the cash, coins and
+	/// goodies given, and by player level the draw for chef hats ("video_ads" list).
+	/// </summary>
+	public partial class SCFestiveRewardConfigManager
+	{
+		protected uint mVideoRewardCashCount = 0;
+
+		protected uint mVideoRewardCoinsCount = 0;
+
+		protected uint mVideoRewardGoodiesCount = 0;
+
+		protected List<SCVideoAdInfo> mVideoAdInfos = new List<SCVideoAdInfo>();
+
+		private static readonly SCFestiveRewardConfigManager instance = new SCFestiveRewardConfigManager();
+
+		public static SCFestiveRewardConfigManager Instance
+		{
+			get { return instance; }
+		}
+
+		public void InitFromJSON(Dictionary<string, object> inJsonValue)
+		{
+			mVideoRewardCashCount = SCJsonValue.GetUInt(inJsonValue, "video_cash", 0);
+			mVideoRewardCoinsCount = SCJsonValue.GetUInt(inJsonValue, "video_coins", 0);
+			mVideoRewardGoodiesCount = SCJsonValue.GetUInt(inJsonValue, "video_goodies", 0);
+			mVideoAdInfos = SCJsonValue.GetRows(inJsonValue, "video_ads", aRow => new SCVideoAdInfo(aRow));
+		}
+
+		public uint GetVideoRewardCashCount()
+		{
+			return mVideoRewardCashCount;
+		}
+
+		public uint GetVideoRewardCoinsCount()
+		{
+			return mVideoRewardCoinsCount;
+		}
+
+		public uint GetVideoRewardGoodiesCount()
+		{
+			return mVideoRewardGoodiesCount;
+		}
+
+		/// <summary>
+		/// The row of the highest level not above inLevel, or null below the first.
+		/// </summary>
+		public SCVideoAdInfo GetVideoAdInfoForLevel(int inLevel)
+		{
+			SCVideoAdInfo aVideoAdInfo = null;
+			foreach (SCVideoAdInfo aInfo in mVideoAdInfos)
+			{
+				if (aInfo.mLevel <= inLevel && (aVideoAdInfo == null || aInfo.mLevel > aVideoAdInfo.mLevel))
+				{
+					aVideoAdInfo = aInfo;
+				}
+			}
+			return aVideoAdInfo;
+		}
+	}
+}
