@@ -193,8 +193,7 @@ namespace Host
 				target = NewestActive(type, selector);
 				if(target == null) { Console.Out.WriteLine("[error] no active " + typeName); return; }
 			}
-			try { method.Invoke(target, callArgs); }
-			catch(TargetInvocationException e) { EngineLoop.ReportException(e.InnerException ?? e); }
+			method.Invoke(target, callArgs);
 		}
 
 		static bool Matches(GameObject go, string selector)
@@ -204,7 +203,7 @@ namespace Host
 			return false;
 		}
 
-		static Component NewestActive(Type type, string selector = null)
+		static Component NewestActive(Type type, string selector)
 		{
 			Component newest = null;
 			foreach(GameObject go in EngineLoop.AllLiveObjects())

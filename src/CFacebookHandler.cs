@@ -12,6 +12,8 @@ namespace StarChef
 	{
 		private const string kAccessTokenKey = "fb_access_token";
 
+		private static readonly List<string> kReadPermissions = new List<string>() { "public_profile", "user_friends" };
+
 		private static CFacebookHandler sInstance = null;
 
 		private string mAccessToken = string.Empty;
@@ -35,8 +37,6 @@ namespace StarChef
 		{
 			return FB.IsInitialized && !string.IsNullOrEmpty(mAccessToken);
 		}
-
-		private static readonly List<string> kReadPermissions = new List<string>() { "public_profile", "user_friends" };
 
 		/// <summary>
 		/// Asks the SDK to log the player in; the token it gives is kept for later starts.

@@ -14,7 +14,6 @@ namespace StarChef
 			if(sInstance == null)
 			{
 				sInstance = new LocalNotifications();
-				NotificationInterface.SharedInstance();
 			}
 			return sInstance;
 		}

@@ -50,14 +50,8 @@ namespace StarChef
 
 		private SCAdConfig GetAdConfig(SCAdConfigType inAdConfigType, string inAdUnitId)
 		{
-			foreach(SCAdConfig aAdConfig in mAdConfigs)
-			{
-				if(aAdConfig.GetAdConfigType() == inAdConfigType && aAdConfig.GetAdNetworkType() == SCAdNetworkType.SCAdNetworkAdMob && aAdConfig.GetAdUnitId() == inAdUnitId)
-				{
-					return aAdConfig;
-				}
-			}
-			return null;
+			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == inAdConfigType && aAdConfig.GetAdNetworkType() == SCAdNetworkType.SCAdNetworkAdMob
+				&& aAdConfig.GetAdUnitId() == inAdUnitId);
 		}
 	}
 }

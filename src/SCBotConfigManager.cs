@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The bot restaurants of the bot config, in config order.
+	/// The bot config as read: one row a bot restaurant, in config order.
 	/// </summary>
 	public partial class SCBotConfigManager
 	{
-		protected List<SCBotInfo> mBotInfos = new List<SCBotInfo>();
+		protected List<object> mBotList = new List<object>();
 
 		private static SCBotConfigManager sInstance = null;
 
@@ -22,7 +22,7 @@ namespace StarChef
 
 		public void InitFromJSON(List<object> inBotList)
 		{
-			mBotInfos = SCJsonValue.GetRows(inBotList, aRow => new SCBotInfo(aRow));
+			mBotList = inBotList;
 		}
 	}
 }

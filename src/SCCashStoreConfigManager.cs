@@ -21,27 +21,17 @@ namespace StarChef
 		/// </summary>
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			List<object> aStoresJson = SCJsonValue.Get(inJsonValue, "cash_store") as List<object>;
-			if (aStoresJson != null)
+			mStores = SCJsonValue.GetRows(inJsonValue, "cash_store", aRow =>
 			{
-				mStores.Clear();
-				for (int i = 0; i < aStoresJson.Count; i++)
-				{
-					SCCashStore aStore = new SCCashStore();
-					aStore.LoadFromJson(aStoresJson[i] as Dictionary<string, object>);
-					mStores.Add(aStore);
-				}
-			}
+				SCCashStore aStore = new SCCashStore();
+				aStore.LoadFromJson(aRow);
+				return aStore;
+			}, mStores);
 		}
 
 		public List<string> GetAvailablePackIds()
 		{
-			List<string> aPackIds = new List<string>();
-			for (int i = 0; i < mStores.Count; i++)
-			{
-				aPackIds.Add(mStores[i].GetCashStoreID());
-			}
-			return aPackIds;
+			return mStores.ConvertAll(aStore => aStore.GetCashStoreID());
 		}
 
 		/// <summary>

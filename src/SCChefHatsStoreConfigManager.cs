@@ -22,15 +22,12 @@ namespace StarChef
 		/// </summary>
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			if (SCJsonValue.Get(inJsonValue, "chef_hats_store") != null)
+			mStores = SCJsonValue.GetRows(inJsonValue, "chef_hats_store", aRow =>
 			{
-				mStores = SCJsonValue.GetRows(inJsonValue, "chef_hats_store", aRow =>
-				{
-					SCChefHatsStore aStore = new SCChefHatsStore();
-					aStore.LoadFromJson(aRow);
-					return aStore;
-				});
-			}
+				SCChefHatsStore aStore = new SCChefHatsStore();
+				aStore.LoadFromJson(aRow);
+				return aStore;
+			}, mStores);
 		}
 	}
 }

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The collectibles of the collectibles config ("collectibles" list), in config order.
+	/// The collectibles config as read.
 	/// </summary>
 	public partial class SCCollectiblesConfigManager
 	{
-		protected List<SCCollectibleInfo> mCollectibles = new List<SCCollectibleInfo>();
+		protected Dictionary<string, object> mCollectiblesConfig = new Dictionary<string, object>();
 
 		private static SCCollectiblesConfigManager sInstance = null;
 
@@ -22,7 +22,7 @@ namespace StarChef
 
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mCollectibles = SCJsonValue.GetRows(inJsonValue, "collectibles", aRow => new SCCollectibleInfo(aRow));
+			mCollectiblesConfig = inJsonValue;
 		}
 	}
 }

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The cuisine intro dialogs of the cuisine-intro config, in config order.
+	/// The cuisine-intro config as read: one row a cuisine intro dialog, in config order.
 	/// </summary>
 	public partial class SCCuisineIntroConfigManager
 	{
-		protected List<SCCuisineIntroInfo> mCuisineIntros = new List<SCCuisineIntroInfo>();
+		protected List<object> mCuisineIntroList = new List<object>();
 
 		private static readonly SCCuisineIntroConfigManager instance = new SCCuisineIntroConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void InitFromJSON(List<object> inCuisineIntroList)
 		{
-			mCuisineIntros = SCJsonValue.GetRows(inCuisineIntroList, aRow => new SCCuisineIntroInfo(aRow));
+			mCuisineIntroList = inCuisineIntroList;
 		}
 	}
 }

@@ -8,6 +8,10 @@ namespace StarChef
 	/// </summary>
 	public partial class SCDailyCalendarEventConfigManager
 	{
+		private static readonly SCDailyCalendarEventConfig kNoEvent = new SCDailyCalendarEventConfig(null);
+
+		private static readonly SCDailyCalendarRewardDayInfo kNoRewardDay = new SCDailyCalendarRewardDayInfo(null);
+
 		protected List<SCDailyCalendarEventConfig> mEvents = new List<SCDailyCalendarEventConfig>();
 
 		private static readonly SCDailyCalendarEventConfigManager instance = new SCDailyCalendarEventConfigManager();
@@ -51,74 +55,62 @@ namespace StarChef
 
 		public double GetCalendarEventStartDate(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mStartDate : 0.0;
+			return GetEvent(inEventId).mStartDate;
 		}
 
 		public string GetCalendarEventHeaderText(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mHeaderText : string.Empty;
+			return GetEvent(inEventId).mHeaderText;
 		}
 
 		public int GetCalendarEventChefHatType(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mChefHatType : 0;
+			return GetEvent(inEventId).mChefHatType;
 		}
 
 		public int GetChefHatAdditionFactor(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mChefHatAdditionFactor : 0;
+			return GetEvent(inEventId).mChefHatAdditionFactor;
 		}
 
 		public int GetNumberOfDaysOfEvent(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mNumberOfDays : 0;
+			return GetEvent(inEventId).mNumberOfDays;
 		}
 
 		public int GetDecorOrMystryRewardCount(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mDecorOrMystryRewardCount : 0;
+			return GetEvent(inEventId).mDecorOrMystryRewardCount;
 		}
 
 		public int GetMysteryBoxRewardCash(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mMysteryBoxRewardCash : 0;
+			return GetEvent(inEventId).mMysteryBoxRewardCash;
 		}
 
 		public int GetMysteryBoxRewardCoins(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mMysteryBoxRewardCoins : 0;
+			return GetEvent(inEventId).mMysteryBoxRewardCoins;
 		}
 
 		public int GetMysteryBoxRewardGoodies(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mMysteryBoxRewardGoodies : 0;
+			return GetEvent(inEventId).mMysteryBoxRewardGoodies;
 		}
 
 		public int GetMysteryBoxRewardXp(int inEventId)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mMysteryBoxRewardXp : 0;
+			return GetEvent(inEventId).mMysteryBoxRewardXp;
 		}
 
 		public int GetBundleEntityTypeForDay(int inEventId, int inDay)
 		{
-			SCDailyCalendarRewardDayInfo aRewardDay = GetRewardDay(inEventId, inDay);
-			return (aRewardDay != null) ? aRewardDay.mBundleEntityId : 0;
+			return GetRewardDay(inEventId, inDay).mBundleEntityId;
 		}
 
 		public int GetBundleSizeForDay(int inEventId, int inDay)
 		{
-			SCDailyCalendarRewardDayInfo aRewardDay = GetRewardDay(inEventId, inDay);
-			return (aRewardDay != null) ? aRewardDay.mBundleSize : 0;
+			return GetRewardDay(inEventId, inDay).mBundleSize;
 		}
 
 		/// <summary>
@@ -127,29 +119,30 @@ namespace StarChef
 		public int GetPreviousRewardDayForDay(int inEventId, int inDay)
 		{
 			int aPreviousDay = 0;
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			if (aEvent != null)
+			foreach (SCDailyCalendarRewardDayInfo aRewardDay in GetEvent(inEventId).mRewardDays)
 			{
-				foreach (SCDailyCalendarRewardDayInfo aRewardDay in aEvent.mRewardDays)
+				if (aRewardDay.mDay < inDay && aRewardDay.mDay > aPreviousDay)
 				{
-					if (aRewardDay.mDay < inDay && aRewardDay.mDay > aPreviousDay)
-					{
-						aPreviousDay = aRewardDay.mDay;
-					}
+					aPreviousDay = aRewardDay.mDay;
 				}
 			}
 			return aPreviousDay;
 		}
 
+		/// <summary>
+		/// The event inEventId; one with no values (no reward days) when the config has none.
+		/// </summary>
 		private SCDailyCalendarEventConfig GetEvent(int inEventId)
 		{
-			return mEvents.Find(aConfig => aConfig.mId == inEventId);
+			return mEvents.Find(aConfig => aConfig.mId == inEventId) ?? kNoEvent;
 		}
 
+		/// <summary>
+		/// The reward day inDay of the event; one with no bundle when there is none.
+		/// </summary>
 		private SCDailyCalendarRewardDayInfo GetRewardDay(int inEventId, int inDay)
 		{
-			SCDailyCalendarEventConfig aEvent = GetEvent(inEventId);
-			return (aEvent != null) ? aEvent.mRewardDays.Find(aRewardDay => aRewardDay.mDay == inDay) : null;
+			return GetEvent(inEventId).mRewardDays.Find(aRewardDay => aRewardDay.mDay == inDay) ?? kNoRewardDay;
 		}
 	}
 }

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The goals of the daily challenge goal config ("goals" list), in config order.
+	/// The daily challenge goal config as read.
 	/// </summary>
 	public partial class SCDailyChallengeGoalConfigManager
 	{
-		protected List<SCEventGoalInfo> mGoals = new List<SCEventGoalInfo>();
+		protected Dictionary<string, object> mDailyChallengeGoalConfig = new Dictionary<string, object>();
 
 		private static readonly SCDailyChallengeGoalConfigManager instance = new SCDailyChallengeGoalConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mGoals = SCJsonValue.GetRows(inJsonValue, "goals", aRow => new SCEventGoalInfo(aRow));
+			mDailyChallengeGoalConfig = inJsonValue;
 		}
 	}
 }

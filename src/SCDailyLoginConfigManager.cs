@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The daily log-in bonuses of the daily-login config ("days" list), in day order.
+	/// The daily-login bonus config as read.
 	/// </summary>
 	public partial class SCDailyLoginConfigManager
 	{
-		protected List<SCDailyLoginInfo> mDailyLoginInfos = new List<SCDailyLoginInfo>();
+		protected Dictionary<string, object> mDailyLoginConfig = new Dictionary<string, object>();
 
 		private static readonly SCDailyLoginConfigManager instance = new SCDailyLoginConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mDailyLoginInfos = SCJsonValue.GetRows(inJsonValue, "days", aRow => new SCDailyLoginInfo(aRow));
+			mDailyLoginConfig = inJsonValue;
 		}
 	}
 }

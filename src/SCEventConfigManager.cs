@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The timed events of the event config ("events" list), in config order.
+	/// The timed-event config as read.
 	/// </summary>
 	public partial class SCEventConfigManager
 	{
-		protected List<SCEventInfo> mEventInfos = new List<SCEventInfo>();
+		protected Dictionary<string, object> mEventConfig = new Dictionary<string, object>();
 
 		private static readonly SCEventConfigManager instance = new SCEventConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void LoadFromJson(Dictionary<string, object> inJsonValue)
 		{
-			mEventInfos = SCJsonValue.GetRows(inJsonValue, "events", aRow => new SCEventInfo(aRow));
+			mEventConfig = inJsonValue;
 		}
 	}
 }

@@ -30,18 +30,12 @@ namespace StarChef
 		#region Custom dimensions
 		public void CheckAndSetInitialLevelCustomDimension()
 		{
-			if(SCUserDetailsManager.Instance != null)
-			{
-				SetCustomDimension(kLevelDimension, Convert.ToInt32(SCUserDetailsManager.Instance.GetCurrentLevelNumber()).ToString());
-			}
+			SetCustomDimension(kLevelDimension, PlayerLevel().ToString());
 		}
 
 		public void CheckAndSetInitialIAPCustomDimension()
 		{
-			if(SCUserDetailsManager.Instance != null)
-			{
-				SetCustomDimension(kIAPDimension, SCUserDetailsManager.Instance.HasMadeInApp() ? "Payer" : "Non_Payer");
-			}
+			SetCustomDimension(kIAPDimension, SCUserDetailsManager.Instance.HasMadeInApp() ? "Payer" : "Non_Payer");
 		}
 
 		/// <summary>
@@ -194,9 +188,9 @@ namespace StarChef
 		}
 		#endregion
 
-		private int PlayerLevel()
+		private uint PlayerLevel()
 		{
-			return (SCUserDetailsManager.Instance != null) ? Convert.ToInt32(SCUserDetailsManager.Instance.GetCurrentLevelNumber()) : 0;
+			return SCUserDetailsManager.Instance.GetCurrentLevelNumber();
 		}
 
 		/// <summary>
@@ -217,16 +211,17 @@ namespace StarChef
 		/// </summary>
 		public void SendEvent(string inEventName, string inPayload)
 		{
-			Dictionary<string, string> aAttributes = new Dictionary<string, string>();
+			List<object> aAttributes = new List<object>();
 			Dictionary<string, object> aPayload = MiniJSON.Json.Deserialize(inPayload) as Dictionary<string, object>;
 			if(aPayload != null)
 			{
 				foreach(KeyValuePair<string, object> aEntry in aPayload)
 				{
-					aAttributes[aEntry.Key] = System.Convert.ToString(aEntry.Value, System.Globalization.CultureInfo.InvariantCulture);
+					aAttributes.Add(aEntry.Key);
+					aAttributes.Add(aEntry.Value);
 				}
 			}
-			Localytics.tagEvent(inEventName, aAttributes);
+			TagEvent(inEventName, aAttributes.ToArray());
 		}
 
 		public void SendLikeUsClicks(string inMedia)

@@ -51,15 +51,7 @@ namespace StarChef
 		/// </summary>
 		public SCVideoAdInfo GetVideoAdInfoForLevel(int inLevel)
 		{
-			SCVideoAdInfo aVideoAdInfo = null;
-			foreach (SCVideoAdInfo aInfo in mVideoAdInfos)
-			{
-				if (aInfo.mLevel <= inLevel && (aVideoAdInfo == null || aInfo.mLevel > aVideoAdInfo.mLevel))
-				{
-					aVideoAdInfo = aInfo;
-				}
-			}
-			return aVideoAdInfo;
+			return SCJsonValue.GetRowForLevel(mVideoAdInfos, aInfo => aInfo.mLevel, inLevel);
 		}
 	}
 }

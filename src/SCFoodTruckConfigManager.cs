@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The food trucks of the chef-store config ("food_trucks" list), in config order.
+	/// The chef-store config as read, for its food trucks.
 	/// </summary>
 	public partial class SCFoodTruckConfigManager
 	{
-		protected List<SCFoodTruckInfo> mFoodTrucks = new List<SCFoodTruckInfo>();
+		protected Dictionary<string, object> mChefStoreConfig = new Dictionary<string, object>();
 
 		private static readonly SCFoodTruckConfigManager instance = new SCFoodTruckConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mFoodTrucks = SCJsonValue.GetRows(inJsonValue, "food_trucks", aRow => new SCFoodTruckInfo(aRow));
+			mChefStoreConfig = inJsonValue;
 		}
 	}
 }

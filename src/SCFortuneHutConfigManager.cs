@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The prizes of the fortune hut config ("prizes" list), in config order.
+	/// The fortune hut config as read.
 	/// </summary>
 	public partial class SCFortuneHutConfigManager
 	{
-		protected List<SCFortuneHutPrizeInfo> mPrizes = new List<SCFortuneHutPrizeInfo>();
+		protected Dictionary<string, object> mFortuneHutConfig = new Dictionary<string, object>();
 
 		private static readonly SCFortuneHutConfigManager instance = new SCFortuneHutConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void LoadFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mPrizes = SCJsonValue.GetRows(inJsonValue, "prizes", aRow => new SCFortuneHutPrizeInfo(aRow));
+			mFortuneHutConfig = inJsonValue;
 		}
 	}
 }

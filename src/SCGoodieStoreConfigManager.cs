@@ -22,15 +22,12 @@ namespace StarChef
 		/// </summary>
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			if (SCJsonValue.Get(inJsonValue, "goodie_store") != null)
+			mStores = SCJsonValue.GetRows(inJsonValue, "goodie_store", aRow =>
 			{
-				mStores = SCJsonValue.GetRows(inJsonValue, "goodie_store", aRow =>
-				{
-					SCGoodieStore aStore = new SCGoodieStore();
-					aStore.LoadFromJson(aRow);
-					return aStore;
-				});
-			}
+				SCGoodieStore aStore = new SCGoodieStore();
+				aStore.LoadFromJson(aRow);
+				return aStore;
+			}, mStores);
 		}
 	}
 }

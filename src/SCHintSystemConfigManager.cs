@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The hint system's settings from the misc config: the idle seconds before a hint shows.
+	/// The misc config as read, for the hint system's settings.
 	/// </summary>
 	public partial class SCHintSystemConfigManager
 	{
-		protected double mHintDelay = 0.0;
+		protected Dictionary<string, object> mMiscConfig = new Dictionary<string, object>();
 
 		private static SCHintSystemConfigManager sInstance = null;
 
@@ -20,12 +20,9 @@ namespace StarChef
 			return sInstance;
 		}
 
-		/// <summary>
-		/// A missing key keeps the value it had.
-		/// </summary>
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mHintDelay = SCJsonValue.GetDouble(inJsonValue, "hint_delay", mHintDelay);
+			mMiscConfig = inJsonValue;
 		}
 	}
 }

@@ -107,6 +107,33 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// One object of inMakeRow for each row of the JSON list under inKey; inDefault when the list
+		/// is absent.
+		/// </summary>
+		public static List<T> GetRows<T>(Dictionary<string, object> inJsonValue, string inKey, Func<Dictionary<string, object>, T> inMakeRow, List<T> inDefault)
+		{
+			object aRowsJson = Get(inJsonValue, inKey);
+			return (aRowsJson == null) ? inDefault : GetRows(aRowsJson, inMakeRow);
+		}
+
+		/// <summary>
+		/// The row of inRows whose level (inLevelOf) is the highest not above inLevel, the first of
+		/// them on a tie; null below the first.
+		/// </summary>
+		public static T GetRowForLevel<T>(List<T> inRows, Func<T, int> inLevelOf, int inLevel) where T : class
+		{
+			T aRowForLevel = null;
+			foreach (T aRow in inRows)
+			{
+				if (inLevelOf(aRow) <= inLevel && (aRowForLevel == null || inLevelOf(aRow) > inLevelOf(aRowForLevel)))
+				{
+					aRowForLevel = aRow;
+				}
+			}
+			return aRowForLevel;
+		}
+
+		/// <summary>
 		/// A JSON list of numbers under inKey as uints; an absent list gives an empty one.
 		/// </summary>
 		public static List<uint> GetUIntList(Dictionary<string, object> inJsonValue, string inKey)

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The text keys of the tips shown while the game loads, from the "tips" list of the
-	/// loading-tip config.
+	/// The config of the tips shown while the game loads, as read.
 	/// </summary>
 	public partial class SCLoadingTipConfigManager
 	{
-		protected List<string> mTipTextKeys = new List<string>();
+		protected Dictionary<string, object> mLoadingTipConfig = new Dictionary<string, object>();
 
 		private static SCLoadingTipConfigManager sInstance = null;
 
@@ -23,15 +22,7 @@ namespace StarChef
 
 		public void InitFromJson(Dictionary<string, object> inJsonValue)
 		{
-			mTipTextKeys.Clear();
-			List<object> aTipsJson = SCJsonValue.Get(inJsonValue, "tips") as List<object>;
-			if (aTipsJson != null)
-			{
-				foreach (object aTip in aTipsJson)
-				{
-					mTipTextKeys.Add(aTip.ToString());
-				}
-			}
+			mLoadingTipConfig = inJsonValue;
 		}
 	}
 }

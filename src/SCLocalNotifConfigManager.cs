@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The local notifications of the notifications config ("notifs" list), in config order.
+	/// The local notifications config as read.
 	/// </summary>
 	public partial class SCLocalNotifConfigManager
 	{
-		protected List<SCLocalNotifInfo> mLocalNotifInfos = new List<SCLocalNotifInfo>();
+		protected Dictionary<string, object> mLocalNotifConfig = new Dictionary<string, object>();
 
 		private static readonly SCLocalNotifConfigManager instance = new SCLocalNotifConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void LoadFromJson(Dictionary<string, object> inJsonValue)
 		{
-			mLocalNotifInfos = SCJsonValue.GetRows(inJsonValue, "notifs", aRow => new SCLocalNotifInfo(aRow));
+			mLocalNotifConfig = inJsonValue;
 		}
 	}
 }

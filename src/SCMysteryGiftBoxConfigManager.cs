@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The mystery gift boxes of the misc config ("mystery_boxes" list), in config order.
+	/// The misc config as read, for its mystery gift boxes.
 	/// </summary>
 	public partial class SCMysteryGiftBoxConfigManager
 	{
-		protected List<SCMysteryGiftBoxInfo> mMysteryGiftBoxes = new List<SCMysteryGiftBoxInfo>();
+		protected Dictionary<string, object> mMiscConfig = new Dictionary<string, object>();
 
 		private static readonly SCMysteryGiftBoxConfigManager instance = new SCMysteryGiftBoxConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mMysteryGiftBoxes = SCJsonValue.GetRows(inJsonValue, "mystery_boxes", aRow => new SCMysteryGiftBoxInfo(aRow));
+			mMiscConfig = inJsonValue;
 		}
 	}
 }

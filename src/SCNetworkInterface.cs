@@ -41,7 +41,7 @@ namespace StarChef
 
 		public bool IsConnectedToNetwork()
 		{
-			return Application.internetReachability != NetworkReachability.NotReachable && Server.GameServer.Reachable;
+			return Application.internetReachability != NetworkReachability.NotReachable;
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace StarChef
 		/// </summary>
 		public bool IsServerReachable()
 		{
-			return Application.internetReachability != NetworkReachability.NotReachable && mIsServerReachable;
+			return IsConnectedToNetwork() && mIsServerReachable;
 		}
 
 		public void PostRequest(Dictionary<string, object> inData, SC_MESSAGE_TYPE inMessageType, object inTarget, Action<object> inStart, Action<object> inComplete, Action<object> inFail, bool inIsPriority = false)

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The order-now packs of the order-now config ("packs" list), which a SegTar segment's
-	/// order-now file may replace.
+	/// The order-now config as read, with the values a SegTar segment's order-now file overrides.
 	/// </summary>
 	public partial class SCOrderNowConfigManager
 	{
-		protected List<SCOrderNowInfo> mOrderNowInfos = new List<SCOrderNowInfo>();
+		protected Dictionary<string, object> mOrderNowConfig = new Dictionary<string, object>();
 
 		private static readonly SCOrderNowConfigManager instance = new SCOrderNowConfigManager();
 
@@ -17,23 +16,20 @@ namespace StarChef
 			get { return instance; }
 		}
 
-		/// <summary>
-		/// Data without "packs" keeps the packs loaded before.
-		/// </summary>
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			if (SCJsonValue.Get(inJsonValue, "packs") != null)
-			{
-				mOrderNowInfos = SCJsonValue.GetRows(inJsonValue, "packs", aRow => new SCOrderNowInfo(aRow));
-			}
+			mOrderNowConfig = inJsonValue;
 		}
 
 		/// <summary>
-		/// The segment's file holds the same keys as the order-now config.
+		/// The segment's file holds the order-now config's keys that it overrides.
 		/// </summary>
 		public void LoadSegTarOverrideForOrderNow(Dictionary<string, object> inJsonValue)
 		{
-			InitFromJSON(inJsonValue);
+			foreach (KeyValuePair<string, object> aItem in inJsonValue)
+			{
+				mOrderNowConfig[aItem.Key] = aItem.Value;
+			}
 		}
 	}
 }

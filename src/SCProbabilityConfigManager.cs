@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The reward draws of the misc config ("probabilities" list), which rewards name by id.
+	/// The misc config as read, for its reward draws.
 	/// </summary>
 	public partial class SCProbabilityConfigManager
 	{
-		protected List<SCRewardProbabilityInfo> mProbabilityInfos = new List<SCRewardProbabilityInfo>();
+		protected Dictionary<string, object> mMiscConfig = new Dictionary<string, object>();
 
 		private static readonly SCProbabilityConfigManager instance = new SCProbabilityConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void LoadFromJson(Dictionary<string, object> inJsonValue)
 		{
-			mProbabilityInfos = SCJsonValue.GetRows(inJsonValue, "probabilities", aRow => new SCRewardProbabilityInfo(aRow));
+			mMiscConfig = inJsonValue;
 		}
 	}
 }

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The shares of the share config ("shares" list), in config order.
+	/// The share config as read.
 	/// </summary>
 	public partial class SCShareConfigManager
 	{
-		protected List<SCShareInfo> mShareInfos = new List<SCShareInfo>();
+		protected Dictionary<string, object> mShareConfig = new Dictionary<string, object>();
 
 		private static readonly SCShareConfigManager instance = new SCShareConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void LoadFromJson(Dictionary<string, object> inJsonValue)
 		{
-			mShareInfos = SCJsonValue.GetRows(inJsonValue, "shares", aRow => new SCShareInfo(aRow));
+			mShareConfig = inJsonValue;
 		}
 	}
 }

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The goals of the special event goal config ("goals" list), in config order.
+	/// The special event goal config as read.
 	/// </summary>
 	public partial class SCSpecialEventGoalConfigManager
 	{
-		protected List<SCEventGoalInfo> mGoals = new List<SCEventGoalInfo>();
+		protected Dictionary<string, object> mSpecialEventGoalConfig = new Dictionary<string, object>();
 
 		private static readonly SCSpecialEventGoalConfigManager instance = new SCSpecialEventGoalConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mGoals = SCJsonValue.GetRows(inJsonValue, "goals", aRow => new SCEventGoalInfo(aRow));
+			mSpecialEventGoalConfig = inJsonValue;
 		}
 	}
 }

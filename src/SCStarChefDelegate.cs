@@ -29,14 +29,15 @@ namespace StarChef
 		/// </summary>
 		public void deepLinkActions()
 		{
-			FB.GetAppLink((IAppLinkResult result) => {
-				if(string.IsNullOrEmpty(result.Url))
+			FB.GetAppLink(delegate(IAppLinkResult inResult)
+			{
+				if(string.IsNullOrEmpty(inResult.Url))
 				{
 					return;
 				}
-				foreach(string aParameter in new Uri(result.Url).Query.TrimStart('?').Split('&'))
+				foreach(string aParameter in new Uri(inResult.Url).Query.TrimStart('?').Split('&'))
 				{
-					if(aParameter.StartsWith("fb_reward=") && aParameter.Length > "fb_reward=".Length && aParameter != "fb_reward=0")
+					if(aParameter.StartsWith("fb_reward="))
 					{
 						SCFacebookHandler.Instance.ClaimFBReward(Uri.UnescapeDataString(aParameter.Substring("fb_reward=".Length)));
 					}

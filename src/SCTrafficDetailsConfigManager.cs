@@ -3,11 +3,11 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The customer traffic by player level, from the "traffic" list of the traffic config.
+	/// The customer traffic config as read.
 	/// </summary>
 	public partial class SCTrafficDetailsConfigManager
 	{
-		protected List<SCTrafficInfo> mTrafficInfos = new List<SCTrafficInfo>();
+		protected Dictionary<string, object> mTrafficConfig = new Dictionary<string, object>();
 
 		private static readonly SCTrafficDetailsConfigManager instance = new SCTrafficDetailsConfigManager();
 
@@ -18,7 +18,7 @@ namespace StarChef
 
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
-			mTrafficInfos = SCJsonValue.GetRows(inJsonValue, "traffic", aRow => new SCTrafficInfo(aRow));
+			mTrafficConfig = inJsonValue;
 		}
 	}
 }

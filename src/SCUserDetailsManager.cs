@@ -87,7 +87,7 @@ namespace StarChef
 		/// <summary>
 		/// A null state (nothing saved yet) or a missing key keeps the starting value.
 		/// </summary>
-		public void LoadUserStateJson(Dictionary<string, object> inJsonValue)
+		private void LoadUserStateJson(Dictionary<string, object> inJsonValue)
 		{
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);

@@ -40,6 +40,10 @@ namespace StarChef
 		// The language the player picked; the device's language until then.
 		private const string kSelectedLanguageKey = "selected_language";
 
+		// The language flags: the normal image, and the selected one with this suffix.
+		private const string kLanguageIconPath = "gen_texture/lang_";
+		private const string kLanguageIconSelectedSuffix = "_sel";
+
 		/// <summary>
 		/// Alerts queued by the game; the first one is on screen. Empty when no alert of the game is up.
 		/// </summary>
@@ -314,10 +318,6 @@ namespace StarChef
 				ShowFirstAlert();
 			}
 		}
-
-		// The language flags: the normal image, and the selected one with this suffix.
-		private const string kLanguageIconPath = "gen_texture/lang_";
-		private const string kLanguageIconSelectedSuffix = "_sel";
 
 		public static void OpenURL(string inURL)
 		{

@@ -26,15 +26,7 @@ namespace StarChef
 		/// </summary>
 		public SCWineCtrFillInfo GetWineCouterFillInfo(int inLevel)
 		{
-			SCWineCtrFillInfo aFillInfo = null;
-			foreach (SCWineCtrFillInfo aInfo in mFillInfos)
-			{
-				if (aInfo.mLevel <= inLevel && (aFillInfo == null || aInfo.mLevel > aFillInfo.mLevel))
-				{
-					aFillInfo = aInfo;
-				}
-			}
-			return aFillInfo;
+			return SCJsonValue.GetRowForLevel(mFillInfos, aInfo => aInfo.mLevel, inLevel);
 		}
 	}
 }

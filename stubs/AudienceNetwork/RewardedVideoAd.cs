@@ -10,18 +10,17 @@ namespace AudienceNetwork
 		public Action RewardedVideoAdDidClose { get; set; }
 		public Action RewardedVideoAdComplete { get; set; }
 
-		public string PlacementId { get; private set; }
-
+		readonly string mPlacementId;
 		GameObject mRegisteredObject = null;
 		bool mValid = false;
 		bool mDisposed = false;
 
 		public RewardedVideoAd(string placementId)
 		{
-			PlacementId = placementId;
+			mPlacementId = placementId;
 		}
 
-		// The object whose frames deliver this ad's callbacks.
+		// The object the ad is shown over (named in the log).
 		public void Register(GameObject gameObject)
 		{
 			mRegisteredObject = gameObject;
@@ -53,7 +52,7 @@ namespace AudienceNetwork
 			}
 			// One load serves one showing.
 			mValid = false;
-			Debug.Log("[ad] audience network video " + PlacementId + " watched and closed" + (mRegisteredObject != null ? " (on " + mRegisteredObject.name + ")" : string.Empty));
+			Debug.Log("[ad] audience network video " + mPlacementId + " watched and closed" + (mRegisteredObject != null ? " (on " + mRegisteredObject.name + ")" : string.Empty));
 			if(RewardedVideoAdComplete != null)
 			{
 				RewardedVideoAdComplete();

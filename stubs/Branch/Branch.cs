@@ -10,15 +10,12 @@ public class Branch
 	// The referral link the app was opened with ("https://...?referrer=ID&..."); null for a plain launch.
 	public static string LaunchLink = null;
 
-	public static bool IsSessionStarted = false;
-
 	/// <summary>
 	/// Starts the session and answers with the link's query parameters, plus "+clicked_branch_link"
 	/// telling whether the app was opened from a link.
 	/// </summary>
 	public static void initSession(BranchCallbackWithParams callback)
 	{
-		IsSessionStarted = true;
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		parameters["+clicked_branch_link"] = !string.IsNullOrEmpty(LaunchLink);
 		if(!string.IsNullOrEmpty(LaunchLink))

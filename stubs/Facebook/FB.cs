@@ -12,10 +12,8 @@ namespace Facebook.Unity
 	{
 		// The deep link the app was opened with; null for a plain launch.
 		public static string LaunchAppLink = null;
-		public static int ActivateAppCount = 0;
 
 		static bool sIsInitialized = false;
-		static AccessToken sAccessToken = null;
 
 		public static bool IsInitialized
 		{
@@ -35,12 +33,6 @@ namespace Facebook.Unity
 
 		public static void ActivateApp()
 		{
-			if(!sIsInitialized)
-			{
-				Debug.Log("FB: ActivateApp before Init is ignored");
-				return;
-			}
-			ActivateAppCount++;
 			Debug.Log("FB: app activated");
 		}
 
@@ -67,10 +59,9 @@ namespace Facebook.Unity
 				}
 				else
 				{
-					sAccessToken = new AccessToken("local_token_" + EngineLoop.Now.Ticks, "local_player");
-					result.AccessToken = sAccessToken;
+					result.AccessToken = new AccessToken("local_token_" + EngineLoop.Now.Ticks, "local_player");
 				}
-				Debug.Log("FB: log-in " + (result.Error ?? "as " + sAccessToken.UserId));
+				Debug.Log("FB: log-in " + (result.Error ?? "as " + result.AccessToken.UserId));
 				if(callback != null)
 				{
 					callback(result);
@@ -80,7 +71,6 @@ namespace Facebook.Unity
 
 		public static void LogOut()
 		{
-			sAccessToken = null;
 			Debug.Log("FB: logged out");
 		}
 	}

@@ -5,11 +5,8 @@ namespace GoogleMobileAds.Api
 {
 	public static class MobileAds
 	{
-		public static string AppId = null;
-
 		public static void Initialize(string appId)
 		{
-			AppId = appId;
 			Debug.Log("MobileAds: initialized for " + appId);
 		}
 	}

@@ -11,30 +11,16 @@ namespace GooglePlayGames
 
 		readonly PlayGamesLocalUser mLocalUser = new PlayGamesLocalUser();
 
-		public static PlayGamesPlatform Instance
-		{
-			get
-			{
-				if(sInstance == null)
-				{
-					sInstance = new PlayGamesPlatform();
-				}
-				return sInstance;
-			}
-		}
-
-		public static bool IsActivated = false;
-
 		/// <summary>Makes Play Games the active Social platform.</summary>
 		public static PlayGamesPlatform Activate()
 		{
-			if(!IsActivated)
+			if(sInstance == null)
 			{
-				IsActivated = true;
-				Social.Active = Instance;
+				sInstance = new PlayGamesPlatform();
+				Social.Active = sInstance;
 				Debug.Log("PlayGamesPlatform: activated");
 			}
-			return Instance;
+			return sInstance;
 		}
 
 		public ILocalUser localUser

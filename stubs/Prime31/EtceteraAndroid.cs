@@ -8,13 +8,13 @@ namespace Prime31
 		// The alert on screen, "<title> | <message> | [<positive>]" plus " [<negative>]"; null when none.
 		public static string PendingAlert = null;
 		// The dialog theme the next alerts are drawn with.
-		public static int AlertDialogTheme = 0;
+		static int sAlertDialogTheme = 0;
 
 		internal static string[] mPendingButtons = new string[0];
 
 		public static void setAlertDialogTheme(int inTheme)
 		{
-			AlertDialogTheme = inTheme;
+			sAlertDialogTheme = inTheme;
 		}
 
 		public static void showAlert(string inTitle, string inMessage, string inPositiveButton)
@@ -38,7 +38,7 @@ namespace Prime31
 			}
 			mPendingButtons = inButtons;
 			PendingAlert = alert;
-			Debug.Log("[alert] " + alert);
+			Debug.Log("[alert] (theme " + sAlertDialogTheme + ") " + alert);
 		}
 
 		internal static void DismissAlert()

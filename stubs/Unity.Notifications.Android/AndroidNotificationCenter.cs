@@ -1,5 +1,4 @@
-// Stand-in for Unity's Mobile Notifications package on Android: notification channels and the notifications scheduled or shown by the app.
-using System.Collections.Generic;
+// Stand-in for Unity's Mobile Notifications package on Android: notification channels, and the cancelling of the app's notifications.
 using UnityEngine;
 
 namespace Unity.Notifications.Android
@@ -8,10 +7,10 @@ namespace Unity.Notifications.Android
 
 	public struct AndroidNotificationChannel
 	{
-		public string Id { get; set; }
-		public string Name { get; set; }
-		public string Description { get; set; }
-		public Importance Importance { get; set; }
+		public string Id { get; }
+		public string Name { get; }
+		public string Description { get; }
+		public Importance Importance { get; }
 
 		public AndroidNotificationChannel(string id, string name, string description, Importance importance)
 		{
@@ -24,20 +23,14 @@ namespace Unity.Notifications.Android
 
 	public static class AndroidNotificationCenter
 	{
-		public static Dictionary<string, AndroidNotificationChannel> Channels = new Dictionary<string, AndroidNotificationChannel>();
-		// Titles of the app's notifications still scheduled or in the status bar; the system keeps them across launches.
-		public static List<string> Notifications = new List<string>();
-
 		public static void RegisterNotificationChannel(AndroidNotificationChannel channel)
 		{
-			Channels[channel.Id] = channel;
-			Debug.Log("Notifications: channel " + channel.Id + " registered");
+			Debug.Log("Notifications: channel " + channel.Id + " (" + channel.Name + ": " + channel.Description + ", " + channel.Importance + ") registered");
 		}
 
 		public static void CancelAllNotifications()
 		{
-			Debug.Log("Notifications: " + Notifications.Count + " cancelled");
-			Notifications.Clear();
+			Debug.Log("Notifications: all cancelled");
 		}
 	}
 }

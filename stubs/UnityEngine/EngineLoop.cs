@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class EngineLoop
 	{
 		/// <summary>Deepest level at which blank scene objects are made for unwired Inspector fields.</summary>
-		public const int MaxWireDepth = 4;
+		const int MaxWireDepth = 4;
 
 		static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -23,24 +23,21 @@ namespace UnityEngine
 		static readonly Dictionary<string, Type> s_TypesByName = new Dictionary<string, Type>();
 		static readonly Dictionary<string, Object> s_Resources = new Dictionary<string, Object>();
 		static readonly Assembly s_EngineAssembly = typeof(Object).Assembly;
-		static long s_InvokeOrder;
-		static double s_Time, s_UnscaledTime;
+		/// <summary>Wall-clock time when the process started; the engine clock counts from it.</summary>
+		static readonly DateTime s_StartTime = DateTime.Now;
+		static double s_Clock;
 
 		class InvokeEntry
 		{
 			public MonoBehaviour target;
 			public string method;
 			public float due;
-			public float repeat;
-			public long order;
 		}
 
 		/// <summary>True once Application.Quit was called.</summary>
 		public static bool QuitRequested { get; internal set; }
-		/// <summary>Wall-clock time when the process started; the engine clock counts from it.</summary>
-		public static readonly DateTime StartTime = DateTime.Now;
 		/// <summary>The engine clock as a local date: process start plus the time the frames have run.</summary>
-		public static DateTime Now { get { return StartTime.AddSeconds(s_UnscaledTime); } }
+		public static DateTime Now { get { return s_StartTime.AddSeconds(s_Clock); } }
 		/// <summary>The engine clock as a UTC date.</summary>
 		public static DateTime UtcNow { get { return Now.ToUniversalTime(); } }
 
@@ -64,58 +61,37 @@ namespace UnityEngine
 			Console.Error.WriteLine(e.ToString());
 		}
 
-		/// <summary>Sends OnApplicationPause to every live script, as the device does on leaving or returning to the app.</summary>
-		public static void SetApplicationPause(bool paused) { SendToAll("OnApplicationPause", paused); }
-
-		/// <summary>Runs one frame of dt seconds: Start, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.</summary>
+		/// <summary>Runs one frame of dt seconds: next-frame answers, Start, Update, Invoke, coroutines, Destroy.</summary>
 		public static void Step(float dt)
 		{
-			// The clocks add up in double precision so that long waits do not drift.
-			Time.unscaledDeltaTime = dt;
-			Time.deltaTime = dt * Time.timeScale;
-			s_Time += Time.deltaTime;
-			s_UnscaledTime += dt;
-			Time.time = (float)s_Time;
-			Time.unscaledTime = (float)s_UnscaledTime;
-			Time.realtimeSinceStartup = (float)s_UnscaledTime;
+			// The clock adds up in double precision so that long waits do not drift.
+			s_Clock += dt;
+			Time.realtimeSinceStartup = (float)s_Clock;
 			Time.frameCount++;
 			Input.NextFrame();
 
 			Action[] next = s_NextFrame.ToArray();
 			s_NextFrame.Clear();
-			foreach(Action a in next) Guard(a);
+			foreach(Action a in next)
+			{
+				try { a(); }
+				catch(Exception e) { ReportException(e); }
+			}
 
 			MonoBehaviour[] behaviours = s_Behaviours.ToArray();
-			// Fixed steps cover at most a third of a second per frame, as Unity's maximumDeltaTime does; the rest is skipped.
-			int fixedSteps = 0;
-			while(Time.fixedDeltaTime > 0f && Time.fixedTime + Time.fixedDeltaTime <= Time.time)
-			{
-				if(fixedSteps++ * Time.fixedDeltaTime >= 1f / 3f) { Time.fixedTime = Time.time; break; }
-				Time.fixedTime += Time.fixedDeltaTime;
-				foreach(MonoBehaviour mb in behaviours) if(mb.m_Started && Runs(mb)) Call(mb, "FixedUpdate");
-			}
 			foreach(MonoBehaviour mb in behaviours)
 			{
 				if(mb.m_Started || !mb.m_Awoken || !Runs(mb)) continue;
 				mb.m_Started = true;
-				object r = Call(mb, "Start");
-				if(r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, "Start");
+				Call(mb, "Start");
 			}
 			foreach(MonoBehaviour mb in behaviours) if(mb.m_Started && Runs(mb)) Call(mb, "Update");
 			RunInvokes();
-			RunCoroutines(false);
-			foreach(MonoBehaviour mb in behaviours) if(mb.m_Started && Runs(mb)) Call(mb, "LateUpdate");
-			RunCoroutines(true);
+			RunCoroutines();
 			RunDestroys();
 		}
 
 		static bool Runs(MonoBehaviour mb) { return !mb.m_Destroyed && mb.m_Enabled && mb.m_GameObject != null && mb.m_GameObject.activeInHierarchy; }
-
-		static void Guard(Action a)
-		{
-			try { a(); }
-			catch(Exception e) { ReportException(e); }
-		}
 
 		internal static void RunNextFrame(Action a) { s_NextFrame.Add(a); }
 
@@ -123,7 +99,7 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { s_Objects.Add(go); }
 
-		internal static void CollectHierarchy(GameObject go, List<GameObject> into)
+		static void CollectHierarchy(GameObject go, List<GameObject> into)
 		{
 			into.Add(go);
 			foreach(Transform child in go.m_Transform.m_Children) CollectHierarchy(child.m_GameObject, into);
@@ -163,7 +139,7 @@ namespace UnityEngine
 				mb.m_EnableCalled = false;
 				Call(mb, "OnDisable");
 			}
-			if(!active) StopCoroutines(mb, c => true);
+			if(!active) StopCoroutines(mb);
 		}
 
 		internal static bool CanAdd(Type type)
@@ -172,8 +148,8 @@ namespace UnityEngine
 				&& type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour);
 		}
 
-		/// <summary>Adds a component: the components it requires first, then its Inspector fields, then Awake and OnEnable.</summary>
-		internal static Component AddComponent(GameObject go, Type type, bool wire, bool lifecycle)
+		/// <summary>Adds a component: its Inspector fields are wired, then (with lifecycle) Awake and OnEnable run.</summary>
+		internal static Component AddComponent(GameObject go, Type type, bool lifecycle)
 		{
 			if(go == null || go.m_Destroyed) return null;
 			if(type == typeof(Transform)) return go.m_Transform;
@@ -183,26 +159,18 @@ namespace UnityEngine
 				Debug.LogError("AddComponent asking for invalid type " + (type == null ? "null" : type.FullName));
 				return null;
 			}
-			if(type.GetCustomAttribute<DisallowMultipleComponent>(true) != null && go.FindComponent(type) != null) return go.FindComponent(type);
-			foreach(RequireComponent rc in type.GetCustomAttributes<RequireComponent>(true))
-				foreach(Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if(t != null && go.FindComponent(t) == null && (CanAdd(t) || t == typeof(RectTransform))) AddComponent(go, t, wire, lifecycle);
-			if(IsUI(type)) MakeRectTransform(go);
-
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = go;
 			go.m_Components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if(mb != null) s_Behaviours.Add(mb);
-			if(wire) Wire(c, go.m_WireDepth + 1);
+			Wire(c, go.m_WireDepth + 1);
 			if(lifecycle && mb != null) RefreshBehaviour(mb);
 			return c;
 		}
 
-		static bool IsUI(Type t) { return typeof(EventSystems.UIBehaviour).IsAssignableFrom(t) || typeof(Canvas).IsAssignableFrom(t); }
-
 		/// <summary>Replaces the object's plain Transform by a RectTransform, keeping its place in the hierarchy.</summary>
-		internal static RectTransform MakeRectTransform(GameObject go)
+		static RectTransform MakeRectTransform(GameObject go)
 		{
 			RectTransform rt = go.m_Transform as RectTransform;
 			if(rt != null) return rt;
@@ -229,44 +197,38 @@ namespace UnityEngine
 			return t.Assembly == s_EngineAssembly && t.Namespace != null && (t.Namespace == "UnityEngine" || t.Namespace.StartsWith("UnityEngine."));
 		}
 
-		static bool IsSerialized(FieldInfo f)
-		{
-			if(f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
-		}
+		/// <summary>An Inspector field: public, of the instance, and not readonly.</summary>
+		static bool IsSerialized(FieldInfo f) { return f.IsPublic && !f.IsStatic && !f.IsInitOnly; }
 
-		static IEnumerable<FieldInfo> SerializedFields(Type type, Type stopAt)
+		/// <summary>The Inspector fields of a component, base class first, as the Inspector lists them.</summary>
+		static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
 			List<Type> chain = new List<Type>();
-			for(Type t = type; t != null && t != stopAt && t != typeof(object); t = t.BaseType) chain.Insert(0, t);
+			for(Type t = type; t != typeof(Component); t = t.BaseType) chain.Insert(0, t);
 			foreach(Type t in chain)
-				foreach(FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach(FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					if(IsSerialized(f)) yield return f;
 		}
 
 		/// <summary>
 		/// Fills the component's still-empty Inspector fields as the scene would have: a blank child object holding the
-		/// field's type for GameObject/Transform/Component fields; empty arrays, lists and strings; new serializable objects.
+		/// field's type for GameObject/Transform/Component fields; empty arrays, lists and strings.
 		/// </summary>
 		static void Wire(Component c, int depth)
 		{
 			GameObject go = c.m_GameObject;
-			foreach(FieldInfo f in SerializedFields(c.GetType(), typeof(Component)))
+			foreach(FieldInfo f in SerializedFields(c.GetType()))
 			{
-				if(IsEngineType(f.DeclaringType) && !f.IsPublic) continue;
 				if(f.GetValue(c) != null) continue;
 				Type ft = f.FieldType;
 				object value = null;
 				if(ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
 				{
-					if(depth > MaxWireDepth || f.IsDefined(typeof(HideInInspector), true)) continue;
-					if(ft != typeof(GameObject) && ft != typeof(Transform) && !CanAdd(ft) && ft != typeof(RectTransform)) continue;
+					if(depth > MaxWireDepth || (ft != typeof(GameObject) && !CanAdd(ft))) continue;
 					GameObject child = MakeBlankChild(go, f.Name, depth);
-					if(ft == typeof(GameObject)) value = child;
-					else if(ft == typeof(Transform)) value = child.m_Transform;
-					else value = child.GetComponent(ft);
+					value = ft == typeof(GameObject) ? child : child.GetComponent(ft);
 				}
-				else value = DefaultSerializedValue(ft, 0);
+				else value = DefaultSerializedValue(ft);
 				if(value != null) f.SetValue(c, value);
 			}
 		}
@@ -281,25 +243,12 @@ namespace UnityEngine
 			return child;
 		}
 
-		/// <summary>What Unity's serializer leaves in an unset field: empty arrays, lists and strings, new serializable objects.</summary>
-		static object DefaultSerializedValue(Type ft, int depth)
+		/// <summary>What Unity's serializer leaves in an unset field: an empty array, list or string.</summary>
+		static object DefaultSerializedValue(Type ft)
 		{
 			if(ft == typeof(string)) return "";
 			if(ft.IsArray && ft.GetArrayRank() == 1) return Array.CreateInstance(ft.GetElementType(), 0);
 			if(ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
-			if(depth < MaxWireDepth && ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft)
-				&& !typeof(Delegate).IsAssignableFrom(ft) && ft.Assembly != typeof(object).Assembly && !ft.ContainsGenericParameters
-				&& ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-			{
-				object o = Activator.CreateInstance(ft, true);
-				foreach(FieldInfo f in SerializedFields(ft, typeof(object)))
-				{
-					if(f.GetValue(o) != null || f.FieldType == typeof(GameObject) || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
-					object v = DefaultSerializedValue(f.FieldType, depth + 1);
-					if(v != null) f.SetValue(o, v);
-				}
-				return o;
-			}
 			return null;
 		}
 
@@ -324,12 +273,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a lifecycle message if the script has it; an exception is reported and the loop goes on.</summary>
-		internal static object Call(MonoBehaviour mb, string message)
+		static void Call(MonoBehaviour mb, string message)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), message, 0);
-			if(m == null) return null;
-			try { return m.Invoke(m.IsStatic ? null : mb, null); }
-			catch(Exception e) { ReportException(e); return null; }
+			if(m == null) return;
+			try { m.Invoke(m.IsStatic ? null : mb, null); }
+			catch(Exception e) { ReportException(e); }
 		}
 
 		internal static bool SendMessage(GameObject go, string methodName, object value)
@@ -348,45 +297,31 @@ namespace UnityEngine
 			return any;
 		}
 
-		internal static void SendToAll(string message, object value)
+		/// <summary>Calls a message that takes no arguments on every live script.</summary>
+		internal static void SendToAll(string message)
 		{
 			foreach(MonoBehaviour mb in s_Behaviours.ToArray())
-			{
-				if(mb.m_Destroyed || mb.m_GameObject == null || mb.m_GameObject.IsAsset) continue;
-				MethodInfo m = FindMethod(mb.GetType(), message, value == null ? 0 : 1);
-				if(m == null) continue;
-				try { m.Invoke(m.IsStatic ? null : mb, value == null ? null : new object[] { value }); }
-				catch(Exception e) { ReportException(e); }
-			}
+				if(!mb.m_Destroyed && mb.m_GameObject != null && !mb.m_GameObject.IsAsset) Call(mb, message);
 		}
 
 		// ---------- Invoke ----------
 
-		internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string method, float delay)
 		{
-			s_Invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.time + Math.Max(0f, delay), repeat = repeat, order = s_InvokeOrder++ });
-		}
-		internal static void CancelInvoke(MonoBehaviour mb, string method)
-		{
-			s_Invokes.RemoveAll(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return s_Invokes.Exists(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
+			s_Invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.realtimeSinceStartup + Math.Max(0f, delay) });
 		}
 
-		/// <summary>Calls every due Invoke in time order; a repeating one catches up when a long frame passed several periods.</summary>
+		/// <summary>Calls every due Invoke in time order, the earlier call first on a tie.</summary>
 		static void RunInvokes()
 		{
 			for(int guard = 0; guard < 100000; guard++)
 			{
 				InvokeEntry next = null;
 				foreach(InvokeEntry e in s_Invokes)
-					if(e.due <= Time.time && (next == null || e.due < next.due || (e.due == next.due && e.order < next.order))) next = e;
+					if(e.due <= Time.realtimeSinceStartup && (next == null || e.due < next.due)) next = e;
 				if(next == null) return;
-				if(next.target.m_Destroyed) { s_Invokes.Remove(next); continue; }
-				if(next.repeat > 0f) next.due += next.repeat;
-				else s_Invokes.Remove(next);
+				s_Invokes.Remove(next);
+				if(next.target.m_Destroyed) continue;
 				MethodInfo m = FindMethod(next.target.GetType(), next.method, 0);
 				if(m == null)
 				{
@@ -400,23 +335,8 @@ namespace UnityEngine
 
 		// ---------- Coroutines ----------
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, string methodName, object value)
-		{
-			MethodInfo m = FindMethod(mb.GetType(), methodName, value == null ? -1 : 1);
-			if(m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
-			IEnumerator routine;
-			try { routine = (IEnumerator)m.Invoke(m.IsStatic ? null : mb, args); }
-			catch(Exception e) { ReportException(e); return null; }
-			return StartCoroutine(mb, routine, methodName);
-		}
-
 		/// <summary>Starts a coroutine and runs it at once up to its first yield.</summary>
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if(routine == null) throw new NullReferenceException("routine is null");
 			if(mb.m_GameObject == null || !mb.m_GameObject.activeInHierarchy)
@@ -424,12 +344,13 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { m_Owner = mb, m_Routine = routine, m_MethodName = methodName };
+			Coroutine co = new Coroutine { m_Owner = mb, m_Routine = routine };
 			s_Coroutines.Add(co);
 			Advance(co);
 			return co;
 		}
 
+		/// <summary>Runs the coroutine to its next yield: null waits a frame, WaitForSeconds its seconds.</summary>
 		static void Advance(Coroutine co)
 		{
 			co.m_LastFrame = Time.frameCount;
@@ -437,44 +358,26 @@ namespace UnityEngine
 			try { more = co.m_Routine.MoveNext(); }
 			catch(Exception e) { ReportException(e); co.m_Done = true; return; }
 			if(!more || co.m_Done) { co.m_Done = true; return; }
-			object y = co.m_Routine.Current;
-			co.m_Wait = y;
-			co.m_Child = null;
-			if(y is WaitForSeconds) co.m_WaitUntil = Time.time + ((WaitForSeconds)y).m_Seconds;
-			else if(y is Coroutine) co.m_Child = (Coroutine)y;
-			else if(y is IEnumerator)
-			{
-				Coroutine child = new Coroutine { m_Owner = co.m_Owner, m_Routine = (IEnumerator)y };
-				s_Coroutines.Add(child);
-				Advance(child);
-				co.m_Child = child;
-			}
+			WaitForSeconds wait = co.m_Routine.Current as WaitForSeconds;
+			co.m_WaitUntil = wait == null ? 0f : Time.realtimeSinceStartup + wait.m_Seconds;
 		}
 
-		static bool Ready(Coroutine co)
-		{
-			if(co.m_Child != null) return co.m_Child.m_Done;
-			if(co.m_Wait is WaitForSeconds) return Time.time >= co.m_WaitUntil;
-			return true;
-		}
-
-		static void RunCoroutines(bool endOfFrame)
+		static void RunCoroutines()
 		{
 			foreach(Coroutine co in s_Coroutines.ToArray())
 			{
 				if(co.m_Done) continue;
 				if(co.m_Owner.m_Destroyed) { co.m_Done = true; continue; }
-				if((co.m_Wait is WaitForEndOfFrame) != endOfFrame) continue;
-				if(co.m_LastFrame == Time.frameCount || !Ready(co)) continue;
+				if(co.m_LastFrame == Time.frameCount || Time.realtimeSinceStartup < co.m_WaitUntil) continue;
 				Advance(co);
 			}
 			s_Coroutines.RemoveAll(c => c.m_Done);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+		static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach(Coroutine co in s_Coroutines)
-				if(ReferenceEquals(co.m_Owner, mb) && which(co)) co.m_Done = true;
+				if(ReferenceEquals(co.m_Owner, mb)) co.m_Done = true;
 		}
 
 		// ---------- Destroy ----------
@@ -492,22 +395,22 @@ namespace UnityEngine
 				if(obj.m_DestroyPending) return;
 				obj.m_DestroyPending = true;
 			}
-			s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + Math.Max(0f, delay)));
+			s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.realtimeSinceStartup + Math.Max(0f, delay)));
 		}
 
 		static void RunDestroys()
 		{
 			for(int guard = 0; guard < 100; guard++)
 			{
-				List<KeyValuePair<Object, float>> due = s_PendingDestroy.FindAll(p => p.Value <= Time.time);
+				List<KeyValuePair<Object, float>> due = s_PendingDestroy.FindAll(p => p.Value <= Time.realtimeSinceStartup);
 				if(due.Count == 0) return;
-				s_PendingDestroy.RemoveAll(p => p.Value <= Time.time);
+				s_PendingDestroy.RemoveAll(p => p.Value <= Time.realtimeSinceStartup);
 				foreach(KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
 			}
 		}
 
 		/// <summary>Destroys at once: OnDisable then OnDestroy for its scripts (and its children's), then it counts as null.</summary>
-		internal static void DestroyNow(Object obj)
+		static void DestroyNow(Object obj)
 		{
 			if(ReferenceEquals(obj, null) || obj.m_Destroyed) return;
 			GameObject go = obj as GameObject;
@@ -557,8 +460,8 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if(mb == null) return;
 			s_Behaviours.Remove(mb);
-			CancelInvoke(mb, null);
-			StopCoroutines(mb, co => true);
+			s_Invokes.RemoveAll(e => ReferenceEquals(e.target, mb));
+			StopCoroutines(mb);
 		}
 
 		/// <summary>What Unity does when the application ends after Quit: every scene object is destroyed.</summary>
@@ -570,32 +473,18 @@ namespace UnityEngine
 
 		// ---------- Instantiate ----------
 
-		internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+		/// <summary>Copies the object of original with its children, components and field values; the copy wakes under parent.</summary>
+		internal static Object Clone(Object original, Transform parent)
 		{
 			if(ReferenceEquals(original, null) || original.m_Destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject;
-			if(src == null && original is Component) src = ((Component)original).m_GameObject;
-			if(src == null) return original.CloneAsset();
+			if(src == null) src = ((Component)original).m_GameObject;
 
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			List<Component> sources = new List<Component>();
-			GameObject root = CloneObject(src, null, map, sources);
+			GameObject root = CloneObject(src, parent, map, sources);
 			root.m_Name = src.m_Name + "(Clone)";
 			foreach(Component s in sources) CopyFields(s, (Component)map[s], map);
-
-			Transform rt = root.m_Transform;
-			if(parent != null)
-			{
-				rt.m_Parent = parent;
-				parent.m_Children.Add(rt);
-				if(worldPositionStays && !position.HasValue)
-				{
-					rt.position = src.m_Transform.position;
-					rt.rotation = src.m_Transform.rotation;
-				}
-			}
-			if(position.HasValue) rt.position = position.Value;
-			if(rotation.HasValue) rt.rotation = rotation.Value;
 			RefreshHierarchy(root);
 			return map[original];
 		}
@@ -606,8 +495,6 @@ namespace UnityEngine
 			if(src.m_Transform is RectTransform) MakeRectTransform(g);
 			src.m_Transform.CopyPlacementTo(g.m_Transform);
 			g.m_ActiveSelf = src.m_ActiveSelf;
-			g.tag = src.tag;
-			g.layer = src.layer;
 			g.m_Blank = src.m_Blank;
 			g.m_WireDepth = src.m_WireDepth;
 			map[src] = g;
@@ -641,7 +528,6 @@ namespace UnityEngine
 				bool engine = IsEngineType(t);
 				foreach(FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if(f.IsLiteral || (f.IsInitOnly && !engine)) continue;
 					if(!engine && !IsSerialized(f)) continue;
 					f.SetValue(dst, Remap(f.GetValue(src), map));
 				}
@@ -653,7 +539,7 @@ namespace UnityEngine
 			if(v == null) return null;
 			Object o = v as Object;
 			if(o != null) { Object c; return map.TryGetValue(o, out c) ? c : o; }
-			if(v is Events.UnityEventBase) return ((Events.UnityEventBase)v).CloneEmpty();
+			if(v is Events.UnityEvent) return ((Events.UnityEvent)v).CloneEmpty();
 			Array a = v as Array;
 			if(a != null && a.Rank == 1)
 			{
@@ -674,7 +560,7 @@ namespace UnityEngine
 		// ---------- Resources ----------
 
 		/// <summary>A type by its simple name (any namespace) among the loaded assemblies, deriving from baseType.</summary>
-		public static Type FindTypeByName(string name, Type baseType)
+		static Type FindTypeByName(string name, Type baseType)
 		{
 			string key = name + "|" + baseType.FullName;
 			Type found;
@@ -711,12 +597,12 @@ namespace UnityEngine
 					GameObject go = new GameObject(name);
 					go.m_IsAsset = true;
 					go.m_Blank = true;
-					AddComponent(go, script, true, false);
+					AddComponent(go, script, false);
 					asset = go;
 				}
 				else
 				{
-					if(type.IsAbstract || !typeof(Object).IsAssignableFrom(type) || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+					if(type.IsAbstract || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
 						return null;
 					asset = (Object)Activator.CreateInstance(type, true);
 					asset.m_Name = name;
@@ -731,9 +617,7 @@ namespace UnityEngine
 	/// <summary>Prefabs known by name: Load of ".../Name" gives an object holding the script called Name.</summary>
 	public sealed class Resources
 	{
-		public static Object Load(string path) { return EngineLoop.LoadResource(path, typeof(Object)); }
-		public static Object Load(string path, Type systemTypeInstance) { return EngineLoop.LoadResource(path, systemTypeInstance); }
 		public static T Load<T>(string path) where T : Object { return EngineLoop.LoadResource(path, typeof(T)) as T; }
-		public static AsyncOperation UnloadUnusedAssets() { GC.Collect(); return new AsyncOperation(); }
+		public static void UnloadUnusedAssets() { GC.Collect(); }
 	}
 }

@@ -9,7 +9,7 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
 
 	public enum SystemLanguage
 	{
@@ -19,31 +19,19 @@ namespace UnityEngine
 		Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
 	}
 
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
-	public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
+	public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
 
 	public class Application
 	{
 		public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isFocused { get { return true; } }
 		/// <summary>The device language; the host sets it from its start options.</summary>
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		/// <summary>The network state; the host sets it from its start options.</summary>
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static string version { get; set; } = "1.0";
-		public static string identifier { get; set; } = "com.standin.game";
-		public static string bundleIdentifier { get { return identifier; } }
-		public static string productName { get; set; } = "Game";
-		public static string companyName { get; set; } = "Company";
-		public static string unityVersion { get { return "5.6.0f3"; } }
-		public static int targetFrameRate { get; set; } = 30;
-		public static bool runInBackground { get; set; }
+		public static string version { get { return "1.0"; } }
+		public static string identifier { get { return "com.standin.game"; } }
 
 		/// <summary>The save folder: UNITY_PERSISTENT_DATA_PATH, else a folder under the user's local application data.</summary>
 		public static string persistentDataPath
@@ -57,18 +45,13 @@ namespace UnityEngine
 				return path;
 			}
 		}
-		public static string temporaryCachePath
-		{
-			get { string p = Path.Combine(persistentDataPath, "cache"); Directory.CreateDirectory(p); return p; }
-		}
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "assets"); } }
 
 		/// <summary>Sends OnApplicationQuit to every live script, then asks the host to stop.</summary>
 		public static void Quit()
 		{
 			if(EngineLoop.QuitRequested) return;
-			EngineLoop.SendToAll("OnApplicationQuit", null);
+			EngineLoop.SendToAll("OnApplicationQuit");
 			EngineLoop.QuitRequested = true;
 		}
 
@@ -88,13 +71,9 @@ namespace UnityEngine
 		static string s_DeviceId;
 		/// <summary>The Android version string; the host sets the API level from its start options.</summary>
 		public static string operatingSystem { get; set; } = "Android OS 9 / API-28 (PI/standin)";
-		public static int graphicsMemorySize { get; set; } = 1024;
+		public static int graphicsMemorySize { get { return 1024; } }
 		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 		public static int processorCount { get { return Environment.ProcessorCount; } }
-		public static string deviceModel { get; set; } = "standin Android device";
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static DeviceType deviceType { get { return DeviceType.Handheld; } }
-		public static string graphicsDeviceName { get { return "standin GPU"; } }
 		/// <summary>A stable hash of /etc/machine-id, or of the machine name.</summary>
 		public static string deviceUniqueIdentifier
 		{
@@ -111,63 +90,29 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-
-	public sealed class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
-	}
-
 	public sealed class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
 		public static float dpi { get { return 320f; } }
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-		public static bool fullScreen { get; set; } = true;
 	}
 
 	/// <summary>The engine clock; it moves only when the host runs frames.</summary>
 	public sealed class Time
 	{
-		public static float time { get; internal set; }
-		public static float deltaTime { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedTime { get; internal set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 	}
-
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
 	/// <summary>The engine log, written to standard error.</summary>
 	public sealed class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		static void Write(string level, object message)
 		{
 			Console.Error.WriteLine(level + (message == null ? "Null" : message.ToString()));
 		}
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
-		public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-		public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
 		public static void LogError(object message) { Write("Error: ", message); }
-		public static void LogError(object message, Object context) { Write("Error: ", message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
-		public static void LogException(Exception exception) { Write("Exception: ", exception); }
-		public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
-		public static void Assert(bool condition) { if(!condition) Write("Assertion failed", ""); }
-		public static void Assert(bool condition, object message) { if(!condition) Write("Assertion failed: ", message); }
 	}
 
 	/// <summary>Saved settings: one JSON file in Application.persistentDataPath, written on every change.</summary>
@@ -213,12 +158,9 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, new JsonObject { ["int"] = value }); }
-		public static void SetFloat(string key, float value) { Set(key, new JsonObject { ["float"] = value }); }
 		public static void SetString(string key, string value) { Set(key, new JsonObject { ["string"] = value ?? "" }); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { JsonNode n = Get(key, "int"); return n == null ? defaultValue : n.GetValue<int>(); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { JsonNode n = Get(key, "float"); return n == null ? defaultValue : n.GetValue<float>(); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { JsonNode n = Get(key, "string"); return n == null ? defaultValue : n.GetValue<string>(); }
 		public static bool HasKey(string key) { return key != null && Values.ContainsKey(key); }
