@@ -133,6 +133,9 @@ namespace Host
 				if(args.Count != 1 || !Enum.TryParse(args[0], true, out key)) Console.Out.WriteLine("[error] unknown key: " + string.Join(" ", args));
 				else EngineLoop.PressKey(key);
 				break;
+			case "type":
+				if(!TouchScreenKeyboard.Type(string.Join(" ", args))) Console.Out.WriteLine("[error] no keyboard is open");
+				break;
 			case "add":
 				Type type = args.Count == 1 ? FindType(args[0]) : null;
 				if(type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) Console.Out.WriteLine("[error] unknown component type: " + string.Join(" ", args));
@@ -142,7 +145,7 @@ namespace Host
 			}
 		}
 
-		/// <summary>Every active, non-empty Text as "path/to/object: text" (line breaks as \n), in creation order, then the native alert.</summary>
+		/// <summary>Every active, non-empty Text as "path/to/object: text" (line breaks as \n), in creation order, then the open keyboard and the native alert.</summary>
 		static void Show()
 		{
 			foreach(GameObject go in EngineLoop.AllLiveObjects())
@@ -151,6 +154,7 @@ namespace Host
 				foreach(Text text in go.GetComponents<Text>())
 					if(text.enabled && !string.IsNullOrEmpty(text.text)) Console.Out.WriteLine(PathOf(go.transform) + ": " + text.text.Replace("\n", "\\n"));
 			}
+			if(TouchScreenKeyboard.visible) Console.Out.WriteLine("keyboard: open");
 			if(Prime31.EtceteraAndroid.PendingAlert != null) Console.Out.WriteLine("alert: " + Prime31.EtceteraAndroid.PendingAlert);
 		}
 
@@ -215,6 +219,21 @@ namespace Host
 			return newest;
 		}
 
+		/// <summary>A GameObject argument: the newest active object called name, else the newest holding a script of the game whose Texts read name (a list row).</summary>
+		static GameObject ObjectArgument(string name)
+		{
+			GameObject found = null;
+			foreach(GameObject go in EngineLoop.AllLiveObjects())
+			{
+				if(!go.activeInHierarchy) continue;
+				if(go.name == name) found = go;
+				else if((found == null || found.name != name) && Matches(go, name))
+					foreach(Component c in go.GetComponents(typeof(MonoBehaviour)))
+						if(c.GetType().Assembly == s_Assemblies[0]) { found = go; break; }
+			}
+			return found;
+		}
+
 		/// <summary>The typed words as the parameters' types (ints, floats, bools, strings, enum names); null when they don't fit.</summary>
 		static object[] Convert(ParameterInfo[] parameters, List<string> values)
 		{
@@ -237,7 +256,7 @@ namespace Host
 					else if(pt.IsEnum) result[i] = Enum.Parse(pt, v, true);
 					else if(pt == typeof(bool)) result[i] = v == "1" || (v != "0" && bool.Parse(v));
 					else if(pt.IsPrimitive || pt == typeof(decimal)) result[i] = System.Convert.ChangeType(v, pt, CultureInfo.InvariantCulture);
-					else if(pt == typeof(GameObject)) { Component c = NewestActive(typeof(Transform), v); if(c == null) return null; result[i] = c.gameObject; }
+					else if(pt == typeof(GameObject)) { GameObject go = ObjectArgument(v); if(go == null) return null; result[i] = go; }
 					else return null;
 				}
 				catch(Exception e) when(e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)

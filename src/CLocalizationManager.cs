@@ -44,6 +44,11 @@ namespace StarChef
 			}
 		}
 
+		public string GetSelectedLanguage()
+		{
+			return SCUtilities.GetSelectedLanguage();
+		}
+
 		/// <summary>
 		/// A key missing from the table gives the key itself.
 		/// </summary>

@@ -11,12 +11,32 @@ namespace StarChef
 	{
 		public int mDialogId;
 
+		/// <summary>
+		/// The shade behind the dialog's box.
+		/// </summary>
+		public GameObject mBackBGGO;
+
 		protected bool mIsDialogLoading;
 
 		/// <summary>
 		/// Whether a tap on the shade around the dialog's box closes it.
 		/// </summary>
 		public bool CanCloseDialogForOutsideTap { get; set; }
+
+		/// <summary>
+		/// Whether the restaurant stops drawing while the dialog is up.
+		/// </summary>
+		public bool PauseRenderMapOnDialogDisplay { get; set; }
+
+		/// <summary>
+		/// A modal dialog takes every tap; a non-modal one lets taps outside its box reach the game.
+		/// </summary>
+		protected bool mIsModal = true;
+
+		public void SetModal(bool inIsModal)
+		{
+			mIsModal = inIsModal;
+		}
 
 		public virtual void Awake()
 		{

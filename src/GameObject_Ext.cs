@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using UnityEngine.UI;
 
 namespace StarChef
@@ -9,6 +10,9 @@ namespace StarChef
 	/// </summary>
 	public static partial class GameObject_Ext
 	{
+		// The image paths SetGraphics gave each object, for SetCurrentGraphicsIndex.
+		private static ConditionalWeakTable<GameObject, List<string>> sGraphics = new ConditionalWeakTable<GameObject, List<string>>();
+
 		/// <summary>
 		/// Whether the object is shown: active itself and under active parents.
 		/// </summary>
@@ -25,6 +29,7 @@ namespace StarChef
 		{
 			if(inImagePaths.Count > 0)
 			{
+				sGraphics.AddOrUpdate(inGameObject, new List<string>(inImagePaths));
 				inGameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>(inImagePaths[0]);
 				Button aButton = inGameObject.GetComponent<Button>();
 				if(aButton != null && inImagePaths.Count > 1)
@@ -34,6 +39,47 @@ namespace StarChef
 					aButton.spriteState = aSpriteState;
 				}
 			}
+		}
+	
+		/// <summary>
+		/// The object's image shows the picture at inIndex of the paths SetGraphics gave it.
+		/// </summary>
+		public static void SetCurrentGraphicsIndex(this GameObject inGameObject, int inIndex)
+		{
+			List<string> aImagePaths;
+			if(sGraphics.TryGetValue(inGameObject, out aImagePaths) && inIndex >= 0 && inIndex < aImagePaths.Count)
+			{
+				inGameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>(aImagePaths[inIndex]);
+			}
+		}
+
+		/// <summary>
+		/// The object's image shows the picture at inImagePath.
+		/// </summary>
+		public static void SetLocalizedImagePath(this GameObject inGameObject, string inImagePath)
+		{
+			inGameObject.GetComponent<Image>().sprite = Resources.Load<Sprite>(inImagePath);
+		}
+
+		/// <summary>
+		/// The alpha of the object's texts and images.
+		/// </summary>
+		public static void SetAlpha(this GameObject inGameObject, float inAlpha)
+		{
+			foreach(Graphic aGraphic in inGameObject.GetComponents<Graphic>())
+			{
+				Color aColor = aGraphic.color;
+				aColor.a = inAlpha;
+				aGraphic.color = aColor;
+			}
+		}
+
+		/// <summary>
+		/// Puts inChild under the object, keeping its local placement.
+		/// </summary>
+		public static void AddChild(this GameObject inGameObject, GameObject inChild)
+		{
+			inChild.transform.SetParent(inGameObject.transform, false);
 		}
 	}
 }

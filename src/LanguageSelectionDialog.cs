@@ -22,6 +22,7 @@ namespace StarChef {
 			SCTextConfigManager.Instance().ApplyTextToTextComponent(mHeaderText, "lang_sel_head");
 			ListHandler	lLangList = mLanguageList.GetComponent<ListHandler>();
 			lLangList.ListDelegate = this;
+			mItemIndex = 0;
 			lLangList.Reload();
 		}
 		

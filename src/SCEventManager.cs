@@ -207,6 +207,14 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The language the player picked, by its English name.
+		/// </summary>
+		public void SendLocalizationInfo(int inLevel, string inLanguage)
+		{
+			TagEvent("Localization", "Language", inLanguage, "Level", inLevel);
+		}
+
+		/// <summary>
 		/// Tags inEventName with the attributes of inPayload, a JSON object.
 		/// </summary>
 		public void SendEvent(string inEventName, string inPayload)

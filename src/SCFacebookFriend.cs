@@ -13,7 +13,8 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The log-in finishes later; an open Settings dialog then refreshes its labels.
+		/// The log-in finishes later; an open Settings dialog then refreshes its labels and an open
+		/// log-in invitation closes.
 		/// </summary>
 		public void LoginToFacebook()
 		{
@@ -23,6 +24,11 @@ namespace StarChef
 				if(aSettingsScene != null)
 				{
 					aSettingsScene.FacebookLoginDidComplete();
+				}
+				FacebookLoginAlertDialog aLoginAlert = SceneHandler.Instance().GetDialogScene<FacebookLoginAlertDialog>((int)eDialogID.eDialogID_SocialLoginReminder);
+				if(aLoginAlert != null)
+				{
+					aLoginAlert.FacebookLoginDidComplete();
 				}
 			});
 		}

@@ -34,6 +34,15 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The restaurant's board shows the player's restaurant name (inAnimate: with the board's
+		/// animation).
+		/// </summary>
+		public void ShowRestaurentNameInBoard(bool inAnimate)
+		{
+			GetTileMapScene().mRestaurantNameBoard.text = SCUserDetailsManager.Instance.GetRestaurantName();
+		}
+
+		/// <summary>
 		/// A new list of the placed objects of that entity, empty when there are none.
 		/// </summary>
 		public List<SCGameObject> GetGameObjectsOfEntityId(uint inEntityID)

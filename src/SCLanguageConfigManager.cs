@@ -40,5 +40,21 @@ namespace StarChef
 				}
 			}
 		}
+
+		public int GetCountOfLanguage()
+		{
+			return mLanguageKeys.Count;
+		}
+
+		public string GetLanguageKeyAtIndex(int inIndex)
+		{
+			return (inIndex >= 0 && inIndex < mLanguageKeys.Count) ? mLanguageKeys[inIndex] : string.Empty;
+		}
+
+		public string GetLanguageNameForKey(string inKey)
+		{
+			string aName;
+			return mLanguageNames.TryGetValue(inKey, out aName) ? aName : inKey;
+		}
 	}
 }

@@ -39,7 +39,7 @@ namespace StarChef
 
 		/// <summary>
 		/// Writes the language rows ({"key", "text"}) as one key-to-text object into the
-		/// localization file, replacing the language held before.
+		/// localization file, replacing the language held before, and loads them.
 		/// </summary>
 		public void InitLocalizationTextFromJSON(List<object> inJsonValue)
 		{
@@ -52,6 +52,7 @@ namespace StarChef
 			string aPath = CPathUtilities.GetFullPathForPathFromDocumentDirectory(CLocalizationManager.kLocalizationFilePath);
 			Directory.CreateDirectory(Path.GetDirectoryName(aPath));
 			File.WriteAllText(aPath, MiniJSON.Json.Serialize(aTexts));
+			CLocalizationManager.Instance().LoadLocalizationForCurrentLanguage();
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Neuron;
 
 namespace StarChef
@@ -11,6 +12,9 @@ namespace StarChef
 		private const string kUserInterfacePrefabPath = "Prefabs/SCUserInterfaceScene";
 
 		private bool mIsGameLoadingCompleted;
+
+		// The name on the restaurant's board.
+		public Text mRestaurantNameBoard;
 
 		public bool IsGameLoadingCompleted()
 		{
@@ -26,6 +30,7 @@ namespace StarChef
 			mIsGameLoadingCompleted = true;
 			DebugLog.Log("Game loading completed");
 			SCVideoAdManager.Instance.CheckAndShowVideoAdTVInTerrain();
+			SCGameObjectManager.Instance.ShowRestaurentNameInBoard(false);
 			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
 			{
 				Instantiate(Resources.Load<GameObject>(kUserInterfacePrefabPath), transform.parent);

@@ -15,6 +15,10 @@ namespace StarChef
 
 		protected uint mCurrentTutorialNumber = 0;
 
+		private SCTutorialHandler mTutorialHandler = new SCTutorialHandler();
+
+		private DialogScene mTutorialDialog = null;
+
 		private static SCTutorialManager sInstance = null;
 
 		public static SCTutorialManager Instance()
@@ -50,6 +54,27 @@ namespace StarChef
 			return mCurrentTutorialNumber != 0;
 		}
 
+		public SCTutorialHandler GetTutorialHandler()
+		{
+			return mTutorialHandler;
+		}
+
+		/// <summary>
+		/// The lowest step number of the config that the player has not finished; 0 when all are.
+		/// </summary>
+		public uint GetFirstUnfinishedTutorialNumber()
+		{
+			uint aFirst = 0;
+			foreach (uint aNumber in mTutorialSteps.Keys)
+			{
+				if (!IsTutorialStepCompleted(aNumber) && (aFirst == 0 || aNumber < aFirst))
+				{
+					aFirst = aNumber;
+				}
+			}
+			return aFirst;
+		}
+
 		public uint GetCurrentTutorialNumber()
 		{
 			return mCurrentTutorialNumber;
@@ -61,16 +86,23 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Makes inTutorialNum the step on screen.
+		/// Makes inTutorialNum the step on screen and shows its dialog over the HUD; a step the
+		/// config does not have shows nothing.
 		/// </summary>
 		public void ShowTutorialStep(uint inTutorialNum)
 		{
+			SCTutorialStep aStep = GetDetailsOfTutorial(inTutorialNum);
+			if (aStep == null)
+			{
+				return;
+			}
 			mCurrentTutorialNumber = inTutorialNum;
 			DebugLog.Log("Tutorial step " + inTutorialNum);
+			mTutorialDialog = SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowTutorialDialog(aStep);
 		}
 
 		/// <summary>
-		/// Finishes the step on screen and goes on to its next step, if it has one.
+		/// Finishes the step on screen, closes its dialog and goes on to its next step, if it has one.
 		/// </summary>
 		public void OkButtonPressed()
 		{
@@ -83,9 +115,16 @@ namespace StarChef
 			PlayerPrefs.SetString(kCompletedStepsKey, string.Join(",", aCompletedSteps));
 			SCTutorialStep aStep = GetDetailsOfTutorial(mCurrentTutorialNumber);
 			mCurrentTutorialNumber = 0;
+			DialogScene aDialog = mTutorialDialog;
+			mTutorialDialog = null;
 			if (aStep != null && aStep.mNextTutorialNumber != 0)
 			{
 				ShowTutorialStep(aStep.mNextTutorialNumber);
+			}
+			// A next step of the same kind shows in the same dialog.
+			if (aDialog != null && aDialog != mTutorialDialog)
+			{
+				aDialog.CloseDialog();
 			}
 		}
 

@@ -4,7 +4,8 @@ namespace StarChef
 {
 	/// <summary>
 	/// One step of the tutorial config: its number, the step after it (0 ends the tutorial) and what
-	/// its dialog shows (background, greeting and mascot pictures, OK button, text keys).
+	/// its dialog shows (big or callout; background, greeting and mascot pictures, OK button, text
+	/// keys) and the button it waits for.
 	/// </summary>
 	public partial class SCTutorialStep
 	{
@@ -24,6 +25,12 @@ namespace StarChef
 
 		public string mContentTextID;
 
+		// A callout step shows the small callout dialog instead of the big one.
+		public bool mIsCallout;
+
+		// The button (a Constants.SCUserInterfaceButton) that finishes the step; empty when its OK does.
+		public string mWaitForButton;
+
 		public SCTutorialStep(Dictionary<string, object> inJsonValue)
 		{
 			mTutorialNumber = SCJsonValue.GetUInt(inJsonValue, "id", 0);
@@ -34,6 +41,8 @@ namespace StarChef
 			mShowOkButton = SCJsonValue.GetBool(inJsonValue, "ok", false);
 			mHeadingTextID = SCJsonValue.GetString(inJsonValue, "heading", string.Empty);
 			mContentTextID = SCJsonValue.GetString(inJsonValue, "content", string.Empty);
+			mIsCallout = SCJsonValue.GetBool(inJsonValue, "callout", false);
+			mWaitForButton = SCJsonValue.GetString(inJsonValue, "button", string.Empty);
 		}
 	}
 }

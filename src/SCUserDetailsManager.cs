@@ -16,6 +16,8 @@ namespace StarChef
 
 		private uint mLevelNumber = 1;
 
+		private string mRestaurantName = "My Restaurant";
+
 		private bool mHasMadeInApp = false;
 
 		// Bought in the store and not yet collected into the player's cash, coins and goodies.
@@ -92,6 +94,7 @@ namespace StarChef
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			mLevelNumber = SCJsonValue.GetUInt(inJsonValue, "level", mLevelNumber);
+			mRestaurantName = SCJsonValue.GetString(inJsonValue, "restaurant_name", mRestaurantName);
 			mHasMadeInApp = SCJsonValue.GetBool(inJsonValue, "has_made_inapp", mHasMadeInApp);
 			mInAppPurchasedCash = SCJsonValue.GetInt(inJsonValue, "inapp_cash", mInAppPurchasedCash);
 			mInAppPurchasedCoins = SCJsonValue.GetInt(inJsonValue, "inapp_coins", mInAppPurchasedCoins);
@@ -142,6 +145,7 @@ namespace StarChef
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
 			aJson["level"] = mLevelNumber;
+			aJson["restaurant_name"] = mRestaurantName;
 			aJson["has_made_inapp"] = mHasMadeInApp;
 			aJson["inapp_cash"] = mInAppPurchasedCash;
 			aJson["inapp_coins"] = mInAppPurchasedCoins;
@@ -190,6 +194,16 @@ namespace StarChef
 		public uint GetCurrentUserLevelNumber()
 		{
 			return GetCurrentLevelNumber();
+		}
+
+		public string GetRestaurantName()
+		{
+			return mRestaurantName;
+		}
+
+		public void SetRestaurantNameOfUser(string inName)
+		{
+			mRestaurantName = inName;
 		}
 
 		#endregion

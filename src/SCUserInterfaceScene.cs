@@ -12,6 +12,7 @@ namespace StarChef
 		private const float kCollectingTextSeconds = 1.5f;
 
 		public GameObject mOfferPackControl;
+		public GameObject mHelpButton;
 		public Text mOverlayMessage;
 
 		void Awake()
@@ -152,6 +153,119 @@ namespace StarChef
 		public void ShowLocalNotificationSelectionDialog()
 		{
 			OpenDialog("LocalNotificationSelectionDialog", eDialogID.eDialogID_LocalNotificationSelection);
+		}
+
+		/// <summary>
+		/// The texts of the new language reach the open Settings dialog.
+		/// </summary>
+		public void LanguageChanged()
+		{
+			SettingsScene aSettingsScene = SceneHandler.Instance().GetDialogScene<SettingsScene>((int)eDialogID.eDialogID_Settings);
+			if(aSettingsScene != null)
+			{
+				aSettingsScene.UpdateLanguage();
+			}
+		}
+
+		public void ShowHelpButton(bool inShow, bool inAnimate)
+		{
+			mHelpButton.SetActive(inShow);
+		}
+
+		/// <summary>
+		/// The help button on the HUD: the help pages, without the backyard's.
+		/// </summary>
+		public void OnHelpButtonTapped()
+		{
+			ShowHelpDialog("HelpDialogOne");
+		}
+
+		/// <summary>
+		/// The help pages with the backyard's soil and seed steps.
+		/// </summary>
+		public void OnBackyardHelpButtonTapped()
+		{
+			ShowHelpDialog("HelpDialogTwo");
+		}
+
+		private void ShowHelpDialog(string inPrefabName)
+		{
+			SCAudioManager.SC_PLAY_SFX("tap");
+			ShowHelpButton(false, false);
+			OpenDialog(inPrefabName, eDialogID.eDialogID_Help);
+		}
+
+		/// <summary>
+		/// The dialog formats inCount into its description, so it gets the count before its setup.
+		/// </summary>
+		public void ShowSpeedyServiceActiveDialog(int inCount)
+		{
+			SpeedyServiceActive aDialog = (SpeedyServiceActive)SceneHandler.Instance().ShowDialogScene("SpeedyServiceActive", (int)eDialogID.eDialogID_SpeedyServiceActive, transform, false);
+			aDialog.SetServiceCount(inCount);
+			aDialog.ShowDialog();
+		}
+
+		public void ShowThemeGreetingDialog()
+		{
+			OpenDialog("ThemeGreatingDialog", eDialogID.eDialogID_ThemeGreeting);
+		}
+
+		public void ShowYouHaveAGiftDialog()
+		{
+			OpenDialog("YouHaveAGiftDialog", eDialogID.eDialogID_YouHaveAGift);
+		}
+
+		public void ShowStarFiveStatusDialog()
+		{
+			OpenDialog("StarFiveStatusDialog", eDialogID.eDialogID_StarFiveStatus);
+		}
+
+		/// <summary>
+		/// The invitation to connect a social account, whether or not one is connected.
+		/// </summary>
+		public void ShowFacebookLoginAlertDialog()
+		{
+			OpenDialog("FacebookLoginAlertDialog", eDialogID.eDialogID_SocialLoginReminder);
+		}
+
+		/// <summary>
+		/// The chef circle, opened at inSubview.
+		/// </summary>
+		public void ShowChefCircleScene(ChefCircleSubviews inSubview, uint inItemId)
+		{
+			OpenDialog("ChefCircleScene", eDialogID.eDialogID_ChefCircle);
+			DebugLog.Log("Chef circle at " + inSubview + " " + inItemId);
+		}
+
+		/// <summary>
+		/// The HUD starts the tutorial at its first step the player has not finished.
+		/// </summary>
+		public void StartTutorial()
+		{
+			SCTutorialManager.Instance().ShowTutorialStep(SCTutorialManager.Instance().GetFirstUnfinishedTutorialNumber());
+		}
+
+		/// <summary>
+		/// The dialog of a tutorial step: the small callout, or the big dialog.
+		/// </summary>
+		public DialogScene ShowTutorialDialog(SCTutorialStep inStep)
+		{
+			DialogScene aDialogScene;
+			if(inStep.mIsCallout)
+			{
+				TutorialCalloutDialog aCallout = (TutorialCalloutDialog)SceneHandler.Instance().ShowDialogScene("TutorialCalloutDialog", (int)eDialogID.eDialogID_TutorialCallout, transform, false);
+				aCallout.SetupScene(inStep.mTutorialNumber);
+				aDialogScene = aCallout;
+			}
+			else
+			{
+				TutorialBigDialog aBigDialog = (TutorialBigDialog)SceneHandler.Instance().ShowDialogScene("TutorialBigDialog", (int)eDialogID.eDialogID_TutorialBig, transform, false);
+				aBigDialog.SetupScene(inStep.mTutorialNumber);
+				aDialogScene = aBigDialog;
+			}
+			aDialogScene.DialogShowWillStart(null);
+			aDialogScene.DialogShowComplete(null);
+			return aDialogScene;
 		}
 	}
 }

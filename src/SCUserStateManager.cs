@@ -29,6 +29,15 @@ namespace StarChef
 			}
 		}
 
+		/// <summary>
+		/// As SaveUserStateForPlayer(inSaveNow); inSyncWithServer asks for the state to reach the
+		/// server too, which this game's server protocol has no message for, so it stays local.
+		/// </summary>
+		public void SaveUserStateForPlayer(bool inSaveNow, bool inSyncWithServer)
+		{
+			SaveUserStateForPlayer(inSaveNow);
+		}
+
 		public void DoImmediateSave()
 		{
 			SaveUserStateForPlayer(true);

@@ -141,6 +141,22 @@ namespace StarChef
 			return "en";
 		}
 
+		public static void SetSelectedLanguage(string inLanguage)
+		{
+			PlayerPrefs.SetString(kSelectedLanguageKey, inLanguage);
+			PlayerPrefs.Save();
+		}
+
+		public static bool IsDeviceIPad()
+		{
+			return false;
+		}
+
+		public static bool IsDeviceIPhone4()
+		{
+			return false;
+		}
+
 		/// <summary>
 		/// The MD5 digest, in lower-case hex, of the app's file at that path (its downloaded copy when
 		/// there is one); empty when there is no such file.

@@ -58,6 +58,7 @@ namespace StarChef
 			foreach ( TabButton tabButton in this.mTabButtons ) {
 				if ( tabButton.gameObject.activeSelf ) {
 					if ( tabButton == selectedButton ) {
+						mSelectedTabIndex = mTabButtons.IndexOf( tabButton );
 						tabButton.SetTabButtonSelected( true );
 						
 						if (OnTabSelectedCallBack != null) {

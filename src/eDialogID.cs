@@ -19,5 +19,13 @@ namespace StarChef
 		eDialogID_ChangeRestaurantName = 15004,
 		eDialogID_LanguageSelection = 15005,
 		eDialogID_LocalNotificationSelection = 15006,
+		eDialogID_Help = 16001,
+		eDialogID_ThemeGreeting = 16002,
+		eDialogID_YouHaveAGift = 16003,
+		eDialogID_StarFiveStatus = 16004,
+		eDialogID_SpeedyServiceActive = 16005,
+		eDialogID_ChefCircle = 16006,
+		eDialogID_TutorialBig = 17001,
+		eDialogID_TutorialCallout = 17002,
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the SegTar segment-targeting SDK: the conversions reported to it.
+// Stand-in for the SegTar segment-targeting SDK: the conversions and the game language reported to it.
 using UnityEngine;
 
 namespace SegTar
@@ -8,6 +8,11 @@ namespace SegTar
 		public void SegtarConverted(int inPseudoEventId)
 		{
 			Debug.Log("SegTar: pseudo event " + inPseudoEventId + " converted");
+		}
+
+		public void SetGameLanguage(string inLanguage)
+		{
+			Debug.Log("SegTar: game language " + inLanguage);
 		}
 	}
 }

@@ -3,4 +3,7 @@ namespace UnityEngine
 {
 	/// <summary>An image asset; Resources.Load gives a blank one named after its path, as nothing is drawn.</summary>
 	public sealed class Sprite : Object { }
+
+	/// <summary>A picture's pixels; Resources.Load gives a blank one.</summary>
+	public sealed class Texture2D : Object { }
 }

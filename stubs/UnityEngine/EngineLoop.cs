@@ -539,7 +539,7 @@ namespace UnityEngine
 			if(v == null) return null;
 			Object o = v as Object;
 			if(o != null) { Object c; return map.TryGetValue(o, out c) ? c : o; }
-			if(v is Events.UnityEvent) return ((Events.UnityEvent)v).CloneEmpty();
+			if(v is Events.UnityEventBase) return ((Events.UnityEventBase)v).CloneEmpty();
 			Array a = v as Array;
 			if(a != null && a.Rank == 1)
 			{

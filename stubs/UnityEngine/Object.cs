@@ -91,6 +91,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_Transform; } }
+		public bool activeSelf { get { return m_ActiveSelf; } }
 		/// <summary>Active itself and through all parents, and not a prefab asset.</summary>
 		public bool activeInHierarchy { get { return !m_Destroyed && ActiveChain && !IsAsset; } }
 		internal bool ActiveChain
@@ -197,6 +198,7 @@ namespace UnityEngine
 		public Transform transform { get { return m_GameObject == null ? null : m_GameObject.m_Transform; } }
 		internal override string GetNameInternal() { return m_GameObject != null ? m_GameObject.name : m_Name; }
 
+		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 	}
 }

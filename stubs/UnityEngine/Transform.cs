@@ -35,6 +35,8 @@ namespace UnityEngine
 			m_Parent.m_Children.Add(this);
 		}
 
+		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
+
 		public Vector3 position
 		{
 			get { return m_Parent == null ? m_LocalPosition : m_Parent.position + m_LocalPosition; }

@@ -3,6 +3,11 @@
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
+namespace UnityEngine
+{
+	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
+}
+
 namespace UnityEngine.UI
 {
 	/// <summary>Something shown on screen, in a colour.</summary>
@@ -17,6 +22,7 @@ namespace UnityEngine.UI
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 		public int fontSize { get; set; } = 14;
 		public bool resizeTextForBestFit { get; set; }
+		public TextAnchor alignment { get; set; }
 	}
 
 	public class Image : Graphic
@@ -26,14 +32,19 @@ namespace UnityEngine.UI
 
 	public struct SpriteState
 	{
+		public Sprite highlightedSprite;
 		public Sprite pressedSprite;
+		public Sprite disabledSprite;
 	}
 
 	/// <summary>A control that can be interacted with.</summary>
 	public class Selectable : UIBehaviour
 	{
+		public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
+
 		public bool interactable { get; set; } = true;
 		public SpriteState spriteState { get; set; }
+		public Transition transition { get; set; } = Transition.ColorTint;
 	}
 
 	public class Button : Selectable
@@ -47,8 +58,28 @@ namespace UnityEngine.UI
 		}
 	}
 
+	/// <summary>A switch; a change of isOn is reported to onValueChanged.</summary>
 	public class Toggle : Selectable
 	{
-		public bool isOn { get; set; }
+		public class ToggleEvent : UnityEvent<bool> { }
+
+		bool m_IsOn;
+		public ToggleEvent onValueChanged { get; } = new ToggleEvent();
+		public bool isOn
+		{
+			get { return m_IsOn; }
+			set
+			{
+				if(m_IsOn == value) return;
+				m_IsOn = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+	}
+
+	/// <summary>A scrolling view; its items are the children of content.</summary>
+	public class ScrollRect : UIBehaviour
+	{
+		public RectTransform content;
 	}
 }

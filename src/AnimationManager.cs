@@ -1,0 +1,39 @@
+// Stands in for the game's sprite-sheet animation player, a renderer: nothing is drawn, and an animation only takes
+// its time on the engine's clock before its end is reported.
+using System;
+using UnityEngine;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Plays an animation on an element of a screen.
+	/// </summary>
+	public class AnimationManager
+	{
+		private static AnimationManager sInstance = null;
+
+		public static AnimationManager Instance()
+		{
+			if(sInstance == null)
+			{
+				sInstance = new AnimationManager();
+			}
+			return sInstance;
+		}
+
+		/// <summary>
+		/// Plays inAnimPath (its frames from inSubPath under inImagePath) on inElement, inCount times
+		/// or for ever when inIsLooping; inCallback gets the AnimationElement when it ends.
+		/// </summary>
+		public AnimationElement LoadAnimationForElement(GameObject inElement, string inAnimPath, string inSubPath = null, string inImagePath = null, bool inIsLooping = false, int inCount = 1, Action<object> inCallback = null)
+		{
+			AnimationElement aElement = inElement.GetComponent<AnimationElement>();
+			if(aElement == null)
+			{
+				aElement = inElement.AddComponent<AnimationElement>();
+			}
+			aElement.Play(inAnimPath, inIsLooping, inCount, inCallback);
+			return aElement;
+		}
+	}
+}

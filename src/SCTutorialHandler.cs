@@ -1,0 +1,25 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Tells the tutorial of the buttons the player taps. A step that waits for a button is finished
+	/// by it; while such a step is on screen, other buttons are held back (true: the tap is the
+	/// tutorial's and its screen does nothing).
+	/// </summary>
+	public class SCTutorialHandler
+	{
+		public bool UserInterfaceSceneButtonTappedCallback(Constants.SCUserInterfaceButton inButton)
+		{
+			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());
+			if (aStep == null || aStep.mWaitForButton.Length == 0)
+			{
+				return false;
+			}
+			if (aStep.mWaitForButton == inButton.ToString())
+			{
+				SCTutorialManager.Instance().OkButtonPressed();
+				return false;
+			}
+			return true;
+		}
+	}
+}

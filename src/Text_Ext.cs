@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Extensions on Text.
+	/// </summary>
+	public static class Text_Ext
+	{
+		public static void SetText(this Text inText, string inString)
+		{
+			inText.text = inString;
+		}
+
+		/// <summary>
+		/// A button's label shows at full colour while the button can be pressed, faded otherwise.
+		/// </summary>
+		public static void SetButtonTextEnable(this Text inText, bool inEnable)
+		{
+			Color aColor = inText.color;
+			aColor.a = inEnable ? 1.0f : 0.5f;
+			inText.color = aColor;
+		}
+	}
+}
