@@ -14,6 +14,8 @@ namespace StarChef
 
 		private int mCoinsCount = 0;
 
+		private int mGoodiesCount = 0;
+
 		private uint mLevelNumber = 1;
 
 		private string mRestaurantName = "My Restaurant";
@@ -93,6 +95,7 @@ namespace StarChef
 		{
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
+			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
 			mLevelNumber = SCJsonValue.GetUInt(inJsonValue, "level", mLevelNumber);
 			mRestaurantName = SCJsonValue.GetString(inJsonValue, "restaurant_name", mRestaurantName);
 			mHasMadeInApp = SCJsonValue.GetBool(inJsonValue, "has_made_inapp", mHasMadeInApp);
@@ -144,6 +147,7 @@ namespace StarChef
 			Dictionary<string, object> aJson = new Dictionary<string, object>();
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
+			aJson["goodies"] = mGoodiesCount;
 			aJson["level"] = mLevelNumber;
 			aJson["restaurant_name"] = mRestaurantName;
 			aJson["has_made_inapp"] = mHasMadeInApp;
@@ -184,6 +188,11 @@ namespace StarChef
 		public int GetCoinsCount()
 		{
 			return mCoinsCount;
+		}
+
+		public int GetGoodiesCount()
+		{
+			return mGoodiesCount;
 		}
 
 		public uint GetCurrentLevelNumber()
@@ -243,6 +252,27 @@ namespace StarChef
 		public int GetInAppPurchasedGoodies()
 		{
 			return mInAppPurchasedGoodies;
+		}
+
+		/// <summary>
+		/// The cash bought and not yet claimed goes into the player's cash, once.
+		/// </summary>
+		public void CreditInAppPurchasedCash()
+		{
+			mCashCount += mInAppPurchasedCash;
+			mInAppPurchasedCash = 0;
+		}
+
+		public void CreditInAppPurchasedCoins()
+		{
+			mCoinsCount += mInAppPurchasedCoins;
+			mInAppPurchasedCoins = 0;
+		}
+
+		public void CreditInAppPurchasedGoodies()
+		{
+			mGoodiesCount += mInAppPurchasedGoodies;
+			mInAppPurchasedGoodies = 0;
 		}
 
 		public void AddToInAppPurchasedCash(int inCash)

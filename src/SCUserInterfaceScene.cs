@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Neuron;
 
 namespace StarChef
 {
@@ -90,9 +91,16 @@ namespace StarChef
 			ShowCollectingText(inSourcePosition, inCash, CLocalizationManager.Instance().GetLocalizedStringForKey("CASH", "Cash"));
 		}
 
-		public void ShowCoinsCollectingAnimation(Vector3 inSourcePosition, int inCoins)
+		/// <summary>
+		/// inOnComplete runs once the text is gone.
+		/// </summary>
+		public void ShowCoinsCollectingAnimation(Vector3 inSourcePosition, int inCoins, CSelector inOnComplete = null)
 		{
 			ShowCollectingText(inSourcePosition, inCoins, CLocalizationManager.Instance().GetLocalizedStringForKey("COINS", "Coins"));
+			if(inOnComplete != null)
+			{
+				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
+			}
 		}
 
 		public void ShowGoodiesCollectionAnimation(int inGoodies)

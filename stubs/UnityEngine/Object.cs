@@ -92,6 +92,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_Transform; } }
 		public bool activeSelf { get { return m_ActiveSelf; } }
+		public GameObject gameObject { get { return this; } }
 		/// <summary>Active itself and through all parents, and not a prefab asset.</summary>
 		public bool activeInHierarchy { get { return !m_Destroyed && ActiveChain && !IsAsset; } }
 		internal bool ActiveChain
