@@ -15,10 +15,13 @@ namespace StarChef
 
 		private Action<object> mCallback;
 
+		public bool mIsPlaying;
+
 		public void Play(string inAnimPath, bool inIsLooping, int inCount, Action<object> inCallback)
 		{
 			mAnimPath = inAnimPath;
 			mCallback = inCallback;
+			mIsPlaying = true;
 			if(!inIsLooping)
 			{
 				Invoke("AnimationDidEnd", kSecondsPerRun * Math.Max(1, inCount));
@@ -27,6 +30,7 @@ namespace StarChef
 
 		private void AnimationDidEnd()
 		{
+			mIsPlaying = false;
 			if(mCallback != null)
 			{
 				mCallback(this);

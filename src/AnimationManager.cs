@@ -35,5 +35,21 @@ namespace StarChef
 			aElement.Play(inAnimPath, inIsLooping, inCount, inCallback);
 			return aElement;
 		}
+
+		/// <summary>
+		/// A guide animation (a bounce or a pulse) on an element, to draw the eye to it.
+		/// </summary>
+		public AnimationElement LoadGuideAnimationForElement(GameObject inElement, string inAnimPath, bool inIsLooping = false, Action<object> inCallback = null)
+		{
+			return LoadAnimationForElement(inElement, inAnimPath, null, null, inIsLooping, 1, inCallback);
+		}
+
+		/// <summary>
+		/// The booster pack's animation, its icon at inIconPath, playing for as long as it is shown.
+		/// </summary>
+		public AnimationElement LoadBoosterAnimation(GameObject inElement, string inIconPath)
+		{
+			return LoadAnimationForElement(inElement, "booster/booster_anim", null, inIconPath, true);
+		}
 	}
 }

@@ -303,7 +303,7 @@ namespace StarChef
 					if (SCInappPurchaseManager.Instance.IsProductFetchedWithId(packId) == true)
 					{						
 						// Buy Booster Pack
-						SCInappPurchaseManager.Instance.BuyProductWithId(packId, SCCurrencyType.eSCCurrencyBoosterPack);
+						SCInappPurchaseManager.Instance.BuyProductWithId(packId, SCConsts.ShopInappPackType.INAPP_PURCHASE_BOOSTER_OFFERS);
 
 						// Set Tap As Handled
 						mCanHandleTap = false;

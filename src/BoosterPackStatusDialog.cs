@@ -193,7 +193,7 @@ namespace StarChef
 			// purchased pack.
 			CloseDialog();
 			
-			UserInterfaceScene uiScene = SceneHandler.Instance().mUserInterfaceScene;
+			SCUserInterfaceScene uiScene = SceneHandler.Instance().mUserInterfaceScene;
 			uiScene.ShowBoosterPackDialog();
 		}
 

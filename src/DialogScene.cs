@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace StarChef
@@ -17,6 +18,16 @@ namespace StarChef
 		public GameObject mBackBGGO;
 
 		protected bool mIsDialogLoading;
+
+		/// <summary>
+		/// Set once the dialog starts closing.
+		/// </summary>
+		protected bool mIsDialogClosing;
+
+		/// <summary>
+		/// The names of the textures the dialog loaded for its items.
+		/// </summary>
+		protected List<string> mLoadedTextureNames = new List<string>();
 
 		/// <summary>
 		/// Whether a tap on the shade around the dialog's box closes it.
@@ -90,6 +101,7 @@ namespace StarChef
 		/// </summary>
 		public virtual void CloseDialog()
 		{
+			mIsDialogClosing = true;
 			SCDialogManager.mDialogList.Remove(this);
 			Destroy(gameObject);
 		}

@@ -81,5 +81,14 @@ namespace StarChef
 		{
 			inChild.transform.SetParent(inGameObject.transform, false);
 		}
+
+		/// <summary>
+		/// True while an animation plays on the object.
+		/// </summary>
+		public static bool IsAnimating(GameObject inGameObject)
+		{
+			AnimationElement aElement = inGameObject.GetComponent<AnimationElement>();
+			return aElement != null && aElement.mIsPlaying;
+		}
 	}
 }

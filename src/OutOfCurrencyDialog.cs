@@ -148,7 +148,7 @@ namespace StarChef
                         _Scene.CloseDialog();
                     }
 
-                    if (SCUserSceneManager.Instance().GetCurrentUserScene() == SCUserScene.eSCUserSceneKitchen)
+                    if (SCUserSceneManager.Instance().GetCurrentUserScene() == eSCUserScene.eSCUserSceneMainInGameUserKitchen)
                     {
                         // Reports the missing cash, e.g. 50 required and 30 owned gives 20.
                         SCEventManager.Instance.SendOutofCurrencyEvent(SCOutOfCurrencyType.eSCCash, (int)mCashRequired - SCUserDetailsManager.Instance.GetCashCount());

@@ -43,6 +43,11 @@ namespace StarChef
 			return GetAdConfig(SCAdConfigType.SCAdConfigTypeInterstitial, inAdUnitId);
 		}
 
+		public SCAdConfig GetInterstitialAdConfigWithName(string inName)
+		{
+			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == SCAdConfigType.SCAdConfigTypeInterstitial && aAdConfig.GetName() == inName);
+		}
+
 		public SCAdConfig GetBannerAdConfigWithAdMobAdUnitId(string inAdUnitId)
 		{
 			return GetAdConfig(SCAdConfigType.SCAdConfigTypeBanner, inAdUnitId);

@@ -18,6 +18,8 @@ namespace StarChef
 
 		protected SortedDictionary<uint, uint> mCashCountForLevel = new SortedDictionary<uint, uint>();
 
+		protected string mCashPackImage = string.Empty;
+
 		/// <summary>
 		/// A missing key keeps the field's current value. "counts" maps a level to the cash given
 		/// from that level on.
@@ -29,6 +31,7 @@ namespace StarChef
 			mCashCost = SCJsonValue.GetDouble(inJsonValue, "cost", mCashCost);
 			mCashPackDiscount = SCJsonValue.GetInt(inJsonValue, "discount", mCashPackDiscount);
 			mCashCountForLevel = SCJsonValue.GetLevelTable(inJsonValue, "counts") ?? mCashCountForLevel;
+			mCashPackImage = SCJsonValue.GetString(inJsonValue, "image", mCashPackImage);
 		}
 
 		public string GetCashStoreID()
@@ -54,6 +57,11 @@ namespace StarChef
 		public uint GetCashCount(uint inLevel)
 		{
 			return SCJsonValue.GetForLevel(mCashCountForLevel, inLevel);
+		}
+
+		public string GetCashPackImage()
+		{
+			return mCashPackImage;
 		}
 	}
 }

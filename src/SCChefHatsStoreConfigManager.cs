@@ -29,5 +29,10 @@ namespace StarChef
 				return aStore;
 			}, mStores);
 		}
+
+		public List<SCChefHatsStore> GetChefHatsStores()
+		{
+			return mStores;
+		}
 	}
 }

@@ -18,6 +18,8 @@ namespace StarChef
 
 		protected SortedDictionary<uint, uint> mCoinCountForLevel = new SortedDictionary<uint, uint>();
 
+		protected string mCoinPackImage = string.Empty;
+
 		/// <summary>
 		/// A missing key keeps the field's current value. "counts" maps a level to the coins given
 		/// from that level on.
@@ -29,6 +31,7 @@ namespace StarChef
 			mCoinCost = SCJsonValue.GetDouble(inJsonValue, "cost", mCoinCost);
 			mDiscountPercent = SCJsonValue.GetUInt(inJsonValue, "discount", mDiscountPercent);
 			mCoinCountForLevel = SCJsonValue.GetLevelTable(inJsonValue, "counts") ?? mCoinCountForLevel;
+			mCoinPackImage = SCJsonValue.GetString(inJsonValue, "image", mCoinPackImage);
 		}
 
 		public string GetCoinStoreID()
@@ -54,6 +57,11 @@ namespace StarChef
 		public uint GetCoinCount(uint inLevel)
 		{
 			return SCJsonValue.GetForLevel(mCoinCountForLevel, inLevel);
+		}
+
+		public string GetCoinPackImage()
+		{
+			return mCoinPackImage;
 		}
 	}
 }

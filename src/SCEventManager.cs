@@ -22,6 +22,10 @@ namespace StarChef
 
 		private static readonly SCEventManager instance = new SCEventManager();
 
+		private string mBypassItemName = string.Empty;
+
+		private int mBypassItemCount = 0;
+
 		public static SCEventManager Instance
 		{
 			get { return instance; }
@@ -133,6 +137,35 @@ namespace StarChef
 		public void SendCashSourcesByLevel(int inSource, int inAmount)
 		{
 			TagEvent("Cash_Sources", "Source", inSource, "Amount", inAmount, "Level", PlayerLevel());
+		}
+
+		public void SendCashSinksByLevelEvent(int inSink, int inAmount)
+		{
+			TagEvent("Cash_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
+		}
+
+		/// <summary>
+		/// What the next cash bypass buys: the item's name and how many.
+		/// </summary>
+		public void SetBypassGlobalVariables(string inItemName, int inCount)
+		{
+			mBypassItemName = inItemName;
+			mBypassItemCount = inCount;
+		}
+
+		public void SendBypassWithCashEvents(int inCash)
+		{
+			TagEvent("Bypass_With_Cash", "Item", mBypassItemName, "Count", mBypassItemCount, "Cash", inCash, "Level", PlayerLevel());
+		}
+
+		public void SendOutofCurrencyEvent(SCOutOfCurrencyType inType, int inShortfall)
+		{
+			SendOutofCurrencyEvent((int)inType, inShortfall);
+		}
+
+		public void SendOutofCurrencyEvent(int inSource, int inShortfall)
+		{
+			TagEvent("Out_Of_Currency", "Source", inSource, "Shortfall", inShortfall, "Level", PlayerLevel());
 		}
 
 		public void SendCoinSourcesByLevelEvent(int inSource, int inAmount)

@@ -232,5 +232,14 @@ namespace StarChef
 			}
 			return 0;
 		}
+
+		/// <summary>
+		/// The type of the item inEntityID; an unknown item gives the default type.
+		/// </summary>
+		public static SCGameEntityTypes GetGameEntityType(uint inEntityID)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityID);
+			return (aEntity != null) ? aEntity.GetEntityType() : default(SCGameEntityTypes);
+		}
 	}
 }

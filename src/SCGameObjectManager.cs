@@ -1,3 +1,6 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
 using System.Collections.Generic;
 
 namespace StarChef
@@ -106,6 +109,19 @@ namespace StarChef
 			{
 				DebugLog.Log(string.Format("Terminated game object {0} of entity {1}", inGameObject.GetObjectID(), aEntityID));
 				inGameObject.Release();
+			}
+		}
+
+		/// <summary>
+		/// Fills inImage with the first image of the item inEntityID of type inEntityType, from
+		/// inFolder; inOnLoaded gets its texture.
+		/// </summary>
+		public void FillItemForElement(Image inImage, SCGameEntityTypes inEntityType, int inEntityID, bool inKeepSize, Action<Texture2D> inOnLoaded = null, string inFolder = "")
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityType, (uint)inEntityID);
+			if (aEntity != null)
+			{
+				UIUtilities.FillImage(inImage, aEntity.GetImageName(0), inOnLoaded, inFolder, inKeepSize);
 			}
 		}
 	}

@@ -602,6 +602,7 @@ public class IAPInterface : MonoBehaviour, IStoreListener
         // Caching the catalogue here is what lets the price, currency and title lookups return
         // values.
         m_productsArray = m_StoreController.products.all;
+        productListReceived(m_productsArray);
         if (m_productsArray != null)
         {
             for (int i = 0; i < m_productsArray.Length; i++)

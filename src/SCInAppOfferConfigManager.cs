@@ -3,11 +3,14 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// The offer packs of the store, in config order, from the "offer_store" list of the in-app data.
+	/// The offer packs of the store, in config order, from the "offer_store" list of the in-app data,
+	/// and the booster pack offered to the players ("booster_pack").
 	/// </summary>
 	public partial class SCInAppOfferConfigManager
 	{
 		protected List<SCOfferStore> mStores = new List<SCOfferStore>();
+
+		protected Dictionary<string, object> mBoosterPackJson = null;
 
 		private static readonly SCInAppOfferConfigManager instance = new SCInAppOfferConfigManager();
 
@@ -27,6 +30,15 @@ namespace StarChef
 				aStore.LoadFromJson(aRow);
 				return aStore;
 			}, mStores);
+			mBoosterPackJson = SCJsonValue.Get(inJsonValue, "booster_pack") as Dictionary<string, object> ?? mBoosterPackJson;
+		}
+
+		/// <summary>
+		/// The booster pack's config; null when none is offered.
+		/// </summary>
+		public Dictionary<string, object> GetBoosterPackJson()
+		{
+			return mBoosterPackJson;
 		}
 
 		public List<string> GetAvailablePackIds()

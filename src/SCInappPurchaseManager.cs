@@ -411,7 +411,7 @@ namespace StarChef
 
 					double roundedCost = 0.0;
 					roundedCost = offerStore.GetOfferCost();
-					string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList (packId);
+					string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 					
 					string costString = Instance.GetProductCostString (packId);
 					double cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -494,8 +494,8 @@ namespace StarChef
 
 				roundedCost = offerStore.GetOfferCost();
 
-                string offerName = IAPInterface.SharedInstance().GetProductPackName(packId);
-				string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList (packId);
+                string offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
+				string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 				
 				string costString = Instance.GetProductCostString (packId);
 				double cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -543,10 +543,10 @@ namespace StarChef
 
                 double roundedCost = offerStore.GetOfferCost();
 				double cost = 0.0;
-                string offerName = IAPInterface.SharedInstance().GetProductPackName(packId);
+                string offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
 
 				roundedCost = offerStore.GetOfferCost();
-				string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList (packId);
+				string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 				
 				string costString = Instance.GetProductCostString (packId);
 				cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -671,10 +671,10 @@ namespace StarChef
                 SCEventManager.Instance.SetIAPPackCustomDimension("Starter_Packs");
 				double cost = 0.0;
 
-                string offerName = IAPInterface.SharedInstance().GetProductPackName(packId);
+                string offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
 
                 roundedCost = offerStore.GetOfferCost();
-                string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList (packId);
+                string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 				
                 string costString = Instance.GetProductCostString (packId);
 				cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -765,10 +765,10 @@ namespace StarChef
 
                 string packName = string.Empty;
                 string currencyCode = string.Empty;
-                packName = IAPInterface.SharedInstance().GetProductPackName(packId);
+                packName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
 
                 double costInDouble = 0.0;
-                currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList (packId);
+                currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 				
 				string costString = Instance.GetProductCostString (packId);
 				costInDouble = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -856,10 +856,10 @@ namespace StarChef
                     double cost = 0.0;
                     double roundedCost = 0.0;
 
-                    offerName = IAPInterface.SharedInstance().GetProductPackName(packId);
+                    offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
 
                     roundedCost = cashStore.GetCashCost();
-                    currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(packId);
+                    currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 					
 					string costString = Instance.GetProductCostString (packId);
 					cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -923,8 +923,8 @@ namespace StarChef
                     double roundedCost = 0.0;
 
                     roundedCost = coinStore.GetCoinCost();
-                    offerName = IAPInterface.SharedInstance().GetProductPackName(packId);
-                    currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(packId);
+                    offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
+                    currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 					
 					string costString = Instance.GetProductCostString (packId);
 					cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -1019,7 +1019,7 @@ namespace StarChef
 
 					double roundedCost = 0.0;
 					roundedCost = offerStore.GetOfferCost();
-					string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList (packId);
+					string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
 					
 					string costString = Instance.GetProductCostString (packId);
 					double cost = SCUtilities.GetDoubleValueFromCurrency (costString);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace StarChef
 {
 	/// <summary>
@@ -14,12 +16,30 @@ namespace StarChef
 
 		/// <summary>
 		/// The current booster pack was paid for (in cash or through the store): it starts now, or
-		/// gets its extension when it was already bought.
+		/// gets its extension when it was already bought; its collect dialog shows.
 		/// </summary>
 		public void BoosterPackPurchaseDidComplete()
 		{
 			SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo().Purchase(SCGameTimeManager.Instance().GetCurrentTime());
 			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowBoosterPackCollectDialog();
+		}
+
+		/// <summary>
+		/// The player's booster pack; a player never offered one is offered the configured pack from
+		/// now.
+		/// </summary>
+		public SCUserBoosterPackInfo GetBoosterPackOffer()
+		{
+			SCUserBoosterPackInfo aPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
+			Dictionary<string, object> aPackJson = SCInAppOfferConfigManager.Instance.GetBoosterPackJson();
+			if (aPackInfo.GetDisplayStartTime() == 0.0 && aPackJson != null)
+			{
+				aPackInfo.LoadFromJson(aPackJson);
+				aPackInfo.SetDisplayStartTime(SCGameTimeManager.Instance().GetCurrentTime());
+				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			}
+			return aPackInfo;
 		}
 	}
 }

@@ -4,7 +4,8 @@ namespace StarChef
 {
 	/// <summary>
 	/// The booster pack offered to the player: its store pack, and the extension pack that can be
-	/// bought once after the pack itself.
+	/// bought once after the pack itself. The offer shows for its display time from its start; a
+	/// bought pack is active for its active time, and the extension adds its own.
 	/// </summary>
 	public partial class SCUserBoosterPackInfo
 	{
@@ -30,6 +31,38 @@ namespace StarChef
 
 		protected double mPurchasedTime = 0.0;
 
+		protected SCBoosterPackType mType = SCBoosterPackType.eSCBoosterPackTypeFixed;
+
+		protected int mMultiplier = 0;
+
+		protected SCCurrencyType mCurrencyType = SCCurrencyType.eSCCurrencyCash;
+
+		protected int mCurrencyAmount = 0;
+
+		protected double mActiveDuration = 0.0;
+
+		protected double mActiveDurationExt = 0.0;
+
+		protected double mDisplayStartTime = 0.0;
+
+		protected double mDisplayDuration = 0.0;
+
+		protected double mDisplayDurationExt = 0.0;
+
+		protected string mIconPath = string.Empty;
+
+		protected string mDescriptionKey = string.Empty;
+
+		protected string mActiveDescriptionKey = string.Empty;
+
+		protected string mPurchasedDescriptionKey = string.Empty;
+
+		protected string mExtendDescriptionKey = string.Empty;
+
+		protected string mExtendButtonKey = string.Empty;
+
+		protected bool mHasShownExtendDialog = false;
+
 		/// <summary>
 		/// A missing key keeps the field's current value.
 		/// </summary>
@@ -46,6 +79,22 @@ namespace StarChef
 			mHasPurchased = SCJsonValue.GetBool(inJsonValue, "purchased", mHasPurchased);
 			mIsExtended = SCJsonValue.GetBool(inJsonValue, "extended", mIsExtended);
 			mPurchasedTime = SCJsonValue.GetDouble(inJsonValue, "p_time", mPurchasedTime);
+			mType = (SCBoosterPackType)SCJsonValue.GetInt(inJsonValue, "type", (int)mType);
+			mMultiplier = SCJsonValue.GetInt(inJsonValue, "multiplier", mMultiplier);
+			mCurrencyType = (SCCurrencyType)SCJsonValue.GetInt(inJsonValue, "currency", (int)mCurrencyType);
+			mCurrencyAmount = SCJsonValue.GetInt(inJsonValue, "amount", mCurrencyAmount);
+			mActiveDuration = SCJsonValue.GetDouble(inJsonValue, "duration", mActiveDuration);
+			mActiveDurationExt = SCJsonValue.GetDouble(inJsonValue, "duration_ext", mActiveDurationExt);
+			mDisplayStartTime = SCJsonValue.GetDouble(inJsonValue, "d_time", mDisplayStartTime);
+			mDisplayDuration = SCJsonValue.GetDouble(inJsonValue, "display", mDisplayDuration);
+			mDisplayDurationExt = SCJsonValue.GetDouble(inJsonValue, "display_ext", mDisplayDurationExt);
+			mIconPath = SCJsonValue.GetString(inJsonValue, "icon", mIconPath);
+			mDescriptionKey = SCJsonValue.GetString(inJsonValue, "desc", mDescriptionKey);
+			mActiveDescriptionKey = SCJsonValue.GetString(inJsonValue, "active_desc", mActiveDescriptionKey);
+			mPurchasedDescriptionKey = SCJsonValue.GetString(inJsonValue, "bought_desc", mPurchasedDescriptionKey);
+			mExtendDescriptionKey = SCJsonValue.GetString(inJsonValue, "ext_desc", mExtendDescriptionKey);
+			mExtendButtonKey = SCJsonValue.GetString(inJsonValue, "ext_button", mExtendButtonKey);
+			mHasShownExtendDialog = SCJsonValue.GetBool(inJsonValue, "ext_shown", mHasShownExtendDialog);
 		}
 
 		public Dictionary<string, object> ToJson()
@@ -62,6 +111,22 @@ namespace StarChef
 			aJson["purchased"] = mHasPurchased;
 			aJson["extended"] = mIsExtended;
 			aJson["p_time"] = mPurchasedTime;
+			aJson["type"] = (int)mType;
+			aJson["multiplier"] = mMultiplier;
+			aJson["currency"] = (int)mCurrencyType;
+			aJson["amount"] = mCurrencyAmount;
+			aJson["duration"] = mActiveDuration;
+			aJson["duration_ext"] = mActiveDurationExt;
+			aJson["d_time"] = mDisplayStartTime;
+			aJson["display"] = mDisplayDuration;
+			aJson["display_ext"] = mDisplayDurationExt;
+			aJson["icon"] = mIconPath;
+			aJson["desc"] = mDescriptionKey;
+			aJson["active_desc"] = mActiveDescriptionKey;
+			aJson["bought_desc"] = mPurchasedDescriptionKey;
+			aJson["ext_desc"] = mExtendDescriptionKey;
+			aJson["ext_button"] = mExtendButtonKey;
+			aJson["ext_shown"] = mHasShownExtendDialog;
 			return aJson;
 		}
 
@@ -133,6 +198,127 @@ namespace StarChef
 		public bool CanExtend()
 		{
 			return mPackIdExt.Length > 0 && !mIsExtended;
+		}
+
+		/// <summary>
+		/// The offer starts showing at inTime.
+		/// </summary>
+		public void SetDisplayStartTime(double inTime)
+		{
+			mDisplayStartTime = inTime;
+		}
+
+		public bool IsOfType(SCBoosterPackType inType)
+		{
+			return mType == inType;
+		}
+
+		public int GetMultiplier()
+		{
+			return mMultiplier;
+		}
+
+		public string GetMultiplierDescription()
+		{
+			return string.Format("+{0}%", mMultiplier);
+		}
+
+		public SCCurrencyType GetCurrencyType()
+		{
+			return mCurrencyType;
+		}
+
+		public int GetCurrencyAmount()
+		{
+			return mCurrencyAmount;
+		}
+
+		public double GetPurchasedTime()
+		{
+			return mPurchasedTime;
+		}
+
+		/// <summary>
+		/// The pack's active time, with the extension's once it was bought.
+		/// </summary>
+		public double GetActiveDuration()
+		{
+			return mIsExtended ? mActiveDuration + mActiveDurationExt : mActiveDuration;
+		}
+
+		public double GetActiveDurationExt()
+		{
+			return mActiveDurationExt;
+		}
+
+		public double GetDisplayStartTime()
+		{
+			return mDisplayStartTime;
+		}
+
+		public double GetDisplayDuration()
+		{
+			return mDisplayDuration;
+		}
+
+		/// <summary>
+		/// How long before the pack ends the extension is offered.
+		/// </summary>
+		public double GetDisplayDurationExt()
+		{
+			return mDisplayDurationExt;
+		}
+
+		/// <summary>
+		/// The offer shows from its start for its display time, until it is bought.
+		/// </summary>
+		public bool CanDisplay()
+		{
+			double aNow = SCGameTimeManager.Instance().GetCurrentTime();
+			return !mHasPurchased && mDisplayStartTime > 0.0 && aNow < mDisplayStartTime + mDisplayDuration;
+		}
+
+		public bool IsActive()
+		{
+			return mHasPurchased && SCGameTimeManager.Instance().GetCurrentTime() < mPurchasedTime + GetActiveDuration();
+		}
+
+		public string GetIconPath()
+		{
+			return mIconPath;
+		}
+
+		public string GetStatusHeader()
+		{
+			return CLocalizationManager.Instance().GetLocalizedStringForKey(mName, mName);
+		}
+
+		public string GetDescription()
+		{
+			return CLocalizationManager.Instance().GetLocalizedStringForKey(mDescriptionKey, string.Empty);
+		}
+
+		public string GetActiveDescription()
+		{
+			return CLocalizationManager.Instance().GetLocalizedStringForKey(mActiveDescriptionKey, string.Empty);
+		}
+
+		public string GetPurchasedDescription()
+		{
+			return CLocalizationManager.Instance().GetLocalizedStringForKey(mPurchasedDescriptionKey, string.Empty);
+		}
+
+		/// <summary>
+		/// The extension's description, then its button's text.
+		/// </summary>
+		public List<string> GetBoosterPackExtendDescription()
+		{
+			return new List<string> { CLocalizationManager.Instance().GetLocalizedStringForKey(mExtendDescriptionKey, string.Empty), CLocalizationManager.Instance().GetLocalizedStringForKey(mExtendButtonKey, string.Empty) };
+		}
+
+		public void SetShownExtentendDialog(bool inHasShown)
+		{
+			mHasShownExtendDialog = inHasShown;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace StarChef
 {
@@ -15,6 +16,13 @@ namespace StarChef
 		private int mCoinsCount = 0;
 
 		private int mGoodiesCount = 0;
+
+		private int mChefHatsCount = 0;
+
+		// The counts before a purchase, for the HUD to show what it added; -1 when none is kept.
+		private int mCoinsCountForAnimation = -1;
+
+		private int mGoodiesCountForAnimation = -1;
 
 		private uint mLevelNumber = 1;
 
@@ -96,6 +104,7 @@ namespace StarChef
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
+			mChefHatsCount = SCJsonValue.GetInt(inJsonValue, "chef_hats", mChefHatsCount);
 			mLevelNumber = SCJsonValue.GetUInt(inJsonValue, "level", mLevelNumber);
 			mRestaurantName = SCJsonValue.GetString(inJsonValue, "restaurant_name", mRestaurantName);
 			mHasMadeInApp = SCJsonValue.GetBool(inJsonValue, "has_made_inapp", mHasMadeInApp);
@@ -148,6 +157,7 @@ namespace StarChef
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
 			aJson["goodies"] = mGoodiesCount;
+			aJson["chef_hats"] = mChefHatsCount;
 			aJson["level"] = mLevelNumber;
 			aJson["restaurant_name"] = mRestaurantName;
 			aJson["has_made_inapp"] = mHasMadeInApp;
@@ -448,6 +458,64 @@ namespace StarChef
 		public void AddToCashCount(int inCash)
 		{
 			mCashCount += inCash;
+		}
+
+		/// <summary>
+		/// The state is saved; inSaveNow also writes it to disk at once.
+		/// </summary>
+		public void SpendCash(int inCash, bool inSaveNow = false)
+		{
+			mCashCount -= inCash;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(inSaveNow);
+		}
+
+		public int GetChefHatsCount()
+		{
+			return mChefHatsCount;
+		}
+
+		public void AddToChefHatsCount(int inChefHats)
+		{
+			mChefHatsCount += inChefHats;
+		}
+
+		public void SaveCoinsCountForAnimation()
+		{
+			mCoinsCountForAnimation = mCoinsCount;
+		}
+
+		public void SaveGoodiesCountForAnimation()
+		{
+			mGoodiesCountForAnimation = mGoodiesCount;
+		}
+
+		/// <summary>
+		/// The state is saved; after SaveCoinsCountForAnimation, the HUD shows the coins added since.
+		/// </summary>
+		public void AddToCoinsCount(int inCoins)
+		{
+			mCoinsCount += inCoins;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			if (mCoinsCountForAnimation >= 0)
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCoinsCollectingAnimation(Vector3.zero, mCoinsCount - mCoinsCountForAnimation);
+				mCoinsCountForAnimation = -1;
+			}
+		}
+
+		/// <summary>
+		/// The state is saved; after SaveGoodiesCountForAnimation, the HUD shows the goodies added
+		/// since.
+		/// </summary>
+		public void AddToGoodiesCount(int inGoodies)
+		{
+			mGoodiesCount += inGoodies;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			if (mGoodiesCountForAnimation >= 0)
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoodiesCollectionAnimation(mGoodiesCount - mGoodiesCountForAnimation);
+				mGoodiesCountForAnimation = -1;
+			}
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Neuron;
@@ -14,6 +15,9 @@ namespace StarChef
 
 		public GameObject mOfferPackControl;
 		public GameObject mHelpButton;
+		public GameObject mBoosterPackPanel;
+		public GameObject mTopMenu;
+		public GameObject mUIButtons;
 		public Text mOverlayMessage;
 
 		void Awake()
@@ -274,6 +278,128 @@ namespace StarChef
 			aDialogScene.DialogShowWillStart(null);
 			aDialogScene.DialogShowComplete(null);
 			return aDialogScene;
+		}
+
+		/// <summary>
+		/// The store at the tab that sells inCurrencyType; an open store moves to that tab.
+		/// </summary>
+		public void ShowInAppScene(SCCurrencyType inCurrencyType)
+		{
+			SCInAppTabNames aTabName = SCInAppTabNames.eSCInAppTabCash;
+			switch (inCurrencyType)
+			{
+			case SCCurrencyType.eSCCurrencyCoins:
+				aTabName = SCInAppTabNames.eSCInAppTabCoins;
+				break;
+			case SCCurrencyType.eSCCurrencyGoodies:
+				aTabName = SCInAppTabNames.eSCInAppTabTrade;
+				break;
+			case SCCurrencyType.eSCCurrencyChefHats:
+				aTabName = SCInAppTabNames.eSCInAppTabChefHats;
+				break;
+			}
+			InAppScene aScene = (InAppScene)SceneHandler.Instance().ShowDialogScene("InAppScene", (int)eDialogID.eDialogID_InApp, transform, false);
+			aScene.SetupScene(aTabName);
+			ShowSetUpDialog(aScene);
+		}
+
+		/// <summary>
+		/// Short of inCount of inCurrencyType: the dialog offers cash instead; inSelector runs once
+		/// the player paid.
+		/// </summary>
+		public void ShowOutOfCurrencyDialog(SCCurrencyType inCurrencyType, uint inCount, CSelectorWithParam inSelector = null, CSelector inCloseSelector = null)
+		{
+			OutOfCurrencyDialog aDialog = (OutOfCurrencyDialog)SceneHandler.Instance().ShowDialogScene("OutOfCurrencyDialog", (int)eDialogID.eDialogID_OutOfCurrency, transform, false);
+			aDialog.SetupScene(inCurrencyType, inCount, inSelector, inCloseSelector);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// Finishing inInstantType now for inCashCount cash; inItems are what the player has and
+		/// needs (none when not given).
+		/// </summary>
+		public void ShowInstantDialog(SCInstantType inInstantType, uint inCashCount, List<InstantPurchaseInfo> inItems = null, CSelectorWithParam inSuccessSelector = null, CSelectorWithParam inFailSelector = null, CSelector inCloseSelector = null)
+		{
+			InstantDialog aDialog = (InstantDialog)SceneHandler.Instance().ShowDialogScene("InstantDialog", (int)eDialogID.eDialogID_Instant, transform, false);
+			aDialog.InitializeScene();
+			aDialog.ShowNewDialogFor(inInstantType, inCashCount, inItems ?? new List<InstantPurchaseInfo>(), inSuccessSelector, inFailSelector, inCloseSelector);
+			aDialog.ShowDialog();
+		}
+
+		/// <summary>
+		/// The booster pack button on the HUD: the pack's status while it is active, else its offer.
+		/// </summary>
+		public void OnBoosterPackPanelTapped()
+		{
+			if (SCOfferManager.Instance.GetBoosterPackOffer().IsActive())
+			{
+				ShowBoosterPackStatusDialog();
+			}
+			else
+			{
+				ShowBoosterPackDialog();
+			}
+		}
+
+		/// <summary>
+		/// The booster pack's offer, or its extension's once it was bought.
+		/// </summary>
+		public void ShowBoosterPackDialog()
+		{
+			BoosterPackDialog aDialog = (BoosterPackDialog)SceneHandler.Instance().ShowDialogScene("BoosterPackDialog", (int)eDialogID.eDialogID_BoosterPack, transform, false);
+			aDialog.SetupScene(SCOfferManager.Instance.GetBoosterPackOffer());
+			ShowSetUpDialog(aDialog);
+		}
+
+		public void ShowBoosterPackStatusDialog()
+		{
+			BoosterPackStatusDialog aDialog = (BoosterPackStatusDialog)SceneHandler.Instance().ShowDialogScene("BoosterPackStatusDialog", (int)eDialogID.eDialogID_BoosterPackStatus, transform, false);
+			aDialog.SetupScene(SCOfferManager.Instance.GetBoosterPackOffer());
+			ShowSetUpDialog(aDialog);
+		}
+
+		public void ShowBoosterPackCollectDialog()
+		{
+			BoosterPackCollectDialog aDialog = (BoosterPackCollectDialog)SceneHandler.Instance().ShowDialogScene("BoosterPackCollectDialog", (int)eDialogID.eDialogID_BoosterPackCollect, transform, false);
+			aDialog.SetupScene(SCOfferManager.Instance.GetBoosterPackOffer());
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// The booster pack button shows while the pack is offered or active.
+		/// </summary>
+		public void UpdateBoosterPackPanel()
+		{
+			SCUserBoosterPackInfo aPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
+			mBoosterPackPanel.SetActive(aPackInfo.CanDisplay() || aPackInfo.IsActive());
+		}
+
+		/// <summary>
+		/// The collected boost goes to the booster pack button.
+		/// </summary>
+		public void ShowBoosterPackCollectionAnimation(SCUserBoosterPackInfo inPackInfo, GameObject inBoosterAnim)
+		{
+			UpdateBoosterPackPanel();
+			AnimationManager.Instance().LoadBoosterAnimation(mBoosterPackPanel, inPackInfo.GetIconPath());
+		}
+
+		public void SetUITopMenuVisibility(bool inVisible, bool inAnimate)
+		{
+			mTopMenu.SetActive(inVisible);
+		}
+
+		public void SetUIButtonsVisibility(bool inVisible, bool inAnimate, bool inIncludeHelp)
+		{
+			mUIButtons.SetActive(inVisible);
+		}
+
+		/// <summary>
+		/// A dialog set up by its own SetupScene is shown and joins the dialog stack.
+		/// </summary>
+		private void ShowSetUpDialog(DialogScene inDialogScene)
+		{
+			inDialogScene.DialogShowWillStart(null);
+			inDialogScene.DialogShowComplete(null);
 		}
 	}
 }

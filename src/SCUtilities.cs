@@ -44,6 +44,12 @@ namespace StarChef
 		private const string kLanguageIconPath = "gen_texture/lang_";
 		private const string kLanguageIconSelectedSuffix = "_sel";
 
+		// The screen width the UI's sizes are given for.
+		private const float kUIDesignWidth = 1024.0f;
+
+		// How long a flying text stays over its object.
+		private const float kFlyingTextSeconds = 1.5f;
+
 		/// <summary>
 		/// Alerts queued by the game; the first one is on screen. Empty when no alert of the game is up.
 		/// </summary>
@@ -365,6 +371,57 @@ namespace StarChef
 		public static string GetLocalizedPolicyURL()
 		{
 			return CLocalizationManager.Instance().GetLocalizedStringForKey("PRIVACY_POLICY_URL");
+		}
+
+		/// <summary>
+		/// A width given for the design screen, on this screen.
+		/// </summary>
+		public static float GetUIScaledX(float inX)
+		{
+			return inX * Screen.width / kUIDesignWidth;
+		}
+
+		/// <summary>
+		/// A time left as its two largest units ("1d 2h", "1h 5m", "5m 3s", "3s"); none left gives "0s".
+		/// </summary>
+		public static string GetShortStringForTime(double inSeconds)
+		{
+			TimeSpan aTime = TimeSpan.FromSeconds(Math.Max(0.0, Math.Ceiling(inSeconds)));
+			if (aTime.Days > 0)
+			{
+				return string.Format("{0}d {1}h", aTime.Days, aTime.Hours);
+			}
+			if (aTime.Hours > 0)
+			{
+				return string.Format("{0}h {1}m", aTime.Hours, aTime.Minutes);
+			}
+			if (aTime.Minutes > 0)
+			{
+				return string.Format("{0}m {1}s", aTime.Minutes, aTime.Seconds);
+			}
+			return string.Format("{0}s", aTime.Seconds);
+		}
+
+		/// <summary>
+		/// The localized text of inKey rises over inObject for a moment (below it when inAbove is
+		/// false).
+		/// </summary>
+		public static void ShowFlyingTextForObject(GameObject inObject, string inKey, bool inAbove = true)
+		{
+			GameObject aTextObject = new GameObject("FlyingText");
+			aTextObject.transform.SetParent(inObject.transform, false);
+			aTextObject.AddComponent<UnityEngine.UI.Text>().text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey, inKey);
+			UnityEngine.Object.Destroy(aTextObject, kFlyingTextSeconds);
+		}
+
+		/// <summary>
+		/// A one-button alert titled by the key inTitleKey, with inMessage as it is.
+		/// </summary>
+		public static void ShowAlertDialogForString(string inTitleKey, string inMessage)
+		{
+			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey, inTitleKey);
+			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey("OK", "Ok");
+			ShowAlertDialogForStringOKCancel(aTitle, inMessage, (int)eDialogID.eDialogID_None, aOk, string.Empty);
 		}
 	}
 }

@@ -70,5 +70,13 @@ namespace StarChef
 			DebugLog.Log("Showing " + inPrefabName);
 			return aDialogScene;
 		}
+
+		/// <summary>
+		/// The HUD.
+		/// </summary>
+		public SCUserInterfaceScene mUserInterfaceScene
+		{
+			get { return SCUserInterfaceManager.Instance().GetUserInterfaceScene(); }
+		}
 	}
 }

@@ -22,5 +22,13 @@ namespace StarChef
 			aColor.a = inEnable ? 1.0f : 0.5f;
 			inText.color = aColor;
 		}
+
+		/// <summary>
+		/// The text is drawn with the material at inMaterialPath (under Resources).
+		/// </summary>
+		public static void SetTextMaterial(Text inText, string inMaterialPath)
+		{
+			inText.material = Resources.Load<Material>(inMaterialPath);
+		}
 	}
 }

@@ -6,4 +6,7 @@ namespace UnityEngine
 
 	/// <summary>A picture's pixels; Resources.Load gives a blank one.</summary>
 	public sealed class Texture2D : Object { }
+
+	/// <summary>How a graphic is drawn; Resources.Load gives a blank one.</summary>
+	public sealed class Material : Object { }
 }

@@ -229,6 +229,8 @@ namespace UnityEngine
 					value = ft == typeof(GameObject) ? child : child.GetComponent(ft);
 				}
 				else value = DefaultSerializedValue(ft);
+				// A prefab's list of objects (sparkles, slots) holds at least one.
+				if(go.m_Blank && depth <= MaxWireDepth && value is List<GameObject>) ((List<GameObject>)value).Add(MakeBlankChild(go, f.Name, depth));
 				if(value != null) f.SetValue(c, value);
 			}
 		}

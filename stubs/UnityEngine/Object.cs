@@ -90,6 +90,11 @@ namespace UnityEngine
 			EngineLoop.Register(this);
 		}
 
+		public GameObject(string name, params Type[] components) : this(name)
+		{
+			foreach(Type t in components) AddComponent(t);
+		}
+
 		public Transform transform { get { return m_Transform; } }
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public GameObject gameObject { get { return this; } }

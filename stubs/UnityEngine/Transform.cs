@@ -36,6 +36,7 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
+		public Vector3 localScale = new Vector3(1f, 1f, 1f);
 
 		public Vector3 position
 		{
@@ -43,7 +44,7 @@ namespace UnityEngine
 			set { m_LocalPosition = m_Parent == null ? value : value - m_Parent.position; }
 		}
 
-		internal virtual void CopyPlacementTo(Transform t) { t.m_LocalPosition = m_LocalPosition; }
+		internal virtual void CopyPlacementTo(Transform t) { t.m_LocalPosition = m_LocalPosition; t.localScale = localScale; }
 	}
 
 	/// <summary>The Transform of a UI object: its size, kept as state, centred on its position.</summary>

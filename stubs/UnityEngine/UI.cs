@@ -14,6 +14,9 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public Color color { get; set; } = Color.white;
+		public virtual Material material { get; set; }
+		/// <summary>A UI element always has a RectTransform; a plain one is replaced on first use.</summary>
+		public RectTransform rectTransform { get { return (RectTransform)gameObject.AddComponent(typeof(RectTransform)); } }
 	}
 
 	public class Text : Graphic
@@ -28,6 +31,7 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
+		public bool preserveAspect { get; set; }
 	}
 
 	public struct SpriteState

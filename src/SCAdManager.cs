@@ -1,0 +1,38 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Shows the game's ads by the place they are for, through the ad network of the place's
+	/// config.
+	/// </summary>
+	public class SCAdManager
+	{
+		private static readonly SCAdManager instance = new SCAdManager();
+
+		public static SCAdManager Instance
+		{
+			get { return instance; }
+		}
+
+		public void LoadInterstiaialAd(SCInterstitialAdConfigId inConfigId)
+		{
+			SCAdMobManager.Instance.LoadInterstitialAd(GetInterstitialAdUnitId(inConfigId));
+		}
+
+		/// <summary>
+		/// Shows the place's interstitial once it has loaded; otherwise nothing is shown.
+		/// </summary>
+		public void ShowInterstiaialAd(SCInterstitialAdConfigId inConfigId)
+		{
+			SCAdMobManager.Instance.ShowInterstitialAd(GetInterstitialAdUnitId(inConfigId));
+		}
+
+		/// <summary>
+		/// The ad unit of the interstitial config named after the place; null without one.
+		/// </summary>
+		private string GetInterstitialAdUnitId(SCInterstitialAdConfigId inConfigId)
+		{
+			SCAdConfig aAdConfig = SCAdConfigManager.Instance.GetInterstitialAdConfigWithName(inConfigId.ToString());
+			return (aAdConfig != null) ? aAdConfig.GetAdUnitId() : null;
+		}
+	}
+}

@@ -1,0 +1,26 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Knows whose restaurant is on screen. The game starts in the player's own.
+	/// </summary>
+	public class SCUserSceneManager
+	{
+		private static SCUserSceneManager sInstance = null;
+
+		private eSCUserScene mCurrentUserScene = eSCUserScene.eSCUserSceneMainInGameUserKitchen;
+
+		public static SCUserSceneManager Instance()
+		{
+			if (sInstance == null)
+			{
+				sInstance = new SCUserSceneManager();
+			}
+			return sInstance;
+		}
+
+		public eSCUserScene GetCurrentUserScene()
+		{
+			return mCurrentUserScene;
+		}
+	}
+}

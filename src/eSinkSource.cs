@@ -1,0 +1,12 @@
+namespace StarChef
+{
+	/// <summary>
+	/// What cash was spent on, for the cash sink event.
+	/// </summary>
+	public enum eSinkSource
+	{
+		CookingBypass,
+		UpgradeBypass,
+		DeliveryBypass,
+	}
+}

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using StarChef;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The rules J11 and J13 rest on: a paid purchase, the double-tap confirm, the shortfall price.</summary>
+	public class StoreRuleTests
+	{
+		static SCUserInterfaceScene sHud = null;
+
+		/// <summary>The game started in this process, as the host starts it, once.</summary>
+		static SCUserInterfaceScene Hud()
+		{
+			if(sHud == null)
+			{
+				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("store").FullName);
+				SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
+				new GameObject("Initializer").AddComponent<Initializer>();
+				for(int i = 0; i < 60; i++) EngineLoop.Step(1f / 30f);
+				sHud = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+			}
+			return sHud;
+		}
+
+		static void Frames()
+		{
+			for(int i = 0; i < 10; i++) EngineLoop.Step(1f / 30f);
+		}
+
+		[Fact]
+		public void APaidPackIsRecordedOnceAndItsCollectDialogOpens()
+		{
+			Hud().ShowInAppScene(SCCurrencyType.eSCCurrencyCash);
+			Frames();
+			int before = SCUserDetailsManager.Instance.GetInAppPurchasedCash();
+			UnityPurchasing.PayForTests = true;
+			try
+			{
+				UnityEngine.Object.FindObjectOfType<InAppScrollViewCell>().OnCellSelected(true);
+				Frames();
+			}
+			finally
+			{
+				UnityPurchasing.PayForTests = false;
+			}
+			Assert.Equal(before + 10, SCUserDetailsManager.Instance.GetInAppPurchasedCash());
+			Assert.NotNull(SceneHandler.Instance().GetDialogScene<InAppCollectDialog>((int)eDialogID.eDialogID_InAppCollect));
+			Assert.Null(SceneHandler.Instance().GetDialogScene<InAppScene>((int)eDialogID.eDialogID_InApp));
+		}
+
+		[Fact]
+		public void CoveringCoinsAsksASecondTapAndPricesTheShortfallRoundedUp()
+		{
+			SCUserDetailsManager user = SCUserDetailsManager.Instance;
+			user.AddToCashCount(10 - user.GetCashCount());
+			int coins = user.GetCoinsCount();
+			object paidBy = null;
+			Hud().ShowOutOfCurrencyDialog(SCCurrencyType.eSCCurrencyCoins, (uint)(coins + 250), inDialog => paidBy = inDialog);
+			OutOfCurrencyDialog dialog = UnityEngine.Object.FindObjectOfType<OutOfCurrencyDialog>();
+			// 100 coins a cash: 250 coins cost 3 cash.
+			Assert.Equal(3u, dialog.GetCashRequired());
+			dialog.OnInstantButtonTapped();
+			Assert.Equal(10, user.GetCashCount());
+			dialog.OnInstantButtonTapped();
+			Assert.Equal(7, user.GetCashCount());
+			Assert.Equal(coins + 250, user.GetCoinsCount());
+			Assert.Same(dialog, paidBy);
+		}
+
+		[Fact]
+		public void AnInstantFinishWithTooLittleCashFailsAndOpensTheStore()
+		{
+			SCUserDetailsManager user = SCUserDetailsManager.Instance;
+			user.AddToCashCount(4 - user.GetCashCount());
+			bool paid = false, failed = false;
+			Hud().ShowInstantDialog(SCInstantType.eSCInstantHire, 5, null, inDialog => paid = true, inDialog => failed = true);
+			UnityEngine.Object.FindObjectOfType<InstantDialog>().InstantButtonTapped();
+			Frames();
+			Assert.True(failed && !paid);
+			Assert.Equal(4, user.GetCashCount());
+			Assert.NotNull(SceneHandler.Instance().GetDialogScene<InAppScene>((int)eDialogID.eDialogID_InApp));
+		}
+	}
+}
