@@ -244,6 +244,7 @@ namespace Host
 				if(i >= values.Count)
 				{
 					if(parameters[i].ParameterType == typeof(GameObject)) { result[i] = null; continue; }
+					if(parameters[i].ParameterType == typeof(UnityEngine.EventSystems.PointerEventData)) { result[i] = new UnityEngine.EventSystems.PointerEventData(); continue; }
 					if(!parameters[i].HasDefaultValue) return null;
 					result[i] = parameters[i].DefaultValue;
 					continue;

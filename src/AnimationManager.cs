@@ -35,5 +35,18 @@ namespace StarChef
 			aElement.Play(inAnimPath, inIsLooping, inCount, inCallback);
 			return aElement;
 		}
+
+		/// <summary>
+		/// Plays inAnimPath once to its end, or for ever with kPlayBackType_Loop.
+		/// </summary>
+		public AnimationElement LoadAnimationForElement(GameObject inElement, string inAnimPath, string inSubPath, string inImagePath, bool inShowFirstFrame, PlayBackType inPlayBackType, Action<UnityEngine.Object> inCallback)
+		{
+			return LoadAnimationForElement(inElement, inAnimPath, inSubPath, inImagePath, inPlayBackType == PlayBackType.kPlayBackType_Loop, 1, (inObject) => {
+				if(inCallback != null)
+				{
+					inCallback(inObject as UnityEngine.Object);
+				}
+			});
+		}
 	}
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace StarChef
 {
@@ -10,6 +12,11 @@ namespace StarChef
 	public partial class DialogScene : MonoBehaviour
 	{
 		public int mDialogId;
+
+		/// <summary>
+		/// Names of the textures the dialog loaded, for unloading them with it.
+		/// </summary>
+		protected List<string> mLoadedTextureNames = new List<string>();
 
 		/// <summary>
 		/// The shade behind the dialog's box.
@@ -36,6 +43,20 @@ namespace StarChef
 		public void SetModal(bool inIsModal)
 		{
 			mIsModal = inIsModal;
+		}
+
+		/// <summary>
+		/// inImage shows the item's picture; its texture is noted among the dialog's. inKeepSize
+		/// keeps the image's size rather than the picture's.
+		/// </summary>
+		protected void LoadEntityImageToElement(SCGameEntity inEntity, Image inImage, bool inKeepSize = false)
+		{
+			SCGameObjectManager.Instance.FillItemForElement(inImage, inEntity.GetEntityType(), (int)inEntity.GetEntityID(), inKeepSize, (Texture2D inTexture) => {
+				if(inTexture != null && !mLoadedTextureNames.Contains(inTexture.name))
+				{
+					mLoadedTextureNames.Add(inTexture.name);
+				}
+			});
 		}
 
 		public virtual void Awake()

@@ -14,6 +14,39 @@ namespace StarChef
 		private static ConditionalWeakTable<GameObject, List<string>> sGraphics = new ConditionalWeakTable<GameObject, List<string>>();
 
 		/// <summary>
+		/// The image paths SetGraphics gave the object; null when it gave none.
+		/// </summary>
+		public static List<string> GetGraphics(this GameObject inGameObject)
+		{
+			List<string> aImagePaths;
+			sGraphics.TryGetValue(inGameObject, out aImagePaths);
+			return aImagePaths;
+		}
+
+		public static void SetIsVisible(this GameObject inGameObject, bool inIsVisible)
+		{
+			inGameObject.SetActive(inIsVisible);
+		}
+
+		/// <summary>
+		/// Destroys the object's children, such as the pictures and animations put on it.
+		/// </summary>
+		public static void RemoveAllChilds(this GameObject inGameObject)
+		{
+			for(int i = inGameObject.transform.childCount - 1; i >= 0; i--)
+			{
+				GameObject aChild = inGameObject.transform.GetChild(i).gameObject;
+				aChild.transform.SetParent(null, false);
+				Object.Destroy(aChild);
+			}
+		}
+
+		public static void SetText(Text inText, string inString)
+		{
+			inText.text = inString;
+		}
+
+		/// <summary>
 		/// Whether the object is shown: active itself and under active parents.
 		/// </summary>
 		public static bool IsVisible(GameObject inGameObject)

@@ -122,7 +122,8 @@ namespace StarChef {
 				float itemWidth = m_UnlockedItemListPrefab.GetComponent<RectTransform>().rect.width;
 				float spacing = mScrollRect.content.GetComponent<GridLayoutGroup>().spacing.x;
 				RectTransform scrollRectT = mScrollRect.gameObject.GetComponent<RectTransform>();
-				float sizeX = itemWidth * mMaxItemCount + (spacing * mMaxItemCount - 1);
+				// Mended: one spacing between each two items, spacing * (count - 1), not spacing * count - 1.
+				float sizeX = itemWidth * mMaxItemCount + (spacing * ((float)mMaxItemCount - 1));
 
 				scrollRectT.SetSizeWithCurrentAnchors( RectTransform.Axis.Horizontal, sizeX );
 				m_UnlockItemListBG.GetComponent<RectTransform>().SetSizeWithCurrentAnchors( RectTransform.Axis.Horizontal, sizeX );

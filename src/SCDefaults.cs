@@ -5,6 +5,9 @@ namespace StarChef
 	/// </summary>
 	public partial class SCDefaults
 	{
+		// The dimmed text of a button that cannot be pressed, as 0xRRGGBB.
+		public const uint SC_UI_LIGHT_WHITE_TEXT_FONT_COLOR = 0xD8D8D8;
+
 		// The terrain tile where the video-ad TV stands.
 		public static readonly Neuron.CPoint SC_VIDEO_AD_OBJECT_POSITION = new Neuron.CPoint(12.0f, 4.0f);
 

@@ -22,6 +22,11 @@ namespace StarChef
 
 		private static readonly SCEventManager instance = new SCEventManager();
 
+		public void SendCurrencyGivenEvent(string inCurrency, int inAmount)
+		{
+			TagEvent("Currency_Given", "Currency", inCurrency, "Amount", inAmount, "Level", PlayerLevel());
+		}
+
 		public static SCEventManager Instance
 		{
 			get { return instance; }

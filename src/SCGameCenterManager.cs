@@ -38,6 +38,14 @@ namespace StarChef
 			});
 		}
 
+		/// <summary>
+		/// The games service's own view of the player's achievements.
+		/// </summary>
+		public void ShowAchievementsUI()
+		{
+			Social.ShowAchievementsUI();
+		}
+
 		public void SetGameCenterID(string inID)
 		{
 			PlayerPrefs.SetString(kGameCenterIDKey, inID);

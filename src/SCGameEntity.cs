@@ -62,6 +62,15 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The type of the item inEntityID; 0 when the config has no such item.
+		/// </summary>
+		public static SCGameEntityTypes GetGameEntityType(uint inEntityID)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityID);
+			return (aEntity != null) ? aEntity.GetEntityType() : 0;
+		}
+
+		/// <summary>
 		/// Reads the item's row; a missing key leaves 0 (empty). "limits" maps a level to the
 		/// quantity allowed from that level on.
 		/// </summary>

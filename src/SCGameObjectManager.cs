@@ -26,6 +26,21 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// inImage shows the first picture of the item inEntityID from the inFolder textures;
+		/// inOnLoaded gets its texture. inKeepSize keeps the image's size rather than the picture's;
+		/// inIsIcon asks for the small picture, which is the same blank one here.
+		/// </summary>
+		public void FillItemForElement(UnityEngine.UI.Image inImage, SCGameEntityTypes inEntityType, int inEntityID, bool inKeepSize, System.Action<UnityEngine.Texture2D> inOnLoaded = null, string inFolder = "gen_texture/", bool inIsIcon = false)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityType, (uint)inEntityID);
+			if (aEntity != null)
+			{
+				UIUtilities.FillImage(inImage, aEntity.GetImageName(0), inOnLoaded, inFolder, inKeepSize);
+				inImage.color = UnityEngine.Color.white;
+			}
+		}
+
+		/// <summary>
 		/// The restaurant's terrain scene; null while none is up.
 		/// </summary>
 		public SCTileMapScene GetTileMapScene()

@@ -407,6 +407,14 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The most goodies a player can hold at inLevel.
+		/// </summary>
+		public uint GetGoodiesMaxLimit(uint inLevel)
+		{
+			return SCJsonValue.GetForLevel(mGoodiesMaxLimitForLevel, inLevel);
+		}
+
+		/// <summary>
 		/// The goodies limit of the first level above the player's that raises it.
 		/// </summary>
 		public uint GetNextGoodiesMaxLimit()

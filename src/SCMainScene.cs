@@ -14,6 +14,11 @@ namespace StarChef
 		public SCTileMapScene mTileMapScene;
 		public Text mLoadingText;
 
+		public SCTileMapScene GetTileMapScene()
+		{
+			return mTileMapScene;
+		}
+
 		void Start()
 		{
 			SetLoadingStage(SCGameLoadingStage.eSCGameLoadingStageCheckConfig);

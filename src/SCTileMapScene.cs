@@ -16,6 +16,16 @@ namespace StarChef
 		// The name on the restaurant's board.
 		public Text mRestaurantNameBoard;
 
+		/// <summary>
+		/// After a level up: what the new level brings to the restaurant, such as the video-ad TV,
+		/// is placed.
+		/// </summary>
+		public void UpdateGameSceneOnEnteringNewLevel()
+		{
+			DebugLog.Log("Restaurant at level " + SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+			SCVideoAdManager.Instance.CheckAndShowVideoAdTVInTerrain();
+		}
+
 		public bool IsGameLoadingCompleted()
 		{
 			return mIsGameLoadingCompleted;

@@ -7,6 +7,18 @@ namespace StarChef
 	/// </summary>
 	public class SCTutorialHandler
 	{
+		/// <summary>
+		/// A step waiting for the level-up dialog to close is finished by it.
+		/// </summary>
+		public void LevelUpCloseTappedCallback()
+		{
+			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());
+			if (aStep != null && aStep.mWaitForButton == "LevelUpClose")
+			{
+				SCTutorialManager.Instance().OkButtonPressed();
+			}
+		}
+
 		public bool UserInterfaceSceneButtonTappedCallback(Constants.SCUserInterfaceButton inButton)
 		{
 			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());

@@ -10,6 +10,147 @@ namespace StarChef
 	/// </summary>
 	public partial class SCUserDetailsManager
 	{
+		/// <summary>
+		/// Where cash came from, for the cash-source event.
+		/// </summary>
+		public enum CashSource
+		{
+			SC_CASH_SOURCE_LEVEL_UP = 1
+		}
+
+		// XP earned in all, against each level's goal.
+		private int mXpCount = 0;
+
+		private float mStarRating = 0f;
+
+		private bool mHasTappedLevelUpDialog = true;
+
+		private int mFBLikeDialogShowCount = 0;
+
+		// The player's progress on each achievement, by achievement id.
+		private Dictionary<string, SCUserAchievementInfo> mUserAchievementInfos = new Dictionary<string, SCUserAchievementInfo>();
+
+		public int GetXpCount()
+		{
+			return mXpCount;
+		}
+
+		public void AddXP(int inXP)
+		{
+			mXpCount += inXP;
+			CheckForLevelUp();
+		}
+
+		/// <summary>
+		/// Once the XP reaches the goal of the player's level and a next level is configured, the
+		/// player moves up one level and the HUD shows the level-up dialog.
+		/// </summary>
+		public void CheckForLevelUp()
+		{
+			SCGameLevel aLevel = SCGameLevelConfigManager.Instance().GetDetailsOfLevel(mLevelNumber);
+			if (aLevel != null && mXpCount >= aLevel.GetGoalXP() && SCGameLevelConfigManager.Instance().GetDetailsOfLevel(mLevelNumber + 1) != null)
+			{
+				mLevelNumber++;
+				mHasTappedLevelUpDialog = false;
+				SCUserStateManager.Instance.SaveUserStateForPlayer(true);
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowLevelUpScene();
+			}
+		}
+
+		public float GetStarRating()
+		{
+			return mStarRating;
+		}
+
+		public void SetHasTappedLevelUpDialog(bool inHasTapped)
+		{
+			mHasTappedLevelUpDialog = inHasTapped;
+		}
+
+		public int GetFBLikeDialogShowCount()
+		{
+			return mFBLikeDialogShowCount;
+		}
+
+		public void IncrementFBLikeDialogShowCount()
+		{
+			mFBLikeDialogShowCount++;
+		}
+
+		/// <summary>
+		/// inShowAnimation shows the "+N" on the HUD; inSave saves the player's state.
+		/// </summary>
+		public void AddToCoinsCount(int inCoins, bool inShowAnimation, bool inSave)
+		{
+			mCoinsCount += inCoins;
+			CurrencyAdded(inShowAnimation, inSave, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCoinsCollectingAnimation(UnityEngine.Vector3.zero, inCoins));
+		}
+
+		public void AddToCashCount(int inCash, bool inShowAnimation, bool inSave)
+		{
+			AddToCashCount(inCash);
+			CurrencyAdded(inShowAnimation, inSave, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCashCollectingAnimation(UnityEngine.Vector3.zero, inCash));
+		}
+
+		public void AddToGoodiesCount(int inGoodies, bool inSave)
+		{
+			mGoodiesCount += inGoodies;
+			CurrencyAdded(false, inSave, null);
+		}
+
+		private void CurrencyAdded(bool inShowAnimation, bool inSave, Action inShow)
+		{
+			if (inShowAnimation)
+			{
+				inShow();
+			}
+			if (inSave)
+			{
+				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			}
+		}
+
+		/// <summary>
+		/// The goodies the player holds, made in the backyard or given.
+		/// </summary>
+		public int GetGeneratedGoodiesCount()
+		{
+			return mGoodiesCount;
+		}
+
+		/// <summary>
+		/// The most goodies the player can hold at the current level (inAtCurrentLevel) or at the
+		/// level before.
+		/// </summary>
+		public int GetMaxLimitOfGoodies(bool inAtCurrentLevel)
+		{
+			return (int)SCGameVariablesConfigManager.Instance().GetGoodiesMaxLimit(inAtCurrentLevel ? mLevelNumber : mLevelNumber - 1);
+		}
+
+		/// <summary>
+		/// The player's progress on the achievement; a new record at 0 for an achievement of the
+		/// config not started yet, null for an unknown id.
+		/// </summary>
+		public SCUserAchievementInfo GetUserAchievementInfoWithId(string inId)
+		{
+			SCUserAchievementInfo aInfo;
+			if (!mUserAchievementInfos.TryGetValue(inId, out aInfo) && SCGameCenterConfig.Instance.GetAchievementInfoWithId(inId) != null)
+			{
+				aInfo = new SCUserAchievementInfo(inId, null);
+				mUserAchievementInfos[inId] = aInfo;
+			}
+			return aInfo;
+		}
+
+		/// <summary>
+		/// Whether every achievement of the group is completed.
+		/// </summary>
+		public bool IsAchievementGroupCompleted(int inGroupId)
+		{
+			List<SCAchievementInfo> aInfos = SCGameCenterConfig.Instance.GetAchievementInfos(inGroupId);
+			return aInfos != null && aInfos.TrueForAll(aInfo => GetUserAchievementInfoWithId(aInfo.GetId()).IsCompleted());
+		}
+
 		private int mCashCount = 0;
 
 		private int mCoinsCount = 0;
@@ -93,6 +234,18 @@ namespace StarChef
 		/// </summary>
 		private void LoadUserStateJson(Dictionary<string, object> inJsonValue)
 		{
+			mXpCount = SCJsonValue.GetInt(inJsonValue, "xp", mXpCount);
+			mStarRating = (float)SCJsonValue.GetDouble(inJsonValue, "star_rating", mStarRating);
+			mHasTappedLevelUpDialog = SCJsonValue.GetBool(inJsonValue, "level_up_tapped", mHasTappedLevelUpDialog);
+			mFBLikeDialogShowCount = SCJsonValue.GetInt(inJsonValue, "fb_like_count", mFBLikeDialogShowCount);
+			Dictionary<string, object> aAchievementsJson = SCJsonValue.Get(inJsonValue, "achievements") as Dictionary<string, object>;
+			if (aAchievementsJson != null)
+			{
+				foreach (KeyValuePair<string, object> aItem in aAchievementsJson)
+				{
+					mUserAchievementInfos[aItem.Key] = new SCUserAchievementInfo(aItem.Key, aItem.Value as Dictionary<string, object>);
+				}
+			}
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
@@ -145,6 +298,16 @@ namespace StarChef
 		public Dictionary<string, object> GetUserStateJson()
 		{
 			Dictionary<string, object> aJson = new Dictionary<string, object>();
+			aJson["xp"] = mXpCount;
+			aJson["star_rating"] = mStarRating;
+			aJson["level_up_tapped"] = mHasTappedLevelUpDialog;
+			aJson["fb_like_count"] = mFBLikeDialogShowCount;
+			Dictionary<string, object> aAchievementsJson = new Dictionary<string, object>();
+			foreach (KeyValuePair<string, SCUserAchievementInfo> aItem in mUserAchievementInfos)
+			{
+				aAchievementsJson[aItem.Key] = aItem.Value.ToJson();
+			}
+			aJson["achievements"] = aAchievementsJson;
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
 			aJson["goodies"] = mGoodiesCount;

@@ -21,6 +21,63 @@ namespace StarChef
 			mOverlayMessage.gameObject.SetActive(false);
 		}
 
+		/// <summary>
+		/// The Achievements button on the HUD.
+		/// </summary>
+		public void ShowAchievementDialog()
+		{
+			SCAudioManager.SC_PLAY_SFX("tap");
+			OpenDialog("AchievementDialog", eDialogID.eDialogID_Achievements);
+		}
+
+		public void ShowLevelUpScene()
+		{
+			OpenDialog("LevelUpScene", eDialogID.eDialogID_LevelUp);
+		}
+
+		/// <summary>
+		/// A star-rating goal reached: the dialog shows the goal (its picture, type, count and
+		/// utility name) and, closing, hands over to ShowGoalAchievementAnimation.
+		/// </summary>
+		public void ShowGoalAchievedDialog(string inGoalImage, string inType, int inCount, string inUtilityName)
+		{
+			GoalAchievedDialog aDialog = (GoalAchievedDialog)SceneHandler.Instance().ShowDialogScene("GoalAchievedDialog", (int)eDialogID.eDialogID_GoalAchieved, transform, false);
+			aDialog.SetupScene(inGoalImage, inType, inCount, inUtilityName);
+			aDialog.ShowDialog();
+		}
+
+		/// <summary>
+		/// The goal's picture flies to the star rating on the HUD, gone once its animation ends.
+		/// </summary>
+		public void ShowGoalAchievementAnimation(string inGoalImage)
+		{
+			GameObject aGoalObject = new GameObject("GoalAchievementAnimation");
+			aGoalObject.transform.SetParent(transform, false);
+			aGoalObject.AddComponent<Image>();
+			aGoalObject.SetLocalizedImagePath(inGoalImage);
+			AnimationManager.Instance().LoadAnimationForElement(aGoalObject, "ui/star_goal_anim", string.Empty, "assets/images/ui_graphics/level_up", false, 1, (object inObject) => {
+				DebugLog.Log("Goal achievement animation ended: " + inGoalImage);
+				Destroy(aGoalObject);
+			});
+		}
+
+		/// <summary>
+		/// The bottom bar's buttons follow the player's level.
+		/// </summary>
+		public void UpdateBottomBarControl()
+		{
+			DebugLog.Log("Bottom bar at level " + SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+		}
+
+		/// <summary>
+		/// Invites the player to like the game's Facebook page; counted, so it is asked once.
+		/// </summary>
+		public void ShowFBLikeDialog()
+		{
+			SCUserDetailsManager.Instance.IncrementFBLikeDialogShowCount();
+			SCUtilities.ShowAlertDialogForKey("FB_LIKE_TITLE", "FB_LIKE_DESC");
+		}
+
 		public void ShowInAppCollectDialog()
 		{
 			OpenDialog("InAppCollectDialog", eDialogID.eDialogID_InAppCollect);

@@ -19,6 +19,26 @@ namespace StarChef
 	public partial class SCUtilities
 	{
 		/// <summary>
+		/// After inDelay seconds the object's texts and images fade to inAlpha over inTime;
+		/// inWillStart hears the start and inDidEnd the end, each given the object.
+		/// </summary>
+		public static void Fade(GameObject inObject, float inTime, float inDelay, float inAlpha, Action<object> inWillStart = null, Action<object> inDidEnd = null)
+		{
+			LeanTween.value(inObject, 0f, 1f, inDelay).setOnComplete(() => {
+				if(inWillStart != null)
+				{
+					inWillStart(inObject);
+				}
+				LeanTween.alpha(inObject, inAlpha, inTime).setOnComplete(() => {
+					if(inDidEnd != null)
+					{
+						inDidEnd(inObject);
+					}
+				});
+			});
+		}
+
+		/// <summary>
 		/// One native alert waiting for, or showing, its answer.
 		/// </summary>
 		public class AlertInfo

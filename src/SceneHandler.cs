@@ -24,6 +24,18 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The collection dialog with id inDialogId over the HUD lists inRewards (entity id,
+		/// amount), added to any it lists already, and credits them when it closes. inDialogType is
+		/// its layer over the other dialogs, which matters only on screen.
+		/// </summary>
+		public void ShowEntityCollectionDialog(List<KeyValuePair<int, int>> inRewards, int inDialogId, int inDialogType)
+		{
+			EntityCollectionDialog aDialog = (EntityCollectionDialog)ShowDialogScene("EntityCollectionDialog", inDialogId, SCUserInterfaceManager.Instance().GetUserInterfaceScene().transform, false);
+			aDialog.AddRewards(inRewards);
+			aDialog.ShowDialog();
+		}
+
+		/// <summary>
 		/// The open dialog or scene with this id, when it is a T; null when none is open.
 		/// </summary>
 		public T GetDialogScene<T>(int inDialogId) where T : DialogScene

@@ -11,6 +11,22 @@ namespace StarChef
 	public static class UIUtilities
 	{
 		/// <summary>
+		/// A font colour given as 0xRRGGBB, opaque.
+		/// </summary>
+		public static Color ConvertToUnityFontColor(uint inColor)
+		{
+			return new Color(((inColor >> 16) & 0xFF) / 255f, ((inColor >> 8) & 0xFF) / 255f, (inColor & 0xFF) / 255f, 1f);
+		}
+
+		/// <summary>
+		/// inImage shows the appliance's first picture.
+		/// </summary>
+		public static void FillApplianceImage(Image inImage, SCGameEntity inAppliance)
+		{
+			SCGameObjectManager.Instance.FillItemForElement(inImage, inAppliance.GetEntityType(), (int)inAppliance.GetEntityID(), true);
+		}
+
+		/// <summary>
 		/// inImage shows the picture of inImagePath from the inFolder textures; inOnLoaded gets its
 		/// texture. inKeepSize keeps the image's size rather than the picture's.
 		/// </summary>

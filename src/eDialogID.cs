@@ -6,6 +6,10 @@ namespace StarChef
 	public enum eDialogID
 	{
 		eDialogID_None = 0,
+		eDialogID_Achievements = 18001,
+		eDialogID_LevelUp = 18002,
+		eDialogID_GoalAchieved = 18003,
+		eDialogID_EntityCollection = 30008,
 		eDialogID_ExitGame = 1001,
 		eDialogID_OrderView = 11001,
 		eDialogID_InAppCollect = 12001,

@@ -1,4 +1,4 @@
-// Stand-in for Google Play Games for Unity: activation of the Play Games platform and the player's sign-in.
+// Stand-in for Google Play Games for Unity: activation of the Play Games platform, the player's sign-in and the achievements view (logged).
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -26,6 +26,12 @@ namespace GooglePlayGames
 		public ILocalUser localUser
 		{
 			get { return mLocalUser; }
+		}
+
+		/// <summary>Play Games' own achievements screen over the game; here it is logged.</summary>
+		public void ShowAchievementsUI()
+		{
+			Debug.Log("PlayGamesPlatform: showing achievements of " + mLocalUser.id);
 		}
 
 		public void SignOut()

@@ -1,8 +1,10 @@
-// Stand-in for the LeanTween tweening library: tweens of a GameObject's local y and alpha, run on the engine's frames.
+// Stand-in for the LeanTween tweening library: tweens of a GameObject's local y, scale and alpha, of a value, and delayed calls, run on the engine's frames; easing is linear.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+
+public enum LeanTweenType { notUsed = 0, linear = 1, easeOutCubic = 2, easeOutBounce = 3 }
 
 /// <summary>A running tween; its onComplete action runs once the tween reaches its end.</summary>
 public class LTDescr
@@ -11,6 +13,17 @@ public class LTDescr
 	internal float m_From, m_To, m_Start, m_Time;
 	internal Action<float> m_Apply;
 	internal Action m_OnComplete;
+	internal Action<float> m_OnUpdate;
+
+	public LTDescr setEase(LeanTweenType easeType) { return this; }
+	public LTDescr setEaseOutBounce() { return this; }
+	public LTDescr setEaseOutCubic() { return this; }
+
+	public LTDescr setOnUpdate(Action<float> onUpdate)
+	{
+		m_OnUpdate = onUpdate;
+		return this;
+	}
 
 	public LTDescr setOnComplete(Action onComplete)
 	{
@@ -23,6 +36,42 @@ public class LeanTween : MonoBehaviour
 {
 	static readonly List<LTDescr> s_Tweens = new List<LTDescr>();
 	static LeanTween s_Runner;
+
+	public static LTDescr scale(GameObject gameObject, Vector3 to, float time)
+	{
+		Transform t = gameObject.transform;
+		Vector3 from = t.localScale;
+		return Add(gameObject, 0f, 1f, time, k => { t.localScale = new Vector3(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k); });
+	}
+
+	/// <summary>Runs from from to to over time, giving each step to setOnUpdate.</summary>
+	public static LTDescr value(GameObject gameObject, float from, float to, float time)
+	{
+		return Add(gameObject, from, to, time, v => { });
+	}
+
+	public static LTDescr value(float from, float to, float time)
+	{
+		return Add(null, from, to, time, v => { });
+	}
+
+	public static LTDescr delayedCall(float delayTime, Action callback)
+	{
+		return Add(null, 0f, 1f, delayTime, v => { }).setOnComplete(callback);
+	}
+
+	public static LTDescr alpha(RectTransform rectTransform, float to, float time)
+	{
+		return alpha(rectTransform.gameObject, to, time);
+	}
+
+	/// <summary>Stops the object's tweens; with callOnComplete their onComplete runs.</summary>
+	public static void cancel(GameObject gameObject, bool callOnComplete)
+	{
+		List<LTDescr> stopped = s_Tweens.FindAll(d => ReferenceEquals(d.m_Target, gameObject));
+		cancel(gameObject);
+		if(callOnComplete) foreach(LTDescr d in stopped) if(d.m_OnComplete != null) d.m_OnComplete();
+	}
 
 	public static LTDescr moveLocalY(GameObject gameObject, float to, float time)
 	{
@@ -60,6 +109,7 @@ public class LeanTween : MonoBehaviour
 			DontDestroyOnLoad(runner);
 			s_Runner = runner.AddComponent<LeanTween>();
 		}
+		target = target ?? s_Runner.gameObject;
 		LTDescr d = new LTDescr { m_Target = target, m_From = from, m_To = to, m_Start = Time.realtimeSinceStartup, m_Time = time, m_Apply = apply };
 		s_Tweens.Add(d);
 		return d;
@@ -72,6 +122,7 @@ public class LeanTween : MonoBehaviour
 			if(d.m_Target == null) { s_Tweens.Remove(d); continue; }
 			float k = d.m_Time <= 0f ? 1f : Math.Min(1f, (Time.realtimeSinceStartup - d.m_Start) / d.m_Time);
 			d.m_Apply(d.m_From + (d.m_To - d.m_From) * k);
+			if(d.m_OnUpdate != null) d.m_OnUpdate(d.m_From + (d.m_To - d.m_From) * k);
 			if(k < 1f || !s_Tweens.Remove(d)) continue;
 			if(d.m_OnComplete != null) d.m_OnComplete();
 		}

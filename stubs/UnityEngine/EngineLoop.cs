@@ -212,7 +212,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Fills the component's still-empty Inspector fields as the scene would have: a blank child object holding the
-		/// field's type for GameObject/Transform/Component fields; empty arrays, lists and strings.
+		/// field's type for GameObject/Transform/Component fields; a list of GameObjects holding one blank child, as the
+		/// scene holds at least one; other arrays, lists and strings empty.
 		/// </summary>
 		static void Wire(Component c, int depth)
 		{
@@ -228,6 +229,8 @@ namespace UnityEngine
 					GameObject child = MakeBlankChild(go, f.Name, depth);
 					value = ft == typeof(GameObject) ? child : child.GetComponent(ft);
 				}
+				else if(ft == typeof(List<GameObject>) && depth <= MaxWireDepth)
+					value = new List<GameObject> { MakeBlankChild(go, f.Name + "0", depth) };
 				else value = DefaultSerializedValue(ft);
 				if(value != null) f.SetValue(c, value);
 			}

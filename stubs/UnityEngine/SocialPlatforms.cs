@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the Social API (the active games-service platform and its local player).
+// Stand-in for the Unity engine: the Social API (the active games-service platform, its local player and its achievements view).
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -17,6 +17,7 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface ISocialPlatform
 	{
+		void ShowAchievementsUI();
 		ILocalUser localUser { get; }
 	}
 }
@@ -27,6 +28,11 @@ namespace UnityEngine
 	public static class Social
 	{
 		public static ISocialPlatform Active { get; set; }
+
+		public static void ShowAchievementsUI()
+		{
+			Active.ShowAchievementsUI();
+		}
 
 		public static ILocalUser localUser
 		{

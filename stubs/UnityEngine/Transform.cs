@@ -9,6 +9,9 @@ namespace UnityEngine
 		internal Transform m_Parent;
 		internal readonly List<Transform> m_Children = new List<Transform>();
 		internal Vector3 m_LocalPosition = Vector3.zero;
+		public Vector3 localScale = Vector3.one;
+		public int childCount { get { return m_Children.Count; } }
+		public Transform GetChild(int index) { return m_Children[index]; }
 
 		public Transform parent
 		{
@@ -49,7 +52,13 @@ namespace UnityEngine
 	/// <summary>The Transform of a UI object: its size, kept as state, centred on its position.</summary>
 	public sealed class RectTransform : Transform
 	{
+		public enum Axis { Horizontal = 0, Vertical = 1 }
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
+		public void SetSizeWithCurrentAnchors(Axis axis, float size)
+		{
+			if(axis == Axis.Horizontal) sizeDelta = new Vector2(size, sizeDelta.y);
+			else sizeDelta = new Vector2(sizeDelta.x, size);
+		}
 
 		public Rect rect { get { return new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y); } }
 

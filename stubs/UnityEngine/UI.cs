@@ -10,6 +10,29 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+	public class RectOffset
+	{
+		public int left, right, top, bottom;
+	}
+
+	/// <summary>Lays its children out in cells; the sizes are kept as state.</summary>
+	public class GridLayoutGroup : UIBehaviour
+	{
+		public RectOffset padding { get; set; } = new RectOffset();
+		public TextAnchor childAlignment { get; set; }
+		public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
+		public Vector2 spacing { get; set; }
+	}
+
+	public class ContentSizeFitter : UIBehaviour
+	{
+		public enum FitMode { Unconstrained = 0, MinSize = 1, PreferredSize = 2 }
+		public FitMode horizontalFit { get; set; }
+	}
+
+	/// <summary>An outline drawn around a graphic.</summary>
+	public class Outline : UIBehaviour { }
+
 	/// <summary>Something shown on screen, in a colour.</summary>
 	public abstract class Graphic : UIBehaviour
 	{
@@ -27,7 +50,10 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
+		float m_FillAmount = 1f;
 		public Sprite sprite { get; set; }
+		public bool preserveAspect { get; set; }
+		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp(value, 0f, 1f); } }
 	}
 
 	public struct SpriteState
@@ -80,6 +106,35 @@ namespace UnityEngine.UI
 	/// <summary>A scrolling view; its items are the children of content.</summary>
 	public class ScrollRect : UIBehaviour
 	{
+		public class ScrollRectEvent : UnityEvent<Vector2> { }
+		Vector2 m_Normalized = new Vector2(0f, 1f);
 		public RectTransform content;
+		public bool horizontal { get; set; } = true;
+		public Vector2 velocity { get; set; }
+		public ScrollRectEvent onValueChanged { get; } = new ScrollRectEvent();
+		/// <summary>Where the view stands across the content, 0 to 1; a change is reported to onValueChanged.</summary>
+		public float horizontalNormalizedPosition
+		{
+			get { return m_Normalized.x; }
+			set
+			{
+				Vector2 v = new Vector2(Mathf.Clamp(value, 0f, 1f), m_Normalized.y);
+				if(v.x == m_Normalized.x) return;
+				m_Normalized = v;
+				onValueChanged.Invoke(v);
+			}
+		}
+		/// <summary>Where the view stands down the content, 1 (top) to 0; a change is reported to onValueChanged.</summary>
+		public float verticalNormalizedPosition
+		{
+			get { return m_Normalized.y; }
+			set
+			{
+				Vector2 v = new Vector2(m_Normalized.x, Mathf.Clamp(value, 0f, 1f));
+				if(v.y == m_Normalized.y) return;
+				m_Normalized = v;
+				onValueChanged.Invoke(v);
+			}
+		}
 	}
 }

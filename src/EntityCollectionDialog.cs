@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Neuron;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Lists rewards, each an entity id and an amount, and credits them once when it closes: cash
+	/// (12007), coins (12008) and XP (12010). Its finish selector then hears that the collection
+	/// ended.
+	/// </summary>
+	public class EntityCollectionDialog : DialogScene
+	{
+		public Text mHeaderText;
+		public GameObject mRewardList;
+		public Button mCollectButton;
+
+		private List<KeyValuePair<int, int>> mRewards = new List<KeyValuePair<int, int>>();
+		private CSelectorWithParam mCollectionDidFinish;
+		private bool mCollected;
+
+		public override void Awake()
+		{
+			base.Awake();
+			CanCloseDialogForOutsideTap = true;
+			mCollectButton.onClick.AddListener(OnCollectButtonClick);
+		}
+
+		public override void SetupScene()
+		{
+			base.SetupScene();
+			mHeaderText.text = CLocalizationManager.Instance().GetLocalizedStringForKey("COLLECT_REWARDS_HDR", string.Empty);
+		}
+
+		/// <summary>
+		/// Adds the rewards to those listed, one row each, e.g. "+50 Cash".
+		/// </summary>
+		public void AddRewards(List<KeyValuePair<int, int>> inRewards)
+		{
+			foreach(KeyValuePair<int, int> aReward in inRewards)
+			{
+				mRewards.Add(aReward);
+				GameObject aRow = new GameObject("Reward" + aReward.Key);
+				mRewardList.AddChild(aRow);
+				aRow.AddComponent<Text>().text = "+" + aReward.Value.ToString("n0") + " " + GetRewardName(aReward.Key);
+			}
+		}
+
+		public void SetCollectionDidFinishSelector(CSelectorWithParam inSelector)
+		{
+			mCollectionDidFinish = inSelector;
+		}
+
+		public void OnCollectButtonClick()
+		{
+			SCAudioManager.SC_PLAY_SFX("tap");
+			CloseDialog();
+		}
+
+		public override void CloseDialog()
+		{
+			if(!mCollected)
+			{
+				mCollected = true;
+				foreach(KeyValuePair<int, int> aReward in mRewards)
+				{
+					if(aReward.Key == 12007)
+					{
+						SCUserDetailsManager.Instance.AddToCashCount(aReward.Value, true, false);
+					}
+					else if(aReward.Key == 12008)
+					{
+						SCUserDetailsManager.Instance.AddToCoinsCount(aReward.Value, true, false);
+					}
+					else if(aReward.Key == 12010)
+					{
+						SCUserDetailsManager.Instance.AddXP(aReward.Value);
+					}
+				}
+				SCUserStateManager.Instance.SaveUserStateForPlayer(true);
+			}
+			base.CloseDialog();
+			if(mCollectionDidFinish != null)
+			{
+				mCollectionDidFinish(this);
+			}
+		}
+
+		private string GetRewardName(int inEntityId)
+		{
+			string aKey = string.Empty;
+			if(inEntityId == 12007)
+			{
+				aKey = "CASH";
+			}
+			else if(inEntityId == 12008)
+			{
+				aKey = "COINS";
+			}
+			else if(inEntityId == 12010)
+			{
+				aKey = "XP";
+			}
+			else if(SCGameEntityManager.Instance.GetGameEntity((uint)inEntityId) != null)
+			{
+				aKey = SCGameEntityManager.Instance.GetGameEntity((uint)inEntityId).GetEntityName();
+			}
+			return CLocalizationManager.Instance().GetLocalizedStringForKey(aKey, aKey);
+		}
+	}
+}
