@@ -34,5 +34,14 @@ namespace StarChef
 			SCAdConfig aAdConfig = SCAdConfigManager.Instance.GetInterstitialAdConfigWithName(inConfigId.ToString());
 			return (aAdConfig != null) ? aAdConfig.GetAdUnitId() : null;
 		}
+
+		/// <summary>
+		/// The Audience Network interstitial for the placement (11: leaving the achievements);
+		/// the network's stand-in has no interstitials, so the request is logged.
+		/// </summary>
+		public void ShowFBInterstitialWithPlacement(int inPlacement)
+		{
+			DebugLog.Log("FB interstitial at placement " + inPlacement);
+		}
 	}
 }

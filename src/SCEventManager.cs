@@ -25,6 +25,10 @@ namespace StarChef
 		private string mBypassItemName = string.Empty;
 
 		private int mBypassItemCount = 0;
+		public void SendCurrencyGivenEvent(string inCurrency, int inAmount)
+		{
+			TagEvent("Currency_Given", "Currency", inCurrency, "Amount", inAmount, "Level", PlayerLevel());
+		}
 
 		public static SCEventManager Instance
 		{

@@ -1,6 +1,3 @@
-using System;
-using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
 
 namespace StarChef
@@ -26,6 +23,21 @@ namespace StarChef
 		public static SCGameObjectManager Instance
 		{
 			get { return instance; }
+		}
+
+		/// <summary>
+		/// inImage shows the first picture of the item inEntityID from the inFolder textures;
+		/// inOnLoaded gets its texture. inKeepSize keeps the image's size rather than the picture's;
+		/// inIsIcon asks for the small picture, which is the same blank one here.
+		/// </summary>
+		public void FillItemForElement(UnityEngine.UI.Image inImage, SCGameEntityTypes inEntityType, int inEntityID, bool inKeepSize, System.Action<UnityEngine.Texture2D> inOnLoaded = null, string inFolder = "gen_texture/", bool inIsIcon = false)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityType, (uint)inEntityID);
+			if (aEntity != null)
+			{
+				UIUtilities.FillImage(inImage, aEntity.GetImageName(0), inOnLoaded, inFolder, inKeepSize);
+				inImage.color = UnityEngine.Color.white;
+			}
 		}
 
 		/// <summary>
@@ -109,19 +121,6 @@ namespace StarChef
 			{
 				DebugLog.Log(string.Format("Terminated game object {0} of entity {1}", inGameObject.GetObjectID(), aEntityID));
 				inGameObject.Release();
-			}
-		}
-
-		/// <summary>
-		/// Fills inImage with the first image of the item inEntityID of type inEntityType, from
-		/// inFolder; inOnLoaded gets its texture.
-		/// </summary>
-		public void FillItemForElement(Image inImage, SCGameEntityTypes inEntityType, int inEntityID, bool inKeepSize, Action<Texture2D> inOnLoaded = null, string inFolder = "")
-		{
-			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityType, (uint)inEntityID);
-			if (aEntity != null)
-			{
-				UIUtilities.FillImage(inImage, aEntity.GetImageName(0), inOnLoaded, inFolder, inKeepSize);
 			}
 		}
 	}
