@@ -41,12 +41,21 @@ namespace StarChef
 		/// </summary>
 		public AnimationElement LoadGuideAnimationForElement(GameObject inElement, string inAnimPath, bool inIsLooping = false, Action<object> inCallback = null)
 		{
+			if(inElement.GetComponent<AnimationElement>() == null)
+			{
+				inElement.AddComponent<GuideAnimationElement>();
+			}
 			return LoadAnimationForElement(inElement, inAnimPath, null, null, inIsLooping, 1, inCallback);
 		}
 
 		/// <summary>
 		/// The booster pack's animation, its icon at inIconPath, playing for as long as it is shown.
 		/// </summary>
+		public AnimationElement LoadBoosterMagicAnimation(GameObject inElement)
+		{
+			return LoadAnimationForElement(inElement, "booster/booster_magic_anim", null, null, true);
+		}
+
 		public AnimationElement LoadBoosterAnimation(GameObject inElement, string inIconPath)
 		{
 			return LoadAnimationForElement(inElement, "booster/booster_anim", null, inIconPath, true);

@@ -18,6 +18,27 @@ namespace StarChef
 
 		private string mAccessToken = string.Empty;
 
+		public const string kFBShareLink = "link";
+		public const string kFBShareName = "name";
+		public const string kFBShareCaption = "caption";
+		public const string kFBShareDescription = "description";
+		public const string kFBShareImageURL = "picture";
+
+		/// <summary>
+		/// Posts the feed story (its attributes): done while signed in, else failed.
+		/// </summary>
+		public void ShareUsingFeedDialog(Dictionary<string, object> inAttributes, object inTarget, Neuron.CSelectorWithParam inSuccess, Neuron.CSelectorWithParam inFail)
+		{
+			if (IsSessionOpen())
+			{
+				inSuccess(inAttributes);
+			}
+			else
+			{
+				inFail(null);
+			}
+		}
+
 		public static CFacebookHandler SharedManager()
 		{
 			if(sInstance == null)

@@ -44,6 +44,27 @@ namespace StarChef
 		/// </summary>
 		protected bool mIsModal = true;
 
+		// The delays of the staggered image loads of a list: per place from the selection, at the
+		// start and past the first places.
+		public const float SC_ITEM_LOAD_OFFSET_DELAY = 0.05f;
+		public const float SC_ITEM_LOAD_START_DELAY = 0.1f;
+		public const float SC_ITEM_LOAD_OFFSET_DELAY_SKIP = 0.05f;
+
+		/// <summary>
+		/// Fills inImage with the item's first image; its texture's name is kept to be let go with
+		/// the dialog.
+		/// </summary>
+		protected void LoadEntityImageToElement(SCGameEntity inEntity, UnityEngine.UI.Image inImage, bool inKeepSize = true)
+		{
+			UIUtilities.FillImage(inImage, inEntity.GetImageName(0), aTexture =>
+			{
+				if (aTexture != null && !mLoadedTextureNames.Contains(aTexture.name))
+				{
+					mLoadedTextureNames.Add(aTexture.name);
+				}
+			}, string.Empty, inKeepSize);
+		}
+
 		public void SetModal(bool inIsModal)
 		{
 			mIsModal = inIsModal;

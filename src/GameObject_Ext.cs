@@ -64,6 +64,26 @@ namespace StarChef
 		/// <summary>
 		/// The alpha of the object's texts and images.
 		/// </summary>
+		public static void RemoveAllChilds(this GameObject inGameObject)
+		{
+			for (int i = inGameObject.transform.childCount - 1; i >= 0; i--)
+			{
+				Object.Destroy(inGameObject.transform.GetChild(i).gameObject);
+			}
+		}
+
+		/// <summary>
+		/// Stops the animation playing on the object.
+		/// </summary>
+		public static void RemoveAllAnimations(this GameObject inGameObject)
+		{
+			AnimationElement aElement = inGameObject.GetComponent<AnimationElement>();
+			if (aElement != null)
+			{
+				Object.Destroy(aElement);
+			}
+		}
+
 		public static void SetAlpha(this GameObject inGameObject, float inAlpha)
 		{
 			foreach(Graphic aGraphic in inGameObject.GetComponents<Graphic>())

@@ -11,6 +11,9 @@ namespace StarChef
 	{
 		public ListDelegate ListDelegate { get; set; }
 
+		// Whether the list fills itself when it starts; the screen calls Reload otherwise.
+		public bool autoload;
+
 		public void Reload()
 		{
 			Transform aContent = GetComponent<ScrollRect>().content;

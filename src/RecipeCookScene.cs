@@ -1647,7 +1647,7 @@ namespace StarChef
                 if (recipeItem.m_NeedMoreMark != null)
                 {
                     // Keeps the mark of the most recently built menu item. CookButtonTapped hides
-                    // this one.
+                    // the mark of the row of the recipe it cooks.
                     mNeedMoreRecipeMark = recipeItem.m_NeedMoreMark;
                     if (mRecipeMenuItemReqCounts.ContainsKey(recipeId))
                     {
@@ -2056,9 +2056,9 @@ namespace StarChef
                     SCUtilityItem refItem = (SCUtilityItem)cookStation.GetGameEntityRef();
                     SCEventManager.Instance.SendRecipeCookedEvent(refItem.GetEntityName(), recipeEntity.GetEntityName(), true, false, (int)cookStation.GetSlotCookInfos()[mSelectedSlotIndex].mSelectedCountToCook);
 
-                    if (mRecipeMenuItemReqCounts.ContainsKey(recipeEntity.GetEntityID()))
+                    if (mRecipeMenuItemReqCounts.ContainsKey(recipeEntity.GetEntityID()) && mRecipeMenuItems.Contains(recipeEntity.GetEntityID()))
                     {
-                        mNeedMoreRecipeMark.SetActive(false);
+                        m_RecipeCookTags.m_MenuCartItemList.GetComponent<ScrollRect>().content.GetChild(mRecipeMenuItems.IndexOf(recipeEntity.GetEntityID())).GetComponent<AddCartView>().m_NeedMoreMark.SetActive(false);
                     }
                     // Each sub-recipe and each ingredient is consumed at per-serving count ×
                     // servings.

@@ -12,5 +12,6 @@ namespace StarChef
 		eSCBoosterPackTypeSpecialOffer,
 		eSCBoosterPackTypeLevelPlus2,
 		eSCBoosterPackTypeUnlimited,
+		eSCBoosterPackTypeCookTime,
 	}
 }

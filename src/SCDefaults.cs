@@ -8,6 +8,13 @@ namespace StarChef
 		// The terrain tile where the video-ad TV stands.
 		public static readonly Neuron.CPoint SC_VIDEO_AD_OBJECT_POSITION = new Neuron.CPoint(12.0f, 4.0f);
 
+		public static readonly UnityEngine.Color SC_CLEAR_COLOR = UnityEngine.Color.clear;
+
+		// The stove every restaurant starts with: its entity, object id and tile.
+		public const uint SC_STARTER_STATION_ENTITY_ID = 3001;
+		public const uint SC_STARTER_STATION_OBJECT_ID = 1;
+		public static readonly Neuron.CPoint SC_STARTER_STATION_POSITION = new Neuron.CPoint(8.0f, 6.0f);
+
 		// The music of the restaurant.
 		public const string kDefaultMusic = "main_theme";
 		// The maker's page of its other games.

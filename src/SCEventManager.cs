@@ -124,6 +124,36 @@ namespace StarChef
 			TagEvent("InApp_Store_Pack", "Product_Type", inProductType, "Pack", inPackName, "Cost", inCost, "Success", inIsSuccessful);
 		}
 
+		public void SendRecipeCookedEvent(string inStationName, string inRecipeName, bool inIsCooked, bool inIsSpedUp = false, int inCount = 0)
+		{
+			TagEvent("Recipe_Cooked", "Station", inStationName, "Recipe", inRecipeName, "Cooked", inIsCooked, "Sped_Up", inIsSpedUp, "Count", inCount, "Level", PlayerLevel());
+		}
+
+		public void SendInstantOptionUsedEvent(SCInstantType inType, string inItemName, int inCash)
+		{
+			TagEvent("Instant_Option_Used", "Type", inType, "Item", inItemName, "Cash", inCash, "Level", PlayerLevel());
+		}
+
+		public void SendApplianceSlotUpgradeEvent(string inStationName, int inSlotNumber)
+		{
+			TagEvent("Appliance_Slot_Upgrade", "Station", inStationName, "Slot", inSlotNumber, "Level", PlayerLevel());
+		}
+
+		public void SendIngrediantAddedToCartEvent(string inStationName, string inIngredientName, int inCount)
+		{
+			TagEvent("Ingredient_Added_To_Cart", "Station", inStationName, "Ingredient", inIngredientName, "Count", inCount);
+		}
+
+		public void SendFacebookOpenGraphShareEvent(int inType)
+		{
+			TagEvent("Facebook_Share", "Type", inType, "Level", PlayerLevel());
+		}
+
+		public void SendFacebookOpenGraphShareFAILEvent(int inType, int inErrorCode)
+		{
+			TagEvent("Facebook_Share_Fail", "Type", inType, "Error", inErrorCode);
+		}
+
 		public void SendOfferPackPurchasedEvent(string inOfferName)
 		{
 			TagEvent("Offer_Pack_Purchased", "Offer", inOfferName, "Level", PlayerLevel());

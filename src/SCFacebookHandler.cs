@@ -13,6 +13,23 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// A share to Facebook went out: the achievements it counts toward are posted.
+		/// </summary>
+		public void PostShareAchievements()
+		{
+			DebugLog.Log("Facebook share posted");
+		}
+
+		/// <summary>
+		/// The error code of a failed Facebook call (its result), 0 when it has none.
+		/// </summary>
+		public int GetErrorCode(object inResult)
+		{
+			int aCode = 0;
+			return (inResult != null && int.TryParse(inResult.ToString(), out aCode)) ? aCode : 0;
+		}
+
+		/// <summary>
 		/// inReward is the cash the link gives; it is credited and saved at once.
 		/// </summary>
 		public void ClaimFBReward(string inReward)

@@ -46,6 +46,84 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The placed object with that object id; null when there is none.
+		/// </summary>
+		public SCGameObject GetGameObjectFromId(uint inObjectID)
+		{
+			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+			{
+				SCGameObject aFound = aGameObjects.Find(aObject => aObject.GetObjectID() == inObjectID);
+				if (aFound != null)
+				{
+					return aFound;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The placed objects whose entity is of the type and sub type.
+		/// </summary>
+		public List<SCGameObject> GetGameObjectsOfEntitySubType(SCGameEntityTypes inEntityType, uint inEntitySubType)
+		{
+			List<SCGameObject> aResult = new List<SCGameObject>();
+			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+			{
+				aResult.AddRange(aGameObjects.FindAll(aObject => aObject.GetGameEntityRef().GetEntityType() == inEntityType && aObject.GetGameEntityRef().GetEntitySubType() == inEntitySubType));
+			}
+			return aResult;
+		}
+
+		/// <summary>
+		/// A storage can grow while a storage entity of its sub type has a larger capacity at a
+		/// later level (its level limits).
+		/// </summary>
+		public bool CanUpgradeStorageCapacity(SCStorageSubTypes inStorageSubType)
+		{
+			int aLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			return SCGameEntityManager.Instance.GetNextUpgradeLevelOfEntity(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)inStorageSubType, aLevel) > 0;
+		}
+
+		/// <summary>
+		/// Ticks the placed cooking stations (inDeltaTime seconds).
+		/// </summary>
+		public void UpdateGameObjects(float inDeltaTime)
+		{
+			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+			{
+				foreach (SCGameObject aGameObject in aGameObjects.ToArray())
+				{
+					if (aGameObject is SCCookingStationObject)
+					{
+						((SCCookingStationObject)aGameObject).Update(inDeltaTime);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The helper icon over a station (a served help request) goes once its scene opens.
+		/// </summary>
+		public void RemoveHelperIcon(uint inObjectID)
+		{
+			DebugLog.Log(string.Format("Helper icon removed from object {0}", inObjectID));
+		}
+
+		/// <summary>
+		/// Fills inImage with the recipe's image for its cook state (its first image cooking, its
+		/// second once complete).
+		/// </summary>
+		public void FillRecipeForElement(Image inImage, int inRecipeID, SCCookStates inCookState, bool inKeepSize, Action<Texture2D> inOnLoaded)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint)inRecipeID);
+			if (aEntity != null)
+			{
+				string aImage = aEntity.GetImageName((inCookState == SCCookStates.eSCCookStateComplete) ? 1 : 0);
+				UIUtilities.FillImage(inImage, (aImage.Length > 0) ? aImage : aEntity.GetImageName(0), inOnLoaded, string.Empty, inKeepSize);
+			}
+		}
+
+		/// <summary>
 		/// A new list of the placed objects of that entity, empty when there are none.
 		/// </summary>
 		public List<SCGameObject> GetGameObjectsOfEntityId(uint inEntityID)
@@ -82,7 +160,7 @@ namespace StarChef
 				mLastObjectID = aObjectID;
 			}
 
-			SCGameObject aGameObject = new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
+			SCGameObject aGameObject = (aEntity is SCUtilityItem && ((SCUtilityItem)aEntity).GetSlotInfos().Count > 0) ? new SCCookingStationObject(aObjectID, (SCUtilityItem)aEntity, inTilePosition, inObjectState, inIsFlipped) : new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
 			aGameObject.Retain();
 			if (!mGameObjectsByEntityId.ContainsKey(inEntityID))
 			{

@@ -14,6 +14,21 @@ namespace StarChef
 			get { return instance; }
 		}
 
+		private Dictionary<object, Neuron.CSelector> mBoosterPackOfferDidEndTargets = new Dictionary<object, Neuron.CSelector>();
+
+		/// <summary>
+		/// inTarget's selector is called when the booster pack ends.
+		/// </summary>
+		public void SetBoosterPackOfferDidEndTarget(object inTarget, Neuron.CSelector inSelector)
+		{
+			mBoosterPackOfferDidEndTargets[inTarget] = inSelector;
+		}
+
+		public void RemoveBoosterPackOfferDidEndTarget(object inTarget)
+		{
+			mBoosterPackOfferDidEndTargets.Remove(inTarget);
+		}
+
 		/// <summary>
 		/// The current booster pack was paid for (in cash or through the store): it starts now, or
 		/// gets its extension when it was already bought; its collect dialog shows.

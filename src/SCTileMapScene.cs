@@ -22,6 +22,22 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// A placed object was tapped: a cooking station opens its recipe scene.
+		/// </summary>
+		public void OnGameObjectTapped(int inObjectID)
+		{
+			if (SCGameObjectManager.Instance.GetGameObjectFromId((uint)inObjectID) is SCCookingStationObject)
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowRecipeCookScene(inObjectID);
+			}
+		}
+
+		private void Update()
+		{
+			SCGameObjectManager.Instance.UpdateGameObjects(Time.deltaTime);
+		}
+
+		/// <summary>
 		/// Called once the config has been read: the game is loaded, the terrain's video-ad TV is
 		/// placed or removed now that it can be, and the HUD comes up over the restaurant (once).
 		/// </summary>
@@ -29,6 +45,10 @@ namespace StarChef
 		{
 			mIsGameLoadingCompleted = true;
 			DebugLog.Log("Game loading completed");
+			if (SCGameObjectManager.Instance.GetGameObjectFromId(SCDefaults.SC_STARTER_STATION_OBJECT_ID) == null)
+			{
+				SCGameObjectManager.Instance.GetNewTiledGameObject(SCDefaults.SC_STARTER_STATION_POSITION, SCGameEntityTypes.eSCGameEntityTypeAppliance, SCDefaults.SC_STARTER_STATION_ENTITY_ID, SCDefaults.SC_STARTER_STATION_OBJECT_ID, SCGameObjectStates.eSCGameObjectStateZero, false);
+			}
 			SCVideoAdManager.Instance.CheckAndShowVideoAdTVInTerrain();
 			SCGameObjectManager.Instance.ShowRestaurentNameInBoard(false);
 			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)

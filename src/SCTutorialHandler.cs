@@ -21,5 +21,69 @@ namespace StarChef
 			}
 			return true;
 		}
+
+		/// <summary>
+		/// A button tag of a screen (the recipe scene's): held back while a step waits for a button
+		/// of another name.
+		/// </summary>
+		public bool UserInterfaceSceneButtonTappedCallback(uint inButtonTag)
+		{
+			return RecipeSceneHandleButtonTappedCallback(inButtonTag);
+		}
+
+		public bool RecipeSceneHandleButtonTappedCallback(uint inButtonTag)
+		{
+			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());
+			return aStep != null && aStep.mWaitForButton.Length > 0 && aStep.mWaitForButton != inButtonTag.ToString();
+		}
+
+		public bool RecipeSceneAddedToCartButtonTappedCallback(object inObject)
+		{
+			return RecipeSceneHandleButtonTappedCallback(0);
+		}
+
+		/// <summary>
+		/// Outside the tutorial the recipe scene restores the player's last selection.
+		/// </summary>
+		public bool RecipeSceneLoadPreviousStateCallback()
+		{
+			return !SCTutorialManager.Instance().GetIsTutorialActive();
+		}
+
+		public bool ShouldShowSubAnimation(int inIndex)
+		{
+			return !SCTutorialManager.Instance().GetIsTutorialActive();
+		}
+
+		public bool CanShowServingsButtons()
+		{
+			return !SCTutorialManager.Instance().GetIsTutorialActive();
+		}
+
+		public bool CanCollectRecipeViaButton()
+		{
+			return !RecipeSceneHandleButtonTappedCallback(0);
+		}
+
+		/// <summary>
+		/// The recipe scene is up: a step shown over it is told so through the tutorial manager.
+		/// </summary>
+		public void RecipeSceneShowCompleteCallback(RecipeCookScene inScene)
+		{
+			RecipeSceneUpdateCallback(inScene);
+		}
+
+		public void RecipeSceneUpdateCallback(RecipeCookScene inScene)
+		{
+			inScene.ShowCloseButton(!SCTutorialManager.Instance().GetIsTutorialActive());
+		}
+
+		public void RecipeSceneHandleServings()
+		{
+		}
+
+		public void RecipeSceneHandleIngredientCart()
+		{
+		}
 	}
 }

@@ -213,6 +213,15 @@ namespace StarChef
 			return mType == inType;
 		}
 
+		/// <summary>
+		/// A value less the pack's multiplier percent while the pack is active, e.g. 100 with 20:
+		/// 80.
+		/// </summary>
+		public int GetReducedValue(int inValue)
+		{
+			return IsActive() ? inValue - (int)(inValue * (mMultiplier / 100.0f)) : inValue;
+		}
+
 		public int GetMultiplier()
 		{
 			return mMultiplier;

@@ -103,6 +103,7 @@ namespace StarChef
 		{
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
+			SCGameStateManager.Instance.LoadStockJson(inJsonValue);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
 			mChefHatsCount = SCJsonValue.GetInt(inJsonValue, "chef_hats", mChefHatsCount);
 			mLevelNumber = SCJsonValue.GetUInt(inJsonValue, "level", mLevelNumber);
@@ -156,6 +157,7 @@ namespace StarChef
 			Dictionary<string, object> aJson = new Dictionary<string, object>();
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
+			SCGameStateManager.Instance.AddStockJson(aJson);
 			aJson["goodies"] = mGoodiesCount;
 			aJson["chef_hats"] = mChefHatsCount;
 			aJson["level"] = mLevelNumber;

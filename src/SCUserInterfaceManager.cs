@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace StarChef
@@ -19,6 +20,29 @@ namespace StarChef
 				sInstance = new SCUserInterfaceManager();
 			}
 			return sInstance;
+		}
+
+		// What the screens keep between openings (their selections), by screen name.
+		private Dictionary<string, Dictionary<string, object>> mSaveStates = new Dictionary<string, Dictionary<string, object>>();
+
+		public Dictionary<string, object> GetSaveState(string inSceneName)
+		{
+			Dictionary<string, object> aState;
+			return mSaveStates.TryGetValue(inSceneName, out aState) ? aState : null;
+		}
+
+		public void SaveState(string inSceneName, Dictionary<string, object> inState)
+		{
+			mSaveStates[inSceneName] = inState;
+		}
+
+		/// <summary>
+		/// Opens the storage object inObjectID (inCanUpgrade: with its upgrade offer); no storage
+		/// screen is joined yet, so it is only logged.
+		/// </summary>
+		public void ShowStorageUIWithID(uint inObjectID, bool inCanUpgrade)
+		{
+			DebugLog.Log(string.Format("Storage {0} opened (upgrade {1})", inObjectID, inCanUpgrade));
 		}
 
 		/// <summary>

@@ -30,6 +30,64 @@ namespace StarChef
 			OpenDialog("InAppCollectDialog", eDialogID.eDialogID_InAppCollect);
 		}
 
+		/// <summary>
+		/// A cooking station was tapped: its recipe scene opens with its slots and recipes.
+		/// </summary>
+		public void ShowRecipeCookScene(int inObjectID)
+		{
+			RecipeCookScene aDialog = (RecipeCookScene)SceneHandler.Instance().ShowDialogScene("RecipeCookScene", (int)eDialogID.eDialogID_RecipeCookScene, transform, false);
+			aDialog.SetupScene();
+			aDialog.LoadRecipeDetailsFor(inObjectID);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// A kitchen storage (1 pantry, 2 refrigerator, 3 cabinet) is full.
+		/// </summary>
+		public void ShowStorageFullDialog(int inStorageSubType)
+		{
+			StorageFullDialog aDialog = (StorageFullDialog)SceneHandler.Instance().ShowDialogScene("StorageFullDialog", (int)eDialogID.eDialogID_StorageFull, transform, false);
+			aDialog.SetupStorageFullDialog(inStorageSubType);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// Buys one more serving of capacity for the slot at inPrice cash (the store when short); the
+		/// open recipe scene takes it.
+		/// </summary>
+		public void ShowServingsUpgradeDialog(int inSlotIndex, int inPrice, int inNewCapacity, int inTimeReducedPercent)
+		{
+			if (SCUserDetailsManager.Instance.GetCashCount() < inPrice)
+			{
+				ShowInAppScene(SCCurrencyType.eSCCurrencyCash);
+				return;
+			}
+			SCUserDetailsManager.Instance.SpendCash(inPrice, true);
+			SceneHandler.Instance().GetDialogScene<RecipeCookScene>((int)eDialogID.eDialogID_RecipeCookScene).UpgradeServingsForSlot(inSlotIndex);
+		}
+
+		/// <summary>
+		/// The chef store is not joined yet: only logged.
+		/// </summary>
+		public void ShowChefStoreScene(CPoint inPosition)
+		{
+			DebugLog.Log("Chef store asked for at " + inPosition);
+		}
+
+		/// <summary>
+		/// The ask-help tutorial's two parts (after the first help request); no tutorial step holds
+		/// them yet, so they are only logged.
+		/// </summary>
+		public void CheckAndShowAskHelpTutorial()
+		{
+			DebugLog.Log("Ask help tutorial");
+		}
+
+		public void CheckAndShowAskHelpTutorialPart2()
+		{
+			DebugLog.Log("Ask help tutorial, part 2");
+		}
+
 		public void ShowVideoAdBeginDialog()
 		{
 			OpenDialog("VideoAdBeginDialog", eDialogID.eDialogID_VideoAdBegin);
@@ -383,7 +441,7 @@ namespace StarChef
 			AnimationManager.Instance().LoadBoosterAnimation(mBoosterPackPanel, inPackInfo.GetIconPath());
 		}
 
-		public void SetUITopMenuVisibility(bool inVisible, bool inAnimate)
+		public void SetUITopMenuVisibility(bool inVisible, bool inAnimate = true)
 		{
 			mTopMenu.SetActive(inVisible);
 		}

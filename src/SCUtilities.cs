@@ -153,6 +153,24 @@ namespace StarChef
 			PlayerPrefs.Save();
 		}
 
+		/// <summary>
+		/// Speed-ups cost nothing while the tutorial runs.
+		/// </summary>
+		public static bool IsSpeedUpFree()
+		{
+			return SCTutorialManager.Instance().GetIsTutorialActive();
+		}
+
+		public static void ScaleUpAndDownAnimation(GameObject inObject)
+		{
+			AnimationManager.Instance().LoadGuideAnimationForElement(inObject, "guide/button_resize_anim", true);
+		}
+
+		public static void RemoveAnimationWithTag(Neuron.CRenderElement inElement, uint inTag)
+		{
+			inElement.RemoveAnimationWithTag((int)inTag);
+		}
+
 		public static bool IsDeviceIPad()
 		{
 			return false;

@@ -20,6 +20,16 @@ namespace StarChef
 
 		protected List<uint> mSubItems = new List<uint>();
 
+		protected List<SCSlotInfo> mSlotInfos = new List<SCSlotInfo>();
+
+		protected string mApplianceProdType = string.Empty;
+
+		protected bool mShouldHideRecipeBase;
+
+		protected string mApplianceBaseCookAnim = string.Empty;
+
+		protected string mApplianceBaseCookAnimImagePath = string.Empty;
+
 		public SCUtilityItem(uint inEntityID, SCGameEntityTypes inEntityType) : base(inEntityID, inEntityType)
 		{
 		}
@@ -32,6 +42,53 @@ namespace StarChef
 			mQtyOfItemEarned = SCJsonValue.GetInt(inJsonValue, "earn_qty", 0);
 			mDuraToEarnItem = SCJsonValue.GetInt(inJsonValue, "earn_time", 0);
 			mSubItems = SCJsonValue.GetUIntList(inJsonValue, "sub_items");
+			mSlotInfos = SCJsonValue.GetRows(SCJsonValue.Get(inJsonValue, "slots"), aRow => new SCSlotInfo
+			{
+				mInitialCapacity = SCJsonValue.GetUInt(aRow, "capacity", 1),
+				mMaxCapacity = SCJsonValue.GetUInt(aRow, "max_capacity", 1),
+				mUnlockLevel = SCJsonValue.GetUInt(aRow, "level", 0),
+				mUnlockCash = SCJsonValue.GetUInt(aRow, "cash", 0),
+				mCookTimeReduction = SCJsonValue.GetUInt(aRow, "time_reduction", 0),
+				mCookTimeReductionPercent = SCJsonValue.GetInt(aRow, "time_reduction_percent", 0),
+				mServingsUnlockCash = SCJsonValue.GetInt(aRow, "servings_cash", 0),
+				mServingsUnlockCashIncresePercent = SCJsonValue.GetInt(aRow, "servings_cash_percent", 0),
+				mEntryRegion = SCJsonValue.GetInt(aRow, "entry_region", 0)
+			});
+			mApplianceProdType = SCJsonValue.GetString(inJsonValue, "prod_type", string.Empty);
+			mShouldHideRecipeBase = SCJsonValue.GetBool(inJsonValue, "hide_recipe_base", false);
+			mApplianceBaseCookAnim = SCJsonValue.GetString(inJsonValue, "cook_anim", string.Empty);
+			mApplianceBaseCookAnimImagePath = SCJsonValue.GetString(inJsonValue, "cook_anim_path", string.Empty);
+		}
+
+		/// <summary>
+		/// A station's cooking slots: capacity, unlock price and cook-time reductions of each.
+		/// </summary>
+		public List<SCSlotInfo> GetSlotInfos()
+		{
+			return mSlotInfos;
+		}
+
+		/// <summary>
+		/// "hot" or "cold": what the station makes.
+		/// </summary>
+		public string GetApplianceProdType()
+		{
+			return mApplianceProdType;
+		}
+
+		public bool ShouldHideRecipeBase()
+		{
+			return mShouldHideRecipeBase;
+		}
+
+		public string GetApplianceBaseCookAnim()
+		{
+			return mApplianceBaseCookAnim;
+		}
+
+		public string GetApplianceBaseCookAnimImagePath()
+		{
+			return mApplianceBaseCookAnimImagePath;
 		}
 
 		public bool IsSpecialEventItem()

@@ -10,6 +10,8 @@ namespace StarChef
 		eDialogID_OrderView = 11001,
 		eDialogID_InAppCollect = 12001,
 		eDialogID_InApp = 12002,
+		eDialogID_RecipeCookScene = 22001,
+		eDialogID_StorageFull = 22002,
 		eDialogID_OutOfCurrency = 12003,
 		eDialogID_Instant = 12004,
 		eDialogID_BoosterPack = 12005,

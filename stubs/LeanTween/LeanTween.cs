@@ -1,4 +1,5 @@
-// Stand-in for the LeanTween tweening library: tweens of a GameObject's local y and alpha, run on the engine's frames.
+// Stand-in for the LeanTween tweening library: tweens of a GameObject's local x, y and alpha, and delayed calls, run on the
+// engine's frames.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,7 +18,36 @@ public class LTDescr
 		m_OnComplete = onComplete;
 		return this;
 	}
+
+	/// <summary>The tween starts delay seconds later.</summary>
+	public LTDescr setDelay(float delay)
+	{
+		m_Start += delay;
+		return this;
+	}
+
+	/// <summary>Only the end point matters here: the curve is linear.</summary>
+	public LTDescr setEase(LeanTweenType easeType)
+	{
+		return this;
+	}
+
+	/// <summary>The target object is destroyed once the tween ends.</summary>
+	public LTDescr setDestroyOnComplete(bool doesDestroy)
+	{
+		if(doesDestroy)
+		{
+			Action done = m_OnComplete;
+			GameObject target = m_Target;
+			m_OnComplete = () => { if(done != null) done(); UnityEngine.Object.Destroy(target); };
+		}
+		return this;
+	}
 }
+
+public enum LeanTweenType
+{
+	notUsed, linear, easeOutQuad, easeInQuad, easeInOutQuad}
 
 public class LeanTween : MonoBehaviour
 {
@@ -28,6 +58,29 @@ public class LeanTween : MonoBehaviour
 	{
 		Transform t = gameObject.transform;
 		return Add(gameObject, t.localPosition.y, to, time, y => { Vector3 p = t.localPosition; p.y = y; t.localPosition = p; });
+	}
+
+	public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
+	{
+		Transform t = gameObject.transform;
+		return Add(gameObject, t.localPosition.x, to, time, x => { Vector3 p = t.localPosition; p.x = x; t.localPosition = p; });
+	}
+
+	/// <summary>Fades the text on the object to the alpha to.</summary>
+	public static LTDescr alphaText(RectTransform rectTransform, float to, float time)
+	{
+		return alpha(rectTransform.gameObject, to, time);
+	}
+
+	/// <summary>Calls onComplete after delayTime seconds (tied to gameObject, which cancel stops).</summary>
+	public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action onComplete)
+	{
+		return Add(gameObject, 0f, 1f, delayTime, k => { }).setOnComplete(onComplete);
+	}
+
+	public static LTDescr delayedCall(float delayTime, Action onComplete)
+	{
+		return delayedCall(Runner().gameObject, delayTime, onComplete);
 	}
 
 	/// <summary>Fades the colours of the object's graphics (texts and images) to the alpha to.</summary>
@@ -52,7 +105,7 @@ public class LeanTween : MonoBehaviour
 		s_Tweens.RemoveAll(d => ReferenceEquals(d.m_Target, gameObject));
 	}
 
-	static LTDescr Add(GameObject target, float from, float to, float time, Action<float> apply)
+	static LeanTween Runner()
 	{
 		if(s_Runner == null)
 		{
@@ -60,6 +113,12 @@ public class LeanTween : MonoBehaviour
 			DontDestroyOnLoad(runner);
 			s_Runner = runner.AddComponent<LeanTween>();
 		}
+		return s_Runner;
+	}
+
+	static LTDescr Add(GameObject target, float from, float to, float time, Action<float> apply)
+	{
+		Runner();
 		LTDescr d = new LTDescr { m_Target = target, m_From = from, m_To = to, m_Start = Time.realtimeSinceStartup, m_Time = time, m_Apply = apply };
 		s_Tweens.Add(d);
 		return d;

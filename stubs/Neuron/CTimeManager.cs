@@ -25,13 +25,24 @@ namespace Neuron
 		/// </summary>
 		public void PerformSelectorOnObjectAfterDelay(CSelector inSelector, object inObject, float inDelay)
 		{
+			mCancelledObjects.Remove(inObject);
 			StartCoroutine(PerformSelectorAfterDelay(inSelector, inObject, inDelay));
+		}
+
+		private readonly System.Collections.Generic.HashSet<object> mCancelledObjects = new System.Collections.Generic.HashSet<object>();
+
+		/// <summary>
+		/// The selectors waiting for inObject are not called.
+		/// </summary>
+		public void RemoveAllSelectorsForObject(object inObject)
+		{
+			mCancelledObjects.Add(inObject);
 		}
 
 		private IEnumerator PerformSelectorAfterDelay(CSelector inSelector, object inObject, float inDelay)
 		{
 			yield return new WaitForSeconds(inDelay);
-			if (!(inObject is Object) || (Object)inObject != null)
+			if ((!(inObject is Object) || (Object)inObject != null) && !mCancelledObjects.Contains(inObject))
 			{
 				inSelector();
 			}

@@ -11,6 +11,14 @@ namespace Neuron
 		private static readonly Regex sFormatSpec = new Regex("%[ds%]");
 
 		/// <summary>
+		/// The name of the field or property the expression reads (() => mField gives "mField").
+		/// </summary>
+		public static string GetMemberName<T>(System.Linq.Expressions.Expression<System.Func<T>> inMember)
+		{
+			return ((System.Linq.Expressions.MemberExpression)inMember.Body).Member.Name;
+		}
+
+		/// <summary>
 		/// Each conversion takes the next argument. A conversion left without an argument stays in the
 		/// text as written.
 		/// </summary>

@@ -67,6 +67,7 @@ namespace UnityEngine
 			// The clock adds up in double precision so that long waits do not drift.
 			s_Clock += dt;
 			Time.realtimeSinceStartup = (float)s_Clock;
+			Time.deltaTime = dt;
 			Time.frameCount++;
 			Input.NextFrame();
 
@@ -219,8 +220,17 @@ namespace UnityEngine
 			GameObject go = c.m_GameObject;
 			foreach(FieldInfo f in SerializedFields(c.GetType()))
 			{
-				if(f.GetValue(c) != null) continue;
 				Type ft = f.FieldType;
+				Array sized = f.GetValue(c) as Array;
+				// A prefab's array sized in code (slots, cells): each empty place holds a blank object.
+				if(sized != null && depth <= MaxWireDepth && (ft.GetElementType() == typeof(GameObject) || CanAdd(ft.GetElementType())))
+					for(int i = 0; i < sized.Length; i++)
+						if(sized.GetValue(i) == null)
+						{
+							GameObject item = MakeBlankChild(go, f.Name + i, depth);
+							sized.SetValue(ft.GetElementType() == typeof(GameObject) ? (object)item : item.GetComponent(ft.GetElementType()), i);
+						}
+				if(f.GetValue(c) != null) continue;
 				object value = null;
 				if(ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
 				{

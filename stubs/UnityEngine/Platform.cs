@@ -102,6 +102,7 @@ namespace UnityEngine
 	{
 		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
+		public static float deltaTime { get; internal set; }
 	}
 
 	/// <summary>The engine log, written to standard error.</summary>

@@ -28,6 +28,9 @@ namespace UnityEngine
 			EngineLoop.RefreshHierarchy(m_GameObject);
 		}
 
+		public int childCount { get { return m_Children.Count; } }
+		public Transform GetChild(int index) { return m_Children[index]; }
+
 		public void SetAsLastSibling()
 		{
 			if(m_Parent == null) return;

@@ -15,6 +15,8 @@ namespace UnityEngine.UI
 	{
 		public Color color { get; set; } = Color.white;
 		public virtual Material material { get; set; }
+		public bool raycastTarget { get; set; } = true;
+		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { Color c = color; c.a = alpha; color = c; }
 		/// <summary>A UI element always has a RectTransform; a plain one is replaced on first use.</summary>
 		public RectTransform rectTransform { get { return (RectTransform)gameObject.AddComponent(typeof(RectTransform)); } }
 	}
@@ -25,6 +27,7 @@ namespace UnityEngine.UI
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 		public int fontSize { get; set; } = 14;
 		public bool resizeTextForBestFit { get; set; }
+		public int resizeTextMaxSize { get; set; } = 40;
 		public TextAnchor alignment { get; set; }
 	}
 
@@ -79,6 +82,11 @@ namespace UnityEngine.UI
 				onValueChanged.Invoke(value);
 			}
 		}
+	}
+
+	/// <summary>Lays its children out in a grid; nothing is drawn.</summary>
+	public class GridLayoutGroup : UIBehaviour
+	{
 	}
 
 	/// <summary>A scrolling view; its items are the children of content.</summary>

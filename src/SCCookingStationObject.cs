@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// A cooking station placed in the restaurant: one SCSlotCookInfo per slot of its appliance.
+	/// A slot cooks a recipe for its cook time; once done its servings are collected into stock.
+	/// </summary>
+	public class SCCookingStationObject : SCGameObject
+	{
+		private List<SCSlotCookInfo> mSlotCookInfos = new List<SCSlotCookInfo>();
+
+		/// <summary>
+		/// The slots unlocked at level 0 (no unlock level) start bought, at their initial capacity.
+		/// </summary>
+		public SCCookingStationObject(uint inObjectID, SCUtilityItem inGameEntity, Neuron.CPoint inTilePosition, SCGameObjectStates inObjectState, bool inIsFlipped) : base(inObjectID, inGameEntity, inTilePosition, inObjectState, inIsFlipped)
+		{
+			foreach (SCSlotInfo aSlotInfo in inGameEntity.GetSlotInfos())
+			{
+				SCSlotCookInfo aCookInfo = new SCSlotCookInfo();
+				aCookInfo.mIsUnlocked = aSlotInfo.mUnlockCash == 0;
+				aCookInfo.mCurrentCapacity = Math.Max(1u, aSlotInfo.mInitialCapacity);
+				mSlotCookInfos.Add(aCookInfo);
+			}
+		}
+
+		public List<SCSlotCookInfo> GetSlotCookInfos()
+		{
+			return mSlotCookInfos;
+		}
+
+		/// <summary>
+		/// No chef is assigned to a station yet.
+		/// </summary>
+		public SCGameObject GetAssociatedChef()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Starts the recipe in the slot for inCount servings: the recipe's build time for each
+		/// serving, less the slot's reductions above one serving (as the recipe scene shows it).
+		/// </summary>
+		public void SetSelectedItemToCook(int inSlotIndex, uint inRecipeID, int inCount)
+		{
+			SCSlotCookInfo aCookInfo = mSlotCookInfos[inSlotIndex];
+			SCGameEntity aRecipe = SCGameEntityManager.Instance.GetGameEntity(inRecipeID);
+			aCookInfo.mSelectedRecipeID = inRecipeID;
+			aCookInfo.mSelectedCountToCook = (uint)inCount;
+			aCookInfo.mCookState = SCCookStates.eSCCookStateCooking;
+			aCookInfo.mCookStartTime = SCGameTimeManager.Instance().GetCurrentTime();
+			aCookInfo.mTotalCookTime = GetCookTime(((SCUtilityItem)GetGameEntityRef()).GetSlotInfos()[inSlotIndex], aRecipe.GetBuildTime(), inCount);
+			aCookInfo.mCookStateNeedsUIUpdate = true;
+			SCGameStateManager.Instance.AddCookedOnceRecipe((int)inRecipeID);
+		}
+
+		/// <summary>
+		/// Build time × servings; above one serving the slot's reduction (percent) comes off, then
+		/// its percent for each serving above the initial capacity, compounded and rounded up; the
+		/// cook-time booster takes its share last.
+		/// </summary>
+		public static int GetCookTime(SCSlotInfo inSlotInfo, int inBuildTime, int inCount)
+		{
+			int aCookTime = inBuildTime * inCount;
+			if (inCount > 1)
+			{
+				aCookTime -= (int)(aCookTime * (float)(inSlotInfo.mCookTimeReduction / 100.0f));
+				float aPercent = (float)inSlotInfo.mCookTimeReductionPercent / 100.0f;
+				aCookTime = (int)Math.Ceiling(aCookTime * Math.Pow((double)(1.0f - aPercent), (double)(inCount - inSlotInfo.mInitialCapacity)));
+			}
+			SCUserBoosterPackInfo aBoosterPackInfo = SCUserDetailsManager.Instance.GetCurrentBoosterPackInfo();
+			if (aBoosterPackInfo.IsOfType(SCBoosterPackType.eSCBoosterPackTypeCookTime))
+			{
+				aCookTime = aBoosterPackInfo.GetReducedValue(aCookTime);
+			}
+			return aCookTime;
+		}
+
+		/// <summary>
+		/// The slot's dish is done now: its start moves back by its whole cook time.
+		/// </summary>
+		public void SpeedupCookForSlot(int inSlotIndex)
+		{
+			SCSlotCookInfo aCookInfo = mSlotCookInfos[inSlotIndex];
+			aCookInfo.mCookStartTime = SCGameTimeManager.Instance().GetCurrentTime() - aCookInfo.mTotalCookTime;
+		}
+
+		/// <summary>
+		/// A slot whose time is up becomes complete; an open recipe scene redraws its slots.
+		/// </summary>
+		public void Update(float inDeltaTime)
+		{
+			double aNow = SCGameTimeManager.Instance().GetCurrentTime();
+			foreach (SCSlotCookInfo aCookInfo in mSlotCookInfos)
+			{
+				if (aCookInfo.mCookState == SCCookStates.eSCCookStateCooking && aNow - aCookInfo.mCookStartTime >= aCookInfo.mTotalCookTime)
+				{
+					aCookInfo.mCookState = SCCookStates.eSCCookStateComplete;
+					aCookInfo.mCookStateNeedsUIUpdate = true;
+				}
+			}
+			RecipeCookScene aScene = SceneHandler.Instance().GetDialogScene<RecipeCookScene>((int)eDialogID.eDialogID_RecipeCookScene);
+			if (aScene != null)
+			{
+				aScene.UpdateScene();
+			}
+		}
+
+		/// <summary>
+		/// A completed slot's servings go to the cooked stock and the slot is free again.
+		/// </summary>
+		public void CollectRecipeWithSlotInfo(SCSlotCookInfo inCookInfo)
+		{
+			if (inCookInfo.mCookState != SCCookStates.eSCCookStateComplete)
+			{
+				return;
+			}
+			SCGameStateManager.Instance.AddCookedRecipe(inCookInfo.mSelectedRecipeID, inCookInfo.mSelectedCountToCook);
+			inCookInfo.mCookState = SCCookStates.eSCCookStateEmpty;
+			inCookInfo.mSelectedRecipeID = 0;
+			inCookInfo.mSelectedCountToCook = 0;
+			inCookInfo.mTotalCookTime = 0;
+			inCookInfo.mCookStartTime = 0;
+			inCookInfo.mCookStateNeedsUIUpdate = true;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(true);
+			RecipeCookScene aScene = SceneHandler.Instance().GetDialogScene<RecipeCookScene>((int)eDialogID.eDialogID_RecipeCookScene);
+			if (aScene != null)
+			{
+				aScene.UpdateScene();
+			}
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace StarChef
+{
+	/// <summary>
+	/// A view the player can pick (a menu row, a fill display): it holds the item it shows and, when
+	/// tapped, reports that item to its delegate.
+	/// </summary>
+	public class SelectableView : MonoBehaviour
+	{
+		protected SelectableViewDelegate mDelegate;
+
+		public object itemData;
+
+		public virtual void Awake()
+		{
+		}
+
+		public void SetDelegate(SelectableViewDelegate inDelegate)
+		{
+			mDelegate = inDelegate;
+		}
+
+		/// <summary>
+		/// The view's button: its item goes to the delegate.
+		/// </summary>
+		public void OnSelected()
+		{
+			if (mDelegate != null)
+			{
+				mDelegate.SelectedObject(gameObject, itemData);
+			}
+		}
+	}
+}
