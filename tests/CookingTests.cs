@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using StarChef;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>J21 cooking and J22 storage: from the host's start, then the rules they rest on.</summary>
+	public class CookingTests
+	{
+		static void Save(HostSession host, string inState)
+		{
+			File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"") + "\"}}");
+		}
+
+		[Fact]
+		public void ATappedStationCooksTwoServingsAndTheirCollectGoesToStock()
+		{
+			using(HostSession host = new HostSession())
+			{
+				Save(host, "{\"cash\": 50, \"level\": 3, \"ingredients\": {\"4001\": 5, \"4002\": 2}}");
+				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 1;tap RecipeCookScene.HandleUnitCountPlus;show"
+					+ ";tap RecipeCookScene.HandleButtonAction 2;wait 200;show;tap RecipeCookScene.HandleButtonAction 4;show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains("m_RecipeCookTags/m_RecipeName: Tomato Soup\n", shows[1]);
+				Assert.Contains("m_RecipeIngrediantTags0/m_IngrediantNeedValueText: /4\n", shows[1]);
+				Assert.Contains("m_RecipeCookTags/m_CookTimeText: 1m 48s\n", shows[1]);
+				Assert.Contains("m_DishReadyText: Dish ready!\n", shows[2]);
+				Assert.Contains("m_RecipeCookTags/m_RecipeCount: 2\n", shows[3]);
+				string prefs = host.Prefs();
+				Assert.Contains("recipes\\u0022:{\\u00222001\\u0022:2}", prefs);
+				Assert.Contains("ingredients\\u0022:{\\u00224001\\u0022:1,\\u00224002\\u0022:0}", prefs);
+			}
+		}
+
+		[Fact]
+		public void AFullRefrigeratorOffersItsUpgrade()
+		{
+			using(HostSession host = new HostSession())
+			{
+				string output = host.Run("tap SCUserInterfaceScene.ShowStorageFullDialog 2;show", "--api 22");
+				string show = output.Split("> show")[1];
+				Assert.Contains("StorageFullDialog(Clone)/m_Tags/m_HeaderText: Storage full!\n", show);
+				Assert.Contains("m_Tags/mDescriptionText: Upgrade the refrigerator to store more.\n", show);
+				Assert.Contains("m_Tags/m_OkText: Upgrade\n", show);
+			}
+		}
+
+		static RecipeCookScene sScene = null;
+
+		/// <summary>The game started in this process, as the host starts it, and the stove's scene open.</summary>
+		static RecipeCookScene Scene()
+		{
+			if(sScene == null)
+			{
+				if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
+				{
+					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("cook").FullName);
+					SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
+					new GameObject("Initializer").AddComponent<Initializer>();
+				}
+				for(int i = 0; i < 60; i++) EngineLoop.Step(1f / 30f);
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowRecipeCookScene(1);
+				sScene = SceneHandler.Instance().GetDialogScene<RecipeCookScene>((int)eDialogID.eDialogID_RecipeCookScene);
+			}
+			return sScene;
+		}
+
+		[Fact]
+		public void CookTimeScalesWithServingsLessTheSlotReductions()
+		{
+			SCSlotInfo slot = new SCSlotInfo { mInitialCapacity = 1, mCookTimeReduction = 10, mCookTimeReductionPercent = 5 };
+			Assert.Equal(60, SCCookingStationObject.GetCookTime(slot, 60, 1));
+			// 180, less 10% = 162, less 5% twice = 146.2, rounded up.
+			Assert.Equal(147, SCCookingStationObject.GetCookTime(slot, 60, 3));
+		}
+
+		[Fact]
+		public void TheBypassPriceIsTheMissingGoodiesInCashAndServingsStayWithinCapacity()
+		{
+			RecipeCookScene scene = Scene();
+			SCGameStateManager.Instance.GetAvailableIngredients().Clear();
+			// Tomato soup: 2 tomatoes (1 goodie each) and 1 cream (2 goodies): 4 goodies, 2 a cash.
+			Assert.Equal(2, scene.GetBypassCashCount());
+			scene.HandleUnitCountPlus();
+			scene.HandleUnitCountPlus();
+			scene.HandleUnitCountPlus();
+			// The slot holds 2 servings: 8 goodies.
+			Assert.Equal(4, scene.GetBypassCashCount());
+			Assert.Equal(2, scene.GetMissingIngredientsInfo()[1].mNeedCount);
+		}
+	}
+}
