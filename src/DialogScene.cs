@@ -45,6 +45,12 @@ namespace StarChef
 		/// </summary>
 		protected bool mIsModal = true;
 
+		// The delays of the staggered image loads of a list: per place from the selection, at the
+		// start and past the first places.
+		public const float SC_ITEM_LOAD_OFFSET_DELAY = 0.05f;
+		public const float SC_ITEM_LOAD_START_DELAY = 0.1f;
+		public const float SC_ITEM_LOAD_OFFSET_DELAY_SKIP = 0.05f;
+
 		public void SetModal(bool inIsModal)
 		{
 			mIsModal = inIsModal;

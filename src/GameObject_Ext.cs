@@ -95,6 +95,18 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// Stops the animation playing on the object.
+		/// </summary>
+		public static void RemoveAllAnimations(this GameObject inGameObject)
+		{
+			AnimationElement aElement = inGameObject.GetComponent<AnimationElement>();
+			if (aElement != null)
+			{
+				Object.Destroy(aElement);
+			}
+		}
+
+		/// <summary>
 		/// The alpha of the object's texts and images.
 		/// </summary>
 		public static void SetAlpha(this GameObject inGameObject, float inAlpha)

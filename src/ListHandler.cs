@@ -64,6 +64,8 @@ namespace StarChef
 				}
 			});
 		}
+		// Whether the list fills itself when it starts; the screen calls Reload otherwise.
+		public bool autoload;
 
 		public void Reload()
 		{

@@ -1,10 +1,10 @@
-// Stand-in for the LeanTween tweening library: tweens of a GameObject's local y, scale and alpha, of a value, and delayed calls, run on the engine's frames; easing is linear.
+// Stand-in for the LeanTween tweening library: tweens of a GameObject's local x and y, scale and alpha, of a value, and delayed calls, run on the engine's frames; easing is linear.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum LeanTweenType { notUsed = 0, linear = 1, easeOutCubic = 2, easeOutBounce = 3 }
+public enum LeanTweenType { notUsed = 0, linear = 1, easeOutCubic = 2, easeOutBounce = 3, easeInQuad = 4, easeOutQuad = 5, easeInOutQuad = 6, easeInExpo = 7, easeOutExpo = 8 }
 
 /// <summary>A running tween; its onComplete action runs once the tween reaches its end.</summary>
 public class LTDescr
@@ -14,6 +14,8 @@ public class LTDescr
 	internal Action<float> m_Apply;
 	internal Action m_OnComplete;
 	internal Action<float> m_OnUpdate;
+	static int s_NextId = 1;
+	public readonly int uniqueId = s_NextId++;
 
 	public LTDescr setEase(LeanTweenType easeType) { return this; }
 	public LTDescr setEaseOutBounce() { return this; }
@@ -28,6 +30,25 @@ public class LTDescr
 	public LTDescr setOnComplete(Action onComplete)
 	{
 		m_OnComplete = onComplete;
+		return this;
+	}
+
+	/// <summary>The tween starts delay seconds later.</summary>
+	public LTDescr setDelay(float delay)
+	{
+		m_Start += delay;
+		return this;
+	}
+
+	/// <summary>The target object is destroyed once the tween ends.</summary>
+	public LTDescr setDestroyOnComplete(bool doesDestroy)
+	{
+		if(doesDestroy)
+		{
+			Action done = m_OnComplete;
+			GameObject target = m_Target;
+			m_OnComplete = () => { if(done != null) done(); UnityEngine.Object.Destroy(target); };
+		}
 		return this;
 	}
 }
@@ -55,9 +76,27 @@ public class LeanTween : MonoBehaviour
 		return Add(null, from, to, time, v => { });
 	}
 
+	/// <summary>Calls onComplete after delayTime seconds (tied to gameObject, which cancel stops).</summary>
+	public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action onComplete)
+	{
+		return Add(gameObject, 0f, 1f, delayTime, k => { }).setOnComplete(onComplete);
+	}
+
 	public static LTDescr delayedCall(float delayTime, Action callback)
 	{
 		return Add(null, 0f, 1f, delayTime, v => { }).setOnComplete(callback);
+	}
+
+	public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
+	{
+		Transform t = gameObject.transform;
+		return Add(gameObject, t.localPosition.x, to, time, x => { Vector3 p = t.localPosition; p.x = x; t.localPosition = p; });
+	}
+
+	/// <summary>Fades the text on the object to the alpha to.</summary>
+	public static LTDescr alphaText(RectTransform rectTransform, float to, float time)
+	{
+		return alpha(rectTransform.gameObject, to, time);
 	}
 
 	public static LTDescr alpha(RectTransform rectTransform, float to, float time)

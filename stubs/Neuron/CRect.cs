@@ -1,17 +1,16 @@
-// Stand-in for the maker's Neuron framework: a size and a rectangle (origin and size) in screen coordinates.
+// Stand-in for the maker's Neuron framework: a rectangle (origin and size).
 namespace Neuron
 {
-	public struct CSize
-	{
-		public float width;
-
-		public float height;
-	}
-
 	public struct CRect
 	{
 		public CPoint origin;
 
 		public CSize size;
+
+		public CRect(float inX, float inY, float inWidth, float inHeight)
+		{
+			origin = new CPoint(inX, inY);
+			size = new CSize(inWidth, inHeight);
+		}
 	}
 }

@@ -31,6 +31,7 @@ namespace UnityEngine
 			EngineLoop.RefreshHierarchy(m_GameObject);
 		}
 
+
 		public void SetAsLastSibling()
 		{
 			if(m_Parent == null) return;
