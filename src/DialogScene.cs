@@ -14,6 +14,11 @@ namespace StarChef
 		public int mDialogId;
 
 		/// <summary>
+		/// The frame of the shade behind the dialog; all zero shows no shade.
+		/// </summary>
+		public Neuron.CRect mBGColor;
+
+		/// <summary>
 		/// Names of the textures the dialog loaded, for unloading them with it.
 		/// </summary>
 		protected List<string> mLoadedTextureNames = new List<string>();

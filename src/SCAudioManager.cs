@@ -9,6 +9,28 @@ namespace StarChef
 		private static string sMusicName = string.Empty;
 		private static bool sIsMuted = false;
 
+		/// <summary>
+		/// Sounds playing over and over until stopped.
+		/// </summary>
+		private static System.Collections.Generic.List<string> sRepeatingSounds = new System.Collections.Generic.List<string>();
+
+		public static void SC_PLAY_SFX_REPEAT(string inSoundName)
+		{
+			if(!sRepeatingSounds.Contains(inSoundName))
+			{
+				sRepeatingSounds.Add(inSoundName);
+			}
+			SC_PLAY_SFX(inSoundName);
+		}
+
+		public static void SC_STOP_SFX_REPEAT(string inSoundName)
+		{
+			if(sRepeatingSounds.Remove(inSoundName))
+			{
+				DebugLog.Log("Sound stopped: " + inSoundName);
+			}
+		}
+
 		public static void SC_PLAY_SFX(string inSoundName)
 		{
 			if(!sIsMuted && SCDeviceProfileManager.Instance.GetCanPlaySound())

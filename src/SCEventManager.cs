@@ -25,6 +25,31 @@ namespace StarChef
 		private string mBypassItemName = string.Empty;
 
 		private int mBypassItemCount = 0;
+
+		public void SendVirtualItemPurchaseEvent(string inItemId, string inCurrency, int inPrice, int inCount)
+		{
+			TagEvent("Virtual_Item_Purchase", "Item", inItemId, "Currency", inCurrency, "Price", inPrice, "Count", inCount, "Level", PlayerLevel());
+		}
+
+		public void SendSimplePurchaseEvent(int inItemType, string inItemId, int inValue)
+		{
+			TagEvent("Simple_Purchase", "Type", inItemType, "Item", inItemId, "Value", inValue);
+		}
+
+		public void SendCoinSinksByLevelEvent(int inSink, int inAmount)
+		{
+			TagEvent("Coin_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
+		}
+
+		public void SendGoodieSinksByLevel(int inSink, int inAmount)
+		{
+			TagEvent("Goodie_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
+		}
+
+		public void SendInstantOptionUsedEvent(int inOption, string inPurpose, int inCash)
+		{
+			TagEvent("Instant_Option_Used", "Option", inOption, "Purpose", inPurpose, "Cash", inCash, "Level", PlayerLevel());
+		}
 		public void SendCurrencyGivenEvent(string inCurrency, int inAmount)
 		{
 			TagEvent("Currency_Given", "Currency", inCurrency, "Amount", inAmount, "Level", PlayerLevel());

@@ -5,6 +5,10 @@ namespace StarChef
 	/// </summary>
 	public static partial class SCEventNames
 	{
+		// The currencies a virtual item is bought with.
+		public const string VIRTUAL_CURRENCY_COINS = "Coins";
+		public const string VIRTUAL_CURRENCY_GOODIES = "Goodies";
+
 		// Settings: the payloads are JSON objects filled by CStringWithFormat.
 		public const string SETTING_MUSIC = "Setting_Music";
 		public const string SETTING_SFX = "Setting_SFX";

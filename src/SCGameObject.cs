@@ -19,6 +19,32 @@ namespace StarChef
 
 		private int mRetainCount;
 
+		// The terrain plot group a plot object stands for; 0 for other objects.
+		private int mTerrainGroupID;
+
+		// When the object's current state started (a plot's construction); 0 when it did not.
+		private double mObjectStateStartTime;
+
+		public int GetTerrainGroupID()
+		{
+			return mTerrainGroupID;
+		}
+
+		public void SetTerrainGroupID(int inTerrainGroupID)
+		{
+			mTerrainGroupID = inTerrainGroupID;
+		}
+
+		public double GetObjectStateStartTime()
+		{
+			return mObjectStateStartTime;
+		}
+
+		public void SetObjectStateStartTime(double inStartTime)
+		{
+			mObjectStateStartTime = inStartTime;
+		}
+
 		public SCGameObject(uint inObjectID, SCGameEntity inGameEntity, Neuron.CPoint inTilePosition, SCGameObjectStates inObjectState, bool inIsFlipped)
 		{
 			mObjectID = inObjectID;

@@ -26,6 +26,22 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The placed object with that object id; null when none is.
+		/// </summary>
+		public SCGameObject GetGameObjectFromId(uint inObjectID)
+		{
+			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+			{
+				SCGameObject aGameObject = aGameObjects.Find(aObject => aObject.GetObjectID() == inObjectID);
+				if (aGameObject != null)
+				{
+					return aGameObject;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// inImage shows the first picture of the item inEntityID from the inFolder textures;
 		/// inOnLoaded gets its texture. inKeepSize keeps the image's size rather than the picture's;
 		/// inIsIcon asks for the small picture, which is the same blank one here.
@@ -94,7 +110,10 @@ namespace StarChef
 				mLastObjectID = aObjectID;
 			}
 
-			SCGameObject aGameObject = new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
+			// A special decorative starts earning its item when placed.
+			SCGameObject aGameObject = SCGameEntityManager.Instance.IsSpecialDecorativeEntity(inEntityID)
+				? new SCSpecialDecorativeObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped, (long)SCGameTimeManager.Instance().GetCurrentTime())
+				: new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
 			aGameObject.Retain();
 			if (!mGameObjectsByEntityId.ContainsKey(inEntityID))
 			{

@@ -17,6 +17,50 @@ namespace StarChef
 		public Text mRestaurantNameBoard;
 
 		/// <summary>
+		/// A tap on the terrain plot of that group: built, it tells what it is; being built, its
+		/// construction shows; locked at the player's level, its construction is offered; else it
+		/// tells at which level or star it unlocks.
+		/// </summary>
+		public void OnTerrainPlotTapped(int inTerrainGroupID)
+		{
+			SCGameObject aPlot = SCTerrainUnlockManager.Instance.GetTerrainPlotObject(inTerrainGroupID);
+			SCUserInterfaceScene aUserInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+			if (aPlot == null)
+			{
+				return;
+			}
+			int aUnlockLevel = SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(inTerrainGroupID);
+			if (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID))
+			{
+				SCGameEntity aPlotEntity = aPlot.GetGameEntityRef();
+				aUserInterfaceScene.ShowTerrainItemInfoBigScene(aPlotEntity.GetEntityName(), CLocalizationManager.Instance().GetLocalizedStringForKey(aPlotEntity.GetDescription(), string.Empty));
+			}
+			else if (aPlot.GetObjectStateStartTime() > 0.0)
+			{
+				aUserInterfaceScene.ShowTerrainConstructingScene((int)aPlot.GetObjectID());
+			}
+			else if (aUnlockLevel <= SCUserDetailsManager.Instance.GetCurrentLevelNumber())
+			{
+				aUserInterfaceScene.ShowTerrainConstructScene(aPlot.GetObjectID(), new CPoint(inTerrainGroupID, 0f));
+			}
+			else
+			{
+				aUserInterfaceScene.ShowTerrainItemInfoScene(inTerrainGroupID, 0, aUnlockLevel, 0);
+			}
+		}
+
+		/// <summary>
+		/// A tap on a placed object: a special decorative shows its reward status.
+		/// </summary>
+		public void OnGameObjectTapped(int inObjectID)
+		{
+			if (SCGameObjectManager.Instance.GetGameObjectFromId((uint)inObjectID) is SCSpecialDecorativeObject)
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowSplDecorativeStatusScene(inObjectID);
+			}
+		}
+
+		/// <summary>
 		/// After a level up: what the new level brings to the restaurant, such as the video-ad TV,
 		/// is placed.
 		/// </summary>

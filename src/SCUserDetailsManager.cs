@@ -31,6 +31,44 @@ namespace StarChef
 		// The player's progress on each achievement, by achievement id.
 		private Dictionary<string, SCUserAchievementInfo> mUserAchievementInfos = new Dictionary<string, SCUserAchievementInfo>();
 
+		// When each terrain plot group's construction started, by group id.
+		private Dictionary<string, object> mTerrainUnlockStartTimes = new Dictionary<string, object>();
+
+		private int mCompletedCateringOrderCount = 0;
+
+		public int GetCompletedCateringOrderCount()
+		{
+			return mCompletedCateringOrderCount;
+		}
+
+		public double GetTerrainUnlockStartTime(int inTerrainGroupID)
+		{
+			return SCJsonValue.GetDouble(mTerrainUnlockStartTimes, inTerrainGroupID.ToString(), 0.0);
+		}
+
+		public void SetTerrainUnlockStartTime(int inTerrainGroupID, double inStartTime)
+		{
+			mTerrainUnlockStartTimes[inTerrainGroupID.ToString()] = inStartTime;
+		}
+
+		/// <summary>
+		/// The state is saved.
+		/// </summary>
+		public void SpendCoins(int inCoins)
+		{
+			mCoinsCount -= inCoins;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		/// <summary>
+		/// The state is saved.
+		/// </summary>
+		public void UseGoodies(int inGoodies)
+		{
+			mGoodiesCount -= inGoodies;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
 		public int GetXpCount()
 		{
 			return mXpCount;
@@ -246,6 +284,7 @@ namespace StarChef
 			mStarRating = (float)SCJsonValue.GetDouble(inJsonValue, "star_rating", mStarRating);
 			mHasTappedLevelUpDialog = SCJsonValue.GetBool(inJsonValue, "level_up_tapped", mHasTappedLevelUpDialog);
 			mFBLikeDialogShowCount = SCJsonValue.GetInt(inJsonValue, "fb_like_count", mFBLikeDialogShowCount);
+			mTerrainUnlockStartTimes = SCJsonValue.Get(inJsonValue, "terrain_unlocks") as Dictionary<string, object> ?? mTerrainUnlockStartTimes;
 			Dictionary<string, object> aAchievementsJson = SCJsonValue.Get(inJsonValue, "achievements") as Dictionary<string, object>;
 			if (aAchievementsJson != null)
 			{
@@ -311,6 +350,7 @@ namespace StarChef
 			aJson["star_rating"] = mStarRating;
 			aJson["level_up_tapped"] = mHasTappedLevelUpDialog;
 			aJson["fb_like_count"] = mFBLikeDialogShowCount;
+			aJson["terrain_unlocks"] = mTerrainUnlockStartTimes;
 			Dictionary<string, object> aAchievementsJson = new Dictionary<string, object>();
 			foreach (KeyValuePair<string, SCUserAchievementInfo> aItem in mUserAchievementInfos)
 			{

@@ -12,6 +12,18 @@ namespace StarChef
 		private SCUserInterfaceScene mUserInterfaceScene = null;
 		private SCTileMapScene mGameScene = null;
 
+		/// <summary>
+		/// A new object of the entity is placed on the terrain (inIsNew: bought or given now).
+		/// </summary>
+		public void AddNewGameObject(SCGameEntityTypes inEntityType, uint inEntityID, bool inIsNew)
+		{
+			SCGameObject aGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(new Neuron.CPoint(0f, 0f), inEntityType, inEntityID, 0, SCGameObjectStates.eSCGameObjectStateZero, false);
+			if (aGameObject != null)
+			{
+				aGameObject.Release();
+			}
+		}
+
 		public static SCUserInterfaceManager Instance()
 		{
 			if(sInstance == null)

@@ -20,6 +20,69 @@ namespace StarChef
 		public GameObject mUIButtons;
 		public Text mOverlayMessage;
 
+		/// <summary>
+		/// A locked plot whose level is reached: its construction is offered for coins.
+		/// </summary>
+		public void ShowTerrainConstructScene(uint inObjectID, CPoint inTilePosition)
+		{
+			TerrainConstructScene aDialog = (TerrainConstructScene)SceneHandler.Instance().ShowDialogScene("TerrainConstructScene", (int)eDialogID.eDialogID_TerrainConstruct, transform, false);
+			aDialog.SetupScene();
+			aDialog.SetupInfo(inObjectID, inTilePosition);
+			ShowSetUpDialog(aDialog);
+		}
+
+		public void ShowTerrainConstructingScene(int inObjectID)
+		{
+			TerrainConstructingScene aDialog = (TerrainConstructingScene)SceneHandler.Instance().ShowDialogScene("TerrainConstructingScene", (int)eDialogID.eDialogID_TerrainConstructing, transform, false);
+			aDialog.SetupScene(inObjectID);
+			ShowSetUpDialog(aDialog);
+		}
+
+		public void ShowTerrainItemInfoScene(int inTerrainGroupID, int inEntityID, int inLevel, int inStar)
+		{
+			TerrainItemInfoScene aDialog = (TerrainItemInfoScene)SceneHandler.Instance().ShowDialogScene("TerrainItemInfoScene", (int)eDialogID.eDialogID_TerrainItemInfo, transform, false);
+			aDialog.SetupScene();
+			aDialog.SetInfo(inTerrainGroupID, inEntityID, inLevel, inStar);
+			ShowSetUpDialog(aDialog);
+		}
+
+		public void ShowTerrainItemInfoBigScene(string inName, string inDescription)
+		{
+			TerrainItemInfoBigScene aDialog = (TerrainItemInfoBigScene)SceneHandler.Instance().ShowDialogScene("TerrainItemInfoBigScene", (int)eDialogID.eDialogID_TerrainItemInfoBig, transform, false);
+			aDialog.SetupScene();
+			aDialog.SetNameAndDescription(inName, inDescription);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// The offer to place the advanced board.
+		/// </summary>
+		public void ShowRestaurantBoardPlacementScene()
+		{
+			OpenDialog("RestaurantBoardPlacementScene", eDialogID.eDialogID_RestaurantBoardPlacement);
+		}
+
+		/// <summary>
+		/// The reward status of the special decorative placed as inObjectID.
+		/// </summary>
+		public void ShowSplDecorativeStatusScene(int inObjectID)
+		{
+			SplDecorativeStatusScene aDialog = (SplDecorativeStatusScene)SceneHandler.Instance().ShowDialogScene("SplDecorativeStatusScene", (int)eDialogID.eDialogID_SplDecorativeStatus, transform, false);
+			aDialog.SetupScene(inObjectID);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// The open dialogs are hidden; they stay open.
+		/// </summary>
+		public void HideActiveUIDialogs()
+		{
+			foreach (MonoBehaviour aDialog in SCDialogManager.mDialogList)
+			{
+				aDialog.gameObject.SetActive(false);
+			}
+		}
+
 		void Awake()
 		{
 			mOverlayMessage.gameObject.SetActive(false);

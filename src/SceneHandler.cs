@@ -14,6 +14,14 @@ namespace StarChef
 
 		private Dictionary<int, DialogScene> mDialogScenes = new Dictionary<int, DialogScene>();
 
+		/// <summary>
+		/// Forgets the dialog with this id, so the next ShowDialogScene of it makes a new one.
+		/// </summary>
+		public void CloseDialogScene(int inDialogId)
+		{
+			mDialogScenes.Remove(inDialogId);
+		}
+
 		public static SceneHandler Instance()
 		{
 			if(sInstance == null)

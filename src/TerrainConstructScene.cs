@@ -409,11 +409,12 @@ namespace StarChef
                 }
             }
             // Set last, after the text configs above have been applied to these components.
-            this.mHeader.text = CLocalizationManager.Instance().GetLocalizedStringForKey(str, string.Empty);
+            // str and str2 are already localized; a text that is no key stays as it is.
+            this.mHeader.text = CLocalizationManager.Instance().GetLocalizedStringForKey(str, str);
             // The description is left as is when the group has no description key.
             if (!string.IsNullOrEmpty(str2))
             {
-                this.mDescription.text = CLocalizationManager.Instance().GetLocalizedStringForKey(str2, string.Empty);
+                this.mDescription.text = CLocalizationManager.Instance().GetLocalizedStringForKey(str2, str2);
             }
             // The n0 format adds group separators and no decimals, e.g. 12500 shows as 12,500 in
             // an English culture.

@@ -6,6 +6,15 @@ namespace StarChef
 	public enum eDialogID
 	{
 		eDialogID_None = 0,
+		eDialogID_Decoratives = 21001,
+		eDialogID_SplDecorativeStatus = 21002,
+		eDialogID_BackyardItems = 21003,
+		eDialogID_TerrainConstructing = 21004,
+		eDialogID_TerrainItemInfo = 21005,
+		eDialogID_TerrainItemInfoBig = 21006,
+		eDialogID_RestaurantBoardPlacement = 21007,
+		// TerrainConstructScene closes itself by this number.
+		eDialogID_TerrainConstruct = 28001,
 		eDialogID_Achievements = 18001,
 		eDialogID_LevelUp = 18002,
 		eDialogID_GoalAchieved = 18003,

@@ -60,6 +60,12 @@ public class LeanTween : MonoBehaviour
 		return Add(null, 0f, 1f, delayTime, v => { }).setOnComplete(callback);
 	}
 
+	/// <summary>A delayed call tied to gameObject: cancel(gameObject) stops it.</summary>
+	public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action callback)
+	{
+		return Add(gameObject, 0f, 1f, delayTime, v => { }).setOnComplete(callback);
+	}
+
 	public static LTDescr alpha(RectTransform rectTransform, float to, float time)
 	{
 		return alpha(rectTransform.gameObject, to, time);

@@ -53,6 +53,11 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
+		public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
+		public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
+		public Type type { get; set; }
+		public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
+		public int fillOrigin { get; set; }
 		float m_FillAmount = 1f;
 		public Sprite sprite { get; set; }
 		public bool preserveAspect { get; set; }
