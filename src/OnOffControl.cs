@@ -12,15 +12,6 @@ namespace StarChef
 
 		protected bool mState;
 
-		/// <summary>
-		/// Shows the on look for a selected tab and the off look otherwise; the state stays.
-		/// </summary>
-		public virtual void SetTabButtonSelected(bool enabled)
-		{
-			mOnState.SetActive(enabled);
-			mOffState.SetActive(!enabled);
-		}
-
 		public virtual void SetState(bool inVal)
 		{
 			mState = inVal;

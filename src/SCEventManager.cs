@@ -41,11 +41,6 @@ namespace StarChef
 			TagEvent("Coin_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
 		}
 
-		public void SendGoodieSinksByLevel(int inSink, int inAmount)
-		{
-			TagEvent("Goodie_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
-		}
-
 		public void SendInstantOptionUsedEvent(int inOption, string inPurpose, int inCash)
 		{
 			TagEvent("Instant_Option_Used", "Option", inOption, "Purpose", inPurpose, "Cash", inCash, "Level", PlayerLevel());

@@ -60,15 +60,6 @@ namespace StarChef
 			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 		}
 
-		/// <summary>
-		/// The state is saved.
-		/// </summary>
-		public void UseGoodies(int inGoodies)
-		{
-			mGoodiesCount -= inGoodies;
-			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
-		}
-
 		public int GetXpCount()
 		{
 			return mXpCount;
