@@ -29,6 +29,22 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The placed object with that object id; null when none is.
+		/// </summary>
+		public SCGameObject GetGameObjectFromId(uint inObjectID)
+		{
+			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+			{
+				SCGameObject aGameObject = aGameObjects.Find(aObject => aObject.GetObjectID() == inObjectID);
+				if (aGameObject != null)
+				{
+					return aGameObject;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// inImage shows the first picture of the item inEntityID from the inFolder textures;
 		/// inOnLoaded gets its texture. inKeepSize keeps the image's size rather than the picture's;
 		/// inIsIcon asks for the small picture, which is the same blank one here.
@@ -58,22 +74,6 @@ namespace StarChef
 		public void ShowRestaurentNameInBoard(bool inAnimate)
 		{
 			GetTileMapScene().mRestaurantNameBoard.text = SCUserDetailsManager.Instance.GetRestaurantName();
-		}
-
-		/// <summary>
-		/// The placed object with that object id; null when there is none.
-		/// </summary>
-		public SCGameObject GetGameObjectFromId(uint inObjectID)
-		{
-			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
-			{
-				SCGameObject aFound = aGameObjects.Find(aObject => aObject.GetObjectID() == inObjectID);
-				if (aFound != null)
-				{
-					return aFound;
-				}
-			}
-			return null;
 		}
 
 		/// <summary>
@@ -175,7 +175,12 @@ namespace StarChef
 				mLastObjectID = aObjectID;
 			}
 
-			SCGameObject aGameObject = (aEntity is SCUtilityItem && ((SCUtilityItem)aEntity).GetSlotInfos().Count > 0) ? new SCCookingStationObject(aObjectID, (SCUtilityItem)aEntity, inTilePosition, inObjectState, inIsFlipped) : new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
+			// A special decorative starts earning its item when placed; an appliance is a cooking
+			// station.
+			SCGameObject aGameObject = SCGameEntityManager.Instance.IsSpecialDecorativeEntity(inEntityID)
+				? new SCSpecialDecorativeObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped, (long)SCGameTimeManager.Instance().GetCurrentTime())
+				: (aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeAppliance) ? new SCCookingStationObject(aObjectID, (SCUtilityItem)aEntity, inTilePosition, inObjectState, inIsFlipped)
+				: new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
 			aGameObject.Retain();
 			if (!mGameObjectsByEntityId.ContainsKey(inEntityID))
 			{

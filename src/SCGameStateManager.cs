@@ -142,6 +142,14 @@ namespace StarChef
 			return 1;
 		}
 
+		// The unlocked items the player has looked at, which are no longer new.
+		private HashSet<uint> mVisitedUnlockedEntities = new HashSet<uint>();
+
+		public void MarkAsVisitedForUnlockedEnity(uint inEntityID)
+		{
+			mVisitedUnlockedEntities.Add(inEntityID);
+		}
+
 		public bool IsFacebookEnabled()
 		{
 			return CFacebookHandler.SharedManager().IsSessionOpen();

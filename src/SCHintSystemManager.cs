@@ -1,8 +1,9 @@
 namespace StarChef
 {
 	/// <summary>
-	/// The hint system's recipe-cook hint: which recipe and slot the recipe scene should select,
-	/// whether it may run now and whether it is showing.
+	/// The hint system's recipe-cook hint (which recipe and slot the recipe scene should select,
+	/// whether it may run now and whether it is showing), and how often the unlock-plot hint was
+	/// shown.
 	/// </summary>
 	public class SCHintSystemManager
 	{
@@ -13,6 +14,8 @@ namespace StarChef
 		private bool mCanExecuteRecipeCookHint;
 
 		private bool mIsShowingRecipeCookHint;
+
+		private int mUnlockPlotHintCount = 0;
 
 		private static SCHintSystemManager sInstance;
 
@@ -72,6 +75,14 @@ namespace StarChef
 				mCanExecuteRecipeCookHint = false;
 				mIsShowingRecipeCookHint = false;
 			}
+		}
+
+		/// <summary>
+		/// A plot is being unlocked: the unlock-plot hint counts again from zero.
+		/// </summary>
+		public void ResetUnlockPlotHintCount()
+		{
+			mUnlockPlotHintCount = 0;
 		}
 	}
 }
