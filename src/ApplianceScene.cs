@@ -670,6 +670,13 @@ namespace StarChef
             }
         }
 
+        /// <summary>
+        /// The shop's backdrop slides in (1) or out (-1); nothing is drawn, so it has no effect here.
+        /// </summary>
+        public void ShowSubBgAnimation(int inMoveDirection)
+        {
+        }
+
         public void ShowNormalBuyControl(bool inState)
         {
 

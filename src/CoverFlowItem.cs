@@ -19,9 +19,9 @@ namespace StarChef
 			aRect.sizeDelta = new Vector2(inFrame.size.width, inFrame.size.height);
 		}
 
-		public void SetColor(Color inColor)
+		public void SetColor(CColor inColor)
 		{
-			gameObject.GetComponent<Image>().color = inColor;
+			gameObject.GetComponent<Image>().color = UIUtilities.ConvertToUnityColor(inColor);
 		}
 	}
 }

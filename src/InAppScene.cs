@@ -136,8 +136,7 @@ namespace StarChef
 			}
 			else
 			{
-				SCUserDetailsManager.Instance.AddToChefHatsCount(inCount);
-				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+				SCUserDetailsManager.Instance.AddToChefHats(1, inCount);
 			}
 		}
 

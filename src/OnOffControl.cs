@@ -18,5 +18,19 @@ namespace StarChef
 			mOnState.SetActive(mState);
 			mOffState.SetActive(!mState);
 		}
+
+		public bool GetState()
+		{
+			return mState;
+		}
+
+		/// <summary>
+		/// A tab shows its on look while selected, whatever its state.
+		/// </summary>
+		public virtual void SetTabButtonSelected(bool enabled)
+		{
+			mOnState.SetActive(enabled);
+			mOffState.SetActive(!enabled);
+		}
 	}
 }

@@ -9,7 +9,7 @@ namespace StarChef
 	/// </summary>
 	public class RecipeCookTags : MonoBehaviour
 	{
-		public CCoverFlow m_RecipeListCoverFlow;
+		public CoverFlowElement m_RecipeListCoverFlow;
 		public Text m_RecipeName;
 		public Text m_RecipeCount;
 		public GameObject m_CountHolder;

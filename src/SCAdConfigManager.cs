@@ -48,6 +48,11 @@ namespace StarChef
 			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == SCAdConfigType.SCAdConfigTypeInterstitial && aAdConfig.GetName() == inName);
 		}
 
+		public SCAdConfig GetBannerAdConfigWithName(string inName)
+		{
+			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == SCAdConfigType.SCAdConfigTypeBanner && aAdConfig.GetName() == inName);
+		}
+
 		public SCAdConfig GetBannerAdConfigWithAdMobAdUnitId(string inAdUnitId)
 		{
 			return GetAdConfig(SCAdConfigType.SCAdConfigTypeBanner, inAdUnitId);

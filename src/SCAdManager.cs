@@ -26,6 +26,30 @@ namespace StarChef
 			SCAdMobManager.Instance.ShowInterstitialAd(GetInterstitialAdUnitId(inConfigId));
 		}
 
+		public void LoadBannerAd(SCBannerAdConfigId inConfigId)
+		{
+			SCAdMobManager.Instance.LoadBannerAd(GetBannerAdUnitId(inConfigId), GoogleMobileAds.Api.AdSize.Banner);
+		}
+
+		public void ShowBannerAd(SCBannerAdConfigId inConfigId)
+		{
+			SCAdMobManager.Instance.ShowBannerAd(GetBannerAdUnitId(inConfigId));
+		}
+
+		public void HideBannerAd(SCBannerAdConfigId inConfigId)
+		{
+			SCAdMobManager.Instance.HideBannerAd(GetBannerAdUnitId(inConfigId));
+		}
+
+		/// <summary>
+		/// The ad unit of the banner config named after the screen; null without one.
+		/// </summary>
+		private string GetBannerAdUnitId(SCBannerAdConfigId inConfigId)
+		{
+			SCAdConfig aAdConfig = SCAdConfigManager.Instance.GetBannerAdConfigWithName(inConfigId.ToString());
+			return (aAdConfig != null) ? aAdConfig.GetAdUnitId() : null;
+		}
+
 		/// <summary>
 		/// The ad unit of the interstitial config named after the place; null without one.
 		/// </summary>

@@ -4,12 +4,20 @@ using System.Collections.Generic;
 namespace StarChef
 {
 	/// <summary>
-	/// A cooking station placed in the restaurant: one SCSlotCookInfo per slot of its appliance.
+	/// A cooking station (a placed appliance): it is delivered when its build time has passed since
+	/// it was placed (or at once for cash), then cooks, with one SCSlotCookInfo per slot of its
+	/// appliance; a hired chef works at it, and it counts the recipes cooked on it.
 	/// A slot cooks a recipe for its cook time; once done its servings are collected into stock.
 	/// </summary>
 	public class SCCookingStationObject : SCGameObject
 	{
 		private List<SCSlotCookInfo> mSlotCookInfos = new List<SCSlotCookInfo>();
+
+		// The chef hired to work here; null until one is.
+		private SCGameObject mAssociatedChef = null;
+
+		// The recipes cooked here, which a cook for the station asks for before it is hired.
+		private uint mNumberOfRecipesCooked = 0;
 
 		/// <summary>
 		/// The slots unlocked at level 0 (no unlock level) start bought, at their initial capacity.
@@ -30,12 +38,40 @@ namespace StarChef
 			return mSlotCookInfos;
 		}
 
-		/// <summary>
-		/// No chef is assigned to a station yet.
-		/// </summary>
 		public SCGameObject GetAssociatedChef()
 		{
-			return null;
+			return mAssociatedChef;
+		}
+
+		public void SetAssociatedChef(SCGameObject inChef)
+		{
+			mAssociatedChef = inChef;
+		}
+
+		/// <summary>
+		/// Delivered: its build is over.
+		/// </summary>
+		public bool IsAvailableForCooking()
+		{
+			return GetObjectStateStartTime() == 0 || SCGameTimeManager.Instance().GetCurrentTime() - GetObjectStateStartTime() >= GetGameEntityRef().GetBuildTime();
+		}
+
+		/// <summary>
+		/// The delivery is finished now.
+		/// </summary>
+		public void ShowApplianceIsDelivered()
+		{
+			SetObjectStateStartTime(0);
+		}
+
+		public uint GetNumberOfRecipesCooked()
+		{
+			return mNumberOfRecipesCooked;
+		}
+
+		public void SetNumberOfRecipesCooked(int inCount)
+		{
+			mNumberOfRecipesCooked = (uint)inCount;
 		}
 
 		/// <summary>
@@ -117,6 +153,7 @@ namespace StarChef
 				return;
 			}
 			SCGameStateManager.Instance.AddCookedRecipe(inCookInfo.mSelectedRecipeID, inCookInfo.mSelectedCountToCook);
+			mNumberOfRecipesCooked += inCookInfo.mSelectedCountToCook;
 			inCookInfo.mCookState = SCCookStates.eSCCookStateEmpty;
 			inCookInfo.mSelectedRecipeID = 0;
 			inCookInfo.mSelectedCountToCook = 0;

@@ -11,8 +11,6 @@ namespace StarChef
 		// The terrain tile where the video-ad TV stands.
 		public static readonly Neuron.CPoint SC_VIDEO_AD_OBJECT_POSITION = new Neuron.CPoint(12.0f, 4.0f);
 
-		public static readonly UnityEngine.Color SC_CLEAR_COLOR = UnityEngine.Color.clear;
-
 		// The stove every restaurant starts with: its entity, object id and tile.
 		public const uint SC_STARTER_STATION_ENTITY_ID = 3001;
 		public const uint SC_STARTER_STATION_OBJECT_ID = 1;
@@ -22,5 +20,12 @@ namespace StarChef
 		public const string kDefaultMusic = "main_theme";
 		// The maker's page of its other games.
 		public const string SC_MORE_GAMES = "https://www.games-studio.example/games";
+
+		// A colour that shows nothing, and the size of the "new" label over a shop item.
+		public static readonly Neuron.CColor SC_CLEAR_COLOR = new Neuron.CColor(0f, 0f, 0f, 0f);
+		public static readonly Neuron.CSize SC_NEW_ICON_SIZE = Neuron.CGeometry.CSizeMake(60f, 30f);
+
+		// Text colour (RGB).
+		public const uint SC_UI_BROWN_TEXT_FONT_COLOR = 0x5A3A1A;
 	}
 }

@@ -26,7 +26,15 @@ namespace StarChef
 
 		private int mBypassItemCount = 0;
 
-		public void SendVirtualItemPurchaseEvent(string inItemId, string inCurrency, int inPrice, int inCount)
+		/// <summary>
+		/// What a simple purchase event reports.
+		/// </summary>
+		public enum SCValueForSimplePurchaseEvent
+		{
+			eSCItemUse = 1,
+		}
+
+		public void SendVirtualItemPurchaseEvent(string inItemId, string inCurrency, int inPrice, int inCount = 1)
 		{
 			TagEvent("Virtual_Item_Purchase", "Item", inItemId, "Currency", inCurrency, "Price", inPrice, "Count", inCount, "Level", PlayerLevel());
 		}
@@ -34,6 +42,19 @@ namespace StarChef
 		public void SendSimplePurchaseEvent(int inItemType, string inItemId, int inValue)
 		{
 			TagEvent("Simple_Purchase", "Type", inItemType, "Item", inItemId, "Value", inValue);
+		}
+
+		/// <summary>
+		/// inAction 2: the waiters serve inServings on skates.
+		/// </summary>
+		public void SendWaiterRealtedEvents(int inAction, int inServings)
+		{
+			TagEvent("Waiter", "Action", inAction, "Servings", inServings, "Level", PlayerLevel());
+		}
+
+		public void SendChefHatSinkEvent(int inReason, int inHatId, int inHats, int inCount, string inItem)
+		{
+			TagEvent("Chef_Hat_Sinks", "Reason", inReason, "Hat", inHatId, "Hats", inHats, "Count", inCount, "Item", inItem, "Level", PlayerLevel());
 		}
 
 		public void SendCoinSinksByLevelEvent(int inSink, int inAmount)

@@ -683,6 +683,7 @@ public class SCGameConfigManager
 
             try{
                 SCInAppConfigManager.Instance.LoadFromJson(inapp_data_config);
+                SCSaleInfoConfigManager.Instance.InitFromJSON(inapp_data_config);
             }catch(Exception e){
                 HandleConfigLoadingException(e);
                 return;

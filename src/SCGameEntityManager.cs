@@ -32,7 +32,7 @@ namespace StarChef
 		/// <summary>
 		/// Replaces the held items with the config's list; each item is a dictionary with "id",
 		/// "type" (the type's number or name) and the keys SCGameEntity.LoadFromJson reads.
-		/// Placeable kinds become SCUtilityItem.
+		/// Placeable kinds become SCUtilityItem, actors SCCharacterEntity.
 		/// </summary>
 		public void InitFromJSON(List<object> inItemList)
 		{
@@ -51,6 +51,9 @@ namespace StarChef
 				case SCGameEntityTypes.eSCGameEntityTypeStorage:
 				case SCGameEntityTypes.eSCGameEntityTypeStore:
 					aEntity = new SCUtilityItem(aEntityID, aEntityType);
+					break;
+				case SCGameEntityTypes.eSCGameEntityTypeActor:
+					aEntity = new SCCharacterEntity(aEntityID, aEntityType);
 					break;
 				default:
 					aEntity = new SCGameEntity(aEntityID, aEntityType);
@@ -85,6 +88,11 @@ namespace StarChef
 		public List<SCGameEntity> GetGameEntityList(SCGameEntityTypes inEntityType, int inEntitySubType)
 		{
 			return mGameEntityList.FindAll(aEntity => aEntity.GetEntityType() == inEntityType && aEntity.GetEntitySubType() == inEntitySubType);
+		}
+
+		public List<SCGameEntity> GetGameEntityList(SCGameEntityTypes inEntityType, uint inEntitySubType)
+		{
+			return GetGameEntityList(inEntityType, (int)inEntitySubType);
 		}
 
 		public Dictionary<uint, SCGameEntity> GetGameEntities(SCGameEntityTypes inEntityType, int inEntitySubType)

@@ -15,6 +15,8 @@ namespace StarChef
 
 		private uint mLastObjectID;
 
+		private const uint kThirdWaiterEntityID = 6025;
+
 		private static readonly SCGameObjectManager instance = new SCGameObjectManager();
 
 		private SCGameObjectManager()
@@ -77,9 +79,10 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The placed objects whose entity is of the type and sub type.
+		/// The placed objects whose entity is of the type and sub type (inIncludeStored: with those
+		/// kept in storage, which are not placed objects here).
 		/// </summary>
-		public List<SCGameObject> GetGameObjectsOfEntitySubType(SCGameEntityTypes inEntityType, uint inEntitySubType)
+		public List<SCGameObject> GetGameObjectsOfEntitySubType(SCGameEntityTypes inEntityType, uint inEntitySubType, bool inIncludeStored = true)
 		{
 			List<SCGameObject> aResult = new List<SCGameObject>();
 			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
@@ -207,6 +210,22 @@ namespace StarChef
 			{
 				DebugLog.Log(string.Format("Terminated game object {0} of entity {1}", inGameObject.GetObjectID(), aEntityID));
 				inGameObject.Release();
+			}
+		}
+
+		public int GetObjectCountOfEntity(SCGameEntity inEntity)
+		{
+			return GetGameObjectsOfEntityId(inEntity.GetEntityID()).Count;
+		}
+
+		/// <summary>
+		/// A hired third waiter comes to the restaurant once.
+		/// </summary>
+		public void CheckAndSpownWaiters()
+		{
+			if (SCUserDetailsManager.Instance.GetHasHiredThirdWaiter() && GetGameObjectsOfEntityId(kThirdWaiterEntityID).Count == 0)
+			{
+				SCUserInterfaceManager.Instance().AddNewGameObject(SCGameEntityTypes.eSCGameEntityTypeActor, kThirdWaiterEntityID, true);
 			}
 		}
 	}

@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace StarChef
 {
 	/// <summary>
-	/// The state of the game's connections (Facebook counts as enabled while its session is open)
-	/// and the restaurant's stock, saved with the player's state: cooked recipes and available
-	/// ingredients by entity id, the recipes cooked at least once, and the ingredient requests of
-	/// the cart, by recipe and slot.
+	/// The state of the game's connections (Facebook counts as enabled while its session is open),
+	/// which unlocked items are new to the player, and the restaurant's stock, saved with the
+	/// player's state: cooked recipes and available ingredients by entity id, the recipes cooked at
+	/// least once, and the ingredient requests of the cart, by recipe and slot.
 	/// </summary>
 	public class SCGameStateManager
 	{
@@ -25,6 +26,17 @@ namespace StarChef
 		private Dictionary<string, int> mIngredientRequests = new Dictionary<string, int>();
 
 		private static readonly SCGameStateManager instance = new SCGameStateManager();
+
+		// The items the player looked at in the shops since they unlocked.
+		private const string kVisitedEntitiesKey = "visited_entities";
+
+		private const int kGardenTerrainGroup = 20;
+
+		// The unlock level of what can't be unlocked yet.
+		private const uint kLockedLevel = 99;
+
+		// The items kept in storage, by entity id.
+		private Dictionary<int, int> mStock = new Dictionary<int, int>();
 
 		public static SCGameStateManager Instance
 		{
@@ -134,22 +146,6 @@ namespace StarChef
 			return mNewRecipes;
 		}
 
-		/// <summary>
-		/// The garden restaurant is not built: level 1.
-		/// </summary>
-		public int GetGardenRestaurantContructedLevel()
-		{
-			return 1;
-		}
-
-		// The unlocked items the player has looked at, which are no longer new.
-		private HashSet<uint> mVisitedUnlockedEntities = new HashSet<uint>();
-
-		public void MarkAsVisitedForUnlockedEnity(uint inEntityID)
-		{
-			mVisitedUnlockedEntities.Add(inEntityID);
-		}
-
 		public bool IsFacebookEnabled()
 		{
 			return CFacebookHandler.SharedManager().IsSessionOpen();
@@ -178,6 +174,72 @@ namespace StarChef
 					mIngredientRequests.Remove(aKey);
 				}
 			}
+		}
+
+		/// <summary>
+		/// A garden table unlocks with the garden restaurant: its level counts from the garden's
+		/// construction, and it stays locked (99) until then.
+		/// </summary>
+		public uint GetGameEntityUnlockLevel(SCGameEntity inEntity)
+		{
+			if (inEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeDecorative && inEntity.GetEntitySubType() == (uint)eEntitySubType.ECI_UTIL_ITEM_TABLE_GREENHOUSE)
+			{
+				int aGardenLevel = GetGardenRestaurantContructedLevel();
+				return (aGardenLevel > 0) ? (uint)(inEntity.GetUnlockLevel() + aGardenLevel - 1) : kLockedLevel;
+			}
+			return (uint)inEntity.GetUnlockLevel();
+		}
+
+		/// <summary>
+		/// Unlocked at the player's level and not looked at in a shop yet.
+		/// </summary>
+		public bool IsNewUnlockedItem(uint inEntityID)
+		{
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityID);
+			return aEntity != null && GetGameEntityUnlockLevel(aEntity) <= SCUserDetailsManager.Instance.GetCurrentLevelNumber()
+				&& !GetVisitedEntities().Contains(inEntityID.ToString());
+		}
+
+		public void MarkAsVisitedForUnlockedEnity(uint inEntityID)
+		{
+			List<string> aVisited = GetVisitedEntities();
+			if (!aVisited.Contains(inEntityID.ToString()))
+			{
+				aVisited.Add(inEntityID.ToString());
+				PlayerPrefs.SetString(kVisitedEntitiesKey, string.Join(",", aVisited));
+			}
+		}
+
+		/// <summary>
+		/// How many items of the type and sub type are newly unlocked.
+		/// </summary>
+		public int GetCountOfUnlockedEntities(SCGameEntityTypes inEntityType, uint inEntitySubType)
+		{
+			return SCGameEntityManager.Instance.GetGameEntityList(inEntityType, inEntitySubType).FindAll(aEntity => IsNewUnlockedItem(aEntity.GetEntityID())).Count;
+		}
+
+		/// <summary>
+		/// The items of inEntityID bought and kept in storage, not placed.
+		/// </summary>
+		public int GetCountInStock(int inEntityID)
+		{
+			int aCount;
+			return mStock.TryGetValue(inEntityID, out aCount) ? aCount : 0;
+		}
+
+		/// <summary>
+		/// The garden restaurant is built (level 1) once its terrain (group 20) is unlocked; 0
+		/// before.
+		/// </summary>
+		public int GetGardenRestaurantContructedLevel()
+		{
+			return SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(kGardenTerrainGroup) ? 1 : 0;
+		}
+
+		private List<string> GetVisitedEntities()
+		{
+			string aVisited = PlayerPrefs.GetString(kVisitedEntitiesKey, string.Empty);
+			return (aVisited.Length > 0) ? new List<string>(aVisited.Split(',')) : new List<string>();
 		}
 	}
 }

@@ -13,6 +13,18 @@ namespace StarChef
 
 		private bool mIsGameLoadingCompleted;
 
+		// Whether the restaurant is drawn; a full-screen shop stops it.
+		private bool mCanRender = true;
+
+		/// <summary>
+		/// inAfterDialogShown: the stop waits for the dialog to be up, as nothing is drawn here it
+		/// takes effect at once.
+		/// </summary>
+		public void CanRender(bool inCanRender, bool inAfterDialogShown = false)
+		{
+			mCanRender = inCanRender;
+		}
+
 		// The name on the restaurant's board.
 		public Text mRestaurantNameBoard;
 
@@ -65,13 +77,17 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A placed object was tapped: a cooking station opens its recipe scene, a special decorative
-		/// shows its reward status.
+		/// A placed object was tapped: an appliance still being delivered shows its delivery, a
+		/// cooking station opens its recipe scene, a special decorative shows its reward status.
 		/// </summary>
 		public void OnGameObjectTapped(int inObjectID)
 		{
 			SCGameObject aGameObject = SCGameObjectManager.Instance.GetGameObjectFromId((uint)inObjectID);
-			if (aGameObject is SCCookingStationObject)
+			if (aGameObject is SCCookingStationObject && !((SCCookingStationObject)aGameObject).IsAvailableForCooking())
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowApplianceDeliveryStatusScene(inObjectID);
+			}
+			else if (aGameObject is SCCookingStationObject)
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowRecipeCookScene(inObjectID);
 			}

@@ -21,26 +21,46 @@ namespace StarChef
 
 		public bool UserInterfaceSceneButtonTappedCallback(Constants.SCUserInterfaceButton inButton)
 		{
+			return ButtonTapped(inButton.ToString());
+		}
+
+		/// <summary>
+		/// A button known by its tag number.
+		/// </summary>
+		public bool UserInterfaceSceneButtonTappedCallback(uint inButtonTag)
+		{
+			return ButtonTapped(inButtonTag.ToString());
+		}
+
+		/// <summary>
+		/// A step waiting for the table shop is finished when it opens.
+		/// </summary>
+		public void TableSetSceneSetupCallback(TableSetScene inScene)
+		{
+			ButtonTapped("TableSetScene");
+		}
+
+		/// <summary>
+		/// A step waiting for a table to be bought is finished by it.
+		/// </summary>
+		public void TableSetSceneBuyTableCallback()
+		{
+			ButtonTapped("TableSetSceneBuyTable");
+		}
+
+		private bool ButtonTapped(string inButton)
+		{
 			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());
 			if (aStep == null || aStep.mWaitForButton.Length == 0)
 			{
 				return false;
 			}
-			if (aStep.mWaitForButton == inButton.ToString())
+			if (aStep.mWaitForButton == inButton)
 			{
 				SCTutorialManager.Instance().OkButtonPressed();
 				return false;
 			}
 			return true;
-		}
-
-		/// <summary>
-		/// A button tag of a screen (the recipe scene's): held back while a step waits for a button
-		/// of another name.
-		/// </summary>
-		public bool UserInterfaceSceneButtonTappedCallback(uint inButtonTag)
-		{
-			return RecipeSceneHandleButtonTappedCallback(inButtonTag);
 		}
 
 		public bool RecipeSceneHandleButtonTappedCallback(uint inButtonTag)

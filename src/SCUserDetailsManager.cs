@@ -187,7 +187,16 @@ namespace StarChef
 
 		private int mGoodiesCount = 0;
 
-		private int mChefHatsCount = 0;
+		// The chef hats of each kind (by its id) the player has.
+		private Dictionary<int, int> mChefHats = new Dictionary<int, int>();
+
+		private bool mHasHiredThirdWaiter = false;
+
+		// The servings the waiters still serve on skates.
+		private int mSpeedyServiceCount = 0;
+
+		// When the player's appliance sale began; 0 before it is offered.
+		private double mApplianceOfferStartTime = 0.0;
 
 		// The counts before a purchase, for the HUD to show what it added; -1 when none is kept.
 		private int mCoinsCountForAnimation = -1;
@@ -288,7 +297,17 @@ namespace StarChef
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			SCGameStateManager.Instance.LoadStockJson(inJsonValue);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
-			mChefHatsCount = SCJsonValue.GetInt(inJsonValue, "chef_hats", mChefHatsCount);
+			Dictionary<string, object> aChefHatsJson = SCJsonValue.Get(inJsonValue, "chef_hats") as Dictionary<string, object>;
+			if (aChefHatsJson != null)
+			{
+				foreach (KeyValuePair<string, object> aItem in aChefHatsJson)
+				{
+					mChefHats[Convert.ToInt32(aItem.Key)] = Convert.ToInt32(aItem.Value);
+				}
+			}
+			mHasHiredThirdWaiter = SCJsonValue.GetBool(inJsonValue, "third_waiter", mHasHiredThirdWaiter);
+			mSpeedyServiceCount = SCJsonValue.GetInt(inJsonValue, "speedy_service", mSpeedyServiceCount);
+			mApplianceOfferStartTime = SCJsonValue.GetDouble(inJsonValue, "appliance_offer_time", mApplianceOfferStartTime);
 			mLevelNumber = SCJsonValue.GetUInt(inJsonValue, "level", mLevelNumber);
 			mRestaurantName = SCJsonValue.GetString(inJsonValue, "restaurant_name", mRestaurantName);
 			mHasMadeInApp = SCJsonValue.GetBool(inJsonValue, "has_made_inapp", mHasMadeInApp);
@@ -353,7 +372,10 @@ namespace StarChef
 			aJson["coins"] = mCoinsCount;
 			SCGameStateManager.Instance.AddStockJson(aJson);
 			aJson["goodies"] = mGoodiesCount;
-			aJson["chef_hats"] = mChefHatsCount;
+			aJson["chef_hats"] = mChefHats;
+			aJson["third_waiter"] = mHasHiredThirdWaiter;
+			aJson["speedy_service"] = mSpeedyServiceCount;
+			aJson["appliance_offer_time"] = mApplianceOfferStartTime;
 			aJson["level"] = mLevelNumber;
 			aJson["restaurant_name"] = mRestaurantName;
 			aJson["has_made_inapp"] = mHasMadeInApp;
@@ -665,14 +687,57 @@ namespace StarChef
 			SCUserStateManager.Instance.SaveUserStateForPlayer(inSaveNow);
 		}
 
-		public int GetChefHatsCount()
+		/// <summary>
+		/// The chef hats of the kind inId.
+		/// </summary>
+		public int GetChefHats(int inId)
 		{
-			return mChefHatsCount;
+			int aCount;
+			return mChefHats.TryGetValue(inId, out aCount) ? aCount : 0;
 		}
 
-		public void AddToChefHatsCount(int inChefHats)
+		public void AddToChefHats(int inId, int inCount)
 		{
-			mChefHatsCount += inChefHats;
+			mChefHats[inId] = GetChefHats(inId) + inCount;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public void SpendChefHats(int inId, int inCount)
+		{
+			AddToChefHats(inId, -inCount);
+		}
+
+		public bool GetHasHiredThirdWaiter()
+		{
+			return mHasHiredThirdWaiter;
+		}
+
+		public void SetHasHiredThirdWaiter(bool inHasHired)
+		{
+			mHasHiredThirdWaiter = inHasHired;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public int GetSpeedyServiceCount()
+		{
+			return mSpeedyServiceCount;
+		}
+
+		public void AddToSpeedyService(int inServings)
+		{
+			mSpeedyServiceCount += inServings;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public double GetApplianceOfferStartTime()
+		{
+			return mApplianceOfferStartTime;
+		}
+
+		public void SetApplianceOfferStartTime(double inTime)
+		{
+			mApplianceOfferStartTime = inTime;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 		}
 
 		public void SaveCoinsCountForAnimation()

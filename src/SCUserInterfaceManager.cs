@@ -14,13 +14,34 @@ namespace StarChef
 		private SCTileMapScene mGameScene = null;
 
 		/// <summary>
-		/// A new object of the entity is placed on the terrain (inIsNew: bought or given now).
+		/// The shops check their limits and locks; switched off, anything can be bought.
 		/// </summary>
-		public void AddNewGameObject(SCGameEntityTypes inEntityType, uint inEntityID, bool inIsNew)
+		public static bool ShouldCheck = true;
+
+		// How long the shops' bottom panel takes to move in or out, in seconds.
+		public const float kUIBottomPanelMoveUpDownSpeed = 0.3f;
+
+		/// <summary>
+		/// A new object of the entity is placed on the terrain (inIsNew: bought or given now). A new
+		/// appliance is delivered once its build time has passed; a cook works at its station.
+		/// </summary>
+		public void AddNewGameObject(SCGameEntityTypes inEntityType, uint inEntityID, bool inIsNew = false)
 		{
 			SCGameObject aGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(new Neuron.CPoint(0f, 0f), inEntityType, inEntityID, 0, SCGameObjectStates.eSCGameObjectStateZero, false);
 			if (aGameObject != null)
 			{
+				SCGameEntity aEntity = aGameObject.GetGameEntityRef();
+				if (aGameObject is SCCookingStationObject && aEntity.GetBuildTime() > 0)
+				{
+					aGameObject.SetObjectStateStartTime(SCGameTimeManager.Instance().GetCurrentTime());
+				}
+				else if (aEntity is SCCharacterEntity && aEntity.GetAssociatedItems().Count > 0)
+				{
+					foreach (SCGameObject aStation in SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)aEntity.GetAssociatedItems()[0].mItemID))
+					{
+						((SCCookingStationObject)aStation).SetAssociatedChef(aGameObject);
+					}
+				}
 				aGameObject.Release();
 			}
 		}

@@ -566,7 +566,7 @@ namespace StarChef
 			mTopMenu.SetActive(inVisible);
 		}
 
-		public void SetUIButtonsVisibility(bool inVisible, bool inAnimate, bool inIncludeHelp)
+		public void SetUIButtonsVisibility(bool inVisible, bool inAnimate, bool inBringCloseButtonForward = false)
 		{
 			mUIButtons.SetActive(inVisible);
 		}
@@ -578,6 +578,42 @@ namespace StarChef
 		{
 			inDialogScene.DialogShowWillStart(null);
 			inDialogScene.DialogShowComplete(null);
+		}
+
+		/// <summary>
+		/// The shop's appliance store.
+		/// </summary>
+		public void ShowApplianceScene()
+		{
+			OpenDialog("ApplianceScene", eDialogID.eDialogID_ApplianceScene);
+		}
+
+		/// <summary>
+		/// The shop's tables, indoor and garden.
+		/// </summary>
+		public void ShowTableSetScene()
+		{
+			OpenDialog("TableSetScene", eDialogID.eDialogID_TableSetScene);
+		}
+
+		/// <summary>
+		/// The shop's staff, at the cooks or the boosters tab.
+		/// </summary>
+		public void ShowStaffsScene(SCStaffsTabNames inTab)
+		{
+			StaffsScene aScene = (StaffsScene)SceneHandler.Instance().ShowDialogScene("StaffsScene", (int)eDialogID.eDialogID_StaffsScene, transform, false);
+			aScene.SetSelectedTab(inTab);
+			aScene.ShowDialog();
+		}
+
+		/// <summary>
+		/// The delivery of the appliance inObjectID: its time left and the price to have it now.
+		/// </summary>
+		public void ShowApplianceDeliveryStatusScene(int inObjectID)
+		{
+			ApplianceDeliveryStatusScene aScene = (ApplianceDeliveryStatusScene)SceneHandler.Instance().ShowDialogScene("ApplianceDeliveryStatusScene", (int)eDialogID.eDialogID_ApplianceDeliveryStatus, transform, false);
+			aScene.SetupScene(inObjectID);
+			ShowSetUpDialog(aScene);
 		}
 	}
 }

@@ -461,5 +461,19 @@ namespace StarChef
 			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey("OK", "Ok");
 			ShowAlertDialogForStringOKCancel(aTitle, inMessage, (int)eDialogID.eDialogID_None, aOk, string.Empty);
 		}
+
+		public static Neuron.CSize GetUIScaledSize(Neuron.CSize inSize)
+		{
+			return Neuron.CGeometry.CSizeMake(GetUIScaledX(inSize.width), GetUIScaledX(inSize.height));
+		}
+
+		/// <summary>
+		/// The tutorial's second schema starts the player with a table to place on level 1; this game
+		/// runs the first.
+		/// </summary>
+		public static bool IsTutorialSchemaType2()
+		{
+			return false;
+		}
 	}
 }

@@ -155,7 +155,7 @@ namespace StarChef
 				mTabCheffsNewIconNotifText.text = "0";
 
 				mTabStaffNewIcon.SetActive (false);
-				mTabCheffsNewIconNotifText.text = "0";
+				mTabStaffNewIconNotifText.text = "0";
 
 				mCoverFlowElement.Initialize ();
 				mCoverFlowElement.SetDelegate (this);
@@ -612,6 +612,7 @@ namespace StarChef
 				
 				SCGameEntity entity3 = SCGameEntityManager.Instance.GetGameEntity(6015);   // Hoverboards skate
 				staffsList.Add (entity3);
+				staffsList.Sort (SCStaffsSceneSort);
 
 				for (int i = 0; i < staffsList.Count; i++) {
 					

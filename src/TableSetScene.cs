@@ -1008,7 +1008,7 @@ namespace StarChef
 		{
 			if (mSceneTop != null && mSceneInfoTab != null)
 			{
-				mSceneInfoTab.SetState(true);
+				mSceneInfoTab.SetState(inState);
 				
 				if (!shouldAnimate)
 				{

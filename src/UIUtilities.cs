@@ -39,5 +39,25 @@ namespace StarChef
 				inOnLoaded(Resources.Load<Texture2D>(aPath));
 			}
 		}
+
+		public static Color ConvertToUnityColor(Neuron.CColor inColor)
+		{
+			return new Color(inColor.r, inColor.g, inColor.b, inColor.a);
+		}
+
+		/// <summary>
+		/// A label with the localized text of inKey over inParent, in inFrame, turned by inAngle.
+		/// </summary>
+		public static Text AddLocalizedText(string inKey, Transform inParent, Neuron.CRect inFrame, float inAngle = 0f)
+		{
+			GameObject aLabel = new GameObject(inKey, typeof(RectTransform), typeof(Text));
+			aLabel.transform.SetParent(inParent, false);
+			RectTransform aTransform = aLabel.GetComponent<RectTransform>();
+			aTransform.sizeDelta = new Vector2(inFrame.size.width, inFrame.size.height);
+			aTransform.localPosition = new Vector3(inFrame.origin.x, inFrame.origin.y);
+			Text aText = aLabel.GetComponent<Text>();
+			aText.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey, inKey);
+			return aText;
+		}
 	}
 }

@@ -48,5 +48,9 @@ namespace StarChef
 		eDialogID_ChefCircle = 16006,
 		eDialogID_TutorialBig = 17001,
 		eDialogID_TutorialCallout = 17002,
+		eDialogID_ApplianceScene = 23001,
+		eDialogID_TableSetScene = 23002,
+		eDialogID_StaffsScene = 23003,
+		eDialogID_ApplianceDeliveryStatus = 23004,
 	}
 }

@@ -1,5 +1,5 @@
-using System;
 using System.IO;
+using System;
 using StarChef;
 using UnityEngine;
 using Xunit;
@@ -9,17 +9,12 @@ namespace Tests
 	/// <summary>J21 cooking and J22 storage: from the host's start, then the rules they rest on.</summary>
 	public class CookingTests
 	{
-		static void Save(HostSession host, string inState)
-		{
-			File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"") + "\"}}");
-		}
-
 		[Fact]
 		public void ATappedStationCooksTwoServingsAndTheirCollectGoesToStock()
 		{
 			using(HostSession host = new HostSession())
 			{
-				Save(host, "{\"cash\": 50, \"level\": 3, \"ingredients\": {\"4001\": 5, \"4002\": 2}}");
+				host.Save("{\"cash\": 50, \"level\": 3, \"ingredients\": {\"4001\": 5, \"4002\": 2}}");
 				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 1;tap RecipeCookScene.HandleUnitCountPlus;show"
 					+ ";tap RecipeCookScene.HandleButtonAction 2;wait 200;show;tap RecipeCookScene.HandleButtonAction 4;show", "--api 22");
 				string[] shows = output.Split("> show");

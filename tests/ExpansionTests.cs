@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace Tests
@@ -6,18 +5,13 @@ namespace Tests
 	/// <summary>J20 expansion: terrain plots from the map, the board offer from the HUD.</summary>
 	public class ExpansionTests
 	{
-		static void Save(HostSession host, string inState)
-		{
-			File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"") + "\"}}");
-		}
-
 		[Fact]
 		public void APlotIsBoughtBuiltAndFinishedAndTheBoardIsPlaced()
 		{
 			using(HostSession host = new HostSession())
 			{
 				// Exactly the plot's cost is enough; one cash is too little to finish it at once.
-				Save(host, "{\"cash\": 1, \"coins\": 500}");
+				host.Save("{\"cash\": 1, \"coins\": 500}");
 				string output = host.Run("tap SCTileMapScene.OnTerrainPlotTapped 4;show;tap TerrainConstructScene.BuyButtonTapped"
 					+ ";tap SCTileMapScene.OnTerrainPlotTapped 4;wait 600;show;tap TerrainConstructingScene.OnInstantConstructButtonTapped;show"
 					+ ";tap SCTileMapScene.OnTerrainPlotTapped 9;show;tap SCUserInterfaceScene.ShowRestaurantBoardPlacementScene;show;tap Button@mYesButton.Press", "--api 22");
@@ -40,7 +34,7 @@ namespace Tests
 		{
 			using(HostSession host = new HostSession())
 			{
-				Save(host, "{\"cash\": 50, \"coins\": 499}");
+				host.Save("{\"cash\": 50, \"coins\": 499}");
 				string output = host.Run("tap SCTileMapScene.OnTerrainPlotTapped 4;tap TerrainConstructScene.BuyButtonTapped;show;tap OutOfCurrencyDialog.InstantButtonTapped;wait 3600"
 					+ ";tap SCTileMapScene.OnTerrainPlotTapped 4;show", "--api 22");
 				string[] shows = output.Split("> show");

@@ -37,6 +37,14 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// The player's saved state before the start, as a JSON object.
+		/// </summary>
+		public void Save(string inState)
+		{
+			File.WriteAllText(Path.Combine(SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"") + "\"}}");
+		}
+
 		public string Prefs()
 		{
 			string path = Path.Combine(SaveFolder, "playerprefs.json");

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The rules J11 and J13 rest on: a paid purchase, the double-tap confirm, the shortfall price.</summary>
+	/// <summary>The rules J11, J13 and J17 rest on: a paid purchase, the double-tap confirm, the shortfall price, the instant-hire price.</summary>
 	public class StoreRuleTests
 	{
 		static SCUserInterfaceScene sHud = null;
@@ -83,6 +83,20 @@ namespace Tests
 			Assert.True(failed && !paid);
 			Assert.Equal(4, user.GetCashCount());
 			Assert.NotNull(SceneHandler.Instance().GetDialogScene<InAppScene>((int)eDialogID.eDialogID_InApp));
+		}
+
+		[Fact]
+		public void AnInstantHireCostsTheShareOfDishesStillToCookRoundedUp()
+		{
+			Hud();
+			// The cook asks for 5 dishes on the stove; 2 are cooked, so 3/5 of 20 cash.
+			((SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectsOfEntityId(3001)[0]).SetNumberOfRecipesCooked(2);
+			Hud().ShowStaffsScene(SCStaffsTabNames.eSCStaffsTabPurchase);
+			UnityEngine.Object.FindObjectOfType<StaffsScene>().OnClickBuyButton();
+			Assert.Equal("12", UnityEngine.Object.FindObjectOfType<InstantDialog>().mSpendItemCountText.text);
+			UnityEngine.Object.FindObjectOfType<InstantDialog>().CloseButtonTapped();
+			UnityEngine.Object.FindObjectOfType<StaffsScene>().CloseDialog();
+			Frames();
 		}
 	}
 }

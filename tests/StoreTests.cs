@@ -29,11 +29,6 @@ namespace Tests
 
 		const string kCell = "InAppScene(Clone)/mPackList/content/mPackCellPrefab(Clone)/";
 
-		static void Save(HostSession host, string inState)
-		{
-			File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"") + "\"}}");
-		}
-
 		[Fact]
 		public void TheStoreListsEachTabAndAnUnpaidPurchaseCreditsNothing()
 		{
@@ -59,7 +54,7 @@ namespace Tests
 		{
 			using(HostSession host = new HostSession())
 			{
-				Save(host, "{\"cash\": 10, \"coins\": 300}");
+				host.Save("{\"cash\": 10, \"coins\": 300}");
 				string output = host.Run("tap SCUserInterfaceScene.ShowOutOfCurrencyDialog eSCCurrencyCoins 500;show"
 					+ ";tap OutOfCurrencyDialog.OnInstantButtonTapped;tap OutOfCurrencyDialog.OnInstantButtonTapped"
 					+ ";tap SCUserInterfaceScene.ShowInstantDialog eSCInstantHire 5;show;tap InstantDialog.OnInstantButtonTapped;tap InstantDialog.OnInstantButtonTapped"
@@ -79,7 +74,7 @@ namespace Tests
 		{
 			using(HostSession host = new HostSession())
 			{
-				Save(host, "{\"cash\": 70}");
+				host.Save("{\"cash\": 70}");
 				string output = host.Run("tap SCUserInterfaceScene.OnBoosterPackPanelTapped;wait 60;show;tap BoosterPackDialog.OnTappedBuyButton"
 					+ ";tap EtceteraAndroidManager.alertButtonClicked OK;show;key Escape;tap SCUserInterfaceScene.OnBoosterPackPanelTapped;wait 5500;show"
 					+ ";tap BoosterPackStatusDialog.OnExtendButtonTapped;tap BoosterPackDialog.OnTappedBuyButton;tap EtceteraAndroidManager.alertButtonClicked OK;show"
@@ -94,7 +89,7 @@ namespace Tests
 			}
 			using(HostSession host = new HostSession())
 			{
-				Save(host, "{\"cash\": 20}");
+				host.Save("{\"cash\": 20}");
 				string output = host.Run("tap SCUserInterfaceScene.OnBoosterPackPanelTapped;tap BoosterPackDialog.OnTappedBuyButton;show", "--api 22");
 				Assert.Contains("InAppScene(Clone)/mHeaderText: Cash\n", output);
 			}

@@ -1,6 +1,28 @@
-// Stand-in for the maker's Neuron framework: makers of points, sizes and rectangles.
+// Stand-in for the maker's Neuron framework: colours of the UI, and makers of points, sizes and rectangles.
 namespace Neuron
 {
+	/// <summary>
+	/// A colour as red, green, blue and alpha from 0 to 1.
+	/// </summary>
+	public struct CColor
+	{
+		public float r;
+
+		public float g;
+
+		public float b;
+
+		public float a;
+
+		public CColor(float inR, float inG, float inB, float inA)
+		{
+			r = inR;
+			g = inG;
+			b = inB;
+			a = inA;
+		}
+	}
+
 	public static class CGeometry
 	{
 		public static CPoint CPointMake(float inX, float inY)

@@ -231,7 +231,19 @@ namespace UnityEngine
 							GameObject item = MakeBlankChild(go, f.Name + i, depth);
 							sized.SetValue(ft.GetElementType() == typeof(GameObject) ? (object)item : item.GetComponent(ft.GetElementType()), i);
 						}
-				if(f.GetValue(c) != null) continue;
+				object held = f.GetValue(c);
+				if(held != null)
+				{
+					// A [Serializable] class of the game (a screen's tags) holds scene objects too.
+					if(ft.IsClass && ft.IsSerializable && !(held is IEnumerable) && ft.Assembly != typeof(object).Assembly && !IsEngineType(ft) && depth <= MaxWireDepth)
+						foreach(FieldInfo inner in ft.GetFields(BindingFlags.Instance | BindingFlags.Public))
+							if(inner.GetValue(held) == null && (inner.FieldType == typeof(GameObject) || CanAdd(inner.FieldType)))
+							{
+								GameObject child = MakeBlankChild(go, inner.Name, depth);
+								inner.SetValue(held, inner.FieldType == typeof(GameObject) ? (object)child : child.GetComponent(inner.FieldType));
+							}
+					continue;
+				}
 				object value = null;
 				if(ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
 				{
@@ -568,6 +580,13 @@ namespace UnityEngine
 				IList list = (IList)Activator.CreateInstance(t);
 				foreach(object e in (IList)v) list.Add(Remap(e, map));
 				return list;
+			}
+			// A [Serializable] class of the game is copied, its scene objects remapped.
+			if(t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly && !IsEngineType(t))
+			{
+				object copy = Activator.CreateInstance(t, true);
+				foreach(FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) f.SetValue(copy, Remap(f.GetValue(v), map));
+				return copy;
 			}
 			return v;
 		}

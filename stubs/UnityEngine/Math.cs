@@ -48,5 +48,6 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static int Abs(int value) { return Math.Abs(value); }
 	}
 }

@@ -41,6 +41,8 @@ namespace UnityEngine
 		}
 		public static bool operator ==(Object a, Object b) { return Compare(a, b); }
 		public static bool operator !=(Object a, Object b) { return !Compare(a, b); }
+		/// <summary>An object counts as true while it exists.</summary>
+		public static implicit operator bool(Object exists) { return !Compare(exists, null); }
 
 		public static void Destroy(Object obj) { EngineLoop.ScheduleDestroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { EngineLoop.ScheduleDestroy(obj, t); }

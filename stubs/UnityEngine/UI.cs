@@ -80,6 +80,7 @@ namespace UnityEngine.UI
 		public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
 
 		public bool interactable { get; set; } = true;
+		public bool IsInteractable() { return interactable; }
 		public SpriteState spriteState { get; set; }
 		public Transition transition { get; set; } = Transition.ColorTint;
 	}
