@@ -121,6 +121,7 @@ namespace StarChef
 			SCCommunityEventInfo inCommunityEventInfo = SCCommunityEventManager.Instance().GetCommunityEventInfo();
 			SCCommunityPlayerInfo inPlayerInfo = inCommunityEventInfo.GetPlayerInfo();
 			
+			UIUtilities.FillImage( m_TopContributorPanelPlayerPic, "assets/images/ui_graphics/social_scene/default_photo.png",null, "gen_texture/",true );
 			PlayerInfoLoader.LoadPlayerInfo( m_TopContributorPanelPlayerPic, m_TopContributorPanelRestaurantNameText,inPlayerInfo.GetGameID(), 
 				inPlayerInfo.GetFBID(), 
 				inPlayerInfo.GetGCID(), 
@@ -128,8 +129,6 @@ namespace StarChef
 			
 			m_TopContributorPanelRankNumberText.text = SCUtilities.GetThousandsSeparatedStringFromInt(
 				inCommunityEventInfo.GetPlayerInfo().GetRank());
-			
-			UIUtilities.FillImage( m_TopContributorPanelPlayerPic, "assets/images/ui_graphics/social_scene/default_photo.png",null, "gen_texture/",true );
 			
 		}
 		

@@ -23,6 +23,10 @@ namespace StarChef
 
 		protected List<SCCommunityEventRewardConfig> mLeaderboardRewardConfigs;
 
+		protected List<SCCommunityEventGoalConfig> mGoalConfigs;
+
+		protected int mMinLevel;
+
 		public SCCommunityEventConfig(Dictionary<string, object> inJsonValue)
 		{
 			mId = SCJsonValue.GetInt(inJsonValue, "id", 0);
@@ -32,6 +36,24 @@ namespace StarChef
 			mTextKeys = SCJsonValue.Get(inJsonValue, "texts") as Dictionary<string, object>;
 			mRewardConfigs = SCJsonValue.GetRows(inJsonValue, "rewards", aRow => new SCCommunityEventRewardConfig(aRow));
 			mLeaderboardRewardConfigs = SCJsonValue.GetRows(inJsonValue, "leaderboard_rewards", aRow => new SCCommunityEventRewardConfig(aRow));
+			mGoalConfigs = SCJsonValue.GetRows(inJsonValue, "goals", aRow => new SCCommunityEventGoalConfig(aRow));
+			mMinLevel = SCJsonValue.GetInt(inJsonValue, "min_level", 1);
+		}
+
+		/// <summary>
+		/// The player's goals, the smallest sink count first.
+		/// </summary>
+		public List<SCCommunityEventGoalConfig> GetGoalConfigs()
+		{
+			return mGoalConfigs;
+		}
+
+		/// <summary>
+		/// The level a player needs to take part.
+		/// </summary>
+		public int GetMinLevel()
+		{
+			return mMinLevel;
 		}
 
 		public int GetSinkItemId()

@@ -28,5 +28,13 @@ namespace StarChef
 		{
 			return mCommunityEventConfigs.Find(aConfig => aConfig.mId == inId);
 		}
+
+		/// <summary>
+		/// The first community event whose id is not among inIds, or null.
+		/// </summary>
+		public SCCommunityEventConfig GetCommunityEventConfigNotIn(List<int> inIds)
+		{
+			return mCommunityEventConfigs.Find(aConfig => !inIds.Contains(aConfig.mId));
+		}
 	}
 }

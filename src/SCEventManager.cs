@@ -354,5 +354,20 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+
+		/// <summary>
+		/// The community event inEventId was completed inSecondsLeft before its end.
+		/// </summary>
+		public void SendCommunityEventCompleted(int inEventId, double inSecondsLeft)
+		{
+			TagEvent("Community_Event_Completed", "Event", inEventId, "Seconds_Left", (long)inSecondsLeft, "Level", PlayerLevel());
+		}
+
+		public void SetCommunityEventGlobalCompletedCustomDimension()
+		{
+			SetCustomDimension(kCommunityEventDimension, "Completed");
+		}
+
+		private const int kCommunityEventDimension = 6;
 	}
 }

@@ -35,6 +35,11 @@ namespace StarChef
 		/// </summary>
 		public void OnTerrainPlotTapped(int inTerrainGroupID)
 		{
+			if (inTerrainGroupID == kCommunityTruckPlotID)
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCommunityEventDialog();
+				return;
+			}
 			SCGameObject aPlot = SCTerrainUnlockManager.Instance.GetTerrainPlotObject(inTerrainGroupID);
 			SCUserInterfaceScene aUserInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 			if (aPlot == null)
@@ -122,5 +127,10 @@ namespace StarChef
 			}
 			CSceneManager.Instance().CurrentScene().gameObject.GetComponent<SCMainScene>().SetLoadingStage(SCGameLoadingStage.eSCGameLoadingStageCompleted);
 		}
+
+		/// <summary>
+		/// The community truck stands on this terrain group.
+		/// </summary>
+		public const int kCommunityTruckPlotID = 35;
 	}
 }

@@ -117,5 +117,13 @@ namespace StarChef
 		public void RecipeSceneHandleIngredientCart()
 		{
 		}
+
+		/// <summary>
+		/// The community event's intro is read: the event itself follows.
+		/// </summary>
+		public void CommunityTruckIntroDialogCallback()
+		{
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowCommunityEventDialog();
+		}
 	}
 }

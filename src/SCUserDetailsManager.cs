@@ -349,6 +349,7 @@ namespace StarChef
 			mTapjoyAddTime = SCJsonValue.GetDouble(inJsonValue, "tapjoy_ad_time", mTapjoyAddTime);
 			mTapjoyUserViewedAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "tapjoy_ad_count", mTapjoyUserViewedAdCountPerDay);
 			mVideoAdPlacement = SCJsonValue.GetInt(inJsonValue, "video_ad_placement", mVideoAdPlacement);
+			SCCommunityEventManager.Instance().LoadFromJson(SCJsonValue.Get(inJsonValue, "community_event") as Dictionary<string, object>);
 		}
 
 		/// <summary>
@@ -401,6 +402,7 @@ namespace StarChef
 			aJson["tapjoy_ad_time"] = mTapjoyAddTime;
 			aJson["tapjoy_ad_count"] = mTapjoyUserViewedAdCountPerDay;
 			aJson["video_ad_placement"] = mVideoAdPlacement;
+			aJson["community_event"] = SCCommunityEventManager.Instance().ToJson();
 			return aJson;
 		}
 

@@ -615,5 +615,61 @@ namespace StarChef
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
 		}
+
+		/// <summary>
+		/// The community truck: its event, from the event's state: the status while none runs for
+		/// the player, the intro the first time, the success or failure once it is over, else the
+		/// event itself.
+		/// </summary>
+		public void ShowCommunityEventDialog()
+		{
+			SCCommunityEventInfo aInfo = SCCommunityEventManager.Instance().GetCommunityEventInfo();
+			if (aInfo == null || !SCCommunityEventManager.Instance().IsEligibleForCommunityEvent())
+			{
+				OpenDialog("CommunityEventStatusDialog", eDialogID.eDialogID_CommunityEventStatus);
+			}
+			else if (aInfo.IsEventOver() && aInfo.HasClaimedSuccessfulReward())
+			{
+				ShowCommunityEventTopContributorDialog();
+			}
+			else if (aInfo.IsEventOver() && aInfo.HasPlayerReachedFirstGoal())
+			{
+				OpenDialog("CommunityEventSuccessDialog", eDialogID.eDialogID_CommunityEventSuccess);
+			}
+			else if (aInfo.IsEventOver())
+			{
+				OpenDialog("CommunityEventFailureDialog", eDialogID.eDialogID_CommunityEventFailure);
+				SCCommunityEventManager.Instance().TerminateCommunityEvent();
+				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			}
+			else if (!aInfo.HasSeenIntro())
+			{
+				aInfo.SetHasSeenIntro(true);
+				OpenDialog("CommunityEventIntroDialog", eDialogID.eDialogID_CommunityEventIntro);
+				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			}
+			else
+			{
+				OpenDialog("CommunityEventDialog", eDialogID.eDialogID_CommunityEvent);
+			}
+		}
+
+		/// <summary>
+		/// How the community event works; a player not eligible reads why not.
+		/// </summary>
+		public void ShowCommunityEventInfoDialog()
+		{
+			CommunityEventInfoDialog aDialog = (CommunityEventInfoDialog)OpenDialog("CommunityEventInfoDialog", eDialogID.eDialogID_CommunityEventInfo);
+			if (SCCommunityEventManager.Instance().HasAnyActiveCommunityEventButNotEligible())
+			{
+				aDialog.SetHeaderTextKey("COMM_EVNT_BOARD_NT_ELIG_HEAD");
+				aDialog.SetDescriptionTextKey("COMM_EVNT_BOARD_NT_ELIG_DESC");
+			}
+		}
+
+		public void ShowCommunityEventTopContributorDialog()
+		{
+			OpenDialog("CommunityEventTopContributorDialog", eDialogID.eDialogID_CommunityEventTopContributor);
+		}
 	}
 }

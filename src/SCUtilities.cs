@@ -475,5 +475,13 @@ namespace StarChef
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// inValue with a comma between thousands: 12345 gives "12,345".
+		/// </summary>
+		public static string GetThousandsSeparatedStringFromInt(int inValue)
+		{
+			return inValue.ToString("n0", CultureInfo.InvariantCulture);
+		}
 	}
 }

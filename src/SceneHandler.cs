@@ -98,5 +98,14 @@ namespace StarChef
 		{
 			get { return SCUserInterfaceManager.Instance().GetUserInterfaceScene(); }
 		}
+
+		/// <summary>
+		/// The community truck's event dialog is open and shown.
+		/// </summary>
+		public bool IsCommunityEventDialogVisible()
+		{
+			CommunityEventDialog aDialog = GetDialogScene<CommunityEventDialog>((int)eDialogID.eDialogID_CommunityEvent);
+			return aDialog != null && aDialog.gameObject.activeInHierarchy;
+		}
 	}
 }

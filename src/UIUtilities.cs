@@ -59,5 +59,17 @@ namespace StarChef
 			aText.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey, inKey);
 			return aText;
 		}
+
+		/// <summary>
+		/// inIcon and inText as one row centred where the text is: the icon just left of the text
+		/// (a character taken as half the font size wide, there being no font to measure).
+		/// </summary>
+		public static void AlignHorizontalCenter(GameObject inIcon, Text inText)
+		{
+			float aTextWidth = inText.text.Length * inText.fontSize * 0.5f;
+			Vector3 aTextPosition = inText.transform.localPosition;
+			inText.transform.localPosition = new Vector3(aTextPosition.x + inText.fontSize * 0.5f, aTextPosition.y, aTextPosition.z);
+			inIcon.transform.localPosition = new Vector3(aTextPosition.x - aTextWidth * 0.5f, aTextPosition.y, inIcon.transform.localPosition.z);
+		}
 	}
 }

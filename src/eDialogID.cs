@@ -52,5 +52,12 @@ namespace StarChef
 		eDialogID_TableSetScene = 23002,
 		eDialogID_StaffsScene = 23003,
 		eDialogID_ApplianceDeliveryStatus = 23004,
+		eDialogID_CommunityEvent = 15098,
+		eDialogID_CommunityEventIntro = 27001,
+		eDialogID_CommunityEventInfo = 27002,
+		eDialogID_CommunityEventStatus = 27003,
+		eDialogID_CommunityEventSuccess = 27004,
+		eDialogID_CommunityEventFailure = 27005,
+		eDialogID_CommunityEventTopContributor = 27006,
 	}
 }

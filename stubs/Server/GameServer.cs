@@ -23,6 +23,7 @@ namespace Server
 		public const int SCM_CONFIG_CHECKSUM = 13;
 		public const int SCM_INAPP_PURCHASE_REGISTER = 21;
 		public const int SCM_DEVICE_MEM_CHECK = 61;
+		public const int SCM_COMMUNITY_EVENT_CONTRIBUTE = 71;
 
 		// The protocol's status values (the game's eCHEF_ENUM), and a registered purchase's status.
 		public const int STATUS_OK = 1;
@@ -36,6 +37,7 @@ namespace Server
 
 		const string kDevicesKey = "device_memory_signatures";
 		const string kPurchasesKey = "purchase_tokens";
+		const string kContributionsKey = "community_contributions";
 
 		// The configs by their key in the protocol, and the files holding them (gzipped JSON). A
 		// language's key is its code: language_fr.gz is "fr".
@@ -75,6 +77,9 @@ namespace Server
 				break;
 			case SCM_INAPP_PURCHASE_REGISTER:
 				data = RegisterPurchase(inRequest);
+				break;
+			case SCM_COMMUNITY_EVENT_CONTRIBUTE:
+				data = Contribute(inRequest);
 				break;
 			default:
 				return null;
@@ -133,6 +138,49 @@ namespace Server
 				Save();
 			}
 			return new Dictionary<string, object> { { "status", valid ? STATUS_PURCHASE_REGISTERED : STATUS_FAILED }, { "productID", productId } };
+		}
+
+		/// <summary>
+		/// Adds count to what player_id gave to the community event evt_id (kept as
+		/// "event|player|count|name") and answers the player's sink_count, rank (1 for the most
+		/// given, 0 before giving), name and the event's global_count.
+		/// </summary>
+		static Dictionary<string, object> Contribute(IDictionary<string, object> inRequest)
+		{
+			string eventId = Field(inRequest, "evt_id");
+			string playerId = Field(inRequest, "player_id");
+			int count;
+			int.TryParse(Field(inRequest, "count"), out count);
+			List<string> contributions = Registered(kContributionsKey);
+			int index = contributions.FindIndex(entry => entry.StartsWith(eventId + "|" + playerId + "|"));
+			int sinkCount = (index >= 0) ? int.Parse(contributions[index].Split('|')[2]) : 0;
+			if(count > 0)
+			{
+				sinkCount += count;
+				string entry = eventId + "|" + playerId + "|" + sinkCount + "|" + Field(inRequest, "name");
+				if(index >= 0)
+				{
+					contributions[index] = entry;
+				}
+				else
+				{
+					contributions.Add(entry);
+				}
+				Save();
+			}
+			int globalCount = 0;
+			int rank = (sinkCount > 0) ? 1 : 0;
+			foreach(string entry in contributions)
+			{
+				string[] parts = entry.Split('|');
+				if(parts[0] == eventId)
+				{
+					globalCount += int.Parse(parts[2]);
+					rank += (sinkCount > 0 && int.Parse(parts[2]) > sinkCount) ? 1 : 0;
+				}
+			}
+			return new Dictionary<string, object> { { "status", STATUS_OK }, { "player_id", playerId }, { "name", Field(inRequest, "name") },
+				{ "sink_count", sinkCount }, { "rank", rank }, { "global_count", globalCount } };
 		}
 
 		/// <summary>

@@ -46,6 +46,7 @@ namespace UnityEngine
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
