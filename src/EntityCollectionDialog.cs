@@ -7,8 +7,8 @@ namespace StarChef
 {
 	/// <summary>
 	/// Lists rewards, each an entity id and an amount, and credits them once when it closes: cash
-	/// (12007), coins (12008) and XP (12010). Its finish selector then hears that the collection
-	/// ended.
+	/// (12007), coins (12008), XP (12010) and chef hats (a chef-hats kind's entity). Its finish
+	/// selector then hears that the collection ended.
 	/// </summary>
 	public class EntityCollectionDialog : DialogScene
 	{
@@ -76,6 +76,10 @@ namespace StarChef
 					else if(aReward.Key == 12010)
 					{
 						SCUserDetailsManager.Instance.AddXP(aReward.Value);
+					}
+					else if(SCChefHatsConfigManager.Instance.GetChefHatsInfos().Exists(aInfo => aInfo.GetCollectibleEntityId() == aReward.Key))
+					{
+						SCUserDetailsManager.Instance.AddToChefHats(SCChefHatsConfigManager.Instance.GetChefHatsInfos().Find(aInfo => aInfo.GetCollectibleEntityId() == aReward.Key).GetId(), aReward.Value);
 					}
 				}
 				SCUserStateManager.Instance.SaveUserStateForPlayer(true);

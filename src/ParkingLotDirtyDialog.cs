@@ -48,16 +48,16 @@ namespace StarChef
 		}
 		
 		/// <summary>
-		/// Before closing, while the pool party state is dirty, makes a tagged child of the first
+		/// Before closing, while the parking lot is dirty, makes a tagged child of the first
 		/// object with this entity id visible. It only ever shows the child, never hides it.
 		/// </summary>
 		public override void CloseDialog()
 		{
-			SCUserPoolPartyInfo info = SCUserDetailsManager.Instance.GetPoolPartyInfo ();
+			SCUserParkingLotInfo info = SCUserDetailsManager.Instance.GetParkingLotInfo ();
 			
-			if (info.GetState () == (int)SCPartyState.eSCpStateDirty)
+			if (info.GetState () == 1)
 			{
-				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10171);
+				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10172);
 				if (gos.Count > 0)
 				{
 					SCGameObject go  = gos[0];

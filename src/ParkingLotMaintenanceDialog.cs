@@ -130,7 +130,7 @@ namespace StarChef
 		/// </summary>
 		public override void CloseDialog()
 		{
-			SCUserPoolPartyInfo info = SCUserDetailsManager.Instance.GetPoolPartyInfo ();
+			SCUserParkingLotInfo info = SCUserDetailsManager.Instance.GetParkingLotInfo ();
 			
 			if (info.IsMaintenanceActive ())
 			{

@@ -354,5 +354,11 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+	
+
+		public void SendPoolPartyStausEvent(int inHappinessLevel, int inRating, int inServedCount)
+		{
+			TagEvent("Pool_Party_Status", "Happiness", inHappinessLevel, "Rating", inRating, "Served", inServedCount);
+		}
 	}
 }

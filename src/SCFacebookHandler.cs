@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace StarChef
 {
 	/// <summary>
@@ -41,6 +43,22 @@ namespace StarChef
 				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 				DebugLog.Log("Facebook reward claimed: " + aCash + " cash");
 			}
+		}
+	
+
+		/// <summary>
+		/// The icons of a reward item's type (none for an unknown type).
+		/// </summary>
+		public List<string> GetIcons(SCRewardItemInfo inRewardItemInfo)
+		{
+			List<string> aIcons = new List<string>();
+			string[] aNames = { string.Empty, "cash", "coins", "chef_hats", "xp" };
+			int aType = inRewardItemInfo.GetRewardType();
+			if (aType > 0 && aType < aNames.Length)
+			{
+				aIcons.Add("assets/images/ui_graphics/common/icon_" + aNames[aType] + ".png");
+			}
+			return aIcons;
 		}
 	}
 }

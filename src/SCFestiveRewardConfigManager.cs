@@ -29,6 +29,7 @@ namespace StarChef
 			mVideoRewardCoinsCount = SCJsonValue.GetUInt(inJsonValue, "video_coins", 0);
 			mVideoRewardGoodiesCount = SCJsonValue.GetUInt(inJsonValue, "video_goodies", 0);
 			mVideoAdInfos = SCJsonValue.GetRows(inJsonValue, "video_ads", aRow => new SCVideoAdInfo(aRow));
+			mSpecialRewardInfos = SCJsonValue.GetRows(inJsonValue, "special_rewards", aRow => new SCRewardInfo(aRow));
 		}
 
 		public uint GetVideoRewardCashCount()
@@ -52,6 +53,17 @@ namespace StarChef
 		public SCVideoAdInfo GetVideoAdInfoForLevel(int inLevel)
 		{
 			return SCJsonValue.GetRowForLevel(mVideoAdInfos, aInfo => aInfo.mLevel, inLevel);
+		}
+	
+
+		protected List<SCRewardInfo> mSpecialRewardInfos = new List<SCRewardInfo>();
+
+		/// <summary>
+		/// The special reward inId ("special_rewards" list), or null.
+		/// </summary>
+		public SCRewardInfo GetSpecialRewardInfoWithId(int inId)
+		{
+			return mSpecialRewardInfos.Find(aInfo => aInfo.GetId() == inId);
 		}
 	}
 }

@@ -82,5 +82,16 @@ namespace StarChef
 				mGameEntityRef = null;
 			}
 		}
+	
+
+		private Neuron.CRenderElement mRenderElement = new Neuron.CRenderElement();
+
+		/// <summary>
+		/// The object's element in the renderer (its tagged children are the marks drawn on it).
+		/// </summary>
+		public Neuron.CRenderElement GetRenderElementRef()
+		{
+			return mRenderElement;
+		}
 	}
 }

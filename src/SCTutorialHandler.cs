@@ -117,5 +117,30 @@ namespace StarChef
 		public void RecipeSceneHandleIngredientCart()
 		{
 		}
+	
+
+		private bool mHasShownPoolPartyStatusDialogTutorial = false;
+
+		/// <summary>
+		/// A step waiting for the pool party's intro is finished by it.
+		/// </summary>
+		public void RemovePoolPartyTutorial()
+		{
+			ButtonTapped("PoolPartyIntro");
+		}
+
+		public bool HasShownPoolPartyStatusDialogTutorial()
+		{
+			return mHasShownPoolPartyStatusDialogTutorial;
+		}
+
+		/// <summary>
+		/// Once a session, the status dialog's first showing tells how the party is scored.
+		/// </summary>
+		public void ShowPoolPartyStatusDialogTutorial()
+		{
+			mHasShownPoolPartyStatusDialogTutorial = true;
+			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowOverlayMessage("PP_STS_TUT");
+		}
 	}
 }

@@ -349,6 +349,13 @@ namespace StarChef
 			mTapjoyAddTime = SCJsonValue.GetDouble(inJsonValue, "tapjoy_ad_time", mTapjoyAddTime);
 			mTapjoyUserViewedAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "tapjoy_ad_count", mTapjoyUserViewedAdCountPerDay);
 			mVideoAdPlacement = SCJsonValue.GetInt(inJsonValue, "video_ad_placement", mVideoAdPlacement);
+			mPoolPartyInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "pool_party") as Dictionary<string, object>);
+			mParkingLotInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "parking_lot") as Dictionary<string, object>);
+			List<object> aClaimedJson = SCJsonValue.Get(inJsonValue, "claimed_rewards") as List<object>;
+			if (aClaimedJson != null)
+			{
+				mClaimedSpecialRewardIds = aClaimedJson.ConvertAll(aId => Convert.ToInt32(aId));
+			}
 		}
 
 		/// <summary>
@@ -401,6 +408,9 @@ namespace StarChef
 			aJson["tapjoy_ad_time"] = mTapjoyAddTime;
 			aJson["tapjoy_ad_count"] = mTapjoyUserViewedAdCountPerDay;
 			aJson["video_ad_placement"] = mVideoAdPlacement;
+			aJson["pool_party"] = mPoolPartyInfo.GetJson();
+			aJson["parking_lot"] = mParkingLotInfo.GetJson();
+			aJson["claimed_rewards"] = mClaimedSpecialRewardIds;
 			return aJson;
 		}
 
@@ -767,6 +777,41 @@ namespace StarChef
 			mGoodiesCount += inGoodies;
 			CurrencyAdded(mGoodiesCountForAnimation >= 0, true, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoodiesCollectionAnimation(inGoodies));
 			mGoodiesCountForAnimation = -1;
+		}
+	
+
+		private SCUserPoolPartyInfo mPoolPartyInfo = new SCUserPoolPartyInfo();
+
+		private SCUserParkingLotInfo mParkingLotInfo = new SCUserParkingLotInfo();
+
+		// The special rewards the player has claimed, by id.
+		private List<int> mClaimedSpecialRewardIds = new List<int>();
+
+		public SCUserPoolPartyInfo GetPoolPartyInfo()
+		{
+			return mPoolPartyInfo;
+		}
+
+		public SCUserParkingLotInfo GetParkingLotInfo()
+		{
+			return mParkingLotInfo;
+		}
+
+		/// <summary>
+		/// Records the special reward claimed (once) and saves.
+		/// </summary>
+		public void AddClaimedSpecialRewardId(int inRewardId)
+		{
+			if (!mClaimedSpecialRewardIds.Contains(inRewardId))
+			{
+				mClaimedSpecialRewardIds.Add(inRewardId);
+			}
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public bool IsSpecialRewardClaimed(int inRewardId)
+		{
+			return mClaimedSpecialRewardIds.Contains(inRewardId);
 		}
 	}
 }

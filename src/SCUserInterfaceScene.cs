@@ -615,5 +615,88 @@ namespace StarChef
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
 		}
+	
+
+		/// <summary>
+		/// The pool: the dialog its party's state calls for (the intro the first time, then the
+		/// info, the running party's status, its reward, the clean-up and the maintenance).
+		/// </summary>
+		public void ShowPoolPartyScene()
+		{
+			SCUserPoolPartyInfo aInfo = SCUserDetailsManager.Instance.GetPoolPartyInfo();
+			switch ((SCPartyState)aInfo.GetState())
+			{
+			case SCPartyState.eSCpStateActive:
+				OpenDialog("PoolPartyStatusDialog", eDialogID.eDialogID_PoolPartyStatus);
+				break;
+			case SCPartyState.eSCpStateReward:
+				OpenDialog("PoolPartyRewardDialog", eDialogID.eDialogID_PoolPartyReward);
+				break;
+			case SCPartyState.eSCpStateDirty:
+				OpenDialog("PoolPartyDirtyDialog", eDialogID.eDialogID_PoolPartyDirty);
+				break;
+			case SCPartyState.eSCpStateMaintenance:
+				OpenDialog("PoolPartyMaintenanceDialog", eDialogID.eDialogID_PoolPartyMaintenance);
+				break;
+			default:
+				if (!aInfo.GetHasSeenIntro())
+				{
+					aInfo.SetHasSeenIntro(true);
+					SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+					OpenDialog("PoolPartyIntroDialog", eDialogID.eDialogID_PoolPartyIntro);
+				}
+				else
+				{
+					OpenDialog("PoolPartyInfoDialog", eDialogID.eDialogID_PoolPartyInfo);
+				}
+				break;
+			}
+		}
+
+		/// <summary>
+		/// The parking lot: its clean-up while dirty, its maintenance while under way.
+		/// </summary>
+		public void ShowParkingLotScene()
+		{
+			int aState = SCUserDetailsManager.Instance.GetParkingLotInfo().GetState();
+			if (aState == 1)
+			{
+				OpenDialog("ParkingLotDirtyDialog", eDialogID.eDialogID_ParkingLotDirty);
+			}
+			else if (aState == 2)
+			{
+				OpenDialog("ParkingLotMaintenanceDialog", eDialogID.eDialogID_ParkingLotMaintenance);
+			}
+		}
+
+		/// <summary>
+		/// The special reward inRewardId to claim, unless it is unknown or already claimed.
+		/// </summary>
+		public void ShowSpecialRewardClaimDialog(int inRewardId)
+		{
+			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
+			if (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId))
+			{
+				return;
+			}
+			SpecialRewardClaimDialog aDialog = (SpecialRewardClaimDialog)SceneHandler.Instance().ShowDialogScene("SpecialRewardClaimDialog", (int)eDialogID.eDialogID_SpecialRewardClaim, transform, false);
+			aDialog.SetRewardInfo(aRewardInfo);
+			aDialog.ShowDialog();
+		}
+
+		/// <summary>
+		/// The special event's reward inRewardId, unless it is unknown or already claimed.
+		/// </summary>
+		public void ShowSpecialEventRewardDialog(int inRewardId)
+		{
+			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
+			if (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId))
+			{
+				return;
+			}
+			SpecialEventRewardDialog aDialog = (SpecialEventRewardDialog)SceneHandler.Instance().ShowDialogScene("SpecialEventRewardDialog", (int)eDialogID.eDialogID_SpecialEventReward, transform, false);
+			aDialog.SetRewardInfo(aRewardInfo);
+			aDialog.ShowDialog();
+		}
 	}
 }

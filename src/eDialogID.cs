@@ -52,5 +52,15 @@ namespace StarChef
 		eDialogID_TableSetScene = 23002,
 		eDialogID_StaffsScene = 23003,
 		eDialogID_ApplianceDeliveryStatus = 23004,
+		eDialogID_PoolPartyIntro = 29001,
+		eDialogID_PoolPartyInfo = 29002,
+		eDialogID_PoolPartyStatus = 29003,
+		eDialogID_PoolPartyReward = 29004,
+		eDialogID_PoolPartyDirty = 29005,
+		eDialogID_PoolPartyMaintenance = 29006,
+		eDialogID_ParkingLotDirty = 29007,
+		eDialogID_ParkingLotMaintenance = 29008,
+		eDialogID_SpecialRewardClaim = 29009,
+		eDialogID_SpecialEventReward = 29010,
 	}
 }

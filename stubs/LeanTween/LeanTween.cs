@@ -51,6 +51,13 @@ public class LTDescr
 		}
 		return this;
 	}
+
+	/// <summary>The action runs as the tween is set going (its short delay is not waited for).</summary>
+	public LTDescr setOnStart(Action onStart)
+	{
+		onStart();
+		return this;
+	}
 }
 
 public class LeanTween : MonoBehaviour
@@ -165,5 +172,11 @@ public class LeanTween : MonoBehaviour
 			if(k < 1f || !s_Tweens.Remove(d)) continue;
 			if(d.m_OnComplete != null) d.m_OnComplete();
 		}
+	}
+
+	public static LTDescr scaleX(GameObject gameObject, float to, float time)
+	{
+		Transform t = gameObject.transform;
+		return Add(gameObject, t.localScale.x, to, time, x => { Vector3 s = t.localScale; s.x = x; t.localScale = s; });
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the maker's Neuron framework: an element of its renderer with a scale and running animations.
+// Stand-in for the maker's Neuron framework: an element of its renderer with a scale, running animations,
+// a tag, visibility and tagged children.
 // Nothing is drawn: an added scale animation takes its end scale at once.
 using System.Collections.Generic;
 
@@ -36,6 +37,38 @@ namespace Neuron
 		public void RemoveAnimationWithTag(int inTag)
 		{
 			mAnimations.RemoveAll(aAnim => aAnim.mTag == inTag);
+		}
+	
+
+		public int mTag;
+
+		public bool mIsVisible = true;
+
+		public List<CRenderElement> mChildren = new List<CRenderElement>();
+
+		/// <summary>
+		/// The child element with the tag. The entity's art is not here: a tag asked for the
+		/// first time gets a hidden child, as the art would hold it.
+		/// </summary>
+		public CRenderElement ChildWithTag(int inTag)
+		{
+			CRenderElement aChild = mChildren.Find(aElement => aElement.mTag == inTag);
+			if (aChild == null)
+			{
+				aChild = new CRenderElement { mTag = inTag, mIsVisible = false };
+				mChildren.Add(aChild);
+			}
+			return aChild;
+		}
+
+		public bool IsVisible()
+		{
+			return mIsVisible;
+		}
+
+		public void SetIsVisible(bool inIsVisible)
+		{
+			mIsVisible = inIsVisible;
 		}
 	}
 }

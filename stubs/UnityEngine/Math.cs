@@ -50,4 +50,10 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 	}
+
+	public static class Random
+	{
+		static System.Random s_Random = new System.Random();
+		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
+	}
 }

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// One item of a reward: its id, its type (an SCRewardManager.RewardType / SCRewardType value)
+	/// and the amount given.
+	/// </summary>
+	public class SCRewardItemInfo
+	{
+		protected int mId;
+
+		protected int mRewardType;
+
+		protected int mAmount;
+
+		public SCRewardItemInfo(Dictionary<string, object> inJsonValue)
+		{
+			mId = SCJsonValue.GetInt(inJsonValue, "id", 0);
+			mRewardType = SCJsonValue.GetInt(inJsonValue, "type", 0);
+			mAmount = SCJsonValue.GetInt(inJsonValue, "amount", 0);
+		}
+
+		public int GetId()
+		{
+			return mId;
+		}
+
+		public int GetRewardType()
+		{
+			return mRewardType;
+		}
+
+		public int GetAmount()
+		{
+			return mAmount;
+		}
+	}
+}

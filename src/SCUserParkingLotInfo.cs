@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+
+namespace StarChef
+{
+	/// <summary>
+	/// The player's parking lot (saved as "parking_lot"): clean (0), dirty (1) or under
+	/// maintenance (2), and when that state began. A clean lot gets dirty after the configured
+	/// time; maintenance ends after its duration. A state whose time is up moves on when read.
+	/// </summary>
+	public class SCUserParkingLotInfo
+	{
+		private int mState = 0;
+		private double mStateStartTime = 0.0;
+
+		public void LoadFromJson(Dictionary<string, object> inJsonValue)
+		{
+			if (inJsonValue == null)
+			{
+				return;
+			}
+			mState = SCJsonValue.GetInt(inJsonValue, "state", mState);
+			mStateStartTime = SCJsonValue.GetDouble(inJsonValue, "time", mStateStartTime);
+		}
+
+		public Dictionary<string, object> GetJson()
+		{
+			Dictionary<string, object> aJson = new Dictionary<string, object>();
+			aJson["state"] = mState;
+			aJson["time"] = mStateStartTime;
+			return aJson;
+		}
+
+		public int GetState()
+		{
+			if (mStateStartTime == 0.0)
+			{
+				// A new player's lot is clean from now.
+				mStateStartTime = SCGameTimeManager.Instance().GetCurrentTime();
+			}
+			if (mState == 0 && RemainingTime(SCPoolPartyConfigManager.Instance.GetParkingLotValue("dirty_time")) <= 0)
+			{
+				SetState(1);
+			}
+			else if (mState == 2 && GetRemainingMaintenanceTime() <= 0)
+			{
+				SetState(0);
+			}
+			return mState;
+		}
+
+		public void SetState(int inState)
+		{
+			mState = inState;
+			mStateStartTime = SCGameTimeManager.Instance().GetCurrentTime();
+		}
+
+		public bool IsMaintenanceActive()
+		{
+			return GetState() == 2;
+		}
+
+		public int GetMaintenanceCoins()
+		{
+			return SCPoolPartyConfigManager.Instance.GetParkingLotValue("mnt_coins");
+		}
+
+		public int GetMaintenanceDuration()
+		{
+			return SCPoolPartyConfigManager.Instance.GetParkingLotValue("mnt_time");
+		}
+
+		public double GetRemainingMaintenanceTime()
+		{
+			return RemainingTime(GetMaintenanceDuration());
+		}
+
+		private double RemainingTime(int inDuration)
+		{
+			double aRemaining = mStateStartTime + inDuration - SCGameTimeManager.Instance().GetCurrentTime();
+			return (aRemaining > 0) ? aRemaining : 0;
+		}
+	}
+}
