@@ -369,5 +369,11 @@ namespace StarChef
 		}
 
 		private const int kCommunityEventDimension = 6;
+	
+
+		public void SendPoolPartyStausEvent(int inHappinessLevel, int inRating, int inServedCount)
+		{
+			TagEvent("Pool_Party_Status", "Happiness", inHappinessLevel, "Rating", inRating, "Served", inServedCount);
+		}
 	}
 }

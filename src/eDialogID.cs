@@ -59,5 +59,15 @@ namespace StarChef
 		eDialogID_CommunityEventSuccess = 27004,
 		eDialogID_CommunityEventFailure = 27005,
 		eDialogID_CommunityEventTopContributor = 27006,
+		eDialogID_PoolPartyIntro = 29001,
+		eDialogID_PoolPartyInfo = 29002,
+		eDialogID_PoolPartyStatus = 29003,
+		eDialogID_PoolPartyReward = 29004,
+		eDialogID_PoolPartyDirty = 29005,
+		eDialogID_PoolPartyMaintenance = 29006,
+		eDialogID_ParkingLotDirty = 29007,
+		eDialogID_ParkingLotMaintenance = 29008,
+		eDialogID_SpecialRewardClaim = 29009,
+		eDialogID_SpecialEventReward = 29010,
 	}
 }
