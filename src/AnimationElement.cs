@@ -17,6 +17,8 @@ namespace StarChef
 
 		public bool mIsPlaying;
 
+		public Animator animator;
+
 		public void Play(string inAnimPath, bool inIsLooping, int inCount, Action<object> inCallback)
 		{
 			mAnimPath = inAnimPath;

@@ -73,5 +73,13 @@ namespace StarChef
 				}
 			});
 		}
+	
+		/// <summary>
+		/// As above, with a callback that takes the engine object that ended.
+		/// </summary>
+		public AnimationElement LoadAnimationForElement(GameObject inElement, string inAnimPath, string inSubPath, string inImagePath, bool inIsLooping, int inCount, Action<UnityEngine.Object> inCallback)
+		{
+			return LoadAnimationForElement(inElement, inAnimPath, inSubPath, inImagePath, inIsLooping, inCount, (object inObject) => inCallback(inObject as UnityEngine.Object));
+		}
 	}
 }

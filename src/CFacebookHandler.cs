@@ -27,13 +27,13 @@ namespace StarChef
 		/// <summary>
 		/// Posts the feed story (its attributes): done while signed in, else failed.
 		/// </summary>
-		public void ShareUsingFeedDialog(Dictionary<string, object> inAttributes, object inTarget, Neuron.CSelectorWithParam inSuccess, Neuron.CSelectorWithParam inFail)
+		public void ShareUsingFeedDialog(Dictionary<string, object> inAttributes, object inTarget, Neuron.CSelectorWithParam inSuccess = null, Neuron.CSelectorWithParam inFail = null)
 		{
 			if (IsSessionOpen())
 			{
-				inSuccess(inAttributes);
+				if (inSuccess != null) inSuccess(inAttributes);
 			}
-			else
+			else if (inFail != null)
 			{
 				inFail(null);
 			}

@@ -55,8 +55,7 @@ namespace StarChef{
 
 			SCGameEntity gameEnitY = null;
 
-			// An id of 0 still shows a fixed farm item. Collection, though, looks up mEntityId
-			// itself.
+			// An id of 0 shows a fixed farm item, and collection grants that same item.
 			if (mEntityId != 0) {
 				gameEnitY = SCGameEntityManager.Instance.GetGameEntity (SCGameEntityTypes.eSCGameEntityTypeFarmItems, (uint)mEntityId);
 			} else {
@@ -118,7 +117,7 @@ namespace StarChef{
 				// Hats of type 1 are spent before the entity lookup, so the spend happens even
 				// when the lookup finds nothing.
 				SCUserDetailsManager.Instance.SpendChefHats(1 , mChefHatsToSpend);
-				SCGameEntity ingredientEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeFarmItems,(uint)mEntityId);
+				SCGameEntity ingredientEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeFarmItems,(uint)(mEntityId != 0 ? mEntityId : 4003));
 
 				if (ingredientEntity != null) {
 					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageCollectionUI (ingredientEntity, Vector3.zero, mCropCount, false, null);

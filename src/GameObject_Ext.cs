@@ -135,5 +135,13 @@ namespace StarChef
 			AnimationElement aElement = inGameObject.GetComponent<AnimationElement>();
 			return aElement != null && aElement.mIsPlaying;
 		}
+
+		/// <summary>
+		/// The object's image takes the colour.
+		/// </summary>
+		public static void SetColor(this GameObject inGameObject, Neuron.CColor inColor)
+		{
+			inGameObject.GetComponent<Image>().color = UIUtilities.ConvertToUnityColor(inColor);
+		}
 	}
 }

@@ -27,5 +27,12 @@ namespace StarChef
 
 		// Text colour (RGB).
 		public const uint SC_UI_BROWN_TEXT_FONT_COLOR = 0x5A3A1A;
+
+		// The chef's challenge: count texts (RGB) and the calendar's active date block.
+		public const uint SC_UI_RED_TEXT_FONT_COLOR = 0xE02020;
+		public const uint SC_UI_WHITE_TEXT_FONT_COLOR = 0xFFFFFF;
+		public const uint SC_DAILY_CALENDAR_NORMAL_ACTIVE_TXT = 0x5A3A1A;
+		public static readonly Neuron.CColor SC_DAILY_CALENDAR_NORMAL_ACTIVE = new Neuron.CColor(1f, 0.85f, 0.4f, 1f);
+		public static readonly Neuron.CColor SC_DAILY_CALENDAR_DATEBLOCK_OULINE = new Neuron.CColor(0.6f, 0.4f, 0.2f, 1f);
 	}
 }

@@ -354,5 +354,33 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+
+		public void SendDailyCalendarEventGoalCompletedEvent(string inItemName, int inCount)
+		{
+			TagEvent("Daily_Calendar_Goal_Completed", "Item", inItemName, "Count", inCount);
+		}
+
+		public void SendDailyCalendarEventNotAttemptedEvent()
+		{
+			TagEvent("Daily_Calendar_Not_Attempted");
+		}
+
+		public void SendDailyCalendarFBShareEvent()
+		{
+			TagEvent("Daily_Calendar_FB_Share");
+		}
+
+		/// <summary>
+		/// Later events carry whether the player has taken part in the chef's challenge.
+		/// </summary>
+		public void SetDailyCalendarCustomDimension(bool inHasTakenPart)
+		{
+			TagEvent("Daily_Calendar_Dimension", "Taken_Part", inHasTakenPart ? "Yes" : "No");
+		}
+
+		public void SendChefHatSinkEvent(string inSource, int inChefHats, string inRevenueType, int inItemId, string inItemName)
+		{
+			TagEvent("Chef_Hat_Sink", "Source", inSource, "Chef_Hats", inChefHats, "Revenue_Type", inRevenueType, "Item", inItemId);
+		}
 	}
 }

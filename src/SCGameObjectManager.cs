@@ -131,7 +131,7 @@ namespace StarChef
 		/// Fills inImage with the recipe's image for its cook state (its first image cooking, its
 		/// second once complete).
 		/// </summary>
-		public void FillRecipeForElement(Image inImage, int inRecipeID, SCCookStates inCookState, bool inKeepSize, Action<Texture2D> inOnLoaded)
+		public void FillRecipeForElement(Image inImage, int inRecipeID, SCCookStates inCookState, bool inKeepSize, Action<Texture2D> inOnLoaded = null)
 		{
 			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeRecipe, (uint)inRecipeID);
 			if (aEntity != null)

@@ -241,5 +241,14 @@ namespace StarChef
 			string aVisited = PlayerPrefs.GetString(kVisitedEntitiesKey, string.Empty);
 			return (aVisited.Length > 0) ? new List<string>(aVisited.Split(',')) : new List<string>();
 		}
+
+		/// <summary>
+		/// Crops collected go into the stock of ingredients, saved.
+		/// </summary>
+		public void AddAvailableIngredient(uint inIngredientID, int inCount)
+		{
+			mAvailableIngredients[inIngredientID] = (mAvailableIngredients.ContainsKey(inIngredientID) ? mAvailableIngredients[inIngredientID] : 0) + (uint)inCount;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
 	}
 }

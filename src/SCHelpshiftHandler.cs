@@ -22,5 +22,13 @@ namespace StarChef
 		{
 			HelpshiftSdk.getInstance().setSDKLanguage(inLanguage);
 		}
+
+		/// <summary>
+		/// The help-desk's FAQs (inSection is the game's FAQ section).
+		/// </summary>
+		public void ShowFAQs(int inSection)
+		{
+			HelpshiftSdk.getInstance().showFAQs();
+		}
 	}
 }

@@ -117,5 +117,13 @@ namespace StarChef
 		public void RecipeSceneHandleIngredientCart()
 		{
 		}
+
+		/// <summary>
+		/// A step waiting for the chef's challenge brief is finished when its mystery box opens the calendar.
+		/// </summary>
+		public void DailyCalendarBriefSceneCallback()
+		{
+			ButtonTapped("DailyCalendarBrief");
+		}
 	}
 }

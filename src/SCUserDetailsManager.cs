@@ -768,5 +768,13 @@ namespace StarChef
 			CurrencyAdded(mGoodiesCountForAnimation >= 0, true, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoodiesCollectionAnimation(inGoodies));
 			mGoodiesCountForAnimation = -1;
 		}
+
+		/// <summary>
+		/// Chef hats won (of the kind inId) are added and saved.
+		/// </summary>
+		public void AddChefHats(int inId, int inCount)
+		{
+			AddToChefHats(inId, inCount);
+		}
 	}
 }

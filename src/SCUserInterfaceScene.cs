@@ -303,7 +303,7 @@ namespace StarChef
 			GameObject aTextObject = new GameObject("CollectingText");
 			aTextObject.transform.SetParent(transform, false);
 			aTextObject.transform.position = inSourcePosition;
-			aTextObject.AddComponent<Text>().text = "+" + inCount + " " + inCurrencyName;
+			aTextObject.AddComponent<Text>().text = ((inCount < 0) ? "" : "+") + inCount + " " + inCurrencyName;
 			Destroy(aTextObject, kCollectingTextSeconds);
 		}
 
@@ -614,6 +614,118 @@ namespace StarChef
 			ApplianceDeliveryStatusScene aScene = (ApplianceDeliveryStatusScene)SceneHandler.Instance().ShowDialogScene("ApplianceDeliveryStatusScene", (int)eDialogID.eDialogID_ApplianceDeliveryStatus, transform, false);
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
+		}
+
+		/// <summary>
+		/// The chef's challenge button: the failure once a day was missed, the brief the first time,
+		/// else the calendar; when no event runs, the countdown to the next one.
+		/// </summary>
+		public void OnDailyCalendarButtonTapped()
+		{
+			if (!SCDailyCalendarEventManager.Instance.IsEventRunning())
+			{
+				if (SCDailyCalendarEventConfigManager.Instance.GetEventIdForEventAfterComingSoon() != 0)
+				{
+					OpenDialog("ChefChallengeCommingSoonDialog", eDialogID.eDialogID_ChefChallengeCommingSoon);
+				}
+				return;
+			}
+			if (SCDailyCalendarEventManager.Instance.HasMissedDay())
+			{
+				OpenDialog("ChefChallengeFailureScene", eDialogID.eDialogID_ChefChallengeFailure);
+			}
+			else if (SCDailyCalendarEventManager.Instance.ShouldShowBrief())
+			{
+				OpenDialog("ChefsChallengeBriefScene", eDialogID.eDialogID_ChefsChallengeBrief);
+			}
+			else
+			{
+				ShowDailyCalendarScene();
+			}
+		}
+
+		public void ShowDailyCalendarScene()
+		{
+			OpenDialog("ChefsChallengeCalendarScene", eDialogID.eDialogID_DailyCalendar);
+		}
+
+		public void ShowChefChallengeGoalScene()
+		{
+			OpenDialog("ChefChallengeGoalScene", eDialogID.eDialogID_ChefChallengeGoal);
+		}
+
+		public void ShowChefsChallengeGoalCompletedScene()
+		{
+			OpenDialog("ChefsChallengeGoalCompletedScene", eDialogID.eDialogID_ChefsChallengeGoalCompleted);
+		}
+
+		public void ShowChefChallengeRedeemCropRewardDialog()
+		{
+			OpenDialog("ChefChallengeRedeemCropRewardDialog", eDialogID.eDialogID_ChefChallengeRedeemCropReward);
+		}
+
+		/// <summary>
+		/// The calendar and the day's goals close (behind the failure or the crop reward).
+		/// </summary>
+		public void CloseAllDailyCalendarMainScenes()
+		{
+			foreach (eDialogID aId in new eDialogID[] { eDialogID.eDialogID_ChefChallengeGoal, eDialogID.eDialogID_DailyCalendar })
+			{
+				DialogScene aScene = SceneHandler.Instance().GetDialogScene<DialogScene>((int)aId);
+				if (aScene != null)
+				{
+					aScene.CloseDialog();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The day's goal is won: the goals close, the calendar ticks the day; with every day won,
+		/// the event's completion follows.
+		/// </summary>
+		public void AddTickAfterDayGoalCompletion()
+		{
+			DialogScene aGoalScene = SceneHandler.Instance().GetDialogScene<DialogScene>((int)eDialogID.eDialogID_ChefChallengeGoal);
+			if (aGoalScene != null)
+			{
+				aGoalScene.CloseDialog();
+			}
+			ChefsChallengeCalendarScene aCalendar = SceneHandler.Instance().GetDialogScene<ChefsChallengeCalendarScene>((int)eDialogID.eDialogID_DailyCalendar);
+			if (aCalendar != null)
+			{
+				aCalendar.UpdateDateBlocks();
+			}
+			if (SCDailyCalendarEventManager.Instance.AreAllDaysCompleted())
+			{
+				OpenDialog("ChefChallengeCompletedDialog", eDialogID.eDialogID_ChefChallengeCompleted);
+			}
+		}
+
+		/// <summary>
+		/// The event's rewards are collected: the player may share the success.
+		/// </summary>
+		public void DailyCalendarEventRewardCollectionEnded(object inObject)
+		{
+			CloseAllDailyCalendarMainScenes();
+			OpenDialog("ChefChallengeShareYourSuccess", eDialogID.eDialogID_ChefChallengeShareYourSuccess);
+		}
+
+		/// <summary>
+		/// Items taken from storage: "-N Name" over the HUD.
+		/// </summary>
+		public void ShowStorageDeductionUI(SCGameEntity inEntity, int inCount, bool inIsAnimated)
+		{
+			ShowCollectingText(Vector3.zero, -inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
+		}
+
+		public void ShowStorageCollectionUI(SCGameEntity inEntity, Vector3 inSourcePosition, int inCount, bool inIsAnimated, CSelector inOnComplete)
+		{
+			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
+		}
+
+		public void ShowChefHatsCollectionAnimation(Vector3 inSourcePosition, Vector2 inSize, int inChefHatId, int inCount, CSelector inOnComplete)
+		{
+			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey("CHEF_HATS", "Chef hats"));
 		}
 	}
 }

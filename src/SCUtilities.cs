@@ -475,5 +475,21 @@ namespace StarChef
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// Seconds from inToTime to inFromTime (negative once inFromTime has passed).
+		/// </summary>
+		public static double GetTimeDifferenceInSeconds(double inFromTime, double inToTime)
+		{
+			return inFromTime - inToTime;
+		}
+
+		/// <summary>
+		/// A config time on the game's clock, which already counts in the device's time.
+		/// </summary>
+		public static double GetLocalTime(double inTime)
+		{
+			return inTime;
+		}
 	}
 }

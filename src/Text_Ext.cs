@@ -26,7 +26,7 @@ namespace StarChef
 		/// <summary>
 		/// The text is drawn with the material at inMaterialPath (under Resources).
 		/// </summary>
-		public static void SetTextMaterial(Text inText, string inMaterialPath)
+		public static void SetTextMaterial(this Text inText, string inMaterialPath)
 		{
 			inText.material = Resources.Load<Material>(inMaterialPath);
 		}

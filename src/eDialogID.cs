@@ -52,5 +52,14 @@ namespace StarChef
 		eDialogID_TableSetScene = 23002,
 		eDialogID_StaffsScene = 23003,
 		eDialogID_ApplianceDeliveryStatus = 23004,
+		eDialogID_DailyCalendar = 26001,
+		eDialogID_ChefChallengeGoal = 26002,
+		eDialogID_ChefsChallengeBrief = 26003,
+		eDialogID_ChefChallengeCommingSoon = 26004,
+		eDialogID_ChefChallengeCompleted = 26005,
+		eDialogID_ChefChallengeFailure = 26006,
+		eDialogID_ChefChallengeRedeemCropReward = 26007,
+		eDialogID_ChefChallengeShareYourSuccess = 26008,
+		eDialogID_ChefsChallengeGoalCompleted = 26009,
 	}
 }

@@ -16,5 +16,11 @@ namespace Helpshift
 			Language = language;
 			Debug.Log("Helpshift: language " + language);
 		}
+
+		/// <summary>The FAQ screen is not drawn; it is logged.</summary>
+		public void showFAQs()
+		{
+			Debug.Log("Helpshift: FAQs");
+		}
 	}
 }

@@ -39,5 +39,10 @@ namespace Neuron
 		{
 			return new CRect(inX, inY, inWidth, inHeight);
 		}
+
+		public static bool CPointEqualToPoint(CPoint inPoint1, CPoint inPoint2)
+		{
+			return inPoint1.x == inPoint2.x && inPoint1.y == inPoint2.y;
+		}
 	}
 }

@@ -21,6 +21,8 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
+		/// <summary>The pointer's position; the text host has no pointer, so it stays at the corner.</summary>
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 	}
 
 	public enum TouchScreenKeyboardType { Default = 0 }

@@ -17,6 +17,7 @@ namespace UnityEngine
 		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 	}
@@ -48,6 +49,27 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static int Abs(int value) { return Math.Abs(value); }
+	}
+
+	public struct Quaternion
+	{
+		public float x, y, z, w;
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+		/// <summary>A turn of angle degrees about axis (a unit axis).</summary>
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			float h = angle * (float)Math.PI / 360f; float s = (float)Math.Sin(h);
+			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
+		}
+	}
+
+	/// <summary>The engine's random numbers: Range with an exclusive int maximum.</summary>
+	public static class Random
+	{
+		static System.Random s_Random = new System.Random();
+		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
 	}
 }

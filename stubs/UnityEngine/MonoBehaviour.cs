@@ -47,4 +47,9 @@ namespace UnityEngine
 		internal float m_Seconds;
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
+
+	/// <summary>The engine's animation player on an object; nothing is drawn.</summary>
+	public class Animator : Behaviour
+	{
+	}
 }

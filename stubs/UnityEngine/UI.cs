@@ -51,6 +51,7 @@ namespace UnityEngine.UI
 		public int fontSize { get; set; } = 14;
 		public bool resizeTextForBestFit { get; set; }
 		public int resizeTextMaxSize { get; set; } = 40;
+		public int resizeTextMinSize { get; set; } = 10;
 		public TextAnchor alignment { get; set; }
 	}
 
