@@ -375,5 +375,33 @@ namespace StarChef
 		{
 			TagEvent("Pool_Party_Status", "Happiness", inHappinessLevel, "Rating", inRating, "Served", inServedCount);
 		}
+
+		public void SendDailyCalendarEventGoalCompletedEvent(string inItemName, int inCount)
+		{
+			TagEvent("Daily_Calendar_Goal_Completed", "Item", inItemName, "Count", inCount);
+		}
+
+		public void SendDailyCalendarEventNotAttemptedEvent()
+		{
+			TagEvent("Daily_Calendar_Not_Attempted");
+		}
+
+		public void SendDailyCalendarFBShareEvent()
+		{
+			TagEvent("Daily_Calendar_FB_Share");
+		}
+
+		/// <summary>
+		/// Later events carry whether the player has taken part in the chef's challenge.
+		/// </summary>
+		public void SetDailyCalendarCustomDimension(bool inHasTakenPart)
+		{
+			TagEvent("Daily_Calendar_Dimension", "Taken_Part", inHasTakenPart ? "Yes" : "No");
+		}
+
+		public void SendChefHatSinkEvent(string inSource, int inChefHats, string inRevenueType, int inItemId, string inItemName)
+		{
+			TagEvent("Chef_Hat_Sink", "Source", inSource, "Chef_Hats", inChefHats, "Revenue_Type", inRevenueType, "Item", inItemId);
+		}
 	}
 }

@@ -149,5 +149,12 @@ namespace StarChef
 			mHasShownPoolPartyStatusDialogTutorial = true;
 			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowOverlayMessage("PP_STS_TUT");
 		}
+
+		/// A step waiting for the chef's challenge brief is finished when its mystery box opens the calendar.
+		/// </summary>
+		public void DailyCalendarBriefSceneCallback()
+		{
+			ButtonTapped("DailyCalendarBrief");
+		}
 	}
 }

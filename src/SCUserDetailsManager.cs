@@ -814,5 +814,13 @@ namespace StarChef
 		{
 			return mClaimedSpecialRewardIds.Contains(inRewardId);
 		}
+
+		/// <summary>
+		/// Chef hats won (of the kind inId) are added and saved.
+		/// </summary>
+		public void AddChefHats(int inId, int inCount)
+		{
+			AddToChefHats(inId, inCount);
+		}
 	}
 }

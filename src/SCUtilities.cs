@@ -483,5 +483,20 @@ namespace StarChef
 		{
 			return inValue.ToString("n0", CultureInfo.InvariantCulture);
 		}
+
+		/// Seconds from inToTime to inFromTime (negative once inFromTime has passed).
+		/// </summary>
+		public static double GetTimeDifferenceInSeconds(double inFromTime, double inToTime)
+		{
+			return inFromTime - inToTime;
+		}
+
+		/// <summary>
+		/// A config time on the game's clock, which already counts in the device's time.
+		/// </summary>
+		public static double GetLocalTime(double inTime)
+		{
+			return inTime;
+		}
 	}
 }

@@ -69,5 +69,14 @@ namespace StarChef
 		eDialogID_ParkingLotMaintenance = 29008,
 		eDialogID_SpecialRewardClaim = 29009,
 		eDialogID_SpecialEventReward = 29010,
+		eDialogID_DailyCalendar = 26001,
+		eDialogID_ChefChallengeGoal = 26002,
+		eDialogID_ChefsChallengeBrief = 26003,
+		eDialogID_ChefChallengeCommingSoon = 26004,
+		eDialogID_ChefChallengeCompleted = 26005,
+		eDialogID_ChefChallengeFailure = 26006,
+		eDialogID_ChefChallengeRedeemCropReward = 26007,
+		eDialogID_ChefChallengeShareYourSuccess = 26008,
+		eDialogID_ChefsChallengeGoalCompleted = 26009,
 	}
 }
