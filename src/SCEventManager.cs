@@ -354,5 +354,25 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+
+		public void SendSuperSonicVideoAdRewardEvent(int inRewardType, int inAmount)
+		{
+			TagEvent("Video_Ad_Reward", "Type", inRewardType, "Amount", inAmount);
+		}
+
+		public void SendVideoViewCountEvent(int inVideoType, int inCount)
+		{
+			TagEvent("Video_Ad_View_Count", "Type", inVideoType, "Count", inCount);
+		}
+
+		public void SendVideoAdsViewEvent(int inRewardType, int inAmount, int inCount)
+		{
+			TagEvent("Video_Ads_View", "Type", inRewardType, "Amount", inAmount, "Count", inCount);
+		}
+
+		public void SendChefHatSourceEvent(int inSource, int inAmount, int inCurrency)
+		{
+			TagEvent("Chef_Hat_Source", "Source", inSource, "Amount", inAmount, "Currency", inCurrency);
+		}
 	}
 }

@@ -969,6 +969,13 @@ public class SCGameConfigManager
         json = GET_CONTENT("assets/config/watch_cfg_info.gz");
         if (json.Length > 0)
         {
+            try{
+                SCVideoRewardConfigManager.Instance().InitFromJSON((Dictionary<string, System.Object>)SCUtilities.Deserialize(json));
+            }
+            catch(Exception e){
+                HandleConfigLoadingException(e);
+                return;
+            }
         }
         else
         {

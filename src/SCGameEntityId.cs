@@ -5,6 +5,9 @@ namespace StarChef
 	/// </summary>
 	public enum SCGameEntityId : uint
 	{
-		eSCGameEntityIdVideoAdTV = 10180
+		eSCGameEntityIdVideoAdTV = 10180,
+		eSCGameEntityIdFBNAdBuilding = 10185,
+		eSCGameEntityIdFBNAdBillboard = 10186,
+		eSCGameEntityIdFBNAdSmallBoard = 10187
 	}
 }

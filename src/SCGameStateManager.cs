@@ -241,5 +241,72 @@ namespace StarChef
 			string aVisited = PlayerPrefs.GetString(kVisitedEntitiesKey, string.Empty);
 			return (aVisited.Length > 0) ? new List<string>(aVisited.Split(',')) : new List<string>();
 		}
+
+		/// <summary>
+		/// The cooked recipes held in the pantry.
+		/// </summary>
+		public int GetAvailableRecipeCount()
+		{
+			int aCount = 0;
+			foreach (uint aRecipeCount in mCookedRecipes.Values)
+			{
+				aCount += (int)aRecipeCount;
+			}
+			return aCount;
+		}
+
+		public int GetMaxAvailableRecipeCount()
+		{
+			return GetStorageLimit(SCStorageSubTypes.eSCStorageTypePantry);
+		}
+
+		/// <summary>
+		/// The ingredients held in the refrigerator.
+		/// </summary>
+		public int GetAvailableRefrigeratorIngredientsCount()
+		{
+			return GetAvailableIngredientsCountOfType(SCGameEntityTypes.eSCGameEntityTypeIngredients);
+		}
+
+		public int GetMaxRefrigeratorIngredientsCount()
+		{
+			return GetStorageLimit(SCStorageSubTypes.eSCStorageTypeRefrigerator);
+		}
+
+		/// <summary>
+		/// The farm items held in the wooden cabinet.
+		/// </summary>
+		public int GetAvailableWoodenCabinetIngredientsCount()
+		{
+			return GetAvailableIngredientsCountOfType(SCGameEntityTypes.eSCGameEntityTypeFarmItems);
+		}
+
+		public int GetMaxWoodenCabinetIngredientsCount()
+		{
+			return GetStorageLimit(SCStorageSubTypes.eSCStorageTypeWoodenCabinet);
+		}
+
+		private int GetAvailableIngredientsCountOfType(SCGameEntityTypes inEntityType)
+		{
+			int aCount = 0;
+			foreach (KeyValuePair<uint, uint> aItem in mAvailableIngredients)
+			{
+				SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(aItem.Key);
+				if (aEntity != null && aEntity.GetEntityType() == inEntityType)
+				{
+					aCount += (int)aItem.Value;
+				}
+			}
+			return aCount;
+		}
+
+		/// <summary>
+		/// The storage's capacity ("limits" of its item) at the player's level; 0 without one.
+		/// </summary>
+		private int GetStorageLimit(SCStorageSubTypes inStorageSubType)
+		{
+			List<SCGameEntity> aStorages = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)inStorageSubType);
+			return (aStorages.Count > 0) ? aStorages[0].GetRecentLimitForLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()) : 0;
+		}
 	}
 }

@@ -127,6 +127,7 @@ namespace StarChef
 			mCanShowFBRewardedVideoAds = SCJsonValue.GetBool(inJsonValue, "show_fb_video_ads", mCanShowFBRewardedVideoAds);
 			mCanShowAdMobRewardedVideoAds = SCJsonValue.GetBool(inJsonValue, "show_admob_video_ads", mCanShowAdMobRewardedVideoAds);
 			mVideoAdShowLevel = SCJsonValue.GetInt(inJsonValue, "video_ad_show_level", mVideoAdShowLevel);
+			mChefHatsLevel = SCJsonValue.GetInt(inJsonValue, "chef_hats_level", mChefHatsLevel);
 			mIsEventIAPPriceConversionEnabled = SCJsonValue.GetBool(inJsonValue, "event_iap_price_conversion", mIsEventIAPPriceConversionEnabled);
 			mEventIAPCurrencyCode = SCJsonValue.GetString(inJsonValue, "event_iap_currency_code", mEventIAPCurrencyCode);
 			mIsSetTarEventsEnabled = SCJsonValue.GetBool(inJsonValue, "segtar_events_enabled", mIsSetTarEventsEnabled);
@@ -507,6 +508,16 @@ namespace StarChef
 		public uint GetFbLikeLeve()
 		{
 			return mFbLikeLevel;
+		}
+
+		protected int mChefHatsLevel = 0;
+
+		/// <summary>
+		/// The level from which video ads may give chef hats ("chef_hats_level").
+		/// </summary>
+		public int GetChefHatsLevel()
+		{
+			return mChefHatsLevel;
 		}
 	}
 }

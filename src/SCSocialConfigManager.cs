@@ -333,5 +333,13 @@ namespace StarChef
         }
         //Singleton stuff
         static readonly SCSocialConfigManager instance = new SCSocialConfigManager();
+
+        /// <summary>
+        /// Where a gift item comes from ("type" of a random gift's item).
+        /// </summary>
+        public enum GiftSourceConstants
+        {
+            eGift_CommunityChest = 1
+        }
     }
 }

@@ -9,9 +9,22 @@ namespace StarChef
 	{
 		protected int mMaxLevel;
 
+		protected List<SCSocialGiftItemInfo> mGiftItems = new List<SCSocialGiftItemInfo>();
+
 		public void LoadFromJson(Dictionary<string, object> inJsonValue)
 		{
 			mMaxLevel = SCJsonValue.GetInt(inJsonValue, "max_level", mMaxLevel);
+			mGiftItems = SCJsonValue.GetRows(inJsonValue, "items", aRow => new SCSocialGiftItemInfo(aRow));
+		}
+
+		public int GetMaxLevel()
+		{
+			return mMaxLevel;
+		}
+
+		public List<SCSocialGiftItemInfo> GetGiftItems()
+		{
+			return mGiftItems;
 		}
 	}
 }

@@ -78,7 +78,8 @@ namespace StarChef
 
 		/// <summary>
 		/// A placed object was tapped: an appliance still being delivered shows its delivery, a
-		/// cooking station opens its recipe scene, a special decorative shows its reward status.
+		/// cooking station opens its recipe scene, a special decorative shows its reward status, the
+		/// video-ad TV offers a video.
 		/// </summary>
 		public void OnGameObjectTapped(int inObjectID)
 		{
@@ -94,6 +95,10 @@ namespace StarChef
 			else if (aGameObject is SCSpecialDecorativeObject)
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowSplDecorativeStatusScene(inObjectID);
+			}
+			else if (aGameObject != null && aGameObject.GetGameEntityRef().GetEntityID() == (uint)SCGameEntityId.eSCGameEntityIdVideoAdTV)
+			{
+				SCVideoAdManager.Instance.ShowVideoAdBeginDialog();
 			}
 		}
 

@@ -768,5 +768,48 @@ namespace StarChef
 			CurrencyAdded(mGoodiesCountForAnimation >= 0, true, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoodiesCollectionAnimation(inGoodies));
 			mGoodiesCountForAnimation = -1;
 		}
+
+		/// <summary>
+		/// The video-ad rewards, by the kind given (VideoAdEndDialog picks and credits them).
+		/// </summary>
+		public enum VideoAdReward
+		{
+			eVideoAdRwd_Coins = 1,
+			eVideoAdRwd_Goodie,
+			eVideoAdRwd_Chefhats,
+			eVideoAdRwd_IngredntRp,
+			eVideoAdRwd_Ingredients
+		}
+
+		public int GetVideoAdPlacement()
+		{
+			return mVideoAdPlacement;
+		}
+
+		/// <summary>
+		/// One reward of the draw, picked by its weight; null when the draw is missing or empty.
+		/// </summary>
+		public SCRewardItemInfo GetChefHatsRewardItemInfo(SCRewardProbabilityInfo inProbabilityInfo)
+		{
+			if (inProbabilityInfo == null)
+			{
+				return null;
+			}
+			int aTotalWeight = 0;
+			foreach (uint aWeight in inProbabilityInfo.mWeights)
+			{
+				aTotalWeight += (int)aWeight;
+			}
+			int aPick = UnityEngine.Random.Range(0, aTotalWeight);
+			for (int i = 0; i < inProbabilityInfo.mWeights.Count && i < inProbabilityInfo.mItemIds.Count && i < inProbabilityInfo.mAmounts.Count; i++)
+			{
+				aPick -= (int)inProbabilityInfo.mWeights[i];
+				if (aPick < 0)
+				{
+					return new SCRewardItemInfo((int)inProbabilityInfo.mItemIds[i], (int)inProbabilityInfo.mAmounts[i]);
+				}
+			}
+			return null;
+		}
 	}
 }

@@ -615,5 +615,24 @@ namespace StarChef
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
 		}
+
+		/// <summary>
+		/// A video ad's reward: the collect dialog credits inCount of the reward's item (cash, coins
+		/// or the item) when it closes.
+		/// </summary>
+		public void ShowVideoAdRewardCollectDialog(uint inEntityID, int inCount)
+		{
+			List<KeyValuePair<int, int>> aRewards = new List<KeyValuePair<int, int>>();
+			aRewards.Add(new KeyValuePair<int, int>((int)inEntityID, inCount));
+			SceneHandler.Instance().ShowEntityCollectionDialog(aRewards, (int)eDialogID.eDialogID_VideoAdRewardCollect, 90);
+		}
+
+		/// <summary>
+		/// The ingredient scene's video-ad offer; the ingredient scene is not joined yet: only logged.
+		/// </summary>
+		public void CheckAndShowIngredientSceneVideoAd()
+		{
+			DebugLog.Log("Ingredient scene video ad check");
+		}
 	}
 }

@@ -16,6 +16,8 @@ namespace StarChef
 
 		private int mIngredientsCount;
 
+		private double mChefhatCredTime;
+
 		public void ResetVideoAdRewardInfo()
 		{
 			mCoins = 0;
@@ -23,6 +25,69 @@ namespace StarChef
 			mChefhats = 0;
 			mRecipeTime = 0;
 			mIngredientsCount = 0;
+		}
+
+		public int GetCoins()
+		{
+			return mCoins;
+		}
+
+		public void AddCoins(int inCount)
+		{
+			mCoins += inCount;
+		}
+
+		public int GetGoodies()
+		{
+			return mGoodies;
+		}
+
+		public void AddGoodies(int inCount)
+		{
+			mGoodies += inCount;
+		}
+
+		public int GetChefhats()
+		{
+			return mChefhats;
+		}
+
+		public void AddChefhats(int inCount)
+		{
+			mChefhats += inCount;
+		}
+
+		public int GetRecipeTime()
+		{
+			return mRecipeTime;
+		}
+
+		public void AddRecipeTime(int inTime)
+		{
+			mRecipeTime += inTime;
+		}
+
+		public int GetIngredientsCount()
+		{
+			return mIngredientsCount;
+		}
+
+		public void AddIngredientsCount(int inCount)
+		{
+			mIngredientsCount += inCount;
+		}
+
+		/// <summary>
+		/// When chef hats were last picked; the day's reset keeps it.
+		/// </summary>
+		public double GetChefhatCredTime()
+		{
+			return mChefhatCredTime;
+		}
+
+		public void SetChefhatCredTime(double inTime)
+		{
+			mChefhatCredTime = inTime;
 		}
 	}
 }

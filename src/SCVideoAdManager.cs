@@ -467,5 +467,16 @@ namespace StarChef
                 SCGameObjectManager.Instance.TerminateGameObject(aVideoAdTVGameObject);
             }
         }
+
+        /// <summary>
+        /// The network a video reward came from, as the end dialog is given it (the values of
+        /// SCVideoAdType).
+        /// </summary>
+        public enum VideoAdType
+        {
+            eVideoAdType_SuperSonic = (int)SCVideoAdType.SCVideoAdTypeSuperSonic,
+            eVideoAdType_AdMob = (int)SCVideoAdType.SCVideoAdTypeAdMobRewardedVideo,
+            eVideoAdType_Facebook = (int)SCVideoAdType.SCVideoAdTypeFacebookRewardedVideo
+        }
     }
 }

@@ -153,8 +153,9 @@ namespace StarChef {
         }
 
         /// <summary>
-        /// Raises the per-day counter before reading it. The first non-store SuperSonic view of the
-        /// day therefore reads 1 and gets the fixed cash collectible instead of the random reward.
+        /// Raises the per-day counter before reading it. The first non-store view of the day
+        /// (SuperSonic or AdMob) therefore reads 1 and gets the fixed cash collectible instead of
+        /// the random reward.
         /// </summary>
         public void CreditRewardForWatchingVideoAd () {
             if (mVideoAdType == (int)SCVideoAdManager.VideoAdType.eVideoAdType_SuperSonic || mVideoAdType == (int)SCVideoAdManager.VideoAdType.eVideoAdType_AdMob) {
@@ -176,7 +177,7 @@ namespace StarChef {
                     GiftRandomReward();
                     SCUserInterfaceManager.Instance ().GetUserInterfaceScene ().CheckAndShowIngredientSceneVideoAd ();
                 }else{
-                    if(SCUserDetailsManager.Instance.GetSuperSonicAdCountPerDay()==1){
+                    if(SCUserDetailsManager.Instance.GetSuperSonicAdCountPerDay() + SCUserDetailsManager.Instance.GetAdMobRewardedVideoAdCountPerDay()==1){
                         int coinsCount = (int)SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount();
                         SCUserInterfaceScene sceneScript = SCUserInterfaceManager.Instance ().GetUserInterfaceScene ();
                         List<SCGameEntity> gameEntityList =SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (int)SCCollectibleEntityManager.CollectibleCategories.eCC_VideoAd);

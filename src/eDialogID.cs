@@ -52,5 +52,6 @@ namespace StarChef
 		eDialogID_TableSetScene = 23002,
 		eDialogID_StaffsScene = 23003,
 		eDialogID_ApplianceDeliveryStatus = 23004,
+		eDialogID_VideoAdRewardCollect = 32001,
 	}
 }

@@ -1,4 +1,6 @@
-// Stand-in for the Unity engine: art assets as blank placeholders.
+// Stand-in for the Unity engine: art assets as blank placeholders, and the Inspector attributes.
+using System;
+
 namespace UnityEngine
 {
 	/// <summary>An image asset; Resources.Load gives a blank one named after its path, as nothing is drawn.</summary>
@@ -9,4 +11,14 @@ namespace UnityEngine
 
 	/// <summary>How a graphic is drawn; Resources.Load gives a blank one.</summary>
 	public sealed class Material : Object { }
+
+	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+
+	/// <summary>Adding a component first adds the component it names.</summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+	}
 }

@@ -160,6 +160,8 @@ namespace UnityEngine
 				Debug.LogError("AddComponent asking for invalid type " + (type == null ? "null" : type.FullName));
 				return null;
 			}
+			foreach(RequireComponent rc in type.GetCustomAttributes<RequireComponent>(true))
+				if(go.FindComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0, lifecycle);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = go;
 			go.m_Components.Add(c);

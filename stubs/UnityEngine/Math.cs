@@ -50,4 +50,17 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 	}
+
+	public static class Random
+	{
+		static System.Random s_Random = new System.Random();
+		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
+	}
+
+	/// <summary>A rotation, kept as the Euler angles it was made from (nothing is drawn).</summary>
+	public struct Quaternion
+	{
+		public Vector3 eulerAngles;
+		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
+	}
 }

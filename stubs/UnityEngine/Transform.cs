@@ -10,6 +10,7 @@ namespace UnityEngine
 		internal readonly List<Transform> m_Children = new List<Transform>();
 		internal Vector3 m_LocalPosition = Vector3.zero;
 		public Vector3 localScale = Vector3.one;
+		public Quaternion rotation;
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
 

@@ -1,0 +1,36 @@
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>J34 video ads and J36 the SDK check, from the host's start.</summary>
+	public class VideoAdTests
+	{
+		[Fact]
+		public void TheTerrainTVPlaysAVideoAndTheFirstOfTheDayGivesCash()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"level\": 3, \"cash\": 5}");
+				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 2;show;tap VideoAdBeginDialog.OnPlayButtonTapped;wait 1;show"
+					+ ";tap VideoAdEndDialog.OnOkButtonTapped;show;tap EntityCollectionDialog.OnCollectButtonClick", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains("Placed game object 2 of entity 10180", host.Log);
+				Assert.Contains("VideoAdBeginDialog(Clone)/mHeaderText: Watch a video for a reward?", shows[1]);
+				Assert.Contains("VideoAdEndDialog(Clone)/mVidAdBeginCash: +2\n", shows[2]);
+				Assert.Contains("Reward12007: +2 Cash", shows[3]);
+				Assert.Contains("cash\\u0022:7,", host.Prefs());
+			}
+		}
+
+		[Fact]
+		public void TestCaseSendsTheSampleUserEventOnceSegTarIsReady()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Run("add TestCase;wait 1");
+				Assert.Contains("SegTar: initialized for com.ZaldaLia.starchef", host.Log);
+				Assert.Contains("SegTar: user event gc1234567890 l=1, cash=840", host.Log);
+			}
+		}
+	}
+}
