@@ -403,5 +403,25 @@ namespace StarChef
 		{
 			TagEvent("Chef_Hat_Sink", "Source", inSource, "Chef_Hats", inChefHats, "Revenue_Type", inRevenueType, "Item", inItemId);
 		}
+
+		public void SendSuperSonicVideoAdRewardEvent(int inRewardType, int inAmount)
+		{
+			TagEvent("Video_Ad_Reward", "Type", inRewardType, "Amount", inAmount);
+		}
+
+		public void SendVideoViewCountEvent(int inVideoType, int inCount)
+		{
+			TagEvent("Video_Ad_View_Count", "Type", inVideoType, "Count", inCount);
+		}
+
+		public void SendVideoAdsViewEvent(int inRewardType, int inAmount, int inCount)
+		{
+			TagEvent("Video_Ads_View", "Type", inRewardType, "Amount", inAmount, "Count", inCount);
+		}
+
+		public void SendChefHatSourceEvent(int inSource, int inAmount, int inCurrency)
+		{
+			TagEvent("Chef_Hat_Source", "Source", inSource, "Amount", inAmount, "Currency", inCurrency);
+		}
 	}
 }

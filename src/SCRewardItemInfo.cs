@@ -4,7 +4,7 @@ namespace StarChef
 {
 	/// <summary>
 	/// One item of a reward: its id, its type (an SCRewardManager.RewardType / SCRewardType value)
-	/// and the amount given.
+	/// and the amount given (a video ad's reward has an item id and amount only).
 	/// </summary>
 	public class SCRewardItemInfo
 	{
@@ -19,6 +19,12 @@ namespace StarChef
 			mId = SCJsonValue.GetInt(inJsonValue, "id", 0);
 			mRewardType = SCJsonValue.GetInt(inJsonValue, "type", 0);
 			mAmount = SCJsonValue.GetInt(inJsonValue, "amount", 0);
+		}
+
+		public SCRewardItemInfo(int inId, int inAmount)
+		{
+			mId = inId;
+			mAmount = inAmount;
 		}
 
 		public int GetId()

@@ -85,6 +85,8 @@ namespace StarChef
 		/// A placed object was tapped: an appliance still being delivered shows its delivery, a
 		/// cooking station opens its recipe scene, a special decorative shows its reward status, the pool
 		/// and the parking lot open the dialog their state calls for.
+		/// cooking station opens its recipe scene, a special decorative shows its reward status, the
+		/// video-ad TV offers a video.
 		/// </summary>
 		public void OnGameObjectTapped(int inObjectID)
 		{
@@ -108,6 +110,11 @@ namespace StarChef
 			else if (aGameObject != null && aGameObject.GetGameEntityRef().GetEntityID() == SCParkingLotManager.kParkingLotEntityID)
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowParkingLotScene();
+			}
+
+			else if (aGameObject != null && aGameObject.GetGameEntityRef().GetEntityID() == (uint)SCGameEntityId.eSCGameEntityIdVideoAdTV)
+			{
+				SCVideoAdManager.Instance.ShowVideoAdBeginDialog();
 			}
 		}
 

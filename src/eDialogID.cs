@@ -78,5 +78,6 @@ namespace StarChef
 		eDialogID_ChefChallengeRedeemCropReward = 26007,
 		eDialogID_ChefChallengeShareYourSuccess = 26008,
 		eDialogID_ChefsChallengeGoalCompleted = 26009,
+		eDialogID_VideoAdRewardCollect = 32001,
 	}
 }

@@ -58,6 +58,15 @@ namespace UnityEngine
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+		/// <summary>Turns of x, then y, then z degrees.</summary>
+		public static Quaternion Euler(float x, float y, float z)
+		{
+			return AngleAxis(z, new Vector3(0f, 0f, 1f)) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(y, new Vector3(0f, 1f, 0f));
+		}
+		public static Quaternion operator *(Quaternion a, Quaternion b)
+		{
+			return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x, a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
 		/// <summary>A turn of angle degrees about axis (a unit axis).</summary>
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
@@ -72,4 +81,6 @@ namespace UnityEngine
 		static System.Random s_Random = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
 	}
+
+	/// <summary>A rotation, kept as the Euler angles it was made from (nothing is drawn).</summary>
 }
