@@ -321,7 +321,8 @@ namespace StarChef
 				// The tutorial handler can veto the purchase for this list index.
 				if(SCTutorialManager.Instance().GetTutorialHandler().IngredientBought (mSelectedItemIndex))
 				{
-					PurchaseItem(inEntity);
+					// Pays the price, then places the item; too little of it buys nothing.
+					OutOfCurrencyDialogSuccessful();
 				}
 			}
         }
@@ -838,7 +839,7 @@ namespace StarChef
 				unlockTextObj.transform.parent = itemCell.mItemUnlock.transform.parent;
 				Text unlockText = unlockTextObj.GetComponent<Text>();
 				unlockTextObj.transform.localScale = Vector3.one;
-				unlockTextObj.transform.localPosition = itemCell.mItemUnlock.transform.position;
+				unlockTextObj.transform.localPosition = itemCell.mItemUnlock.transform.localPosition;
 			
 				SCTextConfigManager.Instance().ApplyTextToTextComponent(unlockText, "byd_items_scene_unlock_text");
 				string unlockFormattedText = CLocalizationManager.Instance().GetLocalizedStringForKey( "UNLOCKS_AT_LEVEL" );

@@ -764,10 +764,10 @@ namespace StarChef
 			mOffTagBack.SetActive(false);
 			mOffTagGard.SetActive(false);
 
-			mOffTagRest.SetActive(false);
-			mOffTagRest.SetActive(false);
-			mOffTagRest.SetActive(false);
-			mOffTagRest.SetActive(false);
+			mOffTagWall.SetActive(false);
+			mOffTagWallDeco.SetActive(false);
+			mOffTagFlor.SetActive(false);
+			mOffTagFlorDeco.SetActive(false);
 		}
 
 		/// <summary>

@@ -8,5 +8,7 @@ namespace StarChef
 		eSCBannerAdConfigIdAppliance,
 		eSCBannerAdConfigIdStaffs,
 		eSCBannerAdConfigIdTableSet,
+		eSCBannerAdConfigIdFarmItems,
+		eSCBannerAdConfigIdDecor,
 	}
 }

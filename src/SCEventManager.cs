@@ -354,5 +354,10 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+
+		public void SendGoodieSinksByLevel(int inSink, int inAmount)
+		{
+			TagEvent("Goodie_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
+		}
 	}
 }

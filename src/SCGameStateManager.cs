@@ -241,5 +241,14 @@ namespace StarChef
 			string aVisited = PlayerPrefs.GetString(kVisitedEntitiesKey, string.Empty);
 			return (aVisited.Length > 0) ? new List<string>(aVisited.Split(',')) : new List<string>();
 		}
+
+		/// <summary>
+		/// The ingredients of inIngredientID the backyard has grown and not used.
+		/// </summary>
+		public int GetAvailableIngredientCountForIngredient(uint inIngredientID)
+		{
+			uint aCount;
+			return mAvailableIngredients.TryGetValue(inIngredientID, out aCount) ? (int)aCount : 0;
+		}
 	}
 }

@@ -117,5 +117,21 @@ namespace StarChef
 		public void RecipeSceneHandleIngredientCart()
 		{
 		}
+
+		/// <summary>
+		/// A step waiting for the backyard shop is finished when it opens.
+		/// </summary>
+		public void BackyardItemsStoreSetupCallback(BackyardItemsScene inScene)
+		{
+			ButtonTapped("BackyardItemsScene");
+		}
+
+		/// <summary>
+		/// The backyard item at inIndex may be bought unless a step waits for another button.
+		/// </summary>
+		public bool IngredientBought(int inIndex)
+		{
+			return !ButtonTapped("BackyardItem" + inIndex);
+		}
 	}
 }

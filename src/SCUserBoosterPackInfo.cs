@@ -214,6 +214,14 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// A special offer pack gives its offer: the shop items at the reduced price.
+		/// </summary>
+		public bool IsOfType(SCBoosterPackOfferType inType)
+		{
+			return mType == SCBoosterPackType.eSCBoosterPackTypeSpecialOffer;
+		}
+
+		/// <summary>
 		/// A value less the pack's multiplier percent while the pack is active, e.g. 100 with 20:
 		/// 80.
 		/// </summary>

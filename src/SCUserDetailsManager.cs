@@ -768,5 +768,17 @@ namespace StarChef
 			CurrencyAdded(mGoodiesCountForAnimation >= 0, true, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoodiesCollectionAnimation(inGoodies));
 			mGoodiesCountForAnimation = -1;
 		}
+
+		/// <summary>
+		/// Spends goodies; inSave saves the state at once.
+		/// </summary>
+		public void UseGoodies(int inGoodies, bool inSave)
+		{
+			mGoodiesCount -= inGoodies;
+			if (inSave)
+			{
+				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			}
+		}
 	}
 }

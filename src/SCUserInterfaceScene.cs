@@ -615,5 +615,13 @@ namespace StarChef
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
 		}
+
+		/// <summary>
+		/// The shop's backyard items: crops and trees.
+		/// </summary>
+		public void ShowBackyardItemsScene()
+		{
+			OpenDialog("BackyardItemsScene", eDialogID.eDialogID_BackyardItems);
+		}
 	}
 }

@@ -1,0 +1,38 @@
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>J18 decoratives, J19 backyard items: from the HUD's shop.</summary>
+	public class DecorTests
+	{
+		const string kBackyard = "SCMainScene/SCUserInterfaceScene(Clone)/BackyardItemsScene(Clone)/mScrollRectContentView/mScrollRectItemPrefab(Clone)/";
+
+		[Fact]
+		public void BackyardItemsAreBoughtUpToTheirLimitAndALockedTreeSaysItsLevel()
+		{
+			using(HostSession host = new HostSession())
+			{
+				// Coins for two soils (limit 2), goodies for one apple tree (limit 1).
+				host.Save("{\"coins\": 100, \"goodies\": 30}");
+				string output = host.Run("tap SCUserInterfaceScene.ShowBackyardItemsScene;show;tap BackyardItemScrollViewCell@Soil.OnBuyButtonClick"
+					+ ";tap SCUserInterfaceScene.ShowBackyardItemsScene;tap BackyardItemScrollViewCell@Soil.OnBuyButtonClick"
+					+ ";tap SCUserInterfaceScene.ShowBackyardItemsScene;tap BackyardItemScrollViewCell@Soil.OnBuyButtonClick;show"
+					+ ";tap BackyardItemsScene.OnTabSelected 1;tap \"BackyardItemScrollViewCell@Apple Tree.OnBuyButtonClick\""
+					+ ";tap SCUserInterfaceScene.ShowBackyardItemsScene;tap BackyardItemsScene.OnTabSelected 1;tap \"BackyardItemScrollViewCell@Orange Tree.OnBuyButtonClick\";show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains(kBackyard + "mItemSoilMaxLimit: /2\n", shows[1]);
+				Assert.Contains(kBackyard + "mItemCoinsCount: 50\n", shows[1]);
+				Assert.Contains(kBackyard + "mItemGoodiesCount: 20\n", shows[1]);
+				// At the limit the price is gone and a tap buys nothing.
+				Assert.Contains(kBackyard + "mItemSoilLimit: 2\n", shows[2]);
+				Assert.Contains(kBackyard + "mMaxLimitRecahed(Clone): Highest limit reached\n", shows[2]);
+				Assert.Equal(2, host.Log.Split("of entity 7001").Length - 1);
+				Assert.Contains("Placed game object 4 of entity 7003", host.Log);
+				Assert.Contains(kBackyard + "mItemUnlock(Clone): Unlocks at level 6\n", shows[3]);
+				Assert.DoesNotContain("of entity 7004", host.Log);
+				Assert.Contains("coins\\u0022:0,", host.Prefs());
+				Assert.Contains("goodies\\u0022:0,", host.Prefs());
+			}
+		}
+	}
+}
