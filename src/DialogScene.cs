@@ -65,6 +65,14 @@ namespace StarChef
 		/// inImage shows the item's picture; its texture is noted among the dialog's. inKeepSize
 		/// keeps the image's size rather than the picture's.
 		/// </summary>
+		/// <summary>
+		/// Lets go of the textures the dialog's item images loaded.
+		/// </summary>
+		protected void ReleaseLoadedTextures()
+		{
+			mLoadedTextureNames.Clear();
+		}
+
 		protected void LoadEntityImageToElement(SCGameEntity inEntity, Image inImage, bool inKeepSize = false)
 		{
 			SCGameObjectManager.Instance.FillItemForElement(inImage, inEntity.GetEntityType(), (int)inEntity.GetEntityID(), inKeepSize, (Texture2D inTexture) => {

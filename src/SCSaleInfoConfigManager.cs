@@ -30,6 +30,8 @@ namespace StarChef
 			{
 				mApplianceDurations = SCJsonValue.GetLevelTable(aSaleJson, "appliance_duration") ?? new SortedDictionary<uint, uint>();
 				mApplianceOffers = SCJsonValue.GetLevelTable(aSaleJson, "appliance_offers") ?? new SortedDictionary<uint, uint>();
+				mDecorDurations = SCJsonValue.GetLevelTable(aSaleJson, "decor_duration") ?? new SortedDictionary<uint, uint>();
+				mDecorOffers = SCJsonValue.GetLevelTable(aSaleJson, "decor_offers") ?? new SortedDictionary<uint, uint>();
 			}
 		}
 
@@ -50,6 +52,25 @@ namespace StarChef
 		{
 			uint aPercent;
 			return mApplianceOffers.TryGetValue((uint)inEntityID, out aPercent) ? (int)aPercent : 0;
+		}
+
+		private SortedDictionary<uint, uint> mDecorDurations = new SortedDictionary<uint, uint>();
+
+		private SortedDictionary<uint, uint> mDecorOffers = new SortedDictionary<uint, uint>();
+
+		/// <summary>
+		/// The decoratives' sale, as the appliances': "decor_duration" and "decor_offers".
+		/// </summary>
+		public double GetDecoDuraForSegment(int inSegmentId)
+		{
+			uint aDuration;
+			return (mDecorDurations.TryGetValue((uint)inSegmentId, out aDuration) || mDecorDurations.TryGetValue(0, out aDuration)) ? aDuration : 0.0;
+		}
+
+		public int GetDecorativeOfferPercent(int inEntityID)
+		{
+			uint aPercent;
+			return mDecorOffers.TryGetValue((uint)inEntityID, out aPercent) ? (int)aPercent : 0;
 		}
 	}
 }

@@ -35,5 +35,29 @@ namespace StarChef
 		{
 			return HasAnyOffersForAppliances() ? SCSaleInfoConfigManager.Instance.GetApplianceOfferPercent(inEntityID) : 0;
 		}
+
+		/// <summary>
+		/// The decoratives' sale starts the first time the shop asks for it and lasts for its
+		/// segment's duration.
+		/// </summary>
+		public bool HasAnyOffersForDecorative()
+		{
+			if (SCUserDetailsManager.Instance.GetDecorativeOfferStartTime() == 0.0)
+			{
+				SCUserDetailsManager.Instance.SetDecorativeOfferStartTime(SCGameTimeManager.Instance().GetCurrentTime());
+			}
+			double aEndTime = SCUserDetailsManager.Instance.GetDecorativeOfferStartTime() + SCSaleInfoConfigManager.Instance.GetDecoDuraForSegment(SCGameConfigManager.Instance().GetInAppSegGroupId());
+			return SCGameTimeManager.Instance().GetCurrentTime() < aEndTime;
+		}
+
+		public bool HasAnyOffersForDecorativeWithId(int inEntityID)
+		{
+			return GetOfferPercentForDecorativeWithId(inEntityID) > 0;
+		}
+
+		public int GetOfferPercentForDecorativeWithId(int inEntityID)
+		{
+			return HasAnyOffersForDecorative() ? SCSaleInfoConfigManager.Instance.GetDecorativeOfferPercent(inEntityID) : 0;
+		}
 	}
 }

@@ -308,6 +308,8 @@ namespace StarChef
 			mHasHiredThirdWaiter = SCJsonValue.GetBool(inJsonValue, "third_waiter", mHasHiredThirdWaiter);
 			mSpeedyServiceCount = SCJsonValue.GetInt(inJsonValue, "speedy_service", mSpeedyServiceCount);
 			mApplianceOfferStartTime = SCJsonValue.GetDouble(inJsonValue, "appliance_offer_time", mApplianceOfferStartTime);
+			mDecorativeOfferStartTime = SCJsonValue.GetDouble(inJsonValue, "decor_offer_time", mDecorativeOfferStartTime);
+			mSpecialEventDecors = SCJsonValue.GetLevelTable(inJsonValue, "special_decors") ?? mSpecialEventDecors;
 			mLevelNumber = SCJsonValue.GetUInt(inJsonValue, "level", mLevelNumber);
 			mRestaurantName = SCJsonValue.GetString(inJsonValue, "restaurant_name", mRestaurantName);
 			mHasMadeInApp = SCJsonValue.GetBool(inJsonValue, "has_made_inapp", mHasMadeInApp);
@@ -376,6 +378,7 @@ namespace StarChef
 			aJson["third_waiter"] = mHasHiredThirdWaiter;
 			aJson["speedy_service"] = mSpeedyServiceCount;
 			aJson["appliance_offer_time"] = mApplianceOfferStartTime;
+			aJson["decor_offer_time"] = mDecorativeOfferStartTime;
 			aJson["level"] = mLevelNumber;
 			aJson["restaurant_name"] = mRestaurantName;
 			aJson["has_made_inapp"] = mHasMadeInApp;
@@ -779,6 +782,35 @@ namespace StarChef
 			{
 				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 			}
+		}
+
+		private double mDecorativeOfferStartTime = 0.0;
+
+		public double GetDecorativeOfferStartTime()
+		{
+			return mDecorativeOfferStartTime;
+		}
+
+		public void SetDecorativeOfferStartTime(double inTime)
+		{
+			mDecorativeOfferStartTime = inTime;
+		}
+
+		/// <summary>
+		/// The special event decoratives the player won, by entity id, with the level they were
+		/// won at ("special_decors" of the saved state).
+		/// </summary>
+		private SortedDictionary<uint, uint> mSpecialEventDecors = new SortedDictionary<uint, uint>();
+
+		public bool HasGotSpecialEventDecorWithId(int inEntityID)
+		{
+			return mSpecialEventDecors.ContainsKey((uint)inEntityID);
+		}
+
+		public int GetSpecialEventDecorLevelForId(int inEntityID)
+		{
+			uint aLevel;
+			return mSpecialEventDecors.TryGetValue((uint)inEntityID, out aLevel) ? (int)aLevel : 0;
 		}
 	}
 }

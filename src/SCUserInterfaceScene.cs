@@ -623,5 +623,13 @@ namespace StarChef
 		{
 			OpenDialog("BackyardItemsScene", eDialogID.eDialogID_BackyardItems);
 		}
+
+		/// <summary>
+		/// The shop's decoratives, by tab and sub-tab.
+		/// </summary>
+		public void ShowDecorativesScene()
+		{
+			OpenDialog("DecorativesScene", eDialogID.eDialogID_Decoratives);
+		}
 	}
 }

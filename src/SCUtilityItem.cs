@@ -8,7 +8,7 @@ namespace StarChef
 	/// over time (what kind, how many and in how many seconds), and some hold sub items (a table's
 	/// chairs).
 	/// </summary>
-	public partial class SCUtilityItem : SCGameEntity
+	public partial class SCUtilityItem : SCTiledGameEntity
 	{
 		protected bool mIsSpecialEventItem;
 

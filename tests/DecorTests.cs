@@ -34,5 +34,21 @@ namespace Tests
 				Assert.Contains("goodies\\u0022:0,", host.Prefs());
 			}
 		}
+
+		[Fact]
+		public void DecorativesListWithPriceAndStarLockAndOneIsPlaced()
+		{
+			using(HostSession host = new HostSession())
+			{
+				const string kScene = "SCMainScene/SCUserInterfaceScene(Clone)/DecorativesScene(Clone)/";
+				string output = host.Run("tap SCUserInterfaceScene.ShowDecorativesScene;wait 1;show;tap CoverFlowElement.CoverFlowSlideToIndex 1 1;wait 1;show"
+					+ ";tap CoverFlowElement.CoverFlowSlideToIndex 0 1;wait 1;tap DecorativesScene.OnClickBuyButton 0", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains(kScene + "mNameText: Palm\n", shows[1]);
+				Assert.Contains(kScene + "mBuyButtonText: 100\n", shows[1]);
+				Assert.Contains(kScene + "mStarUnlockText: Unlocks at 3 stars\n", shows[2]);
+				Assert.Contains("Placed game object 2 of entity 10201", host.Log);
+			}
+		}
 	}
 }
