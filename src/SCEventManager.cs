@@ -423,5 +423,10 @@ namespace StarChef
 		{
 			TagEvent("Chef_Hat_Source", "Source", inSource, "Amount", inAmount, "Currency", inCurrency);
 		}
+
+		public void SendGoodieSinksByLevel(int inSink, int inAmount)
+		{
+			TagEvent("Goodie_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
+		}
 	}
 }

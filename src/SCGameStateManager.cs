@@ -316,5 +316,13 @@ namespace StarChef
 			List<SCGameEntity> aStorages = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)inStorageSubType);
 			return (aStorages.Count > 0) ? aStorages[0].GetRecentLimitForLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()) : 0;
 		}
+
+		/// The ingredients of inIngredientID the backyard has grown and not used.
+		/// </summary>
+		public int GetAvailableIngredientCountForIngredient(uint inIngredientID)
+		{
+			uint aCount;
+			return mAvailableIngredients.TryGetValue(inIngredientID, out aCount) ? (int)aCount : 0;
+		}
 	}
 }

@@ -156,5 +156,20 @@ namespace StarChef
 		{
 			ButtonTapped("DailyCalendarBrief");
 		}
+
+		/// A step waiting for the backyard shop is finished when it opens.
+		/// </summary>
+		public void BackyardItemsStoreSetupCallback(BackyardItemsScene inScene)
+		{
+			ButtonTapped("BackyardItemsScene");
+		}
+
+		/// <summary>
+		/// The backyard item at inIndex may be bought unless a step waits for another button.
+		/// </summary>
+		public bool IngredientBought(int inIndex)
+		{
+			return !ButtonTapped("BackyardItem" + inIndex);
+		}
 	}
 }

@@ -879,5 +879,20 @@ namespace StarChef
 		{
 			DebugLog.Log("Ingredient scene video ad check");
 		}
+
+		/// The shop's backyard items: crops and trees.
+		/// </summary>
+		public void ShowBackyardItemsScene()
+		{
+			OpenDialog("BackyardItemsScene", eDialogID.eDialogID_BackyardItems);
+		}
+
+		/// <summary>
+		/// The shop's decoratives, by tab and sub-tab.
+		/// </summary>
+		public void ShowDecorativesScene()
+		{
+			OpenDialog("DecorativesScene", eDialogID.eDialogID_Decoratives);
+		}
 	}
 }
