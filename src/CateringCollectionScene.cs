@@ -259,7 +259,7 @@ namespace StarChef
 		{
 			mAnimIndex ++;
 			
-			SCUserDetailsManager.Instance.AddChefHats(mChefHatsId,mChefHatsVal);
+			SCUserDetailsManager.Instance.AddToChefHats(mChefHatsId,mChefHatsVal);
 			SCEventManager.Instance.SendChefHatSourceEvent (2, mChefHatsVal, mChefHatsId);
 
 			if(mAnimIndex == 3)

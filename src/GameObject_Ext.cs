@@ -49,7 +49,7 @@ namespace StarChef
 		/// <summary>
 		/// Whether the object is shown: active itself and under active parents.
 		/// </summary>
-		public static bool IsVisible(GameObject inGameObject)
+		public static bool IsVisible(this GameObject inGameObject)
 		{
 			return inGameObject != null && inGameObject.activeInHierarchy;
 		}

@@ -9,5 +9,6 @@ namespace StarChef
 		eSCActorTypeWaiter,
 		eSCActorTypePartTimeCook,
 		eSCActorTypeMiniAssistant,
+		eSCActorTypeVehicle,
 	}
 }

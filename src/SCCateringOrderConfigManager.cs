@@ -22,6 +22,27 @@ namespace StarChef
 			mCateringEvents = SCJsonValue.GetRows(inJsonValue, "events", aRow => new SCCateringEventInfo(aRow));
 		}
 
+		/// <summary>
+		/// The event of that name; null when the config has none.
+		/// </summary>
+		public SCCateringEventInfo GetEventInfoForEventName(string inEventName)
+		{
+			return mCateringEvents.Find(aInfo => aInfo.mName == inEventName);
+		}
+
+		/// <summary>
+		/// The event after inEventName in the config, round to the first; empty when there are none.
+		/// </summary>
+		public string GetEventNameAfter(string inEventName)
+		{
+			if (mCateringEvents.Count == 0)
+			{
+				return string.Empty;
+			}
+			int aIndex = mCateringEvents.FindIndex(aInfo => aInfo.mName == inEventName);
+			return mCateringEvents[(aIndex + 1) % mCateringEvents.Count].mName;
+		}
+
 		public string GetLeftBannerForEventName(string inEventName)
 		{
 			SCCateringEventInfo aEvent = mCateringEvents.Find(aInfo => aInfo.mName == inEventName);

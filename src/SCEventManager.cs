@@ -354,5 +354,10 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+
+		public void SendChefHatSourceEvent(int inSource, int inAmount, int inChefHatsId)
+		{
+			TagEvent("Chef_Hat_Sources", "Source", inSource, "Amount", inAmount, "Hat", inChefHatsId, "Level", PlayerLevel());
+		}
 	}
 }

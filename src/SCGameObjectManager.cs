@@ -183,6 +183,7 @@ namespace StarChef
 			SCGameObject aGameObject = SCGameEntityManager.Instance.IsSpecialDecorativeEntity(inEntityID)
 				? new SCSpecialDecorativeObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped, (long)SCGameTimeManager.Instance().GetCurrentTime())
 				: (aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeAppliance) ? new SCCookingStationObject(aObjectID, (SCUtilityItem)aEntity, inTilePosition, inObjectState, inIsFlipped)
+				: (aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeActor && aEntity.GetEntitySubType() == (uint)SCActorTypes.eSCActorTypeVehicle) ? new SCVehicle(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped)
 				: new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
 			aGameObject.Retain();
 			if (!mGameObjectsByEntityId.ContainsKey(inEntityID))

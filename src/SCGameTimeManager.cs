@@ -39,5 +39,10 @@ namespace StarChef
 		{
 			return SCUserStateManager.Instance.LoadUserStateForPlayer() != null;
 		}
+
+		public double GetHoursInSeconds(double inHours)
+		{
+			return inHours * 3600.0;
+		}
 	}
 }

@@ -11,5 +11,6 @@ namespace StarChef
 		public int mCount;
 		public SCHelpRequestType mRequestType;
 		public double mRequestTime;
+		public int mRecipeId;
 	}
 }

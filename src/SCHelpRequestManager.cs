@@ -26,6 +26,14 @@ namespace StarChef
 			return mHelpRequests.Find(aReq => aReq.mObjectID == inObjectID && aReq.mSlotIndex == inSlotIndex);
 		}
 
+		/// <summary>
+		/// The slot's request for that recipe, such as a catering container's (the truck is the object).
+		/// </summary>
+		public SCHelpRequest GetHelpRequestFor(uint inObjectID, int inSlotIndex, int inRecipeId)
+		{
+			return mHelpRequests.Find(aReq => aReq.mObjectID == inObjectID && aReq.mSlotIndex == inSlotIndex && aReq.mRecipeId == inRecipeId);
+		}
+
 		public void ClearAnyHelpRequestFor(uint inObjectID, int inSlotIndex)
 		{
 			mHelpRequests.RemoveAll(aReq => aReq.mObjectID == inObjectID && aReq.mSlotIndex == inSlotIndex);

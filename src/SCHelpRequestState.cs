@@ -7,6 +7,7 @@ namespace StarChef
 	{
 		eSCHelpRequestStateRequested,
 		eSCHelpRequestStateShared,
-		eSCHelpRequestStateServed
+		eSCHelpRequestStateServed,
+		eSCHelpRequestStateReceived
 	}
 }

@@ -29,7 +29,8 @@ namespace StarChef
 		public Text mRestaurantNameBoard;
 
 		/// <summary>
-		/// A tap on the terrain plot of that group: built, it tells what it is; being built, its
+		/// A tap on the terrain plot of that group: a built catering van's plot (33 to 35) opens its
+		/// order; other built plots tell what they are; being built, its
 		/// construction shows; locked at the player's level, its construction is offered; else it
 		/// tells at which level or star it unlocks.
 		/// </summary>
@@ -42,7 +43,11 @@ namespace StarChef
 				return;
 			}
 			int aUnlockLevel = SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(inTerrainGroupID);
-			if (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID))
+			if (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID) && inTerrainGroupID >= 33 && inTerrainGroupID <= 35)
+			{
+				aUserInterfaceScene.ShowCateringOrderScene(inTerrainGroupID);
+			}
+			else if (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID))
 			{
 				SCGameEntity aPlotEntity = aPlot.GetGameEntityRef();
 				aUserInterfaceScene.ShowTerrainItemInfoBigScene(aPlotEntity.GetEntityName(), CLocalizationManager.Instance().GetLocalizedStringForKey(aPlotEntity.GetDescription(), string.Empty));

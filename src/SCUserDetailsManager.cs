@@ -296,6 +296,7 @@ namespace StarChef
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			SCGameStateManager.Instance.LoadStockJson(inJsonValue);
+			SCCateringOrderManager.Instance.LoadStateJson(SCJsonValue.Get(inJsonValue, "catering") as Dictionary<string, object>);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
 			Dictionary<string, object> aChefHatsJson = SCJsonValue.Get(inJsonValue, "chef_hats") as Dictionary<string, object>;
 			if (aChefHatsJson != null)
@@ -371,6 +372,7 @@ namespace StarChef
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
 			SCGameStateManager.Instance.AddStockJson(aJson);
+			aJson["catering"] = SCCateringOrderManager.Instance.GetStateJson();
 			aJson["goodies"] = mGoodiesCount;
 			aJson["chef_hats"] = mChefHats;
 			aJson["third_waiter"] = mHasHiredThirdWaiter;

@@ -101,5 +101,10 @@ namespace StarChef
 			}
 			return mGameScene;
 		}
+
+		public Neuron.CSize GetUIScreenSize()
+		{
+			return new Neuron.CSize(Screen.width, Screen.height);
+		}
 	}
 }

@@ -615,5 +615,133 @@ namespace StarChef
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
 		}
+
+		// The catering truck whose order the catering dialogs show.
+		private int mCateringTruckId;
+
+		/// <summary>
+		/// A catering van's plot (33 to 35, trucks 0 to 2): the rest's countdown while the truck
+		/// rests, the rewards when its order is done, else its order, starting the next one first.
+		/// </summary>
+		public void ShowCateringOrderScene(int inTerrainGroupId)
+		{
+			mCateringTruckId = inTerrainGroupId - 33;
+			uint aVanEntityId = (mCateringTruckId == 0) ? 10107u : (mCateringTruckId == 1) ? 10113u : 10114u;
+			if (SCGameObjectManager.Instance.GetGameObjectsOfEntityId(aVanEntityId).Count == 0)
+			{
+				SCGameObject aVan = SCGameObjectManager.Instance.GetNewTiledGameObject(new CPoint(inTerrainGroupId, 0f), SCGameEntityTypes.eSCGameEntityTypeActor, aVanEntityId, 0, SCGameObjectStates.eSCGameObjectStateZero, false);
+				if (aVan != null)
+				{
+					aVan.Release();
+				}
+			}
+			if (SCCateringOrderManager.Instance.IsTruckResting(mCateringTruckId))
+			{
+				CateringCoolDownScene aCoolDown = (CateringCoolDownScene)SceneHandler.Instance().ShowDialogScene("CateringCoolDownScene", (int)eDialogID.eDialogID_CateringCoolDown, transform, false);
+				aCoolDown.SetupScene(inTerrainGroupId);
+				ShowSetUpDialog(aCoolDown);
+			}
+			else if (!SCCateringOrderManager.Instance.StartOrderIfDue(mCateringTruckId))
+			{
+				return;
+			}
+			else if (SCCateringOrderManager.Instance.IsOrderCompleteForTruckId(mCateringTruckId))
+			{
+				// Rewards already collected are not paid again.
+				if (SCCateringOrderManager.Instance.CheckIfXpRewarded(mCateringTruckId))
+				{
+					CloseCateringUISceneForEventCompletion();
+				}
+				else
+				{
+					ShowCateringCollectionScene(mCateringTruckId);
+				}
+			}
+			else
+			{
+				CateringOrderScene aScene = (CateringOrderScene)SceneHandler.Instance().ShowDialogScene("CateringOrderScene", (int)eDialogID.eDialogID_CateringOrderScene, transform, false);
+				aScene.SetupScene(inTerrainGroupId);
+				ShowSetUpDialog(aScene);
+			}
+		}
+
+		/// <summary>
+		/// The coins, XP and chef hats of the truck's finished order.
+		/// </summary>
+		public void ShowCateringCollectionScene(int inTruckId)
+		{
+			mCateringTruckId = inTruckId;
+			SCCateringEventInfo aEvent = SCCateringOrderManager.Instance.GetEventInfo(inTruckId);
+			CateringCollectionScene aScene = (CateringCollectionScene)SceneHandler.Instance().ShowDialogScene("CateringCollectionScene", (int)eDialogID.eDialogID_CateringCollection, transform, false);
+			aScene.SetCoinAndXpValue(aEvent.mCoins, aEvent.mXp, aEvent.mChefHatsId, aEvent.mChefHats, inTruckId);
+			aScene.SetupScene();
+			ShowSetUpDialog(aScene);
+		}
+
+		public void ShowCateringBonusCollectionScene(int inTruckId)
+		{
+			mCateringTruckId = inTruckId;
+			CateringBonusCollectionDialog aDialog = (CateringBonusCollectionDialog)SceneHandler.Instance().ShowDialogScene("CateringBonusCollectionDialog", (int)eDialogID.eDialogID_CateringBonusCollection, transform, false);
+			aDialog.SetTruckId(inTruckId);
+			aDialog.SetupScene();
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// The order's rewards are in: its scene closes and the completion dialog shows.
+		/// </summary>
+		public void CloseCateringUISceneForEventCompletion()
+		{
+			CloseCateringOrderScene();
+			CateringOrderCompletionDialog aDialog = (CateringOrderCompletionDialog)SceneHandler.Instance().ShowDialogScene("CateringOrderCompletionDialog", (int)eDialogID.eDialogID_CateringOrderCompletion, transform, false);
+			aDialog.SetupScene(SCCateringOrderManager.Instance.GetEventNameForTruckId(mCateringTruckId), mCateringTruckId);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// The order is given up: the truck leaves for its next one.
+		/// </summary>
+		public void CancelCateringOrderEvent()
+		{
+			SCCateringOrderManager.Instance.SendTruckToGetOrderForId(mCateringTruckId);
+			SCCateringOrderManager.Instance.RemoveTruckInfoForId(mCateringTruckId);
+			CloseCateringOrderScene();
+		}
+
+		public void ExtendCateringEventTime()
+		{
+			double aSeconds = SCGameTimeManager.Instance().GetHoursInSeconds(SCGameVariablesConfigManager.Instance().GetCatTimeExtensionVal());
+			SCCateringOrderManager.Instance.ExtendEventTimeForTruckId(mCateringTruckId, aSeconds);
+		}
+
+		private void CloseCateringOrderScene()
+		{
+			DialogScene aScene = SceneHandler.Instance().GetDialogScene(SceneHandler.GameScene.eCateringOrderScene);
+			if (aScene != null)
+			{
+				aScene.CloseDialog();
+			}
+		}
+
+		/// <summary>
+		/// inOnComplete runs once the text is gone. inShowLevelUp and inDelay matter only on screen.
+		/// </summary>
+		public void ShowXpCollectingAnimation(Vector3 inSourcePosition, int inXp, bool inShowLevelUp, float inDelay, CSelector inOnComplete)
+		{
+			ShowCollectingText(inSourcePosition, inXp, CLocalizationManager.Instance().GetLocalizedStringForKey("XP", "XP"));
+			if(inOnComplete != null)
+			{
+				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
+			}
+		}
+
+		public void ShowChefHatsCollectionAnimation(Vector3 inSourcePosition, Vector2 inImageSize, int inChefHatsId, int inCount, CSelector inOnComplete)
+		{
+			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey("CHEF_HATS", "Chef hats"));
+			if(inOnComplete != null)
+			{
+				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
+			}
+		}
 	}
 }

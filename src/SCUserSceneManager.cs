@@ -18,6 +18,14 @@ namespace StarChef
 			return sInstance;
 		}
 
+		/// <summary>
+		/// The user scene as the dialogs compare it: the player's own kitchen first.
+		/// </summary>
+		public enum UserSceneMode
+		{
+			eUserSceneModeKitchen,
+		}
+
 		public eSCUserScene GetCurrentUserScene()
 		{
 			return mCurrentUserScene;

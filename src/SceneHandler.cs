@@ -98,5 +98,18 @@ namespace StarChef
 		{
 			get { return SCUserInterfaceManager.Instance().GetUserInterfaceScene(); }
 		}
+
+		/// <summary>
+		/// The scenes found by name rather than by dialog id; each is shown under its dialog id.
+		/// </summary>
+		public enum GameScene
+		{
+			eCateringOrderScene = (int)eDialogID.eDialogID_CateringOrderScene,
+		}
+
+		public DialogScene GetDialogScene(GameScene inScene)
+		{
+			return GetDialogScene<DialogScene>((int)inScene);
+		}
 	}
 }

@@ -59,5 +59,13 @@ namespace StarChef
 			aText.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey, inKey);
 			return aText;
 		}
+
+		/// <summary>
+		/// inImage shows the picture of inImagePath from the general textures.
+		/// </summary>
+		public static void FillImage(Image inImage, string inImagePath)
+		{
+			FillImage(inImage, inImagePath, null, "gen_texture/");
+		}
 	}
 }

@@ -52,5 +52,14 @@ namespace StarChef
 		eDialogID_TableSetScene = 23002,
 		eDialogID_StaffsScene = 23003,
 		eDialogID_ApplianceDeliveryStatus = 23004,
+		eDialogID_CateringOrderScene = 25001,
+		eDialogID_CateringHelpAlert = 25002,
+		eDialogID_CateringExtendTime = 25003,
+		eDialogID_CateringCancelEvent = 25004,
+		eDialogID_CateringContainerCollect = 25005,
+		eDialogID_CateringCollection = 25006,
+		eDialogID_CateringBonusCollection = 25007,
+		eDialogID_CateringOrderCompletion = 25008,
+		eDialogID_CateringCoolDown = 25009,
 	}
 }

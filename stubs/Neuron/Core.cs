@@ -9,3 +9,11 @@ namespace Neuron.Core
 	{
 	}
 }
+
+// Its Neuron.Core.Utilities namespace, also imported without naming a type.
+namespace Neuron.Core.Utilities
+{
+	internal static class CoreUtilitiesNamespace
+	{
+	}
+}

@@ -253,6 +253,14 @@ namespace UnityEngine
 				}
 				else if(ft == typeof(List<GameObject>) && depth <= MaxWireDepth)
 					value = new List<GameObject> { MakeBlankChild(go, f.Name + "0", depth) };
+				else if(go.m_Blank && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && CanAdd(ft.GetGenericArguments()[0]) && depth <= MaxWireDepth)
+				{
+					// A prefab's list of components (image slots) holds blank children as its list of objects does.
+					IList list = (IList)Activator.CreateInstance(ft);
+					list.Add(MakeBlankChild(go, f.Name + "0", depth).GetComponent(ft.GetGenericArguments()[0]));
+					list.Add(MakeBlankChild(go, f.Name + "1", depth).GetComponent(ft.GetGenericArguments()[0]));
+					value = list;
+				}
 				else value = DefaultSerializedValue(ft);
 				// A prefab's list of objects (sparkles, slots) holds at least one.
 				if(go.m_Blank && depth <= MaxWireDepth && value is List<GameObject>) ((List<GameObject>)value).Add(MakeBlankChild(go, f.Name, depth));

@@ -20,6 +20,7 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) { if(call != null) m_Listeners.Add(call); }
 		public void RemoveAllListeners() { m_Listeners.Clear(); }
 		public void Invoke() { foreach(UnityAction call in m_Listeners.ToArray()) call(); }
+		public void RemoveListener(UnityAction call) { m_Listeners.Remove(call); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase

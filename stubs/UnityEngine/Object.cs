@@ -17,8 +17,9 @@ namespace UnityEngine
 
 		public Object() { m_InstanceID = s_NextId++; }
 
-		public string name { get { return GetNameInternal(); } }
+		public string name { get { return GetNameInternal(); } set { SetNameInternal(value); } }
 		internal virtual string GetNameInternal() { return m_Name; }
+		internal virtual void SetNameInternal(string inName) { m_Name = inName; }
 
 		public int GetInstanceID() { return m_InstanceID; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -206,6 +207,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject == null ? null : m_GameObject.m_Transform; } }
 		internal override string GetNameInternal() { return m_GameObject != null ? m_GameObject.name : m_Name; }
+		internal override void SetNameInternal(string inName) { if(m_GameObject != null) m_GameObject.name = inName; else m_Name = inName; }
 
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
