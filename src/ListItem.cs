@@ -8,5 +8,18 @@ namespace StarChef
 	public class ListItem : MonoBehaviour
 	{
 		protected int mItemIndex;
+
+		/// <summary>
+		/// Gets the row's index when the row is tapped.
+		/// </summary>
+		public Neuron.CSelectorWithParam mTapDelegate;
+
+		public void OnItemTapped()
+		{
+			if (mTapDelegate != null)
+			{
+				mTapDelegate(mItemIndex);
+			}
+		}
 	}
 }

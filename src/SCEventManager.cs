@@ -419,14 +419,14 @@ namespace StarChef
 			TagEvent("Video_Ads_View", "Type", inRewardType, "Amount", inAmount, "Count", inCount);
 		}
 
-		public void SendChefHatSourceEvent(int inSource, int inAmount, int inCurrency)
-		{
-			TagEvent("Chef_Hat_Source", "Source", inSource, "Amount", inAmount, "Currency", inCurrency);
-		}
-
 		public void SendGoodieSinksByLevel(int inSink, int inAmount)
 		{
 			TagEvent("Goodie_Sinks", "Sink", inSink, "Amount", inAmount, "Level", PlayerLevel());
+		}
+
+		public void SendChefHatSourceEvent(int inSource, int inAmount, int inChefHatsId)
+		{
+			TagEvent("Chef_Hat_Sources", "Source", inSource, "Amount", inAmount, "Hat", inChefHatsId, "Level", PlayerLevel());
 		}
 	}
 }

@@ -251,6 +251,7 @@ namespace StarChef
 			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 		}
 
+		/// <summary>
 		/// The cooked recipes held in the pantry.
 		/// </summary>
 		public int GetAvailableRecipeCount()
@@ -317,6 +318,7 @@ namespace StarChef
 			return (aStorages.Count > 0) ? aStorages[0].GetRecentLimitForLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()) : 0;
 		}
 
+		/// <summary>
 		/// The ingredients of inIngredientID the backyard has grown and not used.
 		/// </summary>
 		public int GetAvailableIngredientCountForIngredient(uint inIngredientID)

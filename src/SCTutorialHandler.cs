@@ -150,6 +150,7 @@ namespace StarChef
 			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowOverlayMessage("PP_STS_TUT");
 		}
 
+		/// <summary>
 		/// A step waiting for the chef's challenge brief is finished when its mystery box opens the calendar.
 		/// </summary>
 		public void DailyCalendarBriefSceneCallback()
@@ -157,6 +158,7 @@ namespace StarChef
 			ButtonTapped("DailyCalendarBrief");
 		}
 
+		/// <summary>
 		/// A step waiting for the backyard shop is finished when it opens.
 		/// </summary>
 		public void BackyardItemsStoreSetupCallback(BackyardItemsScene inScene)

@@ -484,6 +484,7 @@ namespace StarChef
 			return inValue.ToString("n0", CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>
 		/// Seconds from inToTime to inFromTime (negative once inFromTime has passed).
 		/// </summary>
 		public static double GetTimeDifferenceInSeconds(double inFromTime, double inToTime)

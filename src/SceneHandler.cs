@@ -107,5 +107,18 @@ namespace StarChef
 			CommunityEventDialog aDialog = GetDialogScene<CommunityEventDialog>((int)eDialogID.eDialogID_CommunityEvent);
 			return aDialog != null && aDialog.gameObject.activeInHierarchy;
 		}
+
+		/// <summary>
+		/// The scenes found by name rather than by dialog id; each is shown under its dialog id.
+		/// </summary>
+		public enum GameScene
+		{
+			eCateringOrderScene = (int)eDialogID.eDialogID_CateringOrderScene,
+		}
+
+		public DialogScene GetDialogScene(GameScene inScene)
+		{
+			return GetDialogScene<DialogScene>((int)inScene);
+		}
 	}
 }

@@ -71,5 +71,13 @@ namespace StarChef
 			inText.transform.localPosition = new Vector3(aTextPosition.x + inText.fontSize * 0.5f, aTextPosition.y, aTextPosition.z);
 			inIcon.transform.localPosition = new Vector3(aTextPosition.x - aTextWidth * 0.5f, aTextPosition.y, inIcon.transform.localPosition.z);
 		}
+
+		/// <summary>
+		/// inImage shows the picture of inImagePath from the general textures.
+		/// </summary>
+		public static void FillImage(Image inImage, string inImagePath)
+		{
+			FillImage(inImage, inImagePath, null, "gen_texture/");
+		}
 	}
 }

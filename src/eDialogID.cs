@@ -79,5 +79,14 @@ namespace StarChef
 		eDialogID_ChefChallengeShareYourSuccess = 26008,
 		eDialogID_ChefsChallengeGoalCompleted = 26009,
 		eDialogID_VideoAdRewardCollect = 32001,
+		eDialogID_CateringOrderScene = 25001,
+		eDialogID_CateringHelpAlert = 25002,
+		eDialogID_CateringExtendTime = 25003,
+		eDialogID_CateringCancelEvent = 25004,
+		eDialogID_CateringContainerCollect = 25005,
+		eDialogID_CateringCollection = 25006,
+		eDialogID_CateringBonusCollection = 25007,
+		eDialogID_CateringOrderCompletion = 25008,
+		eDialogID_CateringCoolDown = 25009,
 	}
 }
