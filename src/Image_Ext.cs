@@ -17,5 +17,12 @@ namespace StarChef
 			aColor.a = inGray ? 0.5f : 1.0f;
 			inImage.color = aColor;
 		}
+
+		public static void SetAlpha(this Image inImage, float inAlpha)
+		{
+			Color aColor = inImage.color;
+			aColor.a = inAlpha;
+			inImage.color = aColor;
+		}
 	}
 }

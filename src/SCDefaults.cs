@@ -27,5 +27,11 @@ namespace StarChef
 
 		// Text colour (RGB).
 		public const uint SC_UI_BROWN_TEXT_FONT_COLOR = 0x5A3A1A;
+
+		public const uint SC_UI_RED_TEXT_FONT_COLOR = 0xE02020;
+		public const uint SC_UI_DESCRIPTION_01_FONT_COLOR = 0x6B4A2A;
+		public static readonly Neuron.CColor SC_WHITE_COLOR = new Neuron.CColor(1f, 1f, 1f, 1f);
+		public const uint SC_WINE_COUNTER_ENTITY_ID = 11001;
+		public const uint SC_CALL_BOOTH_ENTITY_ID = 10095;
 	}
 }

@@ -354,5 +354,20 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+
+		public void SendOrderNowPurchaseEvent(string inItemName, int inCount)
+		{
+			TagEvent("Order_Now_Purchase", "Item", inItemName, "Count", inCount);
+		}
+
+		public void SendOrderDeliverySpecialOfferEvent(int inCash)
+		{
+			TagEvent("Order_Delivery_Special_Offer", "Cash", inCash);
+		}
+
+		public void SendNewWineCounterFillEvent(string inItemName)
+		{
+			TagEvent("Wine_Counter_Fill", "Item", inItemName);
+		}
 	}
 }

@@ -115,6 +115,10 @@ namespace StarChef
 					{
 						((SCCookingStationObject)aGameObject).Update(inDeltaTime);
 					}
+					else if (aGameObject is SCSpecialObject)
+					{
+						((SCSpecialObject)aGameObject).Update(inDeltaTime);
+					}
 				}
 			}
 		}
@@ -183,6 +187,7 @@ namespace StarChef
 			SCGameObject aGameObject = SCGameEntityManager.Instance.IsSpecialDecorativeEntity(inEntityID)
 				? new SCSpecialDecorativeObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped, (long)SCGameTimeManager.Instance().GetCurrentTime())
 				: (aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeAppliance) ? new SCCookingStationObject(aObjectID, (SCUtilityItem)aEntity, inTilePosition, inObjectState, inIsFlipped)
+				: (aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeStore && aEntity.GetEntitySubType() > 0) ? new SCSpecialObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped)
 				: new SCGameObject(aObjectID, aEntity, inTilePosition, inObjectState, inIsFlipped);
 			aGameObject.Retain();
 			if (!mGameObjectsByEntityId.ContainsKey(inEntityID))
@@ -227,6 +232,28 @@ namespace StarChef
 			{
 				SCUserInterfaceManager.Instance().AddNewGameObject(SCGameEntityTypes.eSCGameEntityTypeActor, kThirdWaiterEntityID, true);
 			}
+		}
+
+		/// <summary>
+		/// Renders the entity into a texture for an image and hands it to inOnLoaded on the next
+		/// frame; the renderer draws nothing, so the texture is blank.
+		/// </summary>
+		public System.Collections.IEnumerator GetTextureForGameObject(Action<Texture2D> inOnLoaded, Neuron.CRenderElement inRenderElement, SCGameEntity inEntity, string inFileName, bool inIsDisabled, bool inIsIcon)
+		{
+			yield return null;
+			inOnLoaded(new Texture2D());
+		}
+
+		/// <summary>
+		/// Places an object under a fixed id of its own (a special object of every restaurant)
+		/// without moving the ids given to the player's objects.
+		/// </summary>
+		public SCGameObject PlaceFixedGameObject(Neuron.CPoint inTilePosition, SCGameEntityTypes inEntityType, uint inEntityID, uint inObjectID)
+		{
+			uint aLastObjectID = mLastObjectID;
+			SCGameObject aGameObject = GetNewTiledGameObject(inTilePosition, inEntityType, inEntityID, inObjectID, SCGameObjectStates.eSCGameObjectStateZero, false);
+			mLastObjectID = aLastObjectID;
+			return aGameObject;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace StarChef
@@ -240,6 +241,61 @@ namespace StarChef
 		{
 			string aVisited = PlayerPrefs.GetString(kVisitedEntitiesKey, string.Empty);
 			return (aVisited.Length > 0) ? new List<string>(aVisited.Split(',')) : new List<string>();
+		}
+
+		public int GetAvailableIngredientCountForIngredient(uint inIngredientID)
+		{
+			return mAvailableIngredients.ContainsKey(inIngredientID) ? (int)mAvailableIngredients[inIngredientID] : 0;
+		}
+
+		public void AddAvailableIngredient(uint inIngredientID, int inCount)
+		{
+			mAvailableIngredients[inIngredientID] = (uint)(GetAvailableIngredientCountForIngredient(inIngredientID) + inCount);
+		}
+
+		/// <summary>
+		/// The stock of an item: cooked dishes for a recipe, else ingredients.
+		/// </summary>
+		public int GetAvailableCount(uint inEntityID)
+		{
+			return mCookedRecipes.ContainsKey(inEntityID) ? (int)mCookedRecipes[inEntityID] : GetAvailableIngredientCountForIngredient(inEntityID);
+		}
+
+		/// <summary>
+		/// The cooked dishes kept in the pantry.
+		/// </summary>
+		public int GetAvailableRecipeCount()
+		{
+			return (int)mCookedRecipes.Values.Sum(aCount => (long)aCount);
+		}
+
+		/// <summary>
+		/// The pantry's capacity at the player's level.
+		/// </summary>
+		public int GetMaxAvailableRecipeCount()
+		{
+			return SCGameEntityManager.Instance.GetMaxQuantityOfEntity(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)SCStorageSubTypes.eSCStorageTypePantry, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+		}
+
+		/// <summary>
+		/// The farm items kept in the wooden cabinet.
+		/// </summary>
+		public int GetAvailableWoodenCabinetIngredientsCount()
+		{
+			return (int)mAvailableIngredients.Where(aItem => SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeFarmItems, aItem.Key) != null).Sum(aItem => (long)aItem.Value);
+		}
+
+		/// <summary>
+		/// The wooden cabinet's capacity at the player's level.
+		/// </summary>
+		public int GetMaxWoodenCabinetIngredientsCount()
+		{
+			return SCGameEntityManager.Instance.GetMaxQuantityOfEntity(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+		}
+
+		public void AddCookedRecipe(uint inRecipeID, int inCount)
+		{
+			AddCookedRecipe(inRecipeID, (uint)inCount);
 		}
 	}
 }

@@ -31,5 +31,21 @@ namespace StarChef
 				mOrderNowConfig[aItem.Key] = aItem.Value;
 			}
 		}
+
+		/// <summary>
+		/// The items the call booth delivers, in config order.
+		/// </summary>
+		public List<uint> GetItemsToOrder()
+		{
+			return SCJsonValue.GetUIntList(mOrderNowConfig, "items");
+		}
+
+		/// <summary>
+		/// The special offer's terms: its percent off, seconds and cash price (0 when none).
+		/// </summary>
+		public int GetOfferValue(string inKey)
+		{
+			return SCJsonValue.GetInt(SCJsonValue.Get(mOrderNowConfig, "offer") as Dictionary<string, object>, inKey, 0);
+		}
 	}
 }

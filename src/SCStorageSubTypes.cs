@@ -5,6 +5,7 @@ namespace StarChef
 	/// </summary>
 	public enum SCStorageSubTypes
 	{
+		eSCStorageTypeNone = 0,
 		eSCStorageTypePantry = 1,
 		eSCStorageTypeRefrigerator,
 		eSCStorageTypeWoodenCabinet

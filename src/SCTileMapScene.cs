@@ -95,6 +95,10 @@ namespace StarChef
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowSplDecorativeStatusScene(inObjectID);
 			}
+			else if (aGameObject is SCSpecialObject)
+			{
+				SCUserInterfaceManager.Instance().ShowSpecialObjectOfType(aGameObject.GetGameEntityRef().GetEntitySubType(), (uint)inObjectID);
+			}
 		}
 
 		private void Update()
@@ -115,12 +119,68 @@ namespace StarChef
 				SCGameObjectManager.Instance.GetNewTiledGameObject(SCDefaults.SC_STARTER_STATION_POSITION, SCGameEntityTypes.eSCGameEntityTypeAppliance, SCDefaults.SC_STARTER_STATION_ENTITY_ID, SCDefaults.SC_STARTER_STATION_OBJECT_ID, SCGameObjectStates.eSCGameObjectStateZero, false);
 			}
 			SCVideoAdManager.Instance.CheckAndShowVideoAdTVInTerrain();
+			PlaceSpecialObjects();
 			SCGameObjectManager.Instance.ShowRestaurentNameInBoard(false);
 			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
 			{
 				Instantiate(Resources.Load<GameObject>(kUserInterfacePrefabPath), transform.parent);
 			}
 			CSceneManager.Instance().CurrentScene().gameObject.GetComponent<SCMainScene>().SetLoadingStage(SCGameLoadingStage.eSCGameLoadingStageCompleted);
+		}
+
+		/// <summary>
+		/// The wine counter and the call booth stand in every restaurant (their object id is their
+		/// entity id).
+		/// </summary>
+		private void PlaceSpecialObjects()
+		{
+			foreach (uint aEntityID in new uint[] { SCDefaults.SC_WINE_COUNTER_ENTITY_ID, SCDefaults.SC_CALL_BOOTH_ENTITY_ID })
+			{
+				if (SCGameObjectManager.Instance.GetGameObjectFromId(aEntityID) == null)
+				{
+					SCGameObjectManager.Instance.PlaceFixedGameObject(new CPoint(2f, aEntityID % 10), SCGameEntityTypes.eSCGameEntityTypeStore, aEntityID, aEntityID);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The delivery guy walks off to rest; nothing is drawn.
+		/// </summary>
+		public void MoveDeliveryGuyToTakeRest()
+		{
+			DebugLog.Log("Delivery guy takes a rest");
+		}
+
+		/// <summary>
+		/// Back at the booth after his break, the delivery guy brings the special offer.
+		/// </summary>
+		public void MoveDeliveryGuyToBoothAfterBreak()
+		{
+			DebugLog.Log("Delivery guy is back at the booth");
+			SCUserDetailsManager.Instance.SetOrderNowBreakStartTime(0);
+			SCOrderNowManager.Instance.SetOrderOfferStatus(true);
+		}
+
+		/// <summary>
+		/// The call booth lights up while it takes orders.
+		/// </summary>
+		public void UpdateCallBooth(bool inIsAvailable)
+		{
+			DebugLog.Log("Call booth " + (inIsAvailable ? "available" : "closed"));
+		}
+
+		/// <summary>
+		/// The order wheels over the tables show the stock of dishes; nothing is drawn.
+		/// </summary>
+		public void UpdateOrderWheelOnTerrain()
+		{
+		}
+
+		/// <summary>
+		/// The storages on the terrain show how full they are; nothing is drawn.
+		/// </summary>
+		public void UpdateStorages()
+		{
 		}
 	}
 }

@@ -349,6 +349,7 @@ namespace StarChef
 			mTapjoyAddTime = SCJsonValue.GetDouble(inJsonValue, "tapjoy_ad_time", mTapjoyAddTime);
 			mTapjoyUserViewedAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "tapjoy_ad_count", mTapjoyUserViewedAdCountPerDay);
 			mVideoAdPlacement = SCJsonValue.GetInt(inJsonValue, "video_ad_placement", mVideoAdPlacement);
+			LoadOrderNowJson(SCJsonValue.Get(inJsonValue, "order_now") as Dictionary<string, object>);
 		}
 
 		/// <summary>
@@ -401,6 +402,7 @@ namespace StarChef
 			aJson["tapjoy_ad_time"] = mTapjoyAddTime;
 			aJson["tapjoy_ad_count"] = mTapjoyUserViewedAdCountPerDay;
 			aJson["video_ad_placement"] = mVideoAdPlacement;
+			aJson["order_now"] = GetOrderNowJson();
 			return aJson;
 		}
 
@@ -767,6 +769,79 @@ namespace StarChef
 			mGoodiesCount += inGoodies;
 			CurrencyAdded(mGoodiesCountForAnimation >= 0, true, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoodiesCollectionAnimation(inGoodies));
 			mGoodiesCountForAnimation = -1;
+		}
+
+		private int mOrderNowState;
+
+		private double mOrderNowBreakStartTime;
+
+		private int mOrderedItem;
+
+		private SCUserOrderDeliveryOfferInfo mOrderDeliveryOfferInfo = new SCUserOrderDeliveryOfferInfo();
+
+		private void LoadOrderNowJson(Dictionary<string, object> inJsonValue)
+		{
+			mOrderNowState = SCJsonValue.GetInt(inJsonValue, "state", mOrderNowState);
+			mOrderNowBreakStartTime = SCJsonValue.GetDouble(inJsonValue, "break_start", mOrderNowBreakStartTime);
+			mOrderedItem = SCJsonValue.GetInt(inJsonValue, "item", mOrderedItem);
+			mOrderDeliveryOfferInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "offer") as Dictionary<string, object>);
+		}
+
+		private Dictionary<string, object> GetOrderNowJson()
+		{
+			Dictionary<string, object> aJson = new Dictionary<string, object>();
+			aJson["state"] = mOrderNowState;
+			aJson["break_start"] = mOrderNowBreakStartTime;
+			aJson["item"] = mOrderedItem;
+			aJson["offer"] = mOrderDeliveryOfferInfo.ToJson();
+			return aJson;
+		}
+
+		/// <summary>
+		/// An SCOrderNowState.
+		/// </summary>
+		public int GetOrderNowState()
+		{
+			return mOrderNowState;
+		}
+
+		/// <summary>
+		/// The state is saved.
+		/// </summary>
+		public void SetOrderNowState(int inState)
+		{
+			mOrderNowState = inState;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public double GetOrderNowBreakStartTime()
+		{
+			return mOrderNowBreakStartTime;
+		}
+
+		public void SetOrderNowBreakStartTime(double inTime)
+		{
+			mOrderNowBreakStartTime = inTime;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		/// <summary>
+		/// The entity id of the item the delivery brought; 0 for none.
+		/// </summary>
+		public int GetOrderedItem()
+		{
+			return mOrderedItem;
+		}
+
+		public void SetOrderedItem(int inEntityID)
+		{
+			mOrderedItem = inEntityID;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public SCUserOrderDeliveryOfferInfo GetOrderDeliveryOfferInfo()
+		{
+			return mOrderDeliveryOfferInfo;
 		}
 	}
 }

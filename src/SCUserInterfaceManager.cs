@@ -101,5 +101,20 @@ namespace StarChef
 			}
 			return mGameScene;
 		}
+
+		/// <summary>
+		/// The screen of a special object on the terrain, by its kind.
+		/// </summary>
+		public void ShowSpecialObjectOfType(uint inSubType, uint inObjectID)
+		{
+			if (inSubType == (uint)SCSpecialObjectTypes.eSCSpecialObjectTypeWineCounter)
+			{
+				GetUserInterfaceScene().ShowWineCounterUIScene((int)inObjectID);
+			}
+			else if (inSubType == (uint)SCSpecialObjectTypes.eSCSpecialObjectTypeCallBooth)
+			{
+				GetUserInterfaceScene().ShowOrderNowScene();
+			}
+		}
 	}
 }

@@ -615,5 +615,58 @@ namespace StarChef
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
 		}
+
+		public void SetUITopMenuActive(bool inActive)
+		{
+			SetUITopMenuVisibility(inActive, false);
+		}
+
+		/// <summary>
+		/// The slots of the wine counter inObjectID.
+		/// </summary>
+		public void ShowWineCounterUIScene(int inObjectID)
+		{
+			WineCounterUIScene aDialog = (WineCounterUIScene)SceneHandler.Instance().ShowDialogScene("WineCounterUIScene", (int)eDialogID.eDialogID_WineCounterUIScene, transform, false);
+			aDialog.SetupScene();
+			aDialog.LoadObjectDetailsFor(inObjectID);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// The call booth: its break while the delivery guy rests, the special offer when one is
+		/// due, else the delivered order's packs (an order is placed first when none is).
+		/// </summary>
+		public void ShowOrderNowScene()
+		{
+			SCUserOrderDeliveryOfferInfo aOfferInfo = SCUserDetailsManager.Instance.GetOrderDeliveryOfferInfo();
+			int aState = SCUserDetailsManager.Instance.GetOrderNowState();
+			if (aState == (int)SCOrderNowState.PlayerBreak || aState == (int)SCOrderNowState.StoreBreak)
+			{
+				OpenDialog("OrderDeliveryBreakScene", eDialogID.eDialogID_OrderDeliveryBreakScene);
+			}
+			else if (aOfferInfo.IsDue())
+			{
+				OrderDeliverySpecialOfferScene aDialog = (OrderDeliverySpecialOfferScene)SceneHandler.Instance().ShowDialogScene("OrderDeliverySpecialOfferScene", (int)eDialogID.eDialogID_OrderDeliverySpecialOfferScene, transform, false);
+				aDialog.SetupScene(aOfferInfo);
+				ShowSetUpDialog(aDialog);
+			}
+			else
+			{
+				SCOrderNowManager.Instance.PlaceOrder();
+				OpenDialog("OrderDeliveredScene", eDialogID.eDialogID_OrderDeliveredScene);
+			}
+		}
+
+		/// <summary>
+		/// inCount of inEntity went into storage: its collecting text rises from inPosition.
+		/// </summary>
+		public void ShowStorageCollectionUI(SCGameEntity inEntity, Vector3 inPosition, int inCount, bool inAnimate, CSelector inOnComplete)
+		{
+			ShowCollectingText(inPosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
+			if (inOnComplete != null)
+			{
+				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
+			}
+		}
 	}
 }

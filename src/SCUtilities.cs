@@ -475,5 +475,20 @@ namespace StarChef
 		{
 			return false;
 		}
+
+		public static bool IsRetina()
+		{
+			return Screen.dpi >= 200f;
+		}
+
+		public static string StringByDeletingPathExtenstion(string inPath)
+		{
+			return System.IO.Path.ChangeExtension(inPath, null);
+		}
+
+		public static string PathExtension(string inPath)
+		{
+			return System.IO.Path.GetExtension(inPath).TrimStart('.');
+		}
 	}
 }

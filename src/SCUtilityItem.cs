@@ -52,7 +52,8 @@ namespace StarChef
 				mCookTimeReductionPercent = SCJsonValue.GetInt(aRow, "time_reduction_percent", 0),
 				mServingsUnlockCash = SCJsonValue.GetInt(aRow, "servings_cash", 0),
 				mServingsUnlockCashIncresePercent = SCJsonValue.GetInt(aRow, "servings_cash_percent", 0),
-				mEntryRegion = SCJsonValue.GetInt(aRow, "entry_region", 0)
+				mEntryRegion = SCJsonValue.GetInt(aRow, "entry_region", 0),
+				mMaxLimit = SCJsonValue.GetUInt(aRow, "max_limit", 0)
 			});
 			mApplianceProdType = SCJsonValue.GetString(inJsonValue, "prod_type", string.Empty);
 			mShouldHideRecipeBase = SCJsonValue.GetBool(inJsonValue, "hide_recipe_base", false);

@@ -26,9 +26,24 @@ namespace StarChef
 		/// <summary>
 		/// The text is drawn with the material at inMaterialPath (under Resources).
 		/// </summary>
-		public static void SetTextMaterial(Text inText, string inMaterialPath)
+		public static void SetTextMaterial(this Text inText, string inMaterialPath)
 		{
 			inText.material = Resources.Load<Material>(inMaterialPath);
+		}
+
+		public static void SetAlpha(this Text inText, float inAlpha)
+		{
+			Color aColor = inText.color;
+			aColor.a = inAlpha;
+			inText.color = aColor;
+		}
+
+		/// <summary>
+		/// inColor is a font colour as SCDefaults holds it (0xRRGGBB).
+		/// </summary>
+		public static void SetColor(this Text inText, uint inColor)
+		{
+			inText.color = UIUtilities.ConvertToUnityFontColor(inColor);
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace StarChef
 			}
 		}
 
-		public static Color ConvertToUnityColor(Neuron.CColor inColor)
+		public static Color ConvertToUnityColor(this Neuron.CColor inColor)
 		{
 			return new Color(inColor.r, inColor.g, inColor.b, inColor.a);
 		}

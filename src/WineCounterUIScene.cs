@@ -1072,7 +1072,7 @@ namespace StarChef
 						Rect lRect2 = new Rect(0f, 0f, outTexObj.width, outTexObj.height);
 						// Centre pivot, 100 pixels per unit.
 						objImage.sprite = UnityEngine.Sprite.Create( outTexObj, lRect2, new Vector2(0.5f, 0.5f), 100.0f );
-						if (mLoadedTextureNames != null && texObj != null && !mLoadedTextureNames.Contains(outTexObj.name))
+						if (mLoadedTextureNames != null && outTexObj != null && !mLoadedTextureNames.Contains(outTexObj.name))
 							mLoadedTextureNames.Add(outTexObj.name);
 						objImage.color = SCDefaults.SC_WHITE_COLOR.ConvertToUnityColor();
 					}
@@ -1257,7 +1257,7 @@ namespace StarChef
 							}
 							lGoodies = lGoodies + lAssociatedGoodiesCount * (int)lTempNeedCount;
 							lTempCash = (int)SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)(lAssociatedItem.GetBuildTime() * lTempNeedCount), SCTimeLinearType.eSCPurposeRecipeCook);
-							lTempGoodiesCount += lTempCash;
+							lCash += lTempCash;
 						}
 						else
 						{

@@ -52,5 +52,9 @@ namespace StarChef
 		eDialogID_TableSetScene = 23002,
 		eDialogID_StaffsScene = 23003,
 		eDialogID_ApplianceDeliveryStatus = 23004,
+		eDialogID_WineCounterUIScene = 24001,
+		eDialogID_OrderDeliveredScene = 24002,
+		eDialogID_OrderDeliveryBreakScene = 24003,
+		eDialogID_OrderDeliverySpecialOfferScene = 24004,
 	}
 }

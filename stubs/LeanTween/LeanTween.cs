@@ -87,6 +87,13 @@ public class LeanTween : MonoBehaviour
 		return Add(null, 0f, 1f, delayTime, v => { }).setOnComplete(callback);
 	}
 
+	public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
+	{
+		Transform t = gameObject.transform;
+		Vector3 from = t.localPosition;
+		return Add(gameObject, 0f, 1f, time, f => { t.localPosition = new Vector3(from.x + (to.x - from.x) * f, from.y + (to.y - from.y) * f, from.z + (to.z - from.z) * f); });
+	}
+
 	public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
 	{
 		Transform t = gameObject.transform;

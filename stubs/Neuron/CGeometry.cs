@@ -39,5 +39,9 @@ namespace Neuron
 		{
 			return new CRect(inX, inY, inWidth, inHeight);
 		}
+
+		public static readonly CPoint CPointZero = new CPoint(0f, 0f);
+
+		public static readonly CSize CSizeZero = new CSize(0f, 0f);
 	}
 }

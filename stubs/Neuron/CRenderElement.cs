@@ -37,5 +37,36 @@ namespace Neuron
 		{
 			mAnimations.RemoveAll(aAnim => aAnim.mTag == inTag);
 		}
+
+		public CRect mFrame;
+
+		public string mName;
+
+		public void SetFrame(CRect inFrame)
+		{
+			mFrame = inFrame;
+		}
+
+		public void SetTextureSizeToTex(bool inToTexture)
+		{
+		}
+
+		public void SetName(string inName)
+		{
+			mName = inName;
+		}
+
+		public void SetColor(CColor inColor)
+		{
+		}
+
+		public void RemoveAllChilds()
+		{
+		}
+
+		public void Release()
+		{
+			mAnimations.Clear();
+		}
 	}
 }

@@ -35,6 +35,11 @@ namespace Neuron
 			StartCoroutine(PerformSelectorAfterDelay(inSelector, inObject, inDelay, aTicket));
 		}
 
+		public void PerformSelectorOnObjectAfterDelayWithObject(CSelector inSelector, object inObject, float inDelay)
+		{
+			PerformSelectorOnObjectAfterDelay(inSelector, inObject, inDelay);
+		}
+
 		/// <summary>
 		/// The selectors waiting for inObject are dropped.
 		/// </summary>

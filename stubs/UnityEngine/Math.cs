@@ -50,4 +50,12 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 	}
+
+	/// <summary>The engine's random numbers: Range with an exclusive int maximum and an inclusive float one.</summary>
+	public static class Random
+	{
+		static System.Random s_Random = new System.Random();
+		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
+	}
 }
