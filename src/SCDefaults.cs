@@ -34,5 +34,9 @@ namespace StarChef
 		public const uint SC_DAILY_CALENDAR_NORMAL_ACTIVE_TXT = 0x5A3A1A;
 		public static readonly Neuron.CColor SC_DAILY_CALENDAR_NORMAL_ACTIVE = new Neuron.CColor(1f, 0.85f, 0.4f, 1f);
 		public static readonly Neuron.CColor SC_DAILY_CALENDAR_DATEBLOCK_OULINE = new Neuron.CColor(0.6f, 0.4f, 0.2f, 1f);
+		public const uint SC_UI_DESCRIPTION_01_FONT_COLOR = 0x6B4A2A;
+		public static readonly Neuron.CColor SC_WHITE_COLOR = new Neuron.CColor(1f, 1f, 1f, 1f);
+		public const uint SC_WINE_COUNTER_ENTITY_ID = 11001;
+		public const uint SC_CALL_BOOTH_ENTITY_ID = 10095;
 	}
 }

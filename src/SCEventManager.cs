@@ -428,5 +428,20 @@ namespace StarChef
 		{
 			TagEvent("Chef_Hat_Sources", "Source", inSource, "Amount", inAmount, "Hat", inChefHatsId, "Level", PlayerLevel());
 		}
+
+		public void SendOrderNowPurchaseEvent(string inItemName, int inCount)
+		{
+			TagEvent("Order_Now_Purchase", "Item", inItemName, "Count", inCount);
+		}
+
+		public void SendOrderDeliverySpecialOfferEvent(int inCash)
+		{
+			TagEvent("Order_Delivery_Special_Offer", "Cash", inCash);
+		}
+
+		public void SendNewWineCounterFillEvent(string inItemName)
+		{
+			TagEvent("Wine_Counter_Fill", "Item", inItemName);
+		}
 	}
 }

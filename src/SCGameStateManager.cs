@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace StarChef
@@ -325,6 +326,19 @@ namespace StarChef
 		{
 			uint aCount;
 			return mAvailableIngredients.TryGetValue(inIngredientID, out aCount) ? (int)aCount : 0;
+		}
+
+		/// <summary>
+		/// The stock of an item: cooked dishes for a recipe, else ingredients.
+		/// </summary>
+		public int GetAvailableCount(uint inEntityID)
+		{
+			return mCookedRecipes.ContainsKey(inEntityID) ? (int)mCookedRecipes[inEntityID] : GetAvailableIngredientCountForIngredient(inEntityID);
+		}
+
+		public void AddCookedRecipe(uint inRecipeID, int inCount)
+		{
+			AddCookedRecipe(inRecipeID, (uint)inCount);
 		}
 	}
 }

@@ -360,6 +360,7 @@ namespace StarChef
 			{
 				mClaimedSpecialRewardIds = aClaimedJson.ConvertAll(aId => Convert.ToInt32(aId));
 			}
+			LoadOrderNowJson(SCJsonValue.Get(inJsonValue, "order_now") as Dictionary<string, object>);
 		}
 
 		/// <summary>
@@ -418,6 +419,7 @@ namespace StarChef
 			aJson["pool_party"] = mPoolPartyInfo.GetJson();
 			aJson["parking_lot"] = mParkingLotInfo.GetJson();
 			aJson["claimed_rewards"] = mClaimedSpecialRewardIds;
+			aJson["order_now"] = GetOrderNowJson();
 			return aJson;
 		}
 
@@ -910,6 +912,79 @@ namespace StarChef
 		{
 			uint aLevel;
 			return mSpecialEventDecors.TryGetValue((uint)inEntityID, out aLevel) ? (int)aLevel : 0;
+		}
+
+		private int mOrderNowState;
+
+		private double mOrderNowBreakStartTime;
+
+		private int mOrderedItem;
+
+		private SCUserOrderDeliveryOfferInfo mOrderDeliveryOfferInfo = new SCUserOrderDeliveryOfferInfo();
+
+		private void LoadOrderNowJson(Dictionary<string, object> inJsonValue)
+		{
+			mOrderNowState = SCJsonValue.GetInt(inJsonValue, "state", mOrderNowState);
+			mOrderNowBreakStartTime = SCJsonValue.GetDouble(inJsonValue, "break_start", mOrderNowBreakStartTime);
+			mOrderedItem = SCJsonValue.GetInt(inJsonValue, "item", mOrderedItem);
+			mOrderDeliveryOfferInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "offer") as Dictionary<string, object>);
+		}
+
+		private Dictionary<string, object> GetOrderNowJson()
+		{
+			Dictionary<string, object> aJson = new Dictionary<string, object>();
+			aJson["state"] = mOrderNowState;
+			aJson["break_start"] = mOrderNowBreakStartTime;
+			aJson["item"] = mOrderedItem;
+			aJson["offer"] = mOrderDeliveryOfferInfo.ToJson();
+			return aJson;
+		}
+
+		/// <summary>
+		/// An SCOrderNowState.
+		/// </summary>
+		public int GetOrderNowState()
+		{
+			return mOrderNowState;
+		}
+
+		/// <summary>
+		/// The state is saved.
+		/// </summary>
+		public void SetOrderNowState(int inState)
+		{
+			mOrderNowState = inState;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public double GetOrderNowBreakStartTime()
+		{
+			return mOrderNowBreakStartTime;
+		}
+
+		public void SetOrderNowBreakStartTime(double inTime)
+		{
+			mOrderNowBreakStartTime = inTime;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		/// <summary>
+		/// The entity id of the item the delivery brought; 0 for none.
+		/// </summary>
+		public int GetOrderedItem()
+		{
+			return mOrderedItem;
+		}
+
+		public void SetOrderedItem(int inEntityID)
+		{
+			mOrderedItem = inEntityID;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
+		public SCUserOrderDeliveryOfferInfo GetOrderDeliveryOfferInfo()
+		{
+			return mOrderDeliveryOfferInfo;
 		}
 	}
 }

@@ -862,6 +862,22 @@ namespace StarChef
 			ShowSetUpDialog(aDialog);
 		}
 
+		public void SetUITopMenuActive(bool inActive)
+		{
+			SetUITopMenuVisibility(inActive, false);
+		}
+
+		/// <summary>
+		/// The slots of the wine counter inObjectID.
+		/// </summary>
+		public void ShowWineCounterUIScene(int inObjectID)
+		{
+			WineCounterUIScene aDialog = (WineCounterUIScene)SceneHandler.Instance().ShowDialogScene("WineCounterUIScene", (int)eDialogID.eDialogID_WineCounterUIScene, transform, false);
+			aDialog.SetupScene();
+			aDialog.LoadObjectDetailsFor(inObjectID);
+			ShowSetUpDialog(aDialog);
+		}
+
 		/// <summary>
 		/// The order's rewards are in: its scene closes and the completion dialog shows.
 		/// </summary>
@@ -895,6 +911,31 @@ namespace StarChef
 			if (aScene != null)
 			{
 				aScene.CloseDialog();
+			}
+		}
+
+		/// <summary>
+		/// The call booth: its break while the delivery guy rests, the special offer when one is
+		/// due, else the delivered order's packs (an order is placed first when none is).
+		/// </summary>
+		public void ShowOrderNowScene()
+		{
+			SCUserOrderDeliveryOfferInfo aOfferInfo = SCUserDetailsManager.Instance.GetOrderDeliveryOfferInfo();
+			int aState = SCUserDetailsManager.Instance.GetOrderNowState();
+			if (aState == (int)SCOrderNowState.PlayerBreak || aState == (int)SCOrderNowState.StoreBreak)
+			{
+				OpenDialog("OrderDeliveryBreakScene", eDialogID.eDialogID_OrderDeliveryBreakScene);
+			}
+			else if (aOfferInfo.IsDue())
+			{
+				OrderDeliverySpecialOfferScene aDialog = (OrderDeliverySpecialOfferScene)SceneHandler.Instance().ShowDialogScene("OrderDeliverySpecialOfferScene", (int)eDialogID.eDialogID_OrderDeliverySpecialOfferScene, transform, false);
+				aDialog.SetupScene(aOfferInfo);
+				ShowSetUpDialog(aDialog);
+			}
+			else
+			{
+				SCOrderNowManager.Instance.PlaceOrder();
+				OpenDialog("OrderDeliveredScene", eDialogID.eDialogID_OrderDeliveredScene);
 			}
 		}
 
@@ -963,11 +1004,6 @@ namespace StarChef
 			ShowCollectingText(Vector3.zero, -inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
 		}
 
-		public void ShowStorageCollectionUI(SCGameEntity inEntity, Vector3 inSourcePosition, int inCount, bool inIsAnimated, CSelector inOnComplete)
-		{
-			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
-		}
-
 		/// <summary>
 		/// A video ad's reward: the collect dialog credits inCount of the reward's item (cash, coins
 		/// or the item) when it closes.
@@ -1019,6 +1055,18 @@ namespace StarChef
 		{
 			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey("CHEF_HATS", "Chef hats"));
 			if(inOnComplete != null)
+			{
+				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
+			}
+		}
+
+		/// <summary>
+		/// inCount of inEntity went into storage: its collecting text rises from inPosition.
+		/// </summary>
+		public void ShowStorageCollectionUI(SCGameEntity inEntity, Vector3 inPosition, int inCount, bool inAnimate, CSelector inOnComplete)
+		{
+			ShowCollectingText(inPosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
+			if (inOnComplete != null)
 			{
 				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
 			}

@@ -30,5 +30,20 @@ namespace StarChef
 		{
 			inText.material = Resources.Load<Material>(inMaterialPath);
 		}
+
+		public static void SetAlpha(this Text inText, float inAlpha)
+		{
+			Color aColor = inText.color;
+			aColor.a = inAlpha;
+			inText.color = aColor;
+		}
+
+		/// <summary>
+		/// inColor is a font colour as SCDefaults holds it (0xRRGGBB).
+		/// </summary>
+		public static void SetColor(this Text inText, uint inColor)
+		{
+			inText.color = UIUtilities.ConvertToUnityFontColor(inColor);
+		}
 	}
 }

@@ -88,5 +88,9 @@ namespace StarChef
 		eDialogID_CateringBonusCollection = 25007,
 		eDialogID_CateringOrderCompletion = 25008,
 		eDialogID_CateringCoolDown = 25009,
+		eDialogID_WineCounterUIScene = 24001,
+		eDialogID_OrderDeliveredScene = 24002,
+		eDialogID_OrderDeliveryBreakScene = 24003,
+		eDialogID_OrderDeliverySpecialOfferScene = 24004,
 	}
 }

@@ -44,5 +44,8 @@ namespace Neuron
 		{
 			return inPoint1.x == inPoint2.x && inPoint1.y == inPoint2.y;
 		}
+		public static readonly CPoint CPointZero = new CPoint(0f, 0f);
+
+		public static readonly CSize CSizeZero = new CSize(0f, 0f);
 	}
 }

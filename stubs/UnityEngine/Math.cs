@@ -75,12 +75,11 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>The engine's random numbers: Range with an exclusive int maximum.</summary>
+	/// <summary>The engine's random numbers: Range with an exclusive int maximum and an inclusive float one.</summary>
 	public static class Random
 	{
 		static System.Random s_Random = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
 	}
-
-	/// <summary>A rotation, kept as the Euler angles it was made from (nothing is drawn).</summary>
 }
