@@ -129,6 +129,7 @@ namespace StarChef
 		{
 			mIsDialogClosing = true;
 			SCDialogManager.mDialogList.Remove(this);
+			DialogHideComplete(null);
 			Destroy(gameObject);
 		}
 
@@ -155,6 +156,13 @@ namespace StarChef
 		public virtual void OnDestroy()
 		{
 			SCDialogManager.mDialogList.Remove(this);
+		}
+
+		/// <summary>
+		/// The dialog has gone from view; there is no hide animation, so canimation is null.
+		/// </summary>
+		public virtual void DialogHideComplete(Neuron.CAnimation canimation = null)
+		{
 		}
 	}
 }

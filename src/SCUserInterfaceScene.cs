@@ -615,5 +615,40 @@ namespace StarChef
 			aScene.SetupScene(inObjectID);
 			ShowSetUpDialog(aScene);
 		}
+
+		public Button mSCChefHatsButton;
+		public ChefHatsPanel mChefHatsPanel;
+
+		/// <summary>
+		/// The chef hats button: the panel with the standard and premium counts expands out of it,
+		/// or collapses back when it is open.
+		/// </summary>
+		public void OnChefHatsButtonTapped()
+		{
+			if(mChefHatsPanel.GetVisibilityState())
+			{
+				mChefHatsPanel.Show(false, true);
+			}
+			else
+			{
+				mChefHatsPanel.Load();
+				mChefHatsPanel.ApplyTextConfig();
+				mChefHatsPanel.SetDefaultChefHats();
+				mChefHatsPanel.Show(true, true);
+			}
+		}
+
+		/// <summary>
+		/// The open panel stands in for the hats button until it collapses.
+		/// </summary>
+		public void ChefHatsPanelWillShow(object inObject)
+		{
+			mSCChefHatsButton.gameObject.SetActive(false);
+		}
+
+		public void ChefHatsPanelDidHide(object inObject)
+		{
+			mSCChefHatsButton.gameObject.SetActive(true);
+		}
 	}
 }

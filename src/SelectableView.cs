@@ -34,7 +34,7 @@ namespace StarChef
 		{
 			if (mDelegate != null)
 			{
-				mDelegate.SelectedObject(gameObject, itemData);
+				mDelegate.SelectedObject(this, itemData);
 			}
 		}
 	}

@@ -52,5 +52,8 @@ namespace StarChef
 		eDialogID_TableSetScene = 23002,
 		eDialogID_StaffsScene = 23003,
 		eDialogID_ApplianceDeliveryStatus = 23004,
+		eDialogID_ChefStore = 31001,
+		eDialogID_ChefStoreItemRemove = 31002,
+		eDialogID_StoreItemPick = 31003,
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the LeanTween tweening library: tweens of a GameObject's local x and y, scale and alpha, of a value, and delayed calls, run on the engine's frames; easing is linear.
+// Stand-in for the LeanTween tweening library: tweens of a GameObject's local x and y, scale (or its y) and alpha, of a value, and delayed calls, run on the engine's frames; easing is linear.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,6 +14,7 @@ public class LTDescr
 	internal Action<float> m_Apply;
 	internal Action m_OnComplete;
 	internal Action<float> m_OnUpdate;
+	internal Action m_OnStart;
 	static int s_NextId = 1;
 	public readonly int uniqueId = s_NextId++;
 
@@ -24,6 +25,13 @@ public class LTDescr
 	public LTDescr setOnUpdate(Action<float> onUpdate)
 	{
 		m_OnUpdate = onUpdate;
+		return this;
+	}
+
+	/// <summary>onStart runs once, when the tween starts (after its delay).</summary>
+	public LTDescr setOnStart(Action onStart)
+	{
+		m_OnStart = onStart;
 		return this;
 	}
 
@@ -140,6 +148,17 @@ public class LeanTween : MonoBehaviour
 		s_Tweens.RemoveAll(d => ReferenceEquals(d.m_Target, gameObject));
 	}
 
+	public static LTDescr scaleY(GameObject gameObject, float to, float time)
+	{
+		Transform t = gameObject.transform;
+		return Add(gameObject, t.localScale.y, to, time, y => { Vector3 s = t.localScale; s.y = y; t.localScale = s; });
+	}
+
+	public static bool isTweening(GameObject gameObject)
+	{
+		return s_Tweens.Exists(d => ReferenceEquals(d.m_Target, gameObject));
+	}
+
 	static LTDescr Add(GameObject target, float from, float to, float time, Action<float> apply)
 	{
 		if(s_Runner == null)
@@ -159,6 +178,7 @@ public class LeanTween : MonoBehaviour
 		foreach(LTDescr d in s_Tweens.ToArray())
 		{
 			if(d.m_Target == null) { s_Tweens.Remove(d); continue; }
+			if(d.m_OnStart != null && Time.realtimeSinceStartup >= d.m_Start) { Action start = d.m_OnStart; d.m_OnStart = null; start(); }
 			float k = d.m_Time <= 0f ? 1f : Math.Min(1f, (Time.realtimeSinceStartup - d.m_Start) / d.m_Time);
 			d.m_Apply(d.m_From + (d.m_To - d.m_From) * k);
 			if(d.m_OnUpdate != null) d.m_OnUpdate(d.m_From + (d.m_To - d.m_From) * k);

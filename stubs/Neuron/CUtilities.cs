@@ -22,7 +22,7 @@ namespace Neuron
 		/// Each conversion takes the next argument. A conversion left without an argument stays in the
 		/// text as written.
 		/// </summary>
-		public static string CStringWithFormat(string inFormat, params object[] inArgs)
+		public static string CStringWithFormat(this string inFormat, params object[] inArgs)
 		{
 			if (inFormat == null)
 			{

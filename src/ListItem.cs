@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace StarChef
+{
+	/// <summary>
+	/// Base of a list's rows.
+	/// </summary>
+	public class ListItem : MonoBehaviour
+	{
+	}
+}
