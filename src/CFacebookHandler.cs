@@ -91,5 +91,13 @@ namespace StarChef
 			PlayerPrefs.DeleteKey(kAccessTokenKey);
 			DebugLog.Log("Facebook session closed");
 		}
+
+		/// <summary>
+		/// The native ad loaded for the placement; null while none has loaded.
+		/// </summary>
+		public CFBNativeAd GetNativeAdWithPlacementID(string inPlacementId)
+		{
+			return null;
+		}
 	}
 }

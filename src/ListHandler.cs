@@ -94,5 +94,27 @@ namespace StarChef
 				}
 			}
 		}
+
+		private bool mCanScroll;
+
+		public bool CanScroll()
+		{
+			return mCanScroll;
+		}
+
+		public void SetCanScroll(bool inCanScroll)
+		{
+			mCanScroll = inCanScroll;
+			GetComponent<ScrollRect>().enabled = inCanScroll;
+		}
+
+		/// <summary>
+		/// Takes every item off the list.
+		/// </summary>
+		public void RemoveAllChilds()
+		{
+			GetComponent<ScrollRect>().content.gameObject.RemoveAllChilds();
+			mItems.Clear();
+		}
 	}
 }

@@ -67,5 +67,18 @@ namespace StarChef
 		{
 			DebugLog.Log("FB interstitial at placement " + inPlacement);
 		}
+
+		/// <summary>
+		/// A native ad shows once its ad has loaded for its placement.
+		/// </summary>
+		public bool CanShowNativeAd(SCNativeAdInfo inInfo)
+		{
+			return inInfo != null && CFacebookHandler.SharedManager().GetNativeAdWithPlacementID(inInfo.GetPlacementId()) != null;
+		}
+
+		public void ShowNativeAdView(SCNativeAdInfo inInfo)
+		{
+			DebugLog.Log("Native ad shown for placement " + inInfo.GetPlacementId());
+		}
 	}
 }

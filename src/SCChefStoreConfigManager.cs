@@ -9,6 +9,8 @@ namespace StarChef
 	{
 		protected int mSlotUnlockCash = 0;
 
+		protected int mInitialSlotCount = 0;
+
 		private static readonly SCChefStoreConfigManager instance = new SCChefStoreConfigManager();
 
 		public static SCChefStoreConfigManager Instance
@@ -22,11 +24,20 @@ namespace StarChef
 		public void InitFromJSON(Dictionary<string, object> inJsonValue)
 		{
 			mSlotUnlockCash = SCJsonValue.GetInt(inJsonValue, "slot_unlock_cash", mSlotUnlockCash);
+			mInitialSlotCount = SCJsonValue.GetInt(inJsonValue, "initial_slots", mInitialSlotCount);
 		}
 
 		public int GetSlotUnlockCash()
 		{
 			return mSlotUnlockCash;
+		}
+
+		/// <summary>
+		/// The slots a new player's store starts with.
+		/// </summary>
+		public int GetInitialSlotCount()
+		{
+			return mInitialSlotCount;
 		}
 	}
 }

@@ -354,5 +354,25 @@ namespace StarChef
 		{
 			TagEvent("Setting_Double_Tap_Confirm", "State", inIsOn ? "On" : "Off");
 		}
+
+		public void SendChefsStoreSlotPurchasedEvent(int inSlotCount)
+		{
+			TagEvent("Chef_Store_Slot_Purchased", "Slots", inSlotCount, "Level", PlayerLevel());
+		}
+
+		public void SendChefStore_PlayerVisitAndPurchaseEvent(string inItemName, int inCount, int inPrice)
+		{
+			TagEvent("Chef_Store_Purchase", "Item", inItemName, "Count", inCount, "Price", inPrice);
+		}
+
+		public void SendChefStore_PlayerVisitEvent()
+		{
+			TagEvent("Chef_Store_Visit", "Level", PlayerLevel());
+		}
+
+		public void SendChefStore_ClearSlotEvent(string inItemName, int inCount, int inPrice)
+		{
+			TagEvent("Chef_Store_Clear_Slot", "Item", inItemName, "Count", inCount, "Price", inPrice);
+		}
 	}
 }

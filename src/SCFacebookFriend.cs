@@ -32,5 +32,13 @@ namespace StarChef
 				}
 			});
 		}
+
+		/// <summary>
+		/// Friends come with the log-in, so adding one logs in first.
+		/// </summary>
+		public void AddFacebookFriend()
+		{
+			LoginToFacebook();
+		}
 	}
 }

@@ -241,5 +241,44 @@ namespace StarChef
 			string aVisited = PlayerPrefs.GetString(kVisitedEntitiesKey, string.Empty);
 			return (aVisited.Length > 0) ? new List<string>(aVisited.Split(',')) : new List<string>();
 		}
+
+		public void AddIngredient(uint inIngredientID, uint inCount)
+		{
+			mAvailableIngredients[inIngredientID] = (mAvailableIngredients.ContainsKey(inIngredientID) ? mAvailableIngredients[inIngredientID] : 0) + inCount;
+		}
+
+		/// <summary>
+		/// The servings in the pantry and the ingredients in the wooden cabinet, against the
+		/// capacities of the config.
+		/// </summary>
+		public int GetAvailableRecipeCount()
+		{
+			int aCount = 0;
+			foreach (uint aValue in mCookedRecipes.Values)
+			{
+				aCount += (int)aValue;
+			}
+			return aCount;
+		}
+
+		public int GetMaxAvailableRecipeCount()
+		{
+			return SCGameVariablesConfigManager.Instance().GetPantryCapacity();
+		}
+
+		public int GetAvailableWoodenCabinetIngredientsCount()
+		{
+			int aCount = 0;
+			foreach (uint aValue in mAvailableIngredients.Values)
+			{
+				aCount += (int)aValue;
+			}
+			return aCount;
+		}
+
+		public int GetMaxWoodenCabinetIngredientsCount()
+		{
+			return SCGameVariablesConfigManager.Instance().GetWoodenCabinetCapacity();
+		}
 	}
 }

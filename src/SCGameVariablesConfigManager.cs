@@ -205,6 +205,8 @@ namespace StarChef
 			mFoodTruckMinimumDiscountPercent = SCJsonValue.GetInt(inJsonValue, "food_truck_min_discount", mFoodTruckMinimumDiscountPercent);
 			mFoodTruckMaximumDiscountPercent = SCJsonValue.GetInt(inJsonValue, "food_truck_max_discount", mFoodTruckMaximumDiscountPercent);
 			mIsStrictPurchaseFromFoodTruck = SCJsonValue.GetBool(inJsonValue, "strict_food_truck_purchase", mIsStrictPurchaseFromFoodTruck);
+			mPantryCapacity = SCJsonValue.GetInt(inJsonValue, "pantry_capacity", mPantryCapacity);
+			mWoodenCabinetCapacity = SCJsonValue.GetInt(inJsonValue, "wooden_cabinet_capacity", mWoodenCabinetCapacity);
 		}
 
 		private void SetSegTarConfigName(Dictionary<string, object> inJsonValue)
@@ -507,6 +509,20 @@ namespace StarChef
 		public uint GetFbLikeLeve()
 		{
 			return mFbLikeLevel;
+		}
+
+		// What the pantry and the wooden cabinet hold.
+		protected int mPantryCapacity = 0;
+		protected int mWoodenCabinetCapacity = 0;
+
+		public int GetPantryCapacity()
+		{
+			return mPantryCapacity;
+		}
+
+		public int GetWoodenCabinetCapacity()
+		{
+			return mWoodenCabinetCapacity;
 		}
 	}
 }

@@ -50,5 +50,13 @@ namespace StarChef
 		{
 			SCGameConfigManager.Instance().LoadGameConfig();
 		}
+
+		/// <summary>
+		/// The short intro shown while another restaurant loads.
+		/// </summary>
+		public void LoadTempIntroScene()
+		{
+			DebugLog.Log("Loading the visit intro");
+		}
 	}
 }

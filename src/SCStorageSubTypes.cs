@@ -7,6 +7,7 @@ namespace StarChef
 	{
 		eSCStorageTypePantry = 1,
 		eSCStorageTypeRefrigerator,
-		eSCStorageTypeWoodenCabinet
+		eSCStorageTypeWoodenCabinet,
+		eSCStorageTypeNone = 0
 	}
 }

@@ -122,5 +122,13 @@ namespace StarChef
 			}
 			CSceneManager.Instance().CurrentScene().gameObject.GetComponent<SCMainScene>().SetLoadingStage(SCGameLoadingStage.eSCGameLoadingStageCompleted);
 		}
+
+		/// <summary>
+		/// The chef store's items changed.
+		/// </summary>
+		public void ChefStoreItemsUpdated(object inObject)
+		{
+			DebugLog.Log("Chef store items: " + SCChefStoreManager.Instance.GetSaleItems().Count + " for sale");
+		}
 	}
 }

@@ -117,5 +117,13 @@ namespace StarChef
 		public void RecipeSceneHandleIngredientCart()
 		{
 		}
+
+		/// <summary>
+		/// A chef store button known by its tag number.
+		/// </summary>
+		public bool ChefStoreSceneButtonTappedCallback(uint inButtonTag)
+		{
+			return ButtonTapped(inButtonTag.ToString());
+		}
 	}
 }

@@ -296,6 +296,8 @@ namespace StarChef
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			SCGameStateManager.Instance.LoadStockJson(inJsonValue);
+			SCChefStoreManager.Instance.LoadStoreJson(inJsonValue);
+			mFBChefStoreSlotsCount = SCJsonValue.GetInt(inJsonValue, "fb_chef_store_slots", mFBChefStoreSlotsCount);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
 			Dictionary<string, object> aChefHatsJson = SCJsonValue.Get(inJsonValue, "chef_hats") as Dictionary<string, object>;
 			if (aChefHatsJson != null)
@@ -371,6 +373,8 @@ namespace StarChef
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
 			SCGameStateManager.Instance.AddStockJson(aJson);
+			SCChefStoreManager.Instance.AddStoreJson(aJson);
+			aJson["fb_chef_store_slots"] = mFBChefStoreSlotsCount;
 			aJson["goodies"] = mGoodiesCount;
 			aJson["chef_hats"] = mChefHats;
 			aJson["third_waiter"] = mHasHiredThirdWaiter;
@@ -767,6 +771,25 @@ namespace StarChef
 			mGoodiesCount += inGoodies;
 			CurrencyAdded(mGoodiesCountForAnimation >= 0, true, () => SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoodiesCollectionAnimation(inGoodies));
 			mGoodiesCountForAnimation = -1;
+		}
+
+		// The chef store slots that friends have unlocked, and the cash last spent on a slot.
+		private int mFBChefStoreSlotsCount = 0;
+		private int mChefStoreSpentAmountForPlot = 0;
+
+		public int GetFBChefStoreSlotsCount()
+		{
+			return mFBChefStoreSlotsCount;
+		}
+
+		public void AddToFBChefStoreSlotsCount(int inCount)
+		{
+			mFBChefStoreSlotsCount += inCount;
+		}
+
+		public void SetChefStoreSpentAmountForPlot(int inCash)
+		{
+			mChefStoreSpentAmountForPlot = inCash;
 		}
 	}
 }

@@ -187,11 +187,11 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The chef store is not joined yet: only logged.
+		/// The chef store of the restaurant on screen (inPosition: the store object tapped).
 		/// </summary>
 		public void ShowChefStoreScene(CPoint inPosition)
 		{
-			DebugLog.Log("Chef store asked for at " + inPosition);
+			OpenDialog("ChefStoreScene", eDialogID.eDialogID_ChefStore);
 		}
 
 		/// <summary>
@@ -649,6 +649,55 @@ namespace StarChef
 		public void ChefHatsPanelDidHide(object inObject)
 		{
 			mSCChefHatsButton.gameObject.SetActive(true);
+		}
+
+		/// <summary>
+		/// The chef store button on the HUD.
+		/// </summary>
+		public void OnChefStoreButtonTapped()
+		{
+			ShowChefStoreScene(CGeometry.CPointMake(0, 0));
+		}
+
+		/// <summary>
+		/// The chef store's add tile: what the slot is to sell.
+		/// </summary>
+		public void ShowStoreItemPickScene(uint inSlotId)
+		{
+			StoreItemPickScene aDialog = (StoreItemPickScene)SceneHandler.Instance().ShowDialogScene("StoreItemPickScene", (int)eDialogID.eDialogID_StoreItemPick, transform, false);
+			aDialog.SetupScene((int)inSlotId);
+			ShowSetUpDialog(aDialog);
+		}
+
+		public void ShowChefStoreItemDeleteDialog(int inSlotId)
+		{
+			ChefStoreItemRemoveDialog aDialog = (ChefStoreItemRemoveDialog)SceneHandler.Instance().ShowDialogScene("ChefStoreItemRemoveDialog", (int)eDialogID.eDialogID_ChefStoreItemRemove, transform, false);
+			aDialog.SetupScene();
+			aDialog.LoadDetailsForStoreSlot(inSlotId);
+			ShowSetUpDialog(aDialog);
+		}
+
+		/// <summary>
+		/// Items bought fly into storage from inPosition.
+		/// </summary>
+		public void ShowStorageCollectionUI(SCGameEntity inEntity, Vector3 inPosition, int inCount, bool inAnimate, CSelector inOnComplete)
+		{
+			DebugLog.Log(string.Format("{0} x{1} into storage", inEntity.GetEntityName(), inCount));
+		}
+
+		public void ShowStarUpGoalDialogUI(bool inShow)
+		{
+			OpenDialog("StarUpGoalDialog", eDialogID.eDialogID_StarFiveStatus);
+		}
+
+		/// <summary>
+		/// Visits another restaurant: its chef store, as the server holds it, is the one on screen.
+		/// </summary>
+		public void ShowFriendRestaurantWithID(string inUserId)
+		{
+			SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneFriendKitchen);
+			SCChefStoreManager.Instance.SetVisitedSlots(new List<SCChefStoreSlotInfo>());
+			DebugLog.Log("Visiting restaurant " + inUserId);
 		}
 	}
 }

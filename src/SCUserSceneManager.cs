@@ -22,5 +22,10 @@ namespace StarChef
 		{
 			return mCurrentUserScene;
 		}
+
+		public void SetCurrentUserScene(eSCUserScene inUserScene)
+		{
+			mCurrentUserScene = inUserScene;
+		}
 	}
 }

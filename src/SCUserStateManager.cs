@@ -50,5 +50,19 @@ namespace StarChef
 		{
 			return MiniJSON.Json.Deserialize(PlayerPrefs.GetString(kUserStateKey, string.Empty)) as Dictionary<string, object>;
 		}
+
+		// Where the visit to another restaurant started, and whose it is.
+		private SCFriendVisitSource mVisitSource;
+		private string mFriendName = string.Empty;
+
+		public void SetVisitSource(SCFriendVisitSource inSource)
+		{
+			mVisitSource = inSource;
+		}
+
+		public void SetFriendName(string inName)
+		{
+			mFriendName = inName;
+		}
 	}
 }

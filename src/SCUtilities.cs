@@ -475,5 +475,15 @@ namespace StarChef
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// A one-button alert tagged inTag, its title and button named by keys.
+		/// </summary>
+		public static void ShowAlertDialogForString(string inTitleKey, string inMessage, uint inTag, string inOkKey)
+		{
+			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey, inTitleKey);
+			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey(inOkKey, inOkKey);
+			ShowAlertDialogForStringOKCancel(aTitle, inMessage, (int)inTag, aOk, string.Empty);
+		}
 	}
 }

@@ -437,7 +437,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Destroys at once: OnDisable then OnDestroy for its scripts (and its children's), then it counts as null.</summary>
-		static void DestroyNow(Object obj)
+		internal static void DestroyNow(Object obj)
 		{
 			if(ReferenceEquals(obj, null) || obj.m_Destroyed) return;
 			GameObject go = obj as GameObject;

@@ -40,6 +40,7 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
 	}
 
 	public static class Mathf

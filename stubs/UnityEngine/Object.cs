@@ -47,6 +47,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { EngineLoop.ScheduleDestroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { EngineLoop.ScheduleDestroy(obj, t); }
 		public static void DestroyObject(Object obj) { EngineLoop.ScheduleDestroy(obj, 0f); }
+		public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -1,0 +1,10 @@
+namespace StarChef
+{
+	/// <summary>
+	/// Where a visit to a friend's restaurant started.
+	/// </summary>
+	public enum SCFriendVisitSource
+	{
+		eSCFriendVisitSourceChefStore = 1,
+	}
+}
