@@ -544,9 +544,9 @@ namespace StarChef
 			}
 			if (_selectedSlotIdOfOutOfCurrency >= 0)
 			{
-				// Relies on the content child at position slot id being that slot's cell, which
+				// The tile inside the content child at position slot id, that slot's cell, which
 				// holds while sale slots start the single-column list.
-				GameObject tItem = m_ChefStore.m_SceneList.GetComponent<ScrollRect>().content.GetChild(_selectedSlotIdOfOutOfCurrency).gameObject;
+				GameObject tItem = m_ChefStore.m_SceneList.GetComponent<ScrollRect>().content.GetChild(_selectedSlotIdOfOutOfCurrency).GetChild(0).gameObject;
 				KeptForSaleSlotTapped(tItem, _selectedSlotIdOfOutOfCurrency, tCoinsRequired);
 
 				// Cleared so that a repeated callback does not buy again.
