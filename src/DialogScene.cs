@@ -137,6 +137,7 @@ namespace StarChef
 		{
 			mIsDialogClosing = true;
 			SCDialogManager.mDialogList.Remove(this);
+			DialogHideComplete(null);
 			Destroy(gameObject);
 		}
 
@@ -163,6 +164,13 @@ namespace StarChef
 		public virtual void OnDestroy()
 		{
 			SCDialogManager.mDialogList.Remove(this);
+		}
+
+		/// <summary>
+		/// The dialog has gone from view; there is no hide animation, so canimation is null.
+		/// </summary>
+		public virtual void DialogHideComplete(Neuron.CAnimation canimation = null)
+		{
 		}
 	}
 }

@@ -340,5 +340,10 @@ namespace StarChef
 		{
 			AddCookedRecipe(inRecipeID, (uint)inCount);
 		}
+
+		public void AddIngredient(uint inIngredientID, uint inCount)
+		{
+			mAvailableIngredients[inIngredientID] = (mAvailableIngredients.ContainsKey(inIngredientID) ? mAvailableIngredients[inIngredientID] : 0) + inCount;
+		}
 	}
 }

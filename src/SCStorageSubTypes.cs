@@ -8,6 +8,6 @@ namespace StarChef
 		eSCStorageTypeNone = 0,
 		eSCStorageTypePantry = 1,
 		eSCStorageTypeRefrigerator,
-		eSCStorageTypeWoodenCabinet
+		eSCStorageTypeWoodenCabinet,
 	}
 }

@@ -213,5 +213,12 @@ namespace StarChef
 		public void UpdateStorages()
 		{
 		}
+
+		/// The chef store's items changed.
+		/// </summary>
+		public void ChefStoreItemsUpdated(object inObject)
+		{
+			DebugLog.Log("Chef store items: " + SCChefStoreManager.Instance.GetSaleItems().Count + " for sale");
+		}
 	}
 }

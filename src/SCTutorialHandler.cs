@@ -173,5 +173,12 @@ namespace StarChef
 		{
 			return !ButtonTapped("BackyardItem" + inIndex);
 		}
+
+		/// A chef store button known by its tag number.
+		/// </summary>
+		public bool ChefStoreSceneButtonTappedCallback(uint inButtonTag)
+		{
+			return ButtonTapped(inButtonTag.ToString());
+		}
 	}
 }

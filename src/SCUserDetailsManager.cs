@@ -297,6 +297,8 @@ namespace StarChef
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			SCGameStateManager.Instance.LoadStockJson(inJsonValue);
 			SCCateringOrderManager.Instance.LoadStateJson(SCJsonValue.Get(inJsonValue, "catering") as Dictionary<string, object>);
+			SCChefStoreManager.Instance.LoadStoreJson(inJsonValue);
+			mFBChefStoreSlotsCount = SCJsonValue.GetInt(inJsonValue, "fb_chef_store_slots", mFBChefStoreSlotsCount);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
 			Dictionary<string, object> aChefHatsJson = SCJsonValue.Get(inJsonValue, "chef_hats") as Dictionary<string, object>;
 			if (aChefHatsJson != null)
@@ -384,6 +386,8 @@ namespace StarChef
 			aJson["coins"] = mCoinsCount;
 			SCGameStateManager.Instance.AddStockJson(aJson);
 			aJson["catering"] = SCCateringOrderManager.Instance.GetStateJson();
+			SCChefStoreManager.Instance.AddStoreJson(aJson);
+			aJson["fb_chef_store_slots"] = mFBChefStoreSlotsCount;
 			aJson["goodies"] = mGoodiesCount;
 			aJson["chef_hats"] = mChefHats;
 			aJson["third_waiter"] = mHasHiredThirdWaiter;
@@ -985,6 +989,25 @@ namespace StarChef
 		public SCUserOrderDeliveryOfferInfo GetOrderDeliveryOfferInfo()
 		{
 			return mOrderDeliveryOfferInfo;
+		}
+
+		// The chef store slots that friends have unlocked, and the cash last spent on a slot.
+		private int mFBChefStoreSlotsCount = 0;
+		private int mChefStoreSpentAmountForPlot = 0;
+
+		public int GetFBChefStoreSlotsCount()
+		{
+			return mFBChefStoreSlotsCount;
+		}
+
+		public void AddToFBChefStoreSlotsCount(int inCount)
+		{
+			mFBChefStoreSlotsCount += inCount;
+		}
+
+		public void SetChefStoreSpentAmountForPlot(int inCash)
+		{
+			mChefStoreSpentAmountForPlot = inCash;
 		}
 	}
 }

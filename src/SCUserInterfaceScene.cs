@@ -187,11 +187,11 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The chef store is not joined yet: only logged.
+		/// The chef store of the restaurant on screen (inPosition: the store object tapped).
 		/// </summary>
 		public void ShowChefStoreScene(CPoint inPosition)
 		{
-			DebugLog.Log("Chef store asked for at " + inPosition);
+			OpenDialog("ChefStoreScene", eDialogID.eDialogID_ChefStore);
 		}
 
 		/// <summary>
@@ -654,6 +654,28 @@ namespace StarChef
 			}
 		}
 
+		public Button mSCChefHatsButton;
+		public ChefHatsPanel mChefHatsPanel;
+
+		/// <summary>
+		/// The chef hats button: the panel with the standard and premium counts expands out of it,
+		/// or collapses back when it is open.
+		/// </summary>
+		public void OnChefHatsButtonTapped()
+		{
+			if(mChefHatsPanel.GetVisibilityState())
+			{
+				mChefHatsPanel.Show(false, true);
+			}
+			else
+			{
+				mChefHatsPanel.Load();
+				mChefHatsPanel.ApplyTextConfig();
+				mChefHatsPanel.SetDefaultChefHats();
+				mChefHatsPanel.Show(true, true);
+			}
+		}
+
 		/// <summary>
 		/// The pool: the dialog its party's state calls for (the intro the first time, then the
 		/// info, the running party's status, its reward, the clean-up and the maintenance).
@@ -878,6 +900,44 @@ namespace StarChef
 			ShowSetUpDialog(aDialog);
 		}
 
+		/// The open panel stands in for the hats button until it collapses.
+		/// </summary>
+		public void ChefHatsPanelWillShow(object inObject)
+		{
+			mSCChefHatsButton.gameObject.SetActive(false);
+		}
+
+		public void ChefHatsPanelDidHide(object inObject)
+		{
+			mSCChefHatsButton.gameObject.SetActive(true);
+		}
+
+		/// <summary>
+		/// The chef store button on the HUD.
+		/// </summary>
+		public void OnChefStoreButtonTapped()
+		{
+			ShowChefStoreScene(CGeometry.CPointMake(0, 0));
+		}
+
+		/// <summary>
+		/// The chef store's add tile: what the slot is to sell.
+		/// </summary>
+		public void ShowStoreItemPickScene(uint inSlotId)
+		{
+			StoreItemPickScene aDialog = (StoreItemPickScene)SceneHandler.Instance().ShowDialogScene("StoreItemPickScene", (int)eDialogID.eDialogID_StoreItemPick, transform, false);
+			aDialog.SetupScene((int)inSlotId);
+			ShowSetUpDialog(aDialog);
+		}
+
+		public void ShowChefStoreItemDeleteDialog(int inSlotId)
+		{
+			ChefStoreItemRemoveDialog aDialog = (ChefStoreItemRemoveDialog)SceneHandler.Instance().ShowDialogScene("ChefStoreItemRemoveDialog", (int)eDialogID.eDialogID_ChefStoreItemRemove, transform, false);
+			aDialog.SetupScene();
+			aDialog.LoadDetailsForStoreSlot(inSlotId);
+			ShowSetUpDialog(aDialog);
+		}
+
 		/// <summary>
 		/// The order's rewards are in: its scene closes and the completion dialog shows.
 		/// </summary>
@@ -1070,6 +1130,21 @@ namespace StarChef
 			{
 				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
 			}
+		}
+
+		public void ShowStarUpGoalDialogUI(bool inShow)
+		{
+			OpenDialog("StarUpGoalDialog", eDialogID.eDialogID_StarFiveStatus);
+		}
+
+		/// <summary>
+		/// Visits another restaurant: its chef store, as the server holds it, is the one on screen.
+		/// </summary>
+		public void ShowFriendRestaurantWithID(string inUserId)
+		{
+			SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneFriendKitchen);
+			SCChefStoreManager.Instance.SetVisitedSlots(new List<SCChefStoreSlotInfo>());
+			DebugLog.Log("Visiting restaurant " + inUserId);
 		}
 	}
 }

@@ -30,5 +30,10 @@ namespace StarChef
 		{
 			return mCurrentUserScene;
 		}
+
+		public void SetCurrentUserScene(eSCUserScene inUserScene)
+		{
+			mCurrentUserScene = inUserScene;
+		}
 	}
 }

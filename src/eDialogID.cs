@@ -92,5 +92,8 @@ namespace StarChef
 		eDialogID_OrderDeliveredScene = 24002,
 		eDialogID_OrderDeliveryBreakScene = 24003,
 		eDialogID_OrderDeliverySpecialOfferScene = 24004,
+		eDialogID_ChefStore = 31001,
+		eDialogID_ChefStoreItemRemove = 31002,
+		eDialogID_StoreItemPick = 31003,
 	}
 }

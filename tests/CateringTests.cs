@@ -56,8 +56,9 @@ namespace Tests
 			Hud();
 			SCCateringOrderManager.Instance.RemoveTruckInfoForId(1);
 			SCCateringOrderManager.Instance.StartOrderIfDue(1);
-			// 7200 s to run, 4200 gone: 3000 left, a coin a started minute and an XP a started 5 minutes.
-			EngineLoop.Step(4200f);
+			// 7200 s to run, 4200.5 gone: just under 3000 left, a coin a started minute and an XP a
+			// started 5 minutes.
+			EngineLoop.Step(4200.5f);
 			Hud().ShowCateringBonusCollectionScene(1);
 			CateringBonusCollectionDialog dialog = SceneHandler.Instance().GetDialogScene<CateringBonusCollectionDialog>((int)eDialogID.eDialogID_CateringBonusCollection);
 			Assert.Equal("50", dialog.mCoinValueBonusText.text);
