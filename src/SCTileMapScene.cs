@@ -89,9 +89,7 @@ namespace StarChef
 		/// <summary>
 		/// A placed object was tapped: an appliance still being delivered shows its delivery, a
 		/// cooking station opens its recipe scene, a special decorative shows its reward status, the pool
-		/// and the parking lot open the dialog their state calls for.
-		/// cooking station opens its recipe scene, a special decorative shows its reward status, the
-		/// video-ad TV offers a video.
+		/// and the parking lot open the dialog their state calls for, the video-ad TV offers a video.
 		/// </summary>
 		public void OnGameObjectTapped(int inObjectID)
 		{
@@ -160,16 +158,16 @@ namespace StarChef
 		/// </summary>
 		public const int kCommunityTruckPlotID = 35;
 		/// <summary>
-		/// The wine counter and the call booth stand in every restaurant (their object id is their
-		/// entity id).
+		/// The wine counter, the call booth, the pool and the parking lot stand in every restaurant
+		/// (their object id is their entity id).
 		/// </summary>
 		private void PlaceSpecialObjects()
 		{
-			foreach (uint aEntityID in new uint[] { SCDefaults.SC_WINE_COUNTER_ENTITY_ID, SCDefaults.SC_CALL_BOOTH_ENTITY_ID })
+			foreach (uint aEntityID in new uint[] { SCDefaults.SC_WINE_COUNTER_ENTITY_ID, SCDefaults.SC_CALL_BOOTH_ENTITY_ID, SCPoolPartyManager.kPoolEntityID, SCParkingLotManager.kParkingLotEntityID })
 			{
 				if (SCGameObjectManager.Instance.GetGameObjectFromId(aEntityID) == null)
 				{
-					SCGameObjectManager.Instance.PlaceFixedGameObject(new CPoint(2f, aEntityID % 10), SCGameEntityTypes.eSCGameEntityTypeStore, aEntityID, aEntityID);
+					SCGameObjectManager.Instance.PlaceFixedGameObject(new CPoint(2f, aEntityID % 100), SCGameEntity.GetGameEntityType(aEntityID), aEntityID, aEntityID);
 				}
 			}
 		}

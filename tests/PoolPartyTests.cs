@@ -15,10 +15,10 @@ namespace Tests
 			using(HostSession host = new HostSession())
 			{
 				host.Save("{\"cash\": 10, \"coins\": 300, \"pool_party\": {\"state\": 4, \"served\": 12}}");
-				string output = host.Run("tap SCUserInterfaceScene.ShowPoolPartyScene;wait 3;show;tap PoolPartyRewardDialog.OnCollectButtonClick;show"
-					+ ";tap EntityCollectionDialog.OnCollectButtonClick;key Escape;tap SCUserInterfaceScene.ShowPoolPartyScene;show;tap PoolPartyDirtyDialog.OnPopupButtonClick"
-					+ ";tap SCUserInterfaceScene.ShowPoolPartyScene;show;tap PoolPartyMaintenanceDialog.OnInstantButtonTapped;tap PoolPartyMaintenanceDialog.OnInstantButtonTapped"
-					+ ";tap SCUserInterfaceScene.ShowPoolPartyScene;show;key Escape;tap SCUserInterfaceScene.ShowPoolPartyScene;show", "--api 22");
+				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 10171;wait 3;show;tap PoolPartyRewardDialog.OnCollectButtonClick;show"
+					+ ";tap EntityCollectionDialog.OnCollectButtonClick;key Escape;tap SCTileMapScene.OnGameObjectTapped 10171;show;tap PoolPartyDirtyDialog.OnPopupButtonClick"
+					+ ";tap SCTileMapScene.OnGameObjectTapped 10171;show;tap PoolPartyMaintenanceDialog.OnInstantButtonTapped;tap PoolPartyMaintenanceDialog.OnInstantButtonTapped"
+					+ ";tap SCTileMapScene.OnGameObjectTapped 10171;show;key Escape;tap SCTileMapScene.OnGameObjectTapped 10171;show", "--api 22");
 				string[] shows = output.Split("> show");
 				Assert.Contains("PoolPartyRewardDialog(Clone)/m_SubHeader1Text: A good party\n", shows[1]);
 				Assert.Contains("PoolPartyRewardDialog(Clone)/m_ChefHatsAmountText: +2\n", shows[1]);
@@ -41,8 +41,8 @@ namespace Tests
 			using(HostSession host = new HostSession())
 			{
 				host.Save("{\"coins\": 150}");
-				string output = host.Run("tap SCUserInterfaceScene.ShowParkingLotScene;show;wait 3600;tap SCUserInterfaceScene.ShowParkingLotScene;show"
-					+ ";tap ParkingLotDirtyDialog.OnPopupButtonClick;tap SCUserInterfaceScene.ShowParkingLotScene;show;wait 1200;show", "--api 22");
+				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 10172;show;wait 3600;tap SCTileMapScene.OnGameObjectTapped 10172;show"
+					+ ";tap ParkingLotDirtyDialog.OnPopupButtonClick;tap SCTileMapScene.OnGameObjectTapped 10172;show;wait 1200;show", "--api 22");
 				string[] shows = output.Split("> show");
 				Assert.DoesNotContain("Dialog(Clone)", shows[1]);
 				Assert.Contains("ParkingLotDirtyDialog(Clone)/m_PopupCoinAmountText: 100\n", shows[2]);
@@ -114,15 +114,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ClosingTheDirtyParkingLotMarksItsOwnObjectAndAClaimIsRecordedOnce()
+		public void ClosingTheLotAndPoolDialogsMarksTheirOwnObjectsAndAClaimIsRecordedOnce()
 		{
 			Hud();
-			SCGameObject lot = SCGameObjectManager.Instance.GetNewTiledGameObject(new Neuron.CPoint(2f, 2f), SCGameEntityTypes.eSCGameEntityTypeDecorative, 10172, 0, SCGameObjectStates.eSCGameObjectStateZero, false);
+			SCGameObject lot = SCGameObjectManager.Instance.GetGameObjectFromId(10172);
 			SCParkingLotManager.Instance.SetParkingLotState(1);
 			Hud().ShowParkingLotScene();
 			SceneHandler.Instance().GetDialogScene<ParkingLotDirtyDialog>((int)eDialogID.eDialogID_ParkingLotDirty).CloseDialog();
 			Assert.True(lot.GetRenderElementRef().ChildWithTag(11561).IsVisible());
-			SCGameObjectManager.Instance.TerminateGameObject(lot);
+			SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateMaintenance);
+			Hud().ShowPoolPartyScene();
+			SceneHandler.Instance().GetDialogScene<PoolPartyMaintenanceDialog>((int)eDialogID.eDialogID_PoolPartyMaintenance).CloseDialog();
+			Assert.True(SCGameObjectManager.Instance.GetGameObjectFromId(10171).GetRenderElementRef().ChildWithTag(12563).IsVisible());
+			Assert.False(lot.GetRenderElementRef().ChildWithTag(12563).IsVisible());
 			SCUserDetailsManager.Instance.AddClaimedSpecialRewardId(7);
 			SCUserDetailsManager.Instance.AddClaimedSpecialRewardId(7);
 			Assert.Single(((System.Collections.Generic.List<int>)SCUserDetailsManager.Instance.GetUserStateJson()["claimed_rewards"]).FindAll(aId => aId == 7));
