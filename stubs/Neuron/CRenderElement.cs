@@ -1,8 +1,5 @@
-// Stand-in for the maker's Neuron framework: an element of its renderer with a scale, running animations,
-// a tag, visibility and tagged children.
-// Nothing is drawn: an added scale animation takes its end scale at once.
-// Stand-in for the maker's Neuron framework: an element of its renderer (a component) with a scale, a skew and
-// running animations. Nothing is drawn: an added scale animation takes its end scale at once; each frame
+// Stand-in for the maker's Neuron framework: an element of its renderer (a component) with a scale, a skew,
+// running animations, a tag, visibility and tagged children. Nothing is drawn: an added scale animation takes its end scale at once; each frame
 // begins its component update with the m_UpdateComponentBegin event.
 using System.Collections.Generic;
 
