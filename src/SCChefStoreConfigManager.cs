@@ -25,6 +25,7 @@ namespace StarChef
 		{
 			mSlotUnlockCash = SCJsonValue.GetInt(inJsonValue, "slot_unlock_cash", mSlotUnlockCash);
 			mInitialSlotCount = SCJsonValue.GetInt(inJsonValue, "initial_slots", mInitialSlotCount);
+			SCChefStoreManager.Instance.AddInitialSlots();
 		}
 
 		public int GetSlotUnlockCash()

@@ -106,7 +106,7 @@ namespace StarChef
 		{
 			SCChefStoreSlotInfo aSlot = GetSaleSlotInfo(inSlotId);
 			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity((uint)inEntityId);
-			if(aSlot == null || aEntity == null || SCGameStateManager.Instance.GetCountInStock(inEntityId) < inCount)
+			if(aSlot == null || aEntity == null || SCGameStateManager.Instance.GetAvailableCount((uint)inEntityId) < inCount)
 			{
 				return;
 			}
@@ -223,16 +223,25 @@ namespace StarChef
 				aSlot.mSaleStatus = (SCChefStoreSlotStates)SCJsonValue.GetInt(aRow, "status", 0);
 				return aSlot;
 			});
-			if(SCJsonValue.Get(inJsonValue, "chef_store") == null)
+			for(int i = 0; i < mSlots.Count; i++)
+			{
+				mSlots[i].mSlotID = i;
+			}
+			AddInitialSlots();
+		}
+
+		/// <summary>
+		/// A store with no slots yet (a new player's) gets the config's first slots; the player's
+		/// state may load before the config does, so the config's load calls this again.
+		/// </summary>
+		public void AddInitialSlots()
+		{
+			if(mSlots.Count == 0)
 			{
 				for(int i = 0; i < SCChefStoreConfigManager.Instance.GetInitialSlotCount(); i++)
 				{
 					UnlockNextSlot();
 				}
-			}
-			for(int i = 0; i < mSlots.Count; i++)
-			{
-				mSlots[i].mSlotID = i;
 			}
 		}
 

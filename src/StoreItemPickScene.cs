@@ -41,7 +41,7 @@ namespace StarChef
 		/// </summary>
 		public void OnItemPicked(int inEntityId)
 		{
-			int aCount = SCGameStateManager.Instance.GetCountInStock(inEntityId);
+			int aCount = SCGameStateManager.Instance.GetAvailableCount((uint)inEntityId);
 			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity((uint)inEntityId);
 			ChefStoreScene aChefStore = SceneHandler.Instance().GetDialogScene<ChefStoreScene>(SCScenes.Type.CHEF_STORE);
 			if(aCount > 0 && aEntity != null && aChefStore != null)
