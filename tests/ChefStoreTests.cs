@@ -20,5 +20,29 @@ namespace Tests
 				Assert.DoesNotContain("m_HatsPanel", shows[2]);
 			}
 		}
+
+		const string kList = "ChefStoreScene(Clone)/m_ChefStore/m_SceneList/content/list_sell_item/";
+
+		[Fact]
+		public void ANewStoreSellsFromStockClearsForItsFeeAndUnlocksForCash()
+		{
+			using(HostSession host = new HostSession())
+			{
+				File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"),
+					"{\"user_state\": {\"string\": \"{\\\"cash\\\": 12, \\\"recipes\\\": {\\\"2001\\\": 3}}\"}}");
+				string output = host.Run("tap SCUserInterfaceScene.OnChefStoreButtonTapped;show;tap ChefStoreScene.EmptySlotTapped 0;tap StoreItemPickScene.OnItemPicked 2001;show"
+					+ ";tap StoreSceneSaleItem.OnSelected;tap ChefStoreItemRemoveDialog.OnRemoveItemFromSlot;tap ChefStoreItemRemoveDialog.OnRemoveItemFromSlot"
+					+ ";tap StoreSceneBuyItem.OnSelected;tap StoreSceneBuyItem.OnSelected;show", "--api 22");
+				string[] shows = output.Split("> show");
+				// The config's two first slots, each offering an item.
+				Assert.Equal(2, shows[1].Split(kList + "m_ListAddItemPrefab(Clone)/m_AddSceneAddText: Add\n").Length - 1);
+				Assert.Contains(kList + "m_ListSaleItemPrefab(Clone)/m_SaleSceneCountValue1: 3x\n", shows[2]);
+				Assert.Contains(kList + "m_ListSaleItemPrefab(Clone)/m_SaleSceneCoinValue: 120\n", shows[2]);
+				// Cleared for 2 cash, a third slot for 10, then too little cash opens the store.
+				Assert.Equal(3, shows[3].Split(kList + "m_ListAddItemPrefab(Clone)/m_AddSceneAddText: Add\n").Length - 1);
+				Assert.Contains("InAppScene(Clone)/mHeaderText: Cash\n", shows[3]);
+				Assert.Contains("cash\\u0022:0,", host.Prefs());
+			}
+		}
 	}
 }
