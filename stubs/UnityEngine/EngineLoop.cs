@@ -216,7 +216,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Fills the component's still-empty Inspector fields as the scene would have: a blank child object holding the
 		/// field's type for GameObject/Transform/Component fields; a list of GameObjects holding one blank child, as the
-		/// scene holds at least one; other arrays, lists and strings empty.
+		/// scene holds at least one; a prefab's own array of objects or components three; other arrays, lists and strings empty.
 		/// </summary>
 		static void Wire(Component c, int depth)
 		{
@@ -224,9 +224,12 @@ namespace UnityEngine
 			foreach(FieldInfo f in SerializedFields(c.GetType()))
 			{
 				Type ft = f.FieldType;
+				bool rowOfObjects = ft.IsArray && ft.GetArrayRank() == 1 && (ft.GetElementType() == typeof(GameObject) || CanAdd(ft.GetElementType()));
+				// A prefab's own unset array of objects or components (a dialog's row of pack cells) holds three, as such rows do.
+				if(rowOfObjects && go.m_Blank && go.m_IsAsset && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 3));
 				Array sized = f.GetValue(c) as Array;
 				// A prefab's array sized in code (slots, cells): each empty place holds a blank object.
-				if(sized != null && depth <= MaxWireDepth && (ft.GetElementType() == typeof(GameObject) || CanAdd(ft.GetElementType())))
+				if(sized != null && depth <= MaxWireDepth && rowOfObjects)
 					for(int i = 0; i < sized.Length; i++)
 						if(sized.GetValue(i) == null)
 						{
