@@ -44,6 +44,7 @@ namespace Tests
 					+ ";tap SCTileMapScene.OnGameObjectTapped 10095;show;tap OrderDeliveryBreakScene.OnSpeedUpBreak;tap OrderDeliveryBreakScene.OnSpeedUpBreak;wait 1"
 					+ ";tap SCTileMapScene.OnGameObjectTapped 10095;show;tap Button@mOkButton.Press;show", "--api 22");
 				string[] shows = output.Split("> show");
+				Assert.Contains("OrderDeliveredScene(Clone)/mHeaderText: Your Order Arrived\n", shows[1]);
 				Assert.Contains(kPack + "mCoinValue: ", shows[1]);
 				Assert.Contains("OrderDeliveredScene(Clone)/mOrderDeliveredCellArr2/mCountText: x", shows[1]);
 				Assert.Contains("OrderDeliveryBreakScene(Clone)/mSpeedupButtonCashText: 30\n", shows[2]);
