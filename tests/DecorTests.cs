@@ -36,18 +36,20 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DecorativesListWithPriceAndStarLockAndOneIsPlaced()
+		public void DecorativesOpenOnTheWallAndTheSaleBuyPlacesThePalm()
 		{
 			using(HostSession host = new HostSession())
 			{
 				const string kScene = "SCMainScene/SCUserInterfaceScene(Clone)/DecorativesScene(Clone)/";
-				string output = host.Run("tap SCUserInterfaceScene.ShowDecorativesScene;wait 1;show;tap CoverFlowElement.CoverFlowSlideToIndex 1 1;wait 1;show"
-					+ ";tap CoverFlowElement.CoverFlowSlideToIndex 0 1;wait 1;tap DecorativesScene.OnClickBuyButton 0", "--api 22");
+				string output = host.Run("tap SCUserInterfaceScene.ShowDecorativesScene;wait 1;show;tap DecorativesScene.OnSelectedDecorativeSubTab 3;wait 1;show"
+					+ ";tap Button@mOfferSaleUIBuy.Press;tap SCUserInterfaceScene.ShowDecorativesScene;tap DecorativesScene.OnSelectedDecorativeTab 1;wait 1;show", "--api 22");
 				string[] shows = output.Split("> show");
-				Assert.Contains(kScene + "mNameText: Palm\n", shows[1]);
-				Assert.Contains(kScene + "mBuyButtonText: 100\n", shows[1]);
-				Assert.Contains(kScene + "mStarUnlockText: Unlocks at 3 stars\n", shows[2]);
+				Assert.Contains(kScene + "mNameText: Window\n", shows[1]);
+				Assert.Contains(kScene + "mBuyButtonText: 200\n", shows[1]);
+				Assert.Contains(kScene + "mNameText: Palm\n", shows[2]);
+				Assert.Contains(kScene + "mOfferSaleUIOffVal: 80\n", shows[2]);
 				Assert.Contains("Placed game object 2 of entity 10201", host.Log);
+				Assert.Contains(kScene + "mNameText: Shelf\n", shows[3]);
 			}
 		}
 	}
