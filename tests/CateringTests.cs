@@ -33,7 +33,7 @@ namespace Tests
 			}
 		}
 
-		static SCUserInterfaceScene Hud()
+		internal static SCUserInterfaceScene Hud()
 		{
 			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
 			{
