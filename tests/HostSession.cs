@@ -45,6 +45,21 @@ namespace Tests
 			File.WriteAllText(Path.Combine(SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"") + "\"}}");
 		}
 
+		/// <summary>
+		/// The game started in this process, as the host starts it, once for all the tests.
+		/// </summary>
+		public static StarChef.SCUserInterfaceScene StartInProcess()
+		{
+			if(StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
+			{
+				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("in-process").FullName);
+				UnityEngine.SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
+				new UnityEngine.GameObject("Initializer").AddComponent<Initializer>();
+				for(int i = 0; i < 60; i++) UnityEngine.EngineLoop.Step(1f / 30f);
+			}
+			return StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+		}
+
 		public string Prefs()
 		{
 			string path = Path.Combine(SaveFolder, "playerprefs.json");

@@ -75,14 +75,7 @@ namespace Tests
 
 		static SCUserInterfaceScene Hud()
 		{
-			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
-			{
-				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("pool").FullName);
-				SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
-				new GameObject("Initializer").AddComponent<Initializer>();
-				for(int i = 0; i < 60; i++) EngineLoop.Step(1f / 30f);
-			}
-			return SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+			return HostSession.StartInProcess();
 		}
 
 		[Fact]

@@ -10,20 +10,9 @@ namespace Tests
 	/// <summary>The rules J11, J13 and J17 rest on: a paid purchase, the double-tap confirm, the shortfall price, the instant-hire price.</summary>
 	public class StoreRuleTests
 	{
-		static SCUserInterfaceScene sHud = null;
-
-		/// <summary>The game started in this process, as the host starts it, once.</summary>
 		static SCUserInterfaceScene Hud()
 		{
-			if(sHud == null)
-			{
-				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("store").FullName);
-				SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
-				new GameObject("Initializer").AddComponent<Initializer>();
-				for(int i = 0; i < 60; i++) EngineLoop.Step(1f / 30f);
-				sHud = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
-			}
-			return sHud;
+			return HostSession.StartInProcess();
 		}
 
 		static void Frames()
