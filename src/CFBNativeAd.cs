@@ -1,4 +1,5 @@
 using UnityEngine;
+using AudienceNetwork;
 
 namespace StarChef
 {
@@ -8,6 +9,11 @@ namespace StarChef
 	public class CFBNativeAd
 	{
 		protected Texture2D mIconTexture;
+
+		public CFBNativeAd(NativeAd inNativeAd)
+		{
+			mIconTexture = inNativeAd.IconImage;
+		}
 
 		public Texture2D GetIconTexture()
 		{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Facebook.Unity;
+using AudienceNetwork;
 using System.Collections.Generic;
 
 namespace StarChef
@@ -92,12 +93,25 @@ namespace StarChef
 			DebugLog.Log("Facebook session closed");
 		}
 
+		private Dictionary<string, CFBNativeAd> mNativeAds = new Dictionary<string, CFBNativeAd>();
+
 		/// <summary>
-		/// The native ad loaded for the placement; null while none has loaded.
+		/// The native ad loaded for the placement; the first ask loads it, and it is null while none
+		/// has loaded.
 		/// </summary>
 		public CFBNativeAd GetNativeAdWithPlacementID(string inPlacementId)
 		{
-			return null;
+			if (!mNativeAds.ContainsKey(inPlacementId))
+			{
+				NativeAd aNativeAd = new NativeAd(inPlacementId);
+				aNativeAd.NativeAdDidLoad = () => {
+					mNativeAds[inPlacementId] = new CFBNativeAd(aNativeAd);
+				};
+				aNativeAd.LoadAd();
+			}
+			CFBNativeAd aLoadedAd = null;
+			mNativeAds.TryGetValue(inPlacementId, out aLoadedAd);
+			return aLoadedAd;
 		}
 	}
 }

@@ -16,5 +16,16 @@ namespace Tests
 				Assert.Single(System.Text.RegularExpressions.Regex.Matches(host.Log, "interstitial admob-interstitial-iap shown and closed"));
 			}
 		}
+
+		[Fact]
+		public void TheChefStoresNativeAdTileTakesTheAdsIconTexture()
+		{
+			HostSession.StartInProcess().OnChefStoreButtonTapped();
+			StarChef.StoreSceneNativeAdItem tile = UnityEngine.Object.FindObjectOfType<StarChef.StoreSceneNativeAdItem>();
+			UnityEngine.UI.Image icon = tile.m_FBNativeAdIcon.GetComponent<UnityEngine.UI.Image>();
+			Assert.Same(StarChef.CFacebookHandler.SharedManager().GetNativeAdWithPlacementID("fan-native-chefstore").GetIconTexture(), icon.sprite.texture);
+			Assert.Equal("fan-native-chefstore", tile.PlacementId);
+			UnityEngine.Object.FindObjectOfType<StarChef.ChefStoreScene>().CloseDialog();
+		}
 	}
 }

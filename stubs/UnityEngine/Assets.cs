@@ -6,7 +6,8 @@ namespace UnityEngine
 	/// <summary>An image asset; Resources.Load gives a blank one named after its path, as nothing is drawn.</summary>
 	public sealed class Sprite : Object
 	{
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) { return new Sprite(); }
+		public Texture2D texture { get; private set; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) { return new Sprite { texture = texture }; }
 	}
 
 	/// <summary>A picture's pixels; Resources.Load gives a blank one.</summary>
