@@ -24,5 +24,20 @@ namespace StarChef
 		{
 			mBotList = inBotList;
 		}
+
+		/// <summary>
+		/// Each bot as a friend: its id, name, picture and level.
+		/// </summary>
+		public List<SCFriendInfo> GetBotFriendInfos()
+		{
+			return SCJsonValue.GetRows(mBotList, aRow => {
+				SCFriendInfo aInfo = new SCFriendInfo();
+				aInfo.mFriendUniqueID = SCJsonValue.GetString(aRow, "id", string.Empty);
+				aInfo.mFriendName = SCJsonValue.GetString(aRow, "name", string.Empty);
+				aInfo.mFriendImage = SCJsonValue.GetString(aRow, "image", string.Empty);
+				aInfo.mLevelNumber = SCJsonValue.GetInt(aRow, "level", 1);
+				return aInfo;
+			});
+		}
 	}
 }

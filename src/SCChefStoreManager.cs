@@ -14,6 +14,7 @@ namespace StarChef
 		private List<SCChefStoreSlotInfo> mSlots = new List<SCChefStoreSlotInfo>();
 		private List<SCChefStoreSlotInfo> mVisitedSlots = new List<SCChefStoreSlotInfo>();
 		private List<SCChefStoreUpdateTarget> mUpdateTargets = new List<SCChefStoreUpdateTarget>();
+		private string mVisitedUserId = string.Empty;
 
 		private static readonly SCChefStoreManager instance = new SCChefStoreManager();
 
@@ -142,32 +143,49 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The visitor buys the stack: the price is spent, the items go into storage and the slot is
-		/// sold.
+		/// The visitor asks the server for the stack; its price stays pending until the answer.
+		/// Bought, the price is spent, the items go into storage and the slot is sold.
 		/// </summary>
 		public void RequestForPurchaseOfItem(int inSlotId, int inCoinCredited, CSelectorWithParam inSelector)
 		{
 			SCChefStoreSlotInfo aSlot = GetSaleSlotInfo(inSlotId);
 			SCGameEntity aEntity = (aSlot != null) ? SCGameEntityManager.Instance.GetGameEntity((uint)aSlot.mItermID) : null;
-			if(aEntity == null || aSlot.mSaleStatus != SCChefStoreSlotStates.eSCChefStoreSlotStateKeptForSale)
+			if(aEntity == null || aSlot.mSaleStatus != SCChefStoreSlotStates.eSCChefStoreSlotStateKeptForSale || aSlot.mIsSentToServer)
 			{
 				return;
 			}
-			SCUserDetailsManager.Instance.AddToCoinsCount(-aSlot.mSalePrice, false, false);
-			if(aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeRecipe)
-			{
-				SCGameStateManager.Instance.AddCookedRecipe((uint)aSlot.mItermID, (uint)aSlot.mSaleCount);
-			}
-			else
-			{
-				SCGameStateManager.Instance.AddIngredient((uint)aSlot.mItermID, (uint)aSlot.mSaleCount);
-			}
-			aSlot.mSaleStatus = SCChefStoreSlotStates.eSCChefStoreSlotStateSoldToOthers;
-			SaveAndUpdate(inSlotId, inSelector);
+			aSlot.mIsSentToServer = true;
+			Dictionary<string, object> aRequest = new Dictionary<string, object>();
+			aRequest["owner_id"] = mVisitedUserId;
+			aRequest["slot"] = inSlotId;
+			aRequest["player_id"] = SCUtilities.GetAndroidID();
+			aRequest["name"] = SCUserDetailsManager.Instance.GetRestaurantName();
+			SCNetworkInterface.Instance().PostRequest(aRequest, SC_MESSAGE_TYPE.SCM_CHEF_STORE_PURCHASE, this, null, (object inReply) => {
+				aSlot.mIsSentToServer = false;
+				Dictionary<string, object> aData = SCJsonValue.Get(inReply as Dictionary<string, object>, "message_data") as Dictionary<string, object>;
+				if(SCJsonValue.GetInt(aData, "status", 0) != (int)eCHEF_ENUM.STATUS_OK)
+				{
+					return;
+				}
+				SCUserDetailsManager.Instance.AddToCoinsCount(-aSlot.mSalePrice, false, false);
+				if(aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeRecipe)
+				{
+					SCGameStateManager.Instance.AddCookedRecipe((uint)aSlot.mItermID, (uint)aSlot.mSaleCount);
+				}
+				else
+				{
+					SCGameStateManager.Instance.AddIngredient((uint)aSlot.mItermID, (uint)aSlot.mSaleCount);
+				}
+				aSlot.mSaleStatus = SCChefStoreSlotStates.eSCChefStoreSlotStateSoldToOthers;
+				DebugLog.Log("Chef store item " + aSlot.mItermID + " bought from " + mVisitedUserId);
+				SaveAndUpdate(inSlotId, inSelector);
+			}, (object inRequest) => {
+				aSlot.mIsSentToServer = false;
+			});
 		}
 
 		/// <summary>
-		/// Coins promised to purchases still waiting on the server: none, as each is settled at once.
+		/// Coins promised to purchases still waiting on the server's answer.
 		/// </summary>
 		public int GetAllPendingItemsPriceCount()
 		{
@@ -200,9 +218,36 @@ namespace StarChef
 			mVisitedSlots = inSlots;
 		}
 
+		/// <summary>
+		/// The visited restaurant's store, as the server keeps it, once it answers.
+		/// </summary>
+		public void LoadVisitedStore(string inUserId)
+		{
+			mVisitedUserId = inUserId;
+			SetVisitedSlots(new List<SCChefStoreSlotInfo>());
+			Dictionary<string, object> aRequest = new Dictionary<string, object>();
+			aRequest["player_id"] = inUserId;
+			SCNetworkInterface.Instance().PostRequest(aRequest, SC_MESSAGE_TYPE.SCM_CHEF_STORE_FETCH, this, null, (object inReply) => {
+				Dictionary<string, object> aData = SCJsonValue.Get(inReply as Dictionary<string, object>, "message_data") as Dictionary<string, object>;
+				if(mVisitedUserId == inUserId && aData != null)
+				{
+					SetVisitedSlots(ReadSlots(aData));
+					DebugLog.Log("Chef store of " + inUserId + " has " + mVisitedSlots.Count + " slots");
+				}
+			}, null);
+		}
+
 		private void SaveAndUpdate(int inSlotId, CSelectorWithParam inSelector)
 		{
 			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			if(CurrentSlots() == mSlots)
+			{
+				// Visitors read the own store from the server.
+				Dictionary<string, object> aRequest = new Dictionary<string, object>();
+				AddStoreJson(aRequest);
+				aRequest["player_id"] = SCUtilities.GetAndroidID();
+				SCNetworkInterface.Instance().PostRequest(aRequest, SC_MESSAGE_TYPE.SCM_CHEF_STORE_UPDATE, this, null, null, null);
+			}
 			if(inSelector != null)
 			{
 				inSelector(inSlotId);
@@ -214,19 +259,7 @@ namespace StarChef
 		/// </summary>
 		public void LoadStoreJson(Dictionary<string, object> inJsonValue)
 		{
-			mSlots = SCJsonValue.GetRows(inJsonValue, "chef_store", aRow => {
-				SCChefStoreSlotInfo aSlot = new SCChefStoreSlotInfo();
-				aSlot.mItermID = SCJsonValue.GetInt(aRow, "item", 0);
-				aSlot.mSaleCount = SCJsonValue.GetInt(aRow, "count", 0);
-				aSlot.mSalePrice = SCJsonValue.GetInt(aRow, "price", 0);
-				aSlot.mSaleTime = SCJsonValue.GetInt(aRow, "time", 0);
-				aSlot.mSaleStatus = (SCChefStoreSlotStates)SCJsonValue.GetInt(aRow, "status", 0);
-				return aSlot;
-			});
-			for(int i = 0; i < mSlots.Count; i++)
-			{
-				mSlots[i].mSlotID = i;
-			}
+			mSlots = ReadSlots(inJsonValue);
 			AddInitialSlots();
 		}
 
@@ -243,6 +276,26 @@ namespace StarChef
 					UnlockNextSlot();
 				}
 			}
+		}
+
+		private static List<SCChefStoreSlotInfo> ReadSlots(Dictionary<string, object> inJsonValue)
+		{
+			List<SCChefStoreSlotInfo> aSlots = SCJsonValue.GetRows(inJsonValue, "chef_store", aRow => {
+				SCChefStoreSlotInfo aSlot = new SCChefStoreSlotInfo();
+				aSlot.mItermID = SCJsonValue.GetInt(aRow, "item", 0);
+				aSlot.mSaleCount = SCJsonValue.GetInt(aRow, "count", 0);
+				aSlot.mSalePrice = SCJsonValue.GetInt(aRow, "price", 0);
+				aSlot.mSaleTime = SCJsonValue.GetInt(aRow, "time", 0);
+				aSlot.mSaleStatus = (SCChefStoreSlotStates)SCJsonValue.GetInt(aRow, "status", 0);
+				aSlot.mPurchasedUserId = SCJsonValue.GetString(aRow, "buyer_id", string.Empty);
+				aSlot.mPurchasedUserName = SCJsonValue.GetString(aRow, "buyer_name", string.Empty);
+				return aSlot;
+			});
+			for(int i = 0; i < aSlots.Count; i++)
+			{
+				aSlots[i].mSlotID = i;
+			}
+			return aSlots;
 		}
 
 		public void AddStoreJson(Dictionary<string, object> inJsonValue)

@@ -8,6 +8,7 @@ namespace StarChef
 	public class SCFriendInfoManager
 	{
 		private List<SCFacebookFriend> mFBFriendInfos = new List<SCFacebookFriend>();
+		private List<SCFriendInfo> mFriendInfos = new List<SCFriendInfo>();
 
 		private static readonly SCFriendInfoManager instance = new SCFriendInfoManager();
 
@@ -19,6 +20,16 @@ namespace StarChef
 		public List<SCFacebookFriend> GetFBFriendInfos()
 		{
 			return mFBFriendInfos;
+		}
+
+		/// <summary>
+		/// The friends panel's rows: the friends (none from the sign-in), then the bots.
+		/// </summary>
+		public List<SCFriendInfo> GetFriendAndBotInfos()
+		{
+			List<SCFriendInfo> aInfos = new List<SCFriendInfo>(mFriendInfos);
+			aInfos.AddRange(SCBotConfigManager.Instance().GetBotFriendInfos());
+			return aInfos;
 		}
 	}
 }

@@ -6,5 +6,6 @@ namespace StarChef
 	public enum SCFriendVisitSource
 	{
 		eSCFriendVisitSourceChefStore = 1,
+		eSCFriendVisitSourceSocialPanel = 2,
 	}
 }

@@ -1143,8 +1143,40 @@ namespace StarChef
 		public void ShowFriendRestaurantWithID(string inUserId)
 		{
 			SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneFriendKitchen);
-			SCChefStoreManager.Instance.SetVisitedSlots(new List<SCChefStoreSlotInfo>());
+			SCChefStoreManager.Instance.LoadVisitedStore(inUserId);
 			DebugLog.Log("Visiting restaurant " + inUserId);
+		}
+
+		public ScrollRect mSocialPanelList;
+		public GameObject mSocialPanelItemPrefab;
+
+		/// <summary>
+		/// The friends panel: a row for each friend and bot, with its name, picture and level; a
+		/// row's tap visits that restaurant.
+		/// </summary>
+		public void ShowSocialPanel()
+		{
+			mSocialPanelList.content.gameObject.RemoveAllChilds();
+			List<SCFriendInfo> aInfos = SCFriendInfoManager.Instance.GetFriendAndBotInfos();
+			for(int i = 0; i < aInfos.Count; i++)
+			{
+				SCFriendInfo aInfo = aInfos[i];
+				SocialPanelItem aRow = Instantiate(mSocialPanelItemPrefab, mSocialPanelList.content).GetComponent<SocialPanelItem>();
+				aRow.m_Index = new Vector2(0, i);
+				aRow.m_InfoIndex = i;
+				aRow.m_FriendInfo = aInfo;
+				aRow.mProfileImage.GetComponent<PlayerInfoLoader>().m_NameText = aRow.mProfileName;
+				aRow.SetPlayerInfo(aInfo.mFriendUniqueID, aInfo.mFriendFBID, aInfo.mFriendGCID, aInfo.mFriendName);
+				UIUtilities.FillImage(aRow.mProfileImage, aInfo.mFriendImage, null, "gen_texture/", true);
+				aRow.mProfileLevel.text = aInfo.mLevelNumber.ToString();
+				aRow.mTapDelegate = (object inIndex) => {
+					SCUserStateManager.Instance.SetVisitSource(SCFriendVisitSource.eSCFriendVisitSourceSocialPanel);
+					SCUserStateManager.Instance.SetFriendName(aInfo.mFriendName);
+					ShowFriendRestaurantWithID(aInfo.mFriendUniqueID);
+				};
+			}
+			mSocialPanelList.gameObject.SetActive(true);
+			SocialPanelItem.UpdateSocialPanels(mSocialPanelList);
 		}
 	}
 }

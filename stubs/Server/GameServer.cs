@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -24,6 +25,9 @@ namespace Server
 		public const int SCM_INAPP_PURCHASE_REGISTER = 21;
 		public const int SCM_DEVICE_MEM_CHECK = 61;
 		public const int SCM_COMMUNITY_EVENT_CONTRIBUTE = 71;
+		public const int SCM_CHEF_STORE_UPDATE = 81;
+		public const int SCM_CHEF_STORE_FETCH = 83;
+		public const int SCM_CHEF_STORE_PURCHASE = 85;
 
 		// The protocol's status values (the game's eCHEF_ENUM), and a registered purchase's status.
 		public const int STATUS_OK = 1;
@@ -38,6 +42,7 @@ namespace Server
 		const string kDevicesKey = "device_memory_signatures";
 		const string kPurchasesKey = "purchase_tokens";
 		const string kContributionsKey = "community_contributions";
+		const string kStoresKey = "chef_stores";
 
 		// The configs by their key in the protocol, and the files holding them (gzipped JSON). A
 		// language's key is its code: language_fr.gz is "fr".
@@ -80,6 +85,16 @@ namespace Server
 				break;
 			case SCM_COMMUNITY_EVENT_CONTRIBUTE:
 				data = Contribute(inRequest);
+				break;
+			case SCM_CHEF_STORE_UPDATE:
+				SetStore(Field(inRequest, "player_id"), inRequest.ContainsKey("chef_store") ? inRequest["chef_store"] : null);
+				data = new Dictionary<string, object> { { "status", STATUS_OK } };
+				break;
+			case SCM_CHEF_STORE_FETCH:
+				data = new Dictionary<string, object> { { "status", STATUS_OK }, { "player_id", Field(inRequest, "player_id") }, { "chef_store", GetStore(Field(inRequest, "player_id")) } };
+				break;
+			case SCM_CHEF_STORE_PURCHASE:
+				data = PurchaseFromStore(inRequest);
 				break;
 			default:
 				return null;
@@ -181,6 +196,64 @@ namespace Server
 			}
 			return new Dictionary<string, object> { { "status", STATUS_OK }, { "player_id", playerId }, { "name", Field(inRequest, "name") },
 				{ "sink_count", sinkCount }, { "rank", rank }, { "global_count", globalCount } };
+		}
+
+		/// <summary>
+		/// The slot of owner_id's store (its "chef_store" rows) is bought by player_id when it is
+		/// for sale (status 1): it becomes sold (status 2) to that buyer; anything else fails.
+		/// </summary>
+		static Dictionary<string, object> PurchaseFromStore(IDictionary<string, object> inRequest)
+		{
+			List<object> slots = GetStore(Field(inRequest, "owner_id"));
+			int slot;
+			int.TryParse(Field(inRequest, "slot"), out slot);
+			Dictionary<string, object> row = (slot >= 0 && slot < slots.Count) ? slots[slot] as Dictionary<string, object> : null;
+			bool valid = row != null && Field(row, "status") == "1";
+			if(valid)
+			{
+				row["status"] = 2;
+				row["buyer_id"] = Field(inRequest, "player_id");
+				row["buyer_name"] = Field(inRequest, "name");
+				SetStore(Field(inRequest, "owner_id"), slots);
+			}
+			return new Dictionary<string, object> { { "status", valid ? STATUS_OK : STATUS_FAILED }, { "slot", slot } };
+		}
+
+		/// <summary>
+		/// A player's store rows as last posted; a bot's, never posted, are its "chef_store" in the
+		/// bot config; anyone else's is empty.
+		/// </summary>
+		static List<object> GetStore(string inPlayerId)
+		{
+			string entry = Registered(kStoresKey).Find(aEntry => aEntry.StartsWith(inPlayerId + "|"));
+			if(entry != null)
+			{
+				return (MiniJSON.Json.Deserialize(entry.Substring(inPlayerId.Length + 1)) as List<object>) ?? new List<object>();
+			}
+			string file;
+			if(ConfigFiles().TryGetValue("bot_details", out file))
+			{
+				using(StreamReader reader = new StreamReader(new GZipStream(File.OpenRead(file), CompressionMode.Decompress)))
+				{
+					foreach(object bot in (MiniJSON.Json.Deserialize(reader.ReadToEnd()) as List<object>) ?? new List<object>())
+					{
+						Dictionary<string, object> row = bot as Dictionary<string, object>;
+						if(row != null && Field(row, "id") == inPlayerId && row.ContainsKey("chef_store"))
+						{
+							return row["chef_store"] as List<object>;
+						}
+					}
+				}
+			}
+			return new List<object>();
+		}
+
+		static void SetStore(string inPlayerId, object inSlots)
+		{
+			List<string> stores = Registered(kStoresKey);
+			stores.RemoveAll(aEntry => aEntry.StartsWith(inPlayerId + "|"));
+			stores.Add(inPlayerId + "|" + MiniJSON.Json.Serialize(inSlots ?? new List<object>()));
+			Save();
 		}
 
 		/// <summary>

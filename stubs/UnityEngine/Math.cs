@@ -52,6 +52,8 @@ namespace UnityEngine
 		public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
+		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 	}
 
 	public struct Quaternion
