@@ -44,5 +44,35 @@ namespace Tests
 				Assert.Contains("cash\\u0022:0,", host.Prefs());
 			}
 		}
+
+		[Fact]
+		public void TheFriendsPanelListsTheBotsWithTheirNames()
+		{
+			using(HostSession host = new HostSession())
+			{
+				string output = host.Run("tap SCUserInterfaceScene.ShowSocialPanel;show", "--api 22");
+				string shows = output.Split("> show")[1];
+				Assert.Contains("mSocialPanelList/content/mSocialPanelItemPrefab(Clone)/mProfileName: Chef Lucy\n", shows);
+				Assert.Contains("mSocialPanelList/content/mSocialPanelItemPrefab(Clone)/mProfileName: Chef Marco\n", shows);
+			}
+		}
+
+		[Fact]
+		public void AVisitBuysIntoStorageButNotAboveTheLevelNorWithoutCoins()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"coins\": 100}");
+				string output = host.Run("tap SCUserInterfaceScene.ShowFriendRestaurantWithID bot_1;wait 1;tap SCUserInterfaceScene.OnChefStoreButtonTapped;show"
+					+ ";tap ChefStoreScene.KeptForSaleSlotTapped m_ListUnlockItemPrefab(Clone) 1 0;tap StoreSceneSaleItem@60.OnSelected;tap StoreSceneSaleItem@60.OnSelected;wait 1"
+					+ ";tap StoreSceneSaleItem@50.OnSelected;tap StoreSceneSaleItem@50.OnSelected;show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains(kList + "m_ListUnlockItemPrefab(Clone)/m_UnlockSceneUnlockLevel: Unlocks at level 6\n", shows[1]);
+				Assert.Contains(kList + "m_ListSoldItemPrefab(Clone)/m_SoldBannerSoldText: Sold\n", shows[2]);
+				Assert.Contains("OutOfCurrencyDialog", shows[2]);
+				Assert.Contains("coins\\u0022:40,", host.Prefs());
+				Assert.Contains("recipes\\u0022:{\\u00222001\\u0022:2}", host.Prefs());
+			}
+		}
 	}
 }
