@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using StarChef;
 using UnityEngine;
 using Xunit;
@@ -33,26 +31,16 @@ namespace Tests
 			}
 		}
 
-		internal static SCUserInterfaceScene Hud()
-		{
-			return HostSession.StartInProcess();
-		}
-
-		static void Frames(int inCount)
-		{
-			for(int i = 0; i < inCount; i++) EngineLoop.Step(1f / 30f);
-		}
-
 		[Fact]
 		public void TheBonusPaysForTheTimeLeftAndNothingAfterTheDeadline()
 		{
-			Hud();
+			HostSession.StartInProcess();
 			SCCateringOrderManager.Instance.RemoveTruckInfoForId(1);
 			SCCateringOrderManager.Instance.StartOrderIfDue(1);
 			// 7200 s to run, 4200.5 gone: just under 3000 left, a coin a started minute and an XP a
 			// started 5 minutes.
 			EngineLoop.Step(4200.5f);
-			Hud().ShowCateringBonusCollectionScene(1);
+			HostSession.StartInProcess().ShowCateringBonusCollectionScene(1);
 			CateringBonusCollectionDialog dialog = SceneHandler.Instance().GetDialogScene<CateringBonusCollectionDialog>((int)eDialogID.eDialogID_CateringBonusCollection);
 			Assert.Equal("50", dialog.mCoinValueBonusText.text);
 			Assert.Equal("10", dialog.mXpValueBonusText.text);
@@ -61,45 +49,45 @@ namespace Tests
 			Assert.Equal("0", dialog.mCoinValueBonusText.text);
 			Assert.True(SCCateringOrderManager.Instance.CheckIfXpRewarded(1));
 			dialog.CloseTheDialog();
-			Frames(90);
+			HostSession.Frames(90);
 		}
 
 		[Fact]
 		public void TheRestIsSkippedForTheCashOfItsTimeLeft()
 		{
-			Hud();
+			HostSession.StartInProcess();
 			SCCateringOrderManager.Instance.SendTruckToGetOrderForId(2);
-			Hud().ShowCateringOrderScene(35);
+			HostSession.StartInProcess().ShowCateringOrderScene(35);
 			CateringCoolDownScene scene = SceneHandler.Instance().GetDialogScene<CateringCoolDownScene>((int)eDialogID.eDialogID_CateringCoolDown);
 			// 3600 s of rest at 600 s a cash, then half of it.
-			Frames(2);
+			HostSession.Frames(2);
 			Assert.Equal("6", scene.mCashText.text);
 			EngineLoop.Step(1800f);
 			Assert.Equal("3", scene.mCashText.text);
 			SCUserDetailsManager.Instance.AddToCashCount(10 - SCUserDetailsManager.Instance.GetCashCount());
 			scene.SpeedUpBreak();
 			Assert.Equal(7, SCUserDetailsManager.Instance.GetCashCount());
-			Frames(60);
+			HostSession.Frames(60);
 			Assert.False(SCCateringOrderManager.Instance.IsTruckResting(2));
 		}
 
 		[Fact]
 		public void AFinishedOrderPaysOnceEvenWhenCollectedTwice()
 		{
-			Hud();
+			HostSession.StartInProcess();
 			SCCateringOrderManager.Instance.RemoveTruckInfoForId(0);
 			SCCateringOrderManager.Instance.StartOrderIfDue(0);
 			foreach(int recipeId in new int[] { 2001, 2002 })
 				for(int i = 0; i < 3; i++) SCCateringOrderManager.Instance.FillContainerForTruckId(0, recipeId, i);
 			int coins = SCUserDetailsManager.Instance.GetCoinsCount();
-			Hud().ShowCateringOrderScene(33);
+			HostSession.StartInProcess().ShowCateringOrderScene(33);
 			CateringCollectionScene scene = SceneHandler.Instance().GetDialogScene<CateringCollectionScene>((int)eDialogID.eDialogID_CateringCollection);
 			scene.CloseDialog();
 			scene.CloseDialog();
-			Frames(90);
+			HostSession.Frames(90);
 			Assert.Equal(coins + 300, SCUserDetailsManager.Instance.GetCoinsCount());
 			// The bonus dialog is up and marked the XP given: the plot now goes straight to completion.
-			Hud().ShowCateringOrderScene(33);
+			HostSession.StartInProcess().ShowCateringOrderScene(33);
 			Assert.Equal(coins + 300, SCUserDetailsManager.Instance.GetCoinsCount());
 			Assert.NotNull(SceneHandler.Instance().GetDialogScene<CateringOrderCompletionDialog>((int)eDialogID.eDialogID_CateringOrderCompletion));
 		}

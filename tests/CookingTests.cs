@@ -1,5 +1,3 @@
-using System.IO;
-using System;
 using StarChef;
 using UnityEngine;
 using Xunit;
@@ -49,13 +47,8 @@ namespace Tests
 		{
 			if(sScene == null)
 			{
-				if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
-				{
-					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("cook").FullName);
-					SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
-					new GameObject("Initializer").AddComponent<Initializer>();
-				}
-				for(int i = 0; i < 60; i++) EngineLoop.Step(1f / 30f);
+				HostSession.StartInProcess();
+				HostSession.Frames(60);
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowRecipeCookScene(1);
 				sScene = SceneHandler.Instance().GetDialogScene<RecipeCookScene>((int)eDialogID.eDialogID_RecipeCookScene);
 			}

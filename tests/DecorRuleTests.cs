@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using StarChef;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,28 +10,16 @@ namespace Tests
 	{
 		static DecorativesScene Open()
 		{
-			if(SCUserInterfaceManager.Instance().GetUserInterfaceScene() == null)
-			{
-				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("decor").FullName);
-				SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
-				new GameObject("Initializer").AddComponent<Initializer>();
-				Frames(60);
-			}
-			SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowDecorativesScene();
-			Frames(40);
+			HostSession.StartInProcess().ShowDecorativesScene();
+			HostSession.Frames(40);
 			return UnityEngine.Object.FindObjectOfType<DecorativesScene>();
-		}
-
-		static void Frames(int inCount)
-		{
-			for(int i = 0; i < inCount; i++) EngineLoop.Step(1f / 30f);
 		}
 
 		static string Shown(DecorativesScene inScene, int inTab, int inSubTab)
 		{
 			inScene.OnSelectedDecorativeTab(inTab);
 			if(inSubTab >= 0) inScene.OnSelectedDecorativeSubTab(inSubTab);
-			Frames(40);
+			HostSession.Frames(40);
 			return inScene.mNameText.text;
 		}
 
@@ -47,7 +33,7 @@ namespace Tests
 			Assert.Contains(Shown(scene, 0, 3), new[] { "Palm", "Statue", "Fountain" });
 			Assert.Equal("Shelf", Shown(scene, 1, 0));
 			scene.CloseDialog();
-			Frames(40);
+			HostSession.Frames(40);
 		}
 
 		[Fact]
@@ -62,7 +48,7 @@ namespace Tests
 				Assert.Equal(name == "Statue", scene.mLockedUI.activeSelf);
 			}
 			scene.CloseDialog();
-			Frames(40);
+			HostSession.Frames(40);
 		}
 	}
 }

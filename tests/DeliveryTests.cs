@@ -61,7 +61,7 @@ namespace Tests
 		[Fact]
 		public void ASuppliedSlotGainsThePriceTimesTheCountPlusTheLevelsPercent()
 		{
-			CateringTests.Hud().ShowWineCounterUIScene(11001);
+			HostSession.StartInProcess().ShowWineCounterUIScene(11001);
 			WineCounterUIScene scene = SceneHandler.Instance().GetDialogScene<WineCounterUIScene>((int)eDialogID.eDialogID_WineCounterUIScene);
 			SCGameStateManager.Instance.AddAvailableIngredient(4001, 5);
 			scene.OnClickSupplyBtnForIndex(0);
@@ -74,13 +74,13 @@ namespace Tests
 		[Fact]
 		public void WhileTheOfferRunsAPackCostsItsPriceLessTheDiscountTruncated()
 		{
-			CateringTests.Hud();
+			HostSession.StartInProcess();
 			SCUserOrderDeliveryOfferInfo offer = SCUserDetailsManager.Instance.GetOrderDeliveryOfferInfo();
 			offer.SetOffer(SCGameTimeManager.Instance().GetCurrentTime(), 3600, 15, 5);
 			offer.SetDialogShown(true);
 			offer.SetPurchasedTime(SCGameTimeManager.Instance().GetCurrentTime());
 			SCUserDetailsManager.Instance.AddToCoinsCount(5000);
-			CateringTests.Hud().ShowOrderNowScene();
+			HostSession.StartInProcess().ShowOrderNowScene();
 			OrderDeliveredScene scene = SceneHandler.Instance().GetDialogScene<OrderDeliveredScene>((int)eDialogID.eDialogID_OrderDeliveredScene);
 			int price = int.Parse(scene.mOrderDeliveredCellArr[0].mOriginalCoinValue.text);
 			int coins = SCUserDetailsManager.Instance.GetCoinsCount();

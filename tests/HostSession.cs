@@ -55,9 +55,17 @@ namespace Tests
 				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("in-process").FullName);
 				UnityEngine.SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
 				new UnityEngine.GameObject("Initializer").AddComponent<Initializer>();
-				for(int i = 0; i < 60; i++) UnityEngine.EngineLoop.Step(1f / 30f);
+				Frames(60);
 			}
 			return StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+		}
+
+		/// <summary>
+		/// inCount frames of the in-process game, a thirtieth of a second each.
+		/// </summary>
+		public static void Frames(int inCount)
+		{
+			for(int i = 0; i < inCount; i++) UnityEngine.EngineLoop.Step(1f / 30f);
 		}
 
 		public string Prefs()

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using StarChef;
 using UnityEngine;
 using Xunit;
@@ -73,17 +71,12 @@ namespace Tests
 			}
 		}
 
-		static SCUserInterfaceScene Hud()
-		{
-			return HostSession.StartInProcess();
-		}
-
 		[Fact]
 		public void TheStatusCountsThePartyDownAndClosesWhenItEnds()
 		{
-			Hud();
+			HostSession.StartInProcess();
 			SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateActive);
-			Hud().ShowPoolPartyScene();
+			HostSession.StartInProcess().ShowPoolPartyScene();
 			Assert.NotNull(SceneHandler.Instance().GetDialogScene<PoolPartyStatusDialog>((int)eDialogID.eDialogID_PoolPartyStatus));
 			EngineLoop.Step(3601f);
 			EngineLoop.Step(1f);
@@ -94,7 +87,7 @@ namespace Tests
 		[Fact]
 		public void CleaningUpStartsMaintenanceWhosePriceFollowsTheTimeLeft()
 		{
-			Hud();
+			HostSession.StartInProcess();
 			SCUserPoolPartyInfo info = SCUserDetailsManager.Instance.GetPoolPartyInfo();
 			SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateMaintenance);
 			// 1800 seconds at 600 seconds a cash; 600 seconds later, 1200 left.
@@ -109,14 +102,14 @@ namespace Tests
 		[Fact]
 		public void ClosingTheLotAndPoolDialogsMarksTheirOwnObjectsAndAClaimIsRecordedOnce()
 		{
-			Hud();
+			HostSession.StartInProcess();
 			SCGameObject lot = SCGameObjectManager.Instance.GetGameObjectFromId(10172);
 			SCParkingLotManager.Instance.SetParkingLotState(1);
-			Hud().ShowParkingLotScene();
+			HostSession.StartInProcess().ShowParkingLotScene();
 			SceneHandler.Instance().GetDialogScene<ParkingLotDirtyDialog>((int)eDialogID.eDialogID_ParkingLotDirty).CloseDialog();
 			Assert.True(lot.GetRenderElementRef().ChildWithTag(11561).IsVisible());
 			SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateMaintenance);
-			Hud().ShowPoolPartyScene();
+			HostSession.StartInProcess().ShowPoolPartyScene();
 			SceneHandler.Instance().GetDialogScene<PoolPartyMaintenanceDialog>((int)eDialogID.eDialogID_PoolPartyMaintenance).CloseDialog();
 			Assert.True(SCGameObjectManager.Instance.GetGameObjectFromId(10171).GetRenderElementRef().ChildWithTag(12563).IsVisible());
 			Assert.False(lot.GetRenderElementRef().ChildWithTag(12563).IsVisible());

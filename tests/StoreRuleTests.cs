@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using StarChef;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -10,27 +8,17 @@ namespace Tests
 	/// <summary>The rules J11, J13 and J17 rest on: a paid purchase, the double-tap confirm, the shortfall price, the instant-hire price.</summary>
 	public class StoreRuleTests
 	{
-		static SCUserInterfaceScene Hud()
-		{
-			return HostSession.StartInProcess();
-		}
-
-		static void Frames()
-		{
-			for(int i = 0; i < 10; i++) EngineLoop.Step(1f / 30f);
-		}
-
 		[Fact]
 		public void APaidPackIsRecordedOnceAndItsCollectDialogOpens()
 		{
-			Hud().ShowInAppScene(SCCurrencyType.eSCCurrencyCash);
-			Frames();
+			HostSession.StartInProcess().ShowInAppScene(SCCurrencyType.eSCCurrencyCash);
+			HostSession.Frames(10);
 			int before = SCUserDetailsManager.Instance.GetInAppPurchasedCash();
 			UnityPurchasing.PayForTests = true;
 			try
 			{
 				UnityEngine.Object.FindObjectOfType<InAppScrollViewCell>().OnCellSelected(true);
-				Frames();
+				HostSession.Frames(10);
 			}
 			finally
 			{
@@ -48,7 +36,7 @@ namespace Tests
 			user.AddToCashCount(10 - user.GetCashCount());
 			int coins = user.GetCoinsCount();
 			object paidBy = null;
-			Hud().ShowOutOfCurrencyDialog(SCCurrencyType.eSCCurrencyCoins, (uint)(coins + 250), inDialog => paidBy = inDialog);
+			HostSession.StartInProcess().ShowOutOfCurrencyDialog(SCCurrencyType.eSCCurrencyCoins, (uint)(coins + 250), inDialog => paidBy = inDialog);
 			OutOfCurrencyDialog dialog = UnityEngine.Object.FindObjectOfType<OutOfCurrencyDialog>();
 			// 100 coins a cash: 250 coins cost 3 cash.
 			Assert.Equal(3u, dialog.GetCashRequired());
@@ -66,9 +54,9 @@ namespace Tests
 			SCUserDetailsManager user = SCUserDetailsManager.Instance;
 			user.AddToCashCount(4 - user.GetCashCount());
 			bool paid = false, failed = false;
-			Hud().ShowInstantDialog(SCInstantType.eSCInstantHire, 5, null, inDialog => paid = true, inDialog => failed = true);
+			HostSession.StartInProcess().ShowInstantDialog(SCInstantType.eSCInstantHire, 5, null, inDialog => paid = true, inDialog => failed = true);
 			UnityEngine.Object.FindObjectOfType<InstantDialog>().InstantButtonTapped();
-			Frames();
+			HostSession.Frames(10);
 			Assert.True(failed && !paid);
 			Assert.Equal(4, user.GetCashCount());
 			Assert.NotNull(SceneHandler.Instance().GetDialogScene<InAppScene>((int)eDialogID.eDialogID_InApp));
@@ -77,15 +65,15 @@ namespace Tests
 		[Fact]
 		public void AnInstantHireCostsTheShareOfDishesStillToCookRoundedUp()
 		{
-			Hud();
+			HostSession.StartInProcess();
 			// The cook asks for 5 dishes on the stove; 2 are cooked, so 3/5 of 20 cash.
 			((SCCookingStationObject)SCGameObjectManager.Instance.GetGameObjectsOfEntityId(3001)[0]).SetNumberOfRecipesCooked(2);
-			Hud().ShowStaffsScene(SCStaffsTabNames.eSCStaffsTabPurchase);
+			HostSession.StartInProcess().ShowStaffsScene(SCStaffsTabNames.eSCStaffsTabPurchase);
 			UnityEngine.Object.FindObjectOfType<StaffsScene>().OnClickBuyButton();
 			Assert.Equal("12", UnityEngine.Object.FindObjectOfType<InstantDialog>().mSpendItemCountText.text);
 			UnityEngine.Object.FindObjectOfType<InstantDialog>().CloseButtonTapped();
 			UnityEngine.Object.FindObjectOfType<StaffsScene>().CloseDialog();
-			Frames();
+			HostSession.Frames(10);
 		}
 	}
 }

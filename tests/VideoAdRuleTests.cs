@@ -7,11 +7,6 @@ namespace Tests
 	/// <summary>The rules J34 rests on: the daily caps, the reward pick, the unavailable alert.</summary>
 	public class VideoAdRuleTests
 	{
-		static void Frames()
-		{
-			for(int i = 0; i < 10; i++) UnityEngine.EngineLoop.Step(1f / 30f);
-		}
-
 		[Fact]
 		public void TheTVGoesAtTheDailyCapAndComesBackTheNextDay()
 		{
@@ -32,44 +27,44 @@ namespace Tests
 		[Fact]
 		public void TheFirstAdMobVideoOfTheDayGivesCashThenCoinsArePicked()
 		{
-			CateringTests.Hud();
+			HostSession.StartInProcess();
 			SCUserDetailsManager user = SCUserDetailsManager.Instance;
 			user.SetSuperSonicAdTime(SCGameTimeManager.Instance().GetCurrentTime());
 			user.SetSuperSonicAdCountPerDay(0);
 			user.SetAdMobRewardedVideoAdCountPerDay(0);
 			user.GetVideoAdItemRewardInfo().ResetVideoAdRewardInfo();
 			int cash = user.GetCashCount();
-			CateringTests.Hud().ShowVideoAdEndDialog((int)SCVideoAdType.SCVideoAdTypeAdMobRewardedVideo, true);
+			HostSession.StartInProcess().ShowVideoAdEndDialog((int)SCVideoAdType.SCVideoAdTypeAdMobRewardedVideo, true);
 			VideoAdEndDialog dialog = SceneHandler.Instance().GetDialogScene<VideoAdEndDialog>((int)eDialogID.eDialogID_VideoAdEnd);
 			Assert.Equal("+2", dialog.mVidAdBeginCash.text);
 			dialog.OnOkButtonTapped();
-			Frames();
+			HostSession.Frames(10);
 			UnityEngine.Object.FindObjectOfType<EntityCollectionDialog>().OnCollectButtonClick();
-			Frames();
+			HostSession.Frames(10);
 			Assert.Equal(cash + 2, user.GetCashCount());
-			CateringTests.Hud().ShowVideoAdEndDialog((int)SCVideoAdType.SCVideoAdTypeAdMobRewardedVideo, true);
+			HostSession.StartInProcess().ShowVideoAdEndDialog((int)SCVideoAdType.SCVideoAdTypeAdMobRewardedVideo, true);
 			dialog = SceneHandler.Instance().GetDialogScene<VideoAdEndDialog>((int)eDialogID.eDialogID_VideoAdEnd);
 			Assert.Equal("+50", dialog.mVidAdBeginCash.text);
 			dialog.OnOkButtonTapped();
 			Assert.Equal(50, user.GetVideoAdItemRewardInfo().GetCoins());
 			Assert.Equal(2, user.GetAdMobRewardedVideoAdCountPerDay());
-			Frames();
+			HostSession.Frames(10);
 			UnityEngine.Object.FindObjectOfType<EntityCollectionDialog>().OnCollectButtonClick();
 		}
 
 		[Fact]
 		public void ATapWhileNoVideoIsReadyShowsTheUnavailableAlert()
 		{
-			CateringTests.Hud();
+			HostSession.StartInProcess();
 			CSuperSonicManager.Instance().showSuperSonicVideoAd("DefaultRewardedVideo");
 			SCVideoAdManager.Instance.ShowVideoAdBeginDialog();
 			Assert.StartsWith("No video | ", Prime31.EtceteraAndroid.PendingAlert);
 			UnityEngine.Object.FindObjectOfType<Prime31.EtceteraAndroidManager>().alertButtonClicked("OK");
-			Frames();
+			HostSession.Frames(10);
 			SceneHandler.Instance().GetDialogScene<VideoAdEndDialog>((int)eDialogID.eDialogID_VideoAdEnd).OnOkButtonTapped();
 			EntityCollectionDialog aCollect = UnityEngine.Object.FindObjectOfType<EntityCollectionDialog>();
 			if(aCollect != null) aCollect.OnCollectButtonClick();
-			Frames();
+			HostSession.Frames(10);
 		}
 	}
 }
