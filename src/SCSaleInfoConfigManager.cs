@@ -37,12 +37,7 @@ namespace StarChef
 
 		public double GetApplDuraForSegment(int inSegmentId)
 		{
-			uint aDuration;
-			if (mApplianceDurations.TryGetValue((uint)inSegmentId, out aDuration) || mApplianceDurations.TryGetValue(0, out aDuration))
-			{
-				return aDuration;
-			}
-			return 0.0;
+			return GetDurationForSegment(mApplianceDurations, inSegmentId);
 		}
 
 		/// <summary>
@@ -63,14 +58,26 @@ namespace StarChef
 		/// </summary>
 		public double GetDecoDuraForSegment(int inSegmentId)
 		{
-			uint aDuration;
-			return (mDecorDurations.TryGetValue((uint)inSegmentId, out aDuration) || mDecorDurations.TryGetValue(0, out aDuration)) ? aDuration : 0.0;
+			return GetDurationForSegment(mDecorDurations, inSegmentId);
 		}
 
 		public int GetDecorativeOfferPercent(int inEntityID)
 		{
 			uint aPercent;
 			return mDecorOffers.TryGetValue((uint)inEntityID, out aPercent) ? (int)aPercent : 0;
+		}
+
+		/// <summary>
+		/// The sale's duration for the in-app segment inSegmentId, or for segment 0 when it has none.
+		/// </summary>
+		private static double GetDurationForSegment(SortedDictionary<uint, uint> inDurations, int inSegmentId)
+		{
+			uint aDuration;
+			if (inDurations.TryGetValue((uint)inSegmentId, out aDuration) || inDurations.TryGetValue(0, out aDuration))
+			{
+				return aDuration;
+			}
+			return 0.0;
 		}
 	}
 }
