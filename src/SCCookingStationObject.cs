@@ -123,7 +123,7 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A slot whose time is up becomes complete; an open recipe scene redraws its slots.
+		/// A slot whose time is up becomes complete; an open recipe scene redraws it in its own Update.
 		/// </summary>
 		public void Update(float inDeltaTime)
 		{
@@ -135,11 +135,6 @@ namespace StarChef
 					aCookInfo.mCookState = SCCookStates.eSCCookStateComplete;
 					aCookInfo.mCookStateNeedsUIUpdate = true;
 				}
-			}
-			RecipeCookScene aScene = SceneHandler.Instance().GetDialogScene<RecipeCookScene>((int)eDialogID.eDialogID_RecipeCookScene);
-			if (aScene != null)
-			{
-				aScene.UpdateScene();
 			}
 		}
 
