@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace Tests
@@ -7,20 +6,20 @@ namespace Tests
 	public class AchievementTests
 	{
 		// A completed, unclaimed coins achievement; 40 XP, 10 short of level 1's goal.
-		const string kSave = "{\"user_state\": {\"string\": \"{\\\"cash\\\": 5, \\\"coins\\\": 20, \\\"goodies\\\": 10, \\\"xp\\\": 40, "
-			+ "\\\"achievements\\\": {\\\"ach_serve_1\\\": {\\\"value\\\": 3}, \\\"ach_coins_1\\\": {\\\"value\\\": 1200}}}\"}}";
+		const string kSave = "{\"cash\": 5, \"coins\": 20, \"goodies\": 10, \"xp\": 40, "
+			+ "\"achievements\": {\"ach_serve_1\": {\"value\": 3}, \"ach_coins_1\": {\"value\": 1200}}}";
 
 		static HostSession Start(string inSave)
 		{
 			HostSession host = new HostSession();
-			File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"), inSave);
+			host.Save(inSave);
 			return host;
 		}
 
 		[Fact]
 		public void AchievementsListGroupsAndAClaimCreditsCashAndXP()
 		{
-			using(HostSession host = Start(kSave.Replace("\\\"xp\\\": 40", "\\\"xp\\\": 0")))
+			using(HostSession host = Start(kSave.Replace("\"xp\": 40", "\"xp\": 0")))
 			{
 				string output = host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;show;tap AchievementDialog.OnClaimButtonClick mClaimButton;show"
 					+ ";tap EntityCollectionDialog.OnCollectButtonClick;show;tap AchievementDialog.OnGCButtonClick", "--api 22");
@@ -64,7 +63,7 @@ namespace Tests
 		[Fact]
 		public void ARowShowsItsGroupsFirstAchievementNotClaimed()
 		{
-			string save = "{\"user_state\": {\"string\": \"{\\\"achievements\\\": {\\\"ach_serve_1\\\": {\\\"value\\\": 10, \\\"rewarded\\\": true}, \\\"ach_serve_2\\\": {\\\"value\\\": 20}}}\"}}";
+			string save = "{\"achievements\": {\"ach_serve_1\": {\"value\": 10, \"rewarded\": true}, \"ach_serve_2\": {\"value\": 20}}}";
 			using(HostSession host = Start(save))
 			{
 				string output = host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;show", "--api 22");
@@ -77,7 +76,7 @@ namespace Tests
 		[Fact]
 		public void ASecondClaimGrantsNothing()
 		{
-			using(HostSession host = Start(kSave.Replace("\\\"xp\\\": 40", "\\\"xp\\\": 0")))
+			using(HostSession host = Start(kSave.Replace("\"xp\": 40", "\"xp\": 0")))
 			{
 				host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;tap AchievementDialog.OnClaimButtonClick mClaimButton"
 					+ ";tap EntityCollectionDialog.OnCollectButtonClick;tap AchievementDialog.OnClaimButtonClick mClaimButton", "--api 22");

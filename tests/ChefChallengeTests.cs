@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using System.IO;
 using StarChef;
 using UnityEngine;
 using Xunit;
@@ -15,8 +14,7 @@ namespace Tests
 		{
 			long aStart = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - (inDay - 1) * 86400L;
 			string aCalendar = "{\"event\": 1, \"brief\": true, \"start\": " + aStart + ", \"goal_day\": " + inDay + ", \"days\": [" + inDays + "], \"goals\": [" + inGoals + "]}";
-			File.WriteAllText(Path.Combine(inHost.SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inUserState.Replace("\"", "\\\"")
-				+ "\"}, \"daily_calendar\": {\"string\": \"" + aCalendar.Replace("\"", "\\\"") + "\"}}");
+			inHost.Save(inUserState, aCalendar);
 		}
 
 		const string kRow = "ChefChallengeGoalScene(Clone)/mGoalListContent/ChefChallengeGoalListItem(Clone)/";

@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace Tests
@@ -11,8 +10,7 @@ namespace Tests
 		{
 			using(HostSession host = new HostSession())
 			{
-				File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"),
-					"{\"user_state\": {\"string\": \"{\\\"chef_hats\\\": {\\\"1\\\": 1200, \\\"2\\\": 3}}\"}}");
+				host.Save("{\"chef_hats\": {\"1\": 1200, \"2\": 3}}");
 				string output = host.Run("tap SCUserInterfaceScene.OnChefHatsButtonTapped;wait 1;show;tap SCUserInterfaceScene.OnChefHatsButtonTapped;wait 1;show", "--api 22");
 				string[] shows = output.Split("> show");
 				Assert.Contains("mChefHatsPanel/m_HatsPanel/m_StandardText: 1,200\n", shows[1]);
@@ -28,8 +26,7 @@ namespace Tests
 		{
 			using(HostSession host = new HostSession())
 			{
-				File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"),
-					"{\"user_state\": {\"string\": \"{\\\"cash\\\": 12, \\\"recipes\\\": {\\\"2001\\\": 3}}\"}}");
+				host.Save("{\"cash\": 12, \"recipes\": {\"2001\": 3}}");
 				string output = host.Run("tap SCUserInterfaceScene.OnChefStoreButtonTapped;show;tap ChefStoreScene.EmptySlotTapped 0;tap StoreItemPickScene.OnItemPicked 2001;show"
 					+ ";tap StoreSceneSaleItem.OnSelected;tap ChefStoreItemRemoveDialog.OnRemoveItemFromSlot;tap ChefStoreItemRemoveDialog.OnRemoveItemFromSlot"
 					+ ";tap StoreSceneBuyItem.OnSelected;tap StoreSceneBuyItem.OnSelected;show", "--api 22");

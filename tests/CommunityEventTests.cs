@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using StarChef;
 using Xunit;
 
@@ -23,7 +22,7 @@ namespace Tests
 		{
 			using(HostSession host = new HostSession())
 			{
-				File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"{\\\"recipes\\\": {\\\"2001\\\": 12}}\"}}");
+				host.Save("{\"recipes\": {\"2001\": 12}}");
 				string output = host.Run("tap SCTileMapScene.OnTerrainPlotTapped 35;show;tap CommunityEventIntroDialog.OnIntroButtonClick m_ButtonText;wait 1"
 					+ ";tap CommunityEventDialog.OnContributeButtonClick m_ContributeButton;wait 1;show;tap CommunityEventDialog.OnClaimButtonClick m_ClaimButton"
 					+ ";tap CommunityEventSuccessDialog.OnCollectButtonClick m_CollectText;tap EntityCollectionDialog.OnCollectButtonClick;show"

@@ -38,11 +38,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The player's saved state before the start, as a JSON object.
+		/// The player's saved state before the start, as a JSON object; with inCalendar, the daily calendar's saved state too.
 		/// </summary>
-		public void Save(string inState)
+		public void Save(string inState, string inCalendar = null)
 		{
-			File.WriteAllText(Path.Combine(SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"") + "\"}}");
+			File.WriteAllText(Path.Combine(SaveFolder, "playerprefs.json"), "{\"user_state\": {\"string\": \"" + inState.Replace("\"", "\\\"")
+				+ (inCalendar == null ? "" : "\"}, \"daily_calendar\": {\"string\": \"" + inCalendar.Replace("\"", "\\\"")) + "\"}}");
 		}
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace Tests
@@ -12,8 +11,7 @@ namespace Tests
 			using(HostSession host = new HostSession())
 			{
 				// Bought in an earlier session and not claimed yet.
-				File.WriteAllText(Path.Combine(host.SaveFolder, "playerprefs.json"),
-					"{\"user_state\": {\"string\": \"{\\\"cash\\\": 5, \\\"inapp_cash\\\": 100, \\\"inapp_goodies\\\": 12500}\"}}");
+				host.Save("{\"cash\": 5, \"inapp_cash\": 100, \"inapp_goodies\": 12500}");
 				string output = host.Run("tap SCUserInterfaceScene.ShowInAppCollectDialog;show;tap Button@mClaimButton.Press"
 					+ ";tap SCUserInterfaceScene.ShowInAppCollectDialog;show", "--api 22");
 				string[] shows = output.Split("> show");
