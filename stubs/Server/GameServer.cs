@@ -139,7 +139,7 @@ namespace Server
 					valid = root.TryGetProperty("productId", out element) && element.GetString() == productId
 						&& (!root.TryGetProperty("purchaseState", out element) || element.GetInt32() == 0)
 						&& root.TryGetProperty("purchaseToken", out element) && !string.IsNullOrEmpty(token = element.GetString())
-						&& Field(inRequest, "signature") == Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(receipt)))
+						&& Field(inRequest, "signature") == Signature(receipt)
 						&& !Registered(kPurchasesKey).Contains(token);
 				}
 			}
@@ -153,6 +153,15 @@ namespace Server
 				Save();
 			}
 			return new Dictionary<string, object> { { "status", valid ? STATUS_PURCHASE_REGISTERED : STATUS_FAILED }, { "productID", productId } };
+		}
+
+		/// <summary>
+		/// A receipt's signature: no private key exists here, so it is the purchase data's SHA-256 digest in base 64.
+		/// The store stand-in signs with it and RegisterPurchase checks with it.
+		/// </summary>
+		internal static string Signature(string inPurchaseData)
+		{
+			return Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(inPurchaseData)));
 		}
 
 		/// <summary>

@@ -1,8 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): the store as the game sees it once initialized; purchases are answered on the next frame.
 using System;
 using System.Collections.Generic;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 
@@ -76,7 +74,7 @@ namespace UnityEngine.Purchasing
 				{ "developerPayload", inPayload },
 				{ "purchaseToken", token }
 			}, sJsonOptions);
-			string signature = Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(purchaseData)));
+			string signature = Server.GameServer.Signature(purchaseData);
 			string payload = JsonSerializer.Serialize(new Dictionary<string, object> { { "json", purchaseData }, { "signature", signature } }, sJsonOptions);
 			return JsonSerializer.Serialize(new Dictionary<string, object> { { "Store", "GooglePlay" }, { "TransactionID", token }, { "Payload", payload } }, sJsonOptions);
 		}
