@@ -1,8 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): the store as the game sees it once initialized; purchases are answered on the next frame.
 using System;
 using System.Collections.Generic;
-using System.Text.Encodings.Web;
-using System.Text.Json;
 
 namespace UnityEngine.Purchasing
 {
@@ -12,7 +10,6 @@ namespace UnityEngine.Purchasing
 		readonly ProductCollection mProducts = new ProductCollection();
 		bool mPurchaseInFlight = false;
 		static int sOrderCount = 0;
-		static readonly JsonSerializerOptions sJsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		internal StoreController(IStoreListener inListener)
 		{
@@ -66,17 +63,17 @@ namespace UnityEngine.Purchasing
 		{
 			sOrderCount++;
 			string token = Guid.NewGuid().ToString("N");
-			string purchaseData = JsonSerializer.Serialize(new Dictionary<string, object> {
+			string purchaseData = MiniJSON.Json.Serialize(new Dictionary<string, object> {
 				{ "orderId", "GPA." + sOrderCount.ToString("D4") },
 				{ "productId", inProductId },
 				{ "purchaseTime", new DateTimeOffset(EngineLoop.UtcNow).ToUnixTimeMilliseconds() },
 				{ "purchaseState", 0 },
 				{ "developerPayload", inPayload },
 				{ "purchaseToken", token }
-			}, sJsonOptions);
+			});
 			string signature = Server.GameServer.Signature(purchaseData);
-			string payload = JsonSerializer.Serialize(new Dictionary<string, object> { { "json", purchaseData }, { "signature", signature } }, sJsonOptions);
-			return JsonSerializer.Serialize(new Dictionary<string, object> { { "Store", "GooglePlay" }, { "TransactionID", token }, { "Payload", payload } }, sJsonOptions);
+			string payload = MiniJSON.Json.Serialize(new Dictionary<string, object> { { "json", purchaseData }, { "signature", signature } });
+			return MiniJSON.Json.Serialize(new Dictionary<string, object> { { "Store", "GooglePlay" }, { "TransactionID", token }, { "Payload", payload } });
 		}
 
 		public void FetchAdditionalProducts(HashSet<ProductDefinition> products, Action successCallback, Action<InitializationFailureReason> failCallback)
