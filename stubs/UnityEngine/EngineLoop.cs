@@ -231,11 +231,7 @@ namespace UnityEngine
 				// A prefab's array sized in code (slots, cells): each empty place holds a blank object.
 				if(sized != null && depth <= MaxWireDepth && rowOfObjects)
 					for(int i = 0; i < sized.Length; i++)
-						if(sized.GetValue(i) == null)
-						{
-							GameObject item = MakeBlankChild(go, f.Name + i, depth);
-							sized.SetValue(ft.GetElementType() == typeof(GameObject) ? (object)item : item.GetComponent(ft.GetElementType()), i);
-						}
+						if(sized.GetValue(i) == null) sized.SetValue(BlankChildHolding(go, f.Name + i, depth, ft.GetElementType()), i);
 				object held = f.GetValue(c);
 				if(held != null)
 				{
@@ -243,32 +239,31 @@ namespace UnityEngine
 					if(ft.IsClass && ft.IsSerializable && !(held is IEnumerable) && ft.Assembly != typeof(object).Assembly && !IsEngineType(ft) && depth <= MaxWireDepth)
 						foreach(FieldInfo inner in ft.GetFields(BindingFlags.Instance | BindingFlags.Public))
 							if(inner.GetValue(held) == null && (inner.FieldType == typeof(GameObject) || CanAdd(inner.FieldType)))
-							{
-								GameObject child = MakeBlankChild(go, inner.Name, depth);
-								inner.SetValue(held, inner.FieldType == typeof(GameObject) ? (object)child : child.GetComponent(inner.FieldType));
-							}
+								inner.SetValue(held, BlankChildHolding(go, inner.Name, depth, inner.FieldType));
 					continue;
 				}
 				object value = null;
 				if(ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
 				{
 					if(depth > MaxWireDepth || (ft != typeof(GameObject) && !CanAdd(ft))) continue;
-					GameObject child = MakeBlankChild(go, f.Name, depth);
-					value = ft == typeof(GameObject) ? child : child.GetComponent(ft);
+					value = BlankChildHolding(go, f.Name, depth, ft);
 				}
 				else if(ft == typeof(List<GameObject>) && depth <= MaxWireDepth)
-					value = new List<GameObject> { MakeBlankChild(go, f.Name + "0", depth) };
+				{
+					List<GameObject> objects = new List<GameObject> { MakeBlankChild(go, f.Name + "0", depth) };
+					// A prefab's list of objects (sparkles, slots) holds at least one.
+					if(go.m_Blank) objects.Add(MakeBlankChild(go, f.Name, depth));
+					value = objects;
+				}
 				else if(go.m_Blank && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && CanAdd(ft.GetGenericArguments()[0]) && depth <= MaxWireDepth)
 				{
 					// A prefab's list of components (image slots) holds blank children as its list of objects does.
 					IList list = (IList)Activator.CreateInstance(ft);
-					list.Add(MakeBlankChild(go, f.Name + "0", depth).GetComponent(ft.GetGenericArguments()[0]));
-					list.Add(MakeBlankChild(go, f.Name + "1", depth).GetComponent(ft.GetGenericArguments()[0]));
+					list.Add(BlankChildHolding(go, f.Name + "0", depth, ft.GetGenericArguments()[0]));
+					list.Add(BlankChildHolding(go, f.Name + "1", depth, ft.GetGenericArguments()[0]));
 					value = list;
 				}
 				else value = DefaultSerializedValue(ft);
-				// A prefab's list of objects (sparkles, slots) holds at least one.
-				if(go.m_Blank && depth <= MaxWireDepth && value is List<GameObject>) ((List<GameObject>)value).Add(MakeBlankChild(go, f.Name, depth));
 				if(value != null) f.SetValue(c, value);
 			}
 		}
@@ -281,6 +276,13 @@ namespace UnityEngine
 			child.m_Transform.m_Parent = parent.m_Transform;
 			parent.m_Transform.m_Children.Add(child.m_Transform);
 			return child;
+		}
+
+		/// <summary>A blank child of parent holding type: the child itself for GameObject, else its component of that type.</summary>
+		static object BlankChildHolding(GameObject parent, string name, int depth, Type type)
+		{
+			GameObject child = MakeBlankChild(parent, name, depth);
+			return type == typeof(GameObject) ? (object)child : child.GetComponent(type);
 		}
 
 		/// <summary>What Unity's serializer leaves in an unset field: an empty array, list or string.</summary>
