@@ -60,6 +60,9 @@ namespace Server
 			{ "cal_evnt_info", "cal_evnt_infos" }, { "cte_is", "com_evt_infos" }, { "lodg_tip", "lodg_tip_info" },
 			{ "text_details", "text_data_iphone" } };
 
+		// The shipped config files found, listed on first use: nothing writes into the app's config folder during a run.
+		static Dictionary<string, string> sConfigFiles = null;
+
 		static Dictionary<string, List<string>> sState = null;
 
 		public static Dictionary<string, object> Post(int inMessageType, IDictionary<string, object> inRequest)
@@ -304,6 +307,10 @@ namespace Server
 		/// </summary>
 		static Dictionary<string, string> ConfigFiles()
 		{
+			if(sConfigFiles != null)
+			{
+				return sConfigFiles;
+			}
 			string folder = Path.Combine(AppContext.BaseDirectory, "assets", "config");
 			Dictionary<string, string> files = new Dictionary<string, string>();
 			foreach(KeyValuePair<string, string> config in kConfigFiles)
@@ -317,6 +324,7 @@ namespace Server
 			{
 				files[Path.GetFileNameWithoutExtension(file).Substring("language_".Length)] = file;
 			}
+			sConfigFiles = files;
 			return files;
 		}
 
