@@ -59,8 +59,6 @@ public class LTDescr
 		}
 		return this;
 	}
-
-	/// <summary>The action runs as the tween is set going (its short delay is not waited for).</summary>
 }
 
 public class LeanTween : MonoBehaviour
@@ -83,7 +81,7 @@ public class LeanTween : MonoBehaviour
 
 	public static LTDescr value(float from, float to, float time)
 	{
-		return Add(null, from, to, time, v => { });
+		return value(null, from, to, time);
 	}
 
 	/// <summary>Calls onComplete after delayTime seconds (tied to gameObject, which cancel stops).</summary>
@@ -94,7 +92,7 @@ public class LeanTween : MonoBehaviour
 
 	public static LTDescr delayedCall(float delayTime, Action callback)
 	{
-		return Add(null, 0f, 1f, delayTime, v => { }).setOnComplete(callback);
+		return delayedCall(null, delayTime, callback);
 	}
 
 	public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
@@ -189,8 +187,9 @@ public class LeanTween : MonoBehaviour
 			if(d.m_Target == null) { s_Tweens.Remove(d); continue; }
 			if(d.m_OnStart != null && Time.realtimeSinceStartup >= d.m_Start) { Action start = d.m_OnStart; d.m_OnStart = null; start(); }
 			float k = d.m_Time <= 0f ? 1f : Math.Min(1f, (Time.realtimeSinceStartup - d.m_Start) / d.m_Time);
-			d.m_Apply(d.m_From + (d.m_To - d.m_From) * k);
-			if(d.m_OnUpdate != null) d.m_OnUpdate(d.m_From + (d.m_To - d.m_From) * k);
+			float current = d.m_From + (d.m_To - d.m_From) * k;
+			d.m_Apply(current);
+			if(d.m_OnUpdate != null) d.m_OnUpdate(current);
 			if(k < 1f || !s_Tweens.Remove(d)) continue;
 			if(d.m_OnComplete != null) d.m_OnComplete();
 		}
