@@ -141,7 +141,7 @@ namespace StarChef
 			{
 				CateringHelpAlertDialog aAlert = (CateringHelpAlertDialog)ShowCateringDialog("CateringHelpAlertDialog", eDialogID.eDialogID_CateringHelpAlert);
 				aAlert.SetRecipeId(mTruckId, aRecipeId);
-				ShowSetUpDialog(aAlert);
+				aAlert.ShowDialog();
 				return;
 			}
 			SCCateringEventInfo aEvent = SCCateringOrderManager.Instance.GetEventInfo(mTruckId);
@@ -155,7 +155,7 @@ namespace StarChef
 			UpdateContainers();
 			CateringContainerCollectScene aCollect = (CateringContainerCollectScene)ShowCateringDialog("CateringContainerCollectScene", eDialogID.eDialogID_CateringContainerCollect);
 			aCollect.SetCoinAndXpValue(aEvent.mContainerCoins, aEvent.mContainerXp);
-			ShowSetUpDialog(aCollect);
+			aCollect.ShowDialog();
 		}
 
 		/// <summary>
@@ -165,17 +165,17 @@ namespace StarChef
 		{
 			CateringHelpAlertDialog aAlert = (CateringHelpAlertDialog)ShowCateringDialog("CateringHelpAlertDialog", eDialogID.eDialogID_CateringHelpAlert);
 			aAlert.SetRecipeId(mTruckId, SCCateringOrderManager.Instance.GetRecipeIdAtIndexForTruck(mTruckId, mSelectedIndex));
-			ShowSetUpDialog(aAlert);
+			aAlert.ShowDialog();
 		}
 
 		public void OnExtendTimeTapped()
 		{
-			ShowSetUpDialog(ShowCateringDialog("CateringExtendTimeDialog", eDialogID.eDialogID_CateringExtendTime));
+			ShowCateringDialog("CateringExtendTimeDialog", eDialogID.eDialogID_CateringExtendTime).ShowDialog();
 		}
 
 		public void OnCancelOrderTapped()
 		{
-			ShowSetUpDialog(ShowCateringDialog("CateringCancelEventDialog", eDialogID.eDialogID_CateringCancelEvent));
+			ShowCateringDialog("CateringCancelEventDialog", eDialogID.eDialogID_CateringCancelEvent).ShowDialog();
 		}
 
 		public int GetTruckId()
@@ -186,13 +186,6 @@ namespace StarChef
 		private DialogScene ShowCateringDialog(string inPrefabName, eDialogID inDialogId)
 		{
 			return SceneHandler.Instance().ShowDialogScene(inPrefabName, (int)inDialogId, transform.parent, false);
-		}
-
-		private void ShowSetUpDialog(DialogScene inDialogScene)
-		{
-			inDialogScene.SetupScene();
-			inDialogScene.DialogShowWillStart(null);
-			inDialogScene.DialogShowComplete(null);
 		}
 	}
 }

@@ -453,8 +453,7 @@ namespace StarChef
 				aBigDialog.SetupScene(inStep.mTutorialNumber);
 				aDialogScene = aBigDialog;
 			}
-			aDialogScene.DialogShowWillStart(null);
-			aDialogScene.DialogShowComplete(null);
+			ShowSetUpDialog(aDialogScene);
 			return aDialogScene;
 		}
 
@@ -871,8 +870,7 @@ namespace StarChef
 			SCCateringEventInfo aEvent = SCCateringOrderManager.Instance.GetEventInfo(inTruckId);
 			CateringCollectionScene aScene = (CateringCollectionScene)SceneHandler.Instance().ShowDialogScene("CateringCollectionScene", (int)eDialogID.eDialogID_CateringCollection, transform, false);
 			aScene.SetCoinAndXpValue(aEvent.mCoins, aEvent.mXp, aEvent.mChefHatsId, aEvent.mChefHats, inTruckId);
-			aScene.SetupScene();
-			ShowSetUpDialog(aScene);
+			aScene.ShowDialog();
 		}
 
 		public void ShowCateringBonusCollectionScene(int inTruckId)
@@ -880,8 +878,7 @@ namespace StarChef
 			mCateringTruckId = inTruckId;
 			CateringBonusCollectionDialog aDialog = (CateringBonusCollectionDialog)SceneHandler.Instance().ShowDialogScene("CateringBonusCollectionDialog", (int)eDialogID.eDialogID_CateringBonusCollection, transform, false);
 			aDialog.SetTruckId(inTruckId);
-			aDialog.SetupScene();
-			ShowSetUpDialog(aDialog);
+			aDialog.ShowDialog();
 		}
 
 		public void SetUITopMenuActive(bool inActive)
