@@ -139,9 +139,7 @@ namespace StarChef
 			int aNeedCount = SCCateringOrderManager.Instance.GetRecipePerContainerCountForTruckIdAndRecipeId(mTruckId, aRecipeId);
 			if (GetCookedCount(aRecipeId) < aNeedCount)
 			{
-				CateringHelpAlertDialog aAlert = (CateringHelpAlertDialog)ShowCateringDialog("CateringHelpAlertDialog", eDialogID.eDialogID_CateringHelpAlert);
-				aAlert.SetRecipeId(mTruckId, aRecipeId);
-				aAlert.ShowDialog();
+				OnHelpTapped();
 				return;
 			}
 			SCCateringEventInfo aEvent = SCCateringOrderManager.Instance.GetEventInfo(mTruckId);
