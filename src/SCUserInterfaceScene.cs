@@ -278,11 +278,7 @@ namespace StarChef
 		/// </summary>
 		public void ShowCoinsCollectingAnimation(Vector3 inSourcePosition, int inCoins, CSelector inOnComplete = null)
 		{
-			ShowCollectingText(inSourcePosition, inCoins, CLocalizationManager.Instance().GetLocalizedStringForKey("COINS", "Coins"));
-			if(inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inSourcePosition, inCoins, CLocalizationManager.Instance().GetLocalizedStringForKey("COINS", "Coins"), inOnComplete);
 		}
 
 		public void ShowGoodiesCollectionAnimation(int inGoodies)
@@ -296,15 +292,20 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A "+N Name" text rising from inSourcePosition over the HUD, gone after a moment.
+		/// A "+N Name" text rising from inSourcePosition over the HUD, gone after a moment; inOnComplete
+		/// runs once the text is gone.
 		/// </summary>
-		private void ShowCollectingText(Vector3 inSourcePosition, int inCount, string inCurrencyName)
+		private void ShowCollectingText(Vector3 inSourcePosition, int inCount, string inCurrencyName, CSelector inOnComplete = null)
 		{
 			GameObject aTextObject = new GameObject("CollectingText");
 			aTextObject.transform.SetParent(transform, false);
 			aTextObject.transform.position = inSourcePosition;
 			aTextObject.AddComponent<Text>().text = ((inCount < 0) ? "" : "+") + inCount + " " + inCurrencyName;
 			Destroy(aTextObject, kCollectingTextSeconds);
+			if(inOnComplete != null)
+			{
+				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
+			}
 		}
 
 		/// <summary>
@@ -1101,20 +1102,12 @@ namespace StarChef
 		/// </summary>
 		public void ShowXpCollectingAnimation(Vector3 inSourcePosition, int inXp, bool inShowLevelUp, float inDelay, CSelector inOnComplete)
 		{
-			ShowCollectingText(inSourcePosition, inXp, CLocalizationManager.Instance().GetLocalizedStringForKey("XP", "XP"));
-			if(inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inSourcePosition, inXp, CLocalizationManager.Instance().GetLocalizedStringForKey("XP", "XP"), inOnComplete);
 		}
 
 		public void ShowChefHatsCollectionAnimation(Vector3 inSourcePosition, Vector2 inImageSize, int inChefHatsId, int inCount, CSelector inOnComplete)
 		{
-			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey("CHEF_HATS", "Chef hats"));
-			if(inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey("CHEF_HATS", "Chef hats"), inOnComplete);
 		}
 
 		/// <summary>
@@ -1122,11 +1115,7 @@ namespace StarChef
 		/// </summary>
 		public void ShowStorageCollectionUI(SCGameEntity inEntity, Vector3 inPosition, int inCount, bool inAnimate, CSelector inOnComplete)
 		{
-			ShowCollectingText(inPosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
-			if (inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inPosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty), inOnComplete);
 		}
 
 		public void ShowStarUpGoalDialogUI(bool inShow)
