@@ -767,11 +767,7 @@ namespace StarChef
 		{
 			foreach (eDialogID aId in new eDialogID[] { eDialogID.eDialogID_ChefChallengeGoal, eDialogID.eDialogID_DailyCalendar })
 			{
-				DialogScene aScene = SceneHandler.Instance().GetDialogScene<DialogScene>((int)aId);
-				if (aScene != null)
-				{
-					aScene.CloseDialog();
-				}
+				CloseDialogIfOpen((int)aId);
 			}
 		}
 
@@ -846,11 +842,7 @@ namespace StarChef
 		/// </summary>
 		public void AddTickAfterDayGoalCompletion()
 		{
-			DialogScene aGoalScene = SceneHandler.Instance().GetDialogScene<DialogScene>((int)eDialogID.eDialogID_ChefChallengeGoal);
-			if (aGoalScene != null)
-			{
-				aGoalScene.CloseDialog();
-			}
+			CloseDialogIfOpen((int)eDialogID.eDialogID_ChefChallengeGoal);
 			ChefsChallengeCalendarScene aCalendar = SceneHandler.Instance().GetDialogScene<ChefsChallengeCalendarScene>((int)eDialogID.eDialogID_DailyCalendar);
 			if (aCalendar != null)
 			{
@@ -941,7 +933,7 @@ namespace StarChef
 		/// </summary>
 		public void CloseCateringUISceneForEventCompletion()
 		{
-			CloseCateringOrderScene();
+			CloseDialogIfOpen((int)SceneHandler.GameScene.eCateringOrderScene);
 			CateringOrderCompletionDialog aDialog = (CateringOrderCompletionDialog)SceneHandler.Instance().ShowDialogScene("CateringOrderCompletionDialog", (int)eDialogID.eDialogID_CateringOrderCompletion, transform, false);
 			aDialog.SetupScene(SCCateringOrderManager.Instance.GetEventNameForTruckId(mCateringTruckId), mCateringTruckId);
 			ShowSetUpDialog(aDialog);
@@ -954,7 +946,7 @@ namespace StarChef
 		{
 			SCCateringOrderManager.Instance.SendTruckToGetOrderForId(mCateringTruckId);
 			SCCateringOrderManager.Instance.RemoveTruckInfoForId(mCateringTruckId);
-			CloseCateringOrderScene();
+			CloseDialogIfOpen((int)SceneHandler.GameScene.eCateringOrderScene);
 		}
 
 		public void ExtendCateringEventTime()
@@ -963,9 +955,12 @@ namespace StarChef
 			SCCateringOrderManager.Instance.ExtendEventTimeForTruckId(mCateringTruckId, aSeconds);
 		}
 
-		private void CloseCateringOrderScene()
+		/// <summary>
+		/// The dialog inDialogId closes if it is open.
+		/// </summary>
+		private void CloseDialogIfOpen(int inDialogId)
 		{
-			DialogScene aScene = SceneHandler.Instance().GetDialogScene(SceneHandler.GameScene.eCateringOrderScene);
+			DialogScene aScene = SceneHandler.Instance().GetDialogScene<DialogScene>(inDialogId);
 			if (aScene != null)
 			{
 				aScene.CloseDialog();
