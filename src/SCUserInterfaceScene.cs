@@ -1011,12 +1011,21 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The special reward inRewardId, or null when it is unknown or already claimed.
+		/// </summary>
+		private SCRewardInfo GetUnclaimedSpecialReward(int inRewardId)
+		{
+			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
+			return (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId)) ? null : aRewardInfo;
+		}
+
+		/// <summary>
 		/// The special reward inRewardId to claim, unless it is unknown or already claimed.
 		/// </summary>
 		public void ShowSpecialRewardClaimDialog(int inRewardId)
 		{
-			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
-			if (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId))
+			SCRewardInfo aRewardInfo = GetUnclaimedSpecialReward(inRewardId);
+			if (aRewardInfo == null)
 			{
 				return;
 			}
@@ -1030,8 +1039,8 @@ namespace StarChef
 		/// </summary>
 		public void ShowSpecialEventRewardDialog(int inRewardId)
 		{
-			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
-			if (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId))
+			SCRewardInfo aRewardInfo = GetUnclaimedSpecialReward(inRewardId);
+			if (aRewardInfo == null)
 			{
 				return;
 			}
