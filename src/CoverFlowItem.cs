@@ -21,7 +21,7 @@ namespace StarChef
 
 		public void SetColor(CColor inColor)
 		{
-			gameObject.GetComponent<Image>().color = UIUtilities.ConvertToUnityColor(inColor);
+			gameObject.SetColor(inColor);
 		}
 	}
 }

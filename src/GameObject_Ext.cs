@@ -113,10 +113,18 @@ namespace StarChef
 		{
 			foreach(Graphic aGraphic in inGameObject.GetComponents<Graphic>())
 			{
-				Color aColor = aGraphic.color;
-				aColor.a = inAlpha;
-				aGraphic.color = aColor;
+				aGraphic.SetAlpha(inAlpha);
 			}
+		}
+
+		/// <summary>
+		/// The alpha of a text or an image; its colour stays.
+		/// </summary>
+		public static void SetAlpha(this Graphic inGraphic, float inAlpha)
+		{
+			Color aColor = inGraphic.color;
+			aColor.a = inAlpha;
+			inGraphic.color = aColor;
 		}
 
 		/// <summary>

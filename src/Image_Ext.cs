@@ -13,16 +13,7 @@ namespace StarChef
 		/// </summary>
 		public static void SetGrayScale(this Image inImage, bool inGray = true)
 		{
-			Color aColor = inImage.color;
-			aColor.a = inGray ? 0.5f : 1.0f;
-			inImage.color = aColor;
-		}
-
-		public static void SetAlpha(this Image inImage, float inAlpha)
-		{
-			Color aColor = inImage.color;
-			aColor.a = inAlpha;
-			inImage.color = aColor;
+			inImage.SetAlpha(inGray ? 0.5f : 1.0f);
 		}
 	}
 }

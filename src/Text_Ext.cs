@@ -18,9 +18,7 @@ namespace StarChef
 		/// </summary>
 		public static void SetButtonTextEnable(this Text inText, bool inEnable)
 		{
-			Color aColor = inText.color;
-			aColor.a = inEnable ? 1.0f : 0.5f;
-			inText.color = aColor;
+			inText.SetAlpha(inEnable ? 1.0f : 0.5f);
 		}
 
 		/// <summary>
@@ -29,13 +27,6 @@ namespace StarChef
 		public static void SetTextMaterial(this Text inText, string inMaterialPath)
 		{
 			inText.material = Resources.Load<Material>(inMaterialPath);
-		}
-
-		public static void SetAlpha(this Text inText, float inAlpha)
-		{
-			Color aColor = inText.color;
-			aColor.a = inAlpha;
-			inText.color = aColor;
 		}
 
 		/// <summary>
