@@ -259,7 +259,7 @@ namespace StarChef
 
 		public void ShowOverlayMessage(string inMessageKey)
 		{
-			mOverlayMessage.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inMessageKey, inMessageKey);
+			mOverlayMessage.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inMessageKey);
 			mOverlayMessage.gameObject.SetActive(true);
 		}
 

@@ -294,10 +294,7 @@ namespace StarChef
 		/// </summary>
 		public static void ShowAlertDialogForKey(string inTitleKey, string inMessageKey)
 		{
-			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey, inTitleKey);
-			string aMessage = CLocalizationManager.Instance().GetLocalizedStringForKey(inMessageKey, inMessageKey);
-			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey("OK", "Ok");
-			ShowAlertDialogForStringOKCancel(aTitle, aMessage, (int)eDialogID.eDialogID_None, aOk, string.Empty);
+			ShowAlertDialogForString(inTitleKey, CLocalizationManager.Instance().GetLocalizedStringForKey(inMessageKey));
 		}
 
 		/// <summary>
@@ -448,7 +445,7 @@ namespace StarChef
 		{
 			GameObject aTextObject = new GameObject("FlyingText");
 			aTextObject.transform.SetParent(inObject.transform, false);
-			aTextObject.AddComponent<UnityEngine.UI.Text>().text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey, inKey);
+			aTextObject.AddComponent<UnityEngine.UI.Text>().text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey);
 			UnityEngine.Object.Destroy(aTextObject, kFlyingTextSeconds);
 		}
 
@@ -457,7 +454,7 @@ namespace StarChef
 		/// </summary>
 		public static void ShowAlertDialogForString(string inTitleKey, string inMessage)
 		{
-			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey, inTitleKey);
+			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey);
 			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey("OK", "Ok");
 			ShowAlertDialogForStringOKCancel(aTitle, inMessage, (int)eDialogID.eDialogID_None, aOk, string.Empty);
 		}
@@ -519,8 +516,8 @@ namespace StarChef
 		/// </summary>
 		public static void ShowAlertDialogForString(string inTitleKey, string inMessage, uint inTag, string inOkKey)
 		{
-			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey, inTitleKey);
-			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey(inOkKey, inOkKey);
+			string aTitle = CLocalizationManager.Instance().GetLocalizedStringForKey(inTitleKey);
+			string aOk = CLocalizationManager.Instance().GetLocalizedStringForKey(inOkKey);
 			ShowAlertDialogForStringOKCancel(aTitle, inMessage, (int)inTag, aOk, string.Empty);
 		}
 	}

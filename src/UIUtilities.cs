@@ -56,7 +56,7 @@ namespace StarChef
 			aTransform.sizeDelta = new Vector2(inFrame.size.width, inFrame.size.height);
 			aTransform.localPosition = new Vector3(inFrame.origin.x, inFrame.origin.y);
 			Text aText = aLabel.GetComponent<Text>();
-			aText.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey, inKey);
+			aText.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inKey);
 			return aText;
 		}
 
