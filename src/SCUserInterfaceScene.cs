@@ -259,7 +259,7 @@ namespace StarChef
 
 		public void ShowOverlayMessage(string inMessageKey)
 		{
-			mOverlayMessage.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inMessageKey, inMessageKey);
+			mOverlayMessage.text = CLocalizationManager.Instance().GetLocalizedStringForKey(inMessageKey);
 			mOverlayMessage.gameObject.SetActive(true);
 		}
 
@@ -278,11 +278,7 @@ namespace StarChef
 		/// </summary>
 		public void ShowCoinsCollectingAnimation(Vector3 inSourcePosition, int inCoins, CSelector inOnComplete = null)
 		{
-			ShowCollectingText(inSourcePosition, inCoins, CLocalizationManager.Instance().GetLocalizedStringForKey("COINS", "Coins"));
-			if(inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inSourcePosition, inCoins, CLocalizationManager.Instance().GetLocalizedStringForKey("COINS", "Coins"), inOnComplete);
 		}
 
 		public void ShowGoodiesCollectionAnimation(int inGoodies)
@@ -296,15 +292,20 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A "+N Name" text rising from inSourcePosition over the HUD, gone after a moment.
+		/// A "+N Name" text rising from inSourcePosition over the HUD, gone after a moment; inOnComplete
+		/// runs once the text is gone.
 		/// </summary>
-		private void ShowCollectingText(Vector3 inSourcePosition, int inCount, string inCurrencyName)
+		private void ShowCollectingText(Vector3 inSourcePosition, int inCount, string inCurrencyName, CSelector inOnComplete = null)
 		{
 			GameObject aTextObject = new GameObject("CollectingText");
 			aTextObject.transform.SetParent(transform, false);
 			aTextObject.transform.position = inSourcePosition;
 			aTextObject.AddComponent<Text>().text = ((inCount < 0) ? "" : "+") + inCount + " " + inCurrencyName;
 			Destroy(aTextObject, kCollectingTextSeconds);
+			if(inOnComplete != null)
+			{
+				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
+			}
 		}
 
 		/// <summary>
@@ -453,8 +454,7 @@ namespace StarChef
 				aBigDialog.SetupScene(inStep.mTutorialNumber);
 				aDialogScene = aBigDialog;
 			}
-			aDialogScene.DialogShowWillStart(null);
-			aDialogScene.DialogShowComplete(null);
+			ShowSetUpDialog(aDialogScene);
 			return aDialogScene;
 		}
 
@@ -767,11 +767,7 @@ namespace StarChef
 		{
 			foreach (eDialogID aId in new eDialogID[] { eDialogID.eDialogID_ChefChallengeGoal, eDialogID.eDialogID_DailyCalendar })
 			{
-				DialogScene aScene = SceneHandler.Instance().GetDialogScene<DialogScene>((int)aId);
-				if (aScene != null)
-				{
-					aScene.CloseDialog();
-				}
+				CloseDialogIfOpen((int)aId);
 			}
 		}
 
@@ -846,11 +842,7 @@ namespace StarChef
 		/// </summary>
 		public void AddTickAfterDayGoalCompletion()
 		{
-			DialogScene aGoalScene = SceneHandler.Instance().GetDialogScene<DialogScene>((int)eDialogID.eDialogID_ChefChallengeGoal);
-			if (aGoalScene != null)
-			{
-				aGoalScene.CloseDialog();
-			}
+			CloseDialogIfOpen((int)eDialogID.eDialogID_ChefChallengeGoal);
 			ChefsChallengeCalendarScene aCalendar = SceneHandler.Instance().GetDialogScene<ChefsChallengeCalendarScene>((int)eDialogID.eDialogID_DailyCalendar);
 			if (aCalendar != null)
 			{
@@ -871,8 +863,7 @@ namespace StarChef
 			SCCateringEventInfo aEvent = SCCateringOrderManager.Instance.GetEventInfo(inTruckId);
 			CateringCollectionScene aScene = (CateringCollectionScene)SceneHandler.Instance().ShowDialogScene("CateringCollectionScene", (int)eDialogID.eDialogID_CateringCollection, transform, false);
 			aScene.SetCoinAndXpValue(aEvent.mCoins, aEvent.mXp, aEvent.mChefHatsId, aEvent.mChefHats, inTruckId);
-			aScene.SetupScene();
-			ShowSetUpDialog(aScene);
+			aScene.ShowDialog();
 		}
 
 		public void ShowCateringBonusCollectionScene(int inTruckId)
@@ -880,8 +871,7 @@ namespace StarChef
 			mCateringTruckId = inTruckId;
 			CateringBonusCollectionDialog aDialog = (CateringBonusCollectionDialog)SceneHandler.Instance().ShowDialogScene("CateringBonusCollectionDialog", (int)eDialogID.eDialogID_CateringBonusCollection, transform, false);
 			aDialog.SetTruckId(inTruckId);
-			aDialog.SetupScene();
-			ShowSetUpDialog(aDialog);
+			aDialog.ShowDialog();
 		}
 
 		public void SetUITopMenuActive(bool inActive)
@@ -943,7 +933,7 @@ namespace StarChef
 		/// </summary>
 		public void CloseCateringUISceneForEventCompletion()
 		{
-			CloseCateringOrderScene();
+			CloseDialogIfOpen((int)SceneHandler.GameScene.eCateringOrderScene);
 			CateringOrderCompletionDialog aDialog = (CateringOrderCompletionDialog)SceneHandler.Instance().ShowDialogScene("CateringOrderCompletionDialog", (int)eDialogID.eDialogID_CateringOrderCompletion, transform, false);
 			aDialog.SetupScene(SCCateringOrderManager.Instance.GetEventNameForTruckId(mCateringTruckId), mCateringTruckId);
 			ShowSetUpDialog(aDialog);
@@ -956,7 +946,7 @@ namespace StarChef
 		{
 			SCCateringOrderManager.Instance.SendTruckToGetOrderForId(mCateringTruckId);
 			SCCateringOrderManager.Instance.RemoveTruckInfoForId(mCateringTruckId);
-			CloseCateringOrderScene();
+			CloseDialogIfOpen((int)SceneHandler.GameScene.eCateringOrderScene);
 		}
 
 		public void ExtendCateringEventTime()
@@ -965,9 +955,12 @@ namespace StarChef
 			SCCateringOrderManager.Instance.ExtendEventTimeForTruckId(mCateringTruckId, aSeconds);
 		}
 
-		private void CloseCateringOrderScene()
+		/// <summary>
+		/// The dialog inDialogId closes if it is open.
+		/// </summary>
+		private void CloseDialogIfOpen(int inDialogId)
 		{
-			DialogScene aScene = SceneHandler.Instance().GetDialogScene(SceneHandler.GameScene.eCateringOrderScene);
+			DialogScene aScene = SceneHandler.Instance().GetDialogScene<DialogScene>(inDialogId);
 			if (aScene != null)
 			{
 				aScene.CloseDialog();
@@ -1018,12 +1011,21 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The special reward inRewardId, or null when it is unknown or already claimed.
+		/// </summary>
+		private SCRewardInfo GetUnclaimedSpecialReward(int inRewardId)
+		{
+			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
+			return (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId)) ? null : aRewardInfo;
+		}
+
+		/// <summary>
 		/// The special reward inRewardId to claim, unless it is unknown or already claimed.
 		/// </summary>
 		public void ShowSpecialRewardClaimDialog(int inRewardId)
 		{
-			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
-			if (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId))
+			SCRewardInfo aRewardInfo = GetUnclaimedSpecialReward(inRewardId);
+			if (aRewardInfo == null)
 			{
 				return;
 			}
@@ -1037,8 +1039,8 @@ namespace StarChef
 		/// </summary>
 		public void ShowSpecialEventRewardDialog(int inRewardId)
 		{
-			SCRewardInfo aRewardInfo = SCFestiveRewardConfigManager.Instance.GetSpecialRewardInfoWithId(inRewardId);
-			if (aRewardInfo == null || SCUserDetailsManager.Instance.IsSpecialRewardClaimed(inRewardId))
+			SCRewardInfo aRewardInfo = GetUnclaimedSpecialReward(inRewardId);
+			if (aRewardInfo == null)
 			{
 				return;
 			}
@@ -1104,20 +1106,12 @@ namespace StarChef
 		/// </summary>
 		public void ShowXpCollectingAnimation(Vector3 inSourcePosition, int inXp, bool inShowLevelUp, float inDelay, CSelector inOnComplete)
 		{
-			ShowCollectingText(inSourcePosition, inXp, CLocalizationManager.Instance().GetLocalizedStringForKey("XP", "XP"));
-			if(inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inSourcePosition, inXp, CLocalizationManager.Instance().GetLocalizedStringForKey("XP", "XP"), inOnComplete);
 		}
 
 		public void ShowChefHatsCollectionAnimation(Vector3 inSourcePosition, Vector2 inImageSize, int inChefHatsId, int inCount, CSelector inOnComplete)
 		{
-			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey("CHEF_HATS", "Chef hats"));
-			if(inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inSourcePosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey("CHEF_HATS", "Chef hats"), inOnComplete);
 		}
 
 		/// <summary>
@@ -1125,11 +1119,7 @@ namespace StarChef
 		/// </summary>
 		public void ShowStorageCollectionUI(SCGameEntity inEntity, Vector3 inPosition, int inCount, bool inAnimate, CSelector inOnComplete)
 		{
-			ShowCollectingText(inPosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty));
-			if (inOnComplete != null)
-			{
-				CTimeManager.Instance().PerformSelectorOnObjectAfterDelay(inOnComplete, this, kCollectingTextSeconds);
-			}
+			ShowCollectingText(inPosition, inCount, CLocalizationManager.Instance().GetLocalizedStringForKey(inEntity.GetEntityName(), string.Empty), inOnComplete);
 		}
 
 		public void ShowStarUpGoalDialogUI(bool inShow)
