@@ -97,7 +97,7 @@ namespace StarChef
 
 		public void AddCookedRecipe(uint inRecipeID, uint inCount)
 		{
-			mCookedRecipes[inRecipeID] = (mCookedRecipes.ContainsKey(inRecipeID) ? mCookedRecipes[inRecipeID] : 0) + inCount;
+			Add(mCookedRecipes, inRecipeID, inCount);
 		}
 
 		/// <summary>
@@ -119,6 +119,11 @@ namespace StarChef
 			{
 				inStock[inID] = (uint)Math.Max(0, (int)inStock[inID] - inCount);
 			}
+		}
+
+		private static void Add(Dictionary<uint, uint> inStock, uint inID, uint inCount)
+		{
+			inStock[inID] = (inStock.ContainsKey(inID) ? inStock[inID] : 0) + inCount;
 		}
 
 		public List<int> GetCookedOnceRecipes()
@@ -248,7 +253,7 @@ namespace StarChef
 		/// </summary>
 		public void AddAvailableIngredient(uint inIngredientID, int inCount)
 		{
-			mAvailableIngredients[inIngredientID] = (mAvailableIngredients.ContainsKey(inIngredientID) ? mAvailableIngredients[inIngredientID] : 0) + (uint)inCount;
+			AddIngredient(inIngredientID, (uint)inCount);
 			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 		}
 
@@ -343,7 +348,7 @@ namespace StarChef
 
 		public void AddIngredient(uint inIngredientID, uint inCount)
 		{
-			mAvailableIngredients[inIngredientID] = (mAvailableIngredients.ContainsKey(inIngredientID) ? mAvailableIngredients[inIngredientID] : 0) + inCount;
+			Add(mAvailableIngredients, inIngredientID, inCount);
 		}
 	}
 }
