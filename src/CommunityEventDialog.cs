@@ -60,7 +60,7 @@ namespace StarChef
 			int aLastGoal = (aGoals.Count > 0) ? aGoals[aGoals.Count - 1].mSinkCount : aConfig.GetSinkItemCount();
 			m_PersonalPanel.m_LoaderAnimElement.SetProgress((float)aPlayerInfo.GetSinkCount() / System.Math.Max(1, aLastGoal));
 			m_PersonalPanel.m_PlayerSinkCountText.text = SCUtilities.GetThousandsSeparatedStringFromInt(aPlayerInfo.GetSinkCount());
-			int aInStock = GetSinkItemsInStock(aConfig);
+			int aInStock = SCGameStateManager.Instance.GetCookedRecipeCount((uint)aConfig.GetSinkItemId());
 			m_PersonalPanel.m_CounterPanel.SetMaxCount(aInStock);
 			m_PersonalPanel.m_CounterPanel.SetCount(aInStock);
 			m_PersonalPanel.m_ContributeButton.interactable = aInStock > 0 && !aInfo.IsEventOver();
@@ -91,7 +91,7 @@ namespace StarChef
 		{
 			SCAudioManager.SC_PLAY_SFX("tap");
 			SCCommunityEventConfig aConfig = SCCommunityEventManager.Instance().GetCommunityEventInfo().GetConfig();
-			int aCount = System.Math.Min(m_PersonalPanel.m_CounterPanel.GetCount(), GetSinkItemsInStock(aConfig));
+			int aCount = System.Math.Min(m_PersonalPanel.m_CounterPanel.GetCount(), SCGameStateManager.Instance.GetCookedRecipeCount((uint)aConfig.GetSinkItemId()));
 			if (aCount <= 0)
 			{
 				return;
@@ -128,12 +128,6 @@ namespace StarChef
 		public void TopContributorRewardCollectionDidFinish(object inObject)
 		{
 			CloseDialog();
-		}
-
-		private int GetSinkItemsInStock(SCCommunityEventConfig inConfig)
-		{
-			uint aCount;
-			return SCGameStateManager.Instance.GetCookedRecipes().TryGetValue((uint)inConfig.GetSinkItemId(), out aCount) ? (int)aCount : 0;
 		}
 	}
 }

@@ -334,11 +334,20 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// The cooked dishes of inRecipeID held in the pantry.
+		/// </summary>
+		public int GetCookedRecipeCount(uint inRecipeID)
+		{
+			uint aCount;
+			return mCookedRecipes.TryGetValue(inRecipeID, out aCount) ? (int)aCount : 0;
+		}
+
+		/// <summary>
 		/// The stock of an item: cooked dishes for a recipe, else ingredients.
 		/// </summary>
 		public int GetAvailableCount(uint inEntityID)
 		{
-			return mCookedRecipes.ContainsKey(inEntityID) ? (int)mCookedRecipes[inEntityID] : GetAvailableIngredientCountForIngredient(inEntityID);
+			return mCookedRecipes.ContainsKey(inEntityID) ? GetCookedRecipeCount(inEntityID) : GetAvailableIngredientCountForIngredient(inEntityID);
 		}
 
 		public void AddCookedRecipe(uint inRecipeID, int inCount)
