@@ -165,8 +165,8 @@ namespace StarChef
 		/// </summary>
 		public SCGameObject GetNewTiledGameObject(Neuron.CPoint inTilePosition, SCGameEntityTypes inEntityType, uint inEntityID, uint inObjectID, SCGameObjectStates inObjectState, bool inIsFlipped)
 		{
-			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityID);
-			if (aEntity == null || aEntity.GetEntityType() != inEntityType)
+			SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityType, inEntityID);
+			if (aEntity == null)
 			{
 				DebugLog.Log(string.Format("No entity {0} of type {1} to place", inEntityID, inEntityType));
 				return null;
