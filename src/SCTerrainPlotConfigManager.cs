@@ -32,20 +32,30 @@ namespace StarChef
 
 		public int GetUnlockConstructionCostForTerrainPlot(int inGroupID)
 		{
-			SCTerrainPlotInfo aPlot;
-			return mTerrainPlots.TryGetValue(inGroupID, out aPlot) ? aPlot.mConstructionCost : 0;
+			SCTerrainPlotInfo aPlot = GetTerrainPlot(inGroupID);
+			return (aPlot != null) ? aPlot.mConstructionCost : 0;
 		}
 
 		public int GetUnlockConstructionTimeForTerrainPlot(int inGroupID)
 		{
-			SCTerrainPlotInfo aPlot;
-			return mTerrainPlots.TryGetValue(inGroupID, out aPlot) ? aPlot.mConstructionTime : 0;
+			SCTerrainPlotInfo aPlot = GetTerrainPlot(inGroupID);
+			return (aPlot != null) ? aPlot.mConstructionTime : 0;
 		}
 
 		public int GetUnlockLevelNumberForTerrainPlot(int inGroupID)
 		{
+			SCTerrainPlotInfo aPlot = GetTerrainPlot(inGroupID);
+			return (aPlot != null) ? aPlot.mUnlockLevel : 0;
+		}
+
+		/// <summary>
+		/// The config row of the plot group, or null when the group is not in the config.
+		/// </summary>
+		private SCTerrainPlotInfo GetTerrainPlot(int inGroupID)
+		{
 			SCTerrainPlotInfo aPlot;
-			return mTerrainPlots.TryGetValue(inGroupID, out aPlot) ? aPlot.mUnlockLevel : 0;
+			mTerrainPlots.TryGetValue(inGroupID, out aPlot);
+			return aPlot;
 		}
 	}
 }
