@@ -48,11 +48,12 @@ namespace StarChef
 				return;
 			}
 			int aUnlockLevel = SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(inTerrainGroupID);
-			if (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID) && inTerrainGroupID >= 33 && inTerrainGroupID <= 35)
+			bool aUnlocked = SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID);
+			if (aUnlocked && inTerrainGroupID >= 33 && inTerrainGroupID <= 35)
 			{
 				aUserInterfaceScene.ShowCateringOrderScene(inTerrainGroupID);
 			}
-			else if (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID))
+			else if (aUnlocked)
 			{
 				SCGameEntity aPlotEntity = aPlot.GetGameEntityRef();
 				aUserInterfaceScene.ShowTerrainItemInfoBigScene(aPlotEntity.GetEntityName(), CLocalizationManager.Instance().GetLocalizedStringForKey(aPlotEntity.GetDescription(), string.Empty));
