@@ -7,11 +7,8 @@ namespace StarChef
 	/// maintenance (2), and when that state began. A clean lot gets dirty after the configured
 	/// time; maintenance ends after its duration. A state whose time is up moves on when read.
 	/// </summary>
-	public class SCUserParkingLotInfo
+	public class SCUserParkingLotInfo : SCUserTimedStateInfo
 	{
-		private int mState = 0;
-		private double mStateStartTime = 0.0;
-
 		public void LoadFromJson(Dictionary<string, object> inJsonValue)
 		{
 			if (inJsonValue == null)
@@ -48,12 +45,6 @@ namespace StarChef
 			return mState;
 		}
 
-		public void SetState(int inState)
-		{
-			mState = inState;
-			mStateStartTime = SCGameTimeManager.Instance().GetCurrentTime();
-		}
-
 		public bool IsMaintenanceActive()
 		{
 			return GetState() == 2;
@@ -64,20 +55,9 @@ namespace StarChef
 			return SCPoolPartyConfigManager.Instance.GetParkingLotValue("mnt_coins");
 		}
 
-		public int GetMaintenanceDuration()
+		public override int GetMaintenanceDuration()
 		{
 			return SCPoolPartyConfigManager.Instance.GetParkingLotValue("mnt_time");
-		}
-
-		public double GetRemainingMaintenanceTime()
-		{
-			return RemainingTime(GetMaintenanceDuration());
-		}
-
-		private double RemainingTime(int inDuration)
-		{
-			double aRemaining = mStateStartTime + inDuration - SCGameTimeManager.Instance().GetCurrentTime();
-			return (aRemaining > 0) ? aRemaining : 0;
 		}
 	}
 }

@@ -7,11 +7,9 @@ namespace StarChef
 	/// recipes served, the happiness, rating and rewards worked out when it ended, and the
 	/// clean-up (maintenance) that follows it. A state whose time is up moves on when read.
 	/// </summary>
-	public class SCUserPoolPartyInfo
+	public class SCUserPoolPartyInfo : SCUserTimedStateInfo
 	{
 		private int mId = 1;
-		private int mState = 0;
-		private double mStateStartTime = 0.0;
 		private int mServedCount = 0;
 		private int mHappinessLevel = 0;
 		private int mRatingId = 0;
@@ -79,12 +77,6 @@ namespace StarChef
 			return mState;
 		}
 
-		public void SetState(int inState)
-		{
-			mState = inState;
-			mStateStartTime = SCGameTimeManager.Instance().GetCurrentTime();
-		}
-
 		public bool GetHasSeenIntro()
 		{
 			return mHasSeenIntro;
@@ -115,14 +107,9 @@ namespace StarChef
 			return (GetPartyInfo() != null) ? GetPartyInfo().GetMaintenanceCoins() : 0;
 		}
 
-		public int GetMaintenanceDuration()
+		public override int GetMaintenanceDuration()
 		{
 			return (GetPartyInfo() != null) ? GetPartyInfo().GetMaintenanceDuration() : 0;
-		}
-
-		public double GetRemainingMaintenanceTime()
-		{
-			return RemainingTime(GetMaintenanceDuration());
 		}
 
 		public int GetServedSpecialRecipesCount()
@@ -194,12 +181,6 @@ namespace StarChef
 		private SCPoolPartyInfo GetPartyInfo()
 		{
 			return SCPoolPartyConfigManager.Instance.GetPoolPartyInfoWithId(mId);
-		}
-
-		private double RemainingTime(int inDuration)
-		{
-			double aRemaining = mStateStartTime + inDuration - SCGameTimeManager.Instance().GetCurrentTime();
-			return (aRemaining > 0) ? aRemaining : 0;
 		}
 	}
 }
