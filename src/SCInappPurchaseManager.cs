@@ -305,6 +305,13 @@ namespace StarChef
             return result;
         }
 
+        public string GetProductCurrencyCode(string inProductId)
+        {
+            string result = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(inProductId));
+
+            return result;
+        }
+
         public void BuyProductWithId(string inProductId, int inIAPPackType)
         {
             mIsPurchasing = true;
@@ -411,7 +418,7 @@ namespace StarChef
 
 					double roundedCost = 0.0;
 					roundedCost = offerStore.GetOfferCost();
-					string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+					string currencyCode = GetProductCurrencyCode(packId);
 					
 					string costString = Instance.GetProductCostString (packId);
 					double cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -494,8 +501,8 @@ namespace StarChef
 
 				roundedCost = offerStore.GetOfferCost();
 
-                string offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
-				string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+                string offerName = GetProductPackName(packId);
+				string currencyCode = GetProductCurrencyCode(packId);
 				
 				string costString = Instance.GetProductCostString (packId);
 				double cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -543,10 +550,10 @@ namespace StarChef
 
                 double roundedCost = offerStore.GetOfferCost();
 				double cost = 0.0;
-                string offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
+                string offerName = GetProductPackName(packId);
 
 				roundedCost = offerStore.GetOfferCost();
-				string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+				string currencyCode = GetProductCurrencyCode(packId);
 				
 				string costString = Instance.GetProductCostString (packId);
 				cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -671,10 +678,10 @@ namespace StarChef
                 SCEventManager.Instance.SetIAPPackCustomDimension("Starter_Packs");
 				double cost = 0.0;
 
-                string offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
+                string offerName = GetProductPackName(packId);
 
                 roundedCost = offerStore.GetOfferCost();
-                string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+                string currencyCode = GetProductCurrencyCode(packId);
 				
                 string costString = Instance.GetProductCostString (packId);
 				cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -765,10 +772,10 @@ namespace StarChef
 
                 string packName = string.Empty;
                 string currencyCode = string.Empty;
-                packName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
+                packName = GetProductPackName(packId);
 
                 double costInDouble = 0.0;
-                currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+                currencyCode = GetProductCurrencyCode(packId);
 				
 				string costString = Instance.GetProductCostString (packId);
 				costInDouble = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -856,10 +863,10 @@ namespace StarChef
                     double cost = 0.0;
                     double roundedCost = 0.0;
 
-                    offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
+                    offerName = GetProductPackName(packId);
 
                     roundedCost = cashStore.GetCashCost();
-                    currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+                    currencyCode = GetProductCurrencyCode(packId);
 					
 					string costString = Instance.GetProductCostString (packId);
 					cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -923,8 +930,8 @@ namespace StarChef
                     double roundedCost = 0.0;
 
                     roundedCost = coinStore.GetCoinCost();
-                    offerName = IAPInterface.SharedInstance().GetProductPackName(GetCompletePackId(packId));
-                    currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+                    offerName = GetProductPackName(packId);
+                    currencyCode = GetProductCurrencyCode(packId);
 					
 					string costString = Instance.GetProductCostString (packId);
 					cost = SCUtilities.GetDoubleValueFromCurrency (costString);
@@ -1019,7 +1026,7 @@ namespace StarChef
 
 					double roundedCost = 0.0;
 					roundedCost = offerStore.GetOfferCost();
-					string currencyCode = IAPInterface.SharedInstance().GetCurrencyCodeForProductInProductList(GetCompletePackId(packId));
+					string currencyCode = GetProductCurrencyCode(packId);
 					
 					string costString = Instance.GetProductCostString (packId);
 					double cost = SCUtilities.GetDoubleValueFromCurrency (costString);
