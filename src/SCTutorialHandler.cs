@@ -12,11 +12,7 @@ namespace StarChef
 		/// </summary>
 		public void LevelUpCloseTappedCallback()
 		{
-			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());
-			if (aStep != null && aStep.mWaitForButton == "LevelUpClose")
-			{
-				SCTutorialManager.Instance().OkButtonPressed();
-			}
+			ButtonTapped("LevelUpClose");
 		}
 
 		public bool UserInterfaceSceneButtonTappedCallback(Constants.SCUserInterfaceButton inButton)
@@ -51,22 +47,30 @@ namespace StarChef
 		private bool ButtonTapped(string inButton)
 		{
 			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());
-			if (aStep == null || aStep.mWaitForButton.Length == 0)
+			if (IsHeldBack(aStep, inButton))
 			{
-				return false;
+				return true;
 			}
-			if (aStep.mWaitForButton == inButton)
+			if (aStep != null && aStep.mWaitForButton.Length > 0)
 			{
+				// Not held back, so the step waits for this very button.
 				SCTutorialManager.Instance().OkButtonPressed();
-				return false;
 			}
-			return true;
+			return false;
+		}
+
+		/// <summary>
+		/// True when the step waits for a button other than this one.
+		/// </summary>
+		private bool IsHeldBack(SCTutorialStep inStep, string inButton)
+		{
+			return inStep != null && inStep.mWaitForButton.Length > 0 && inStep.mWaitForButton != inButton;
 		}
 
 		public bool RecipeSceneHandleButtonTappedCallback(uint inButtonTag)
 		{
 			SCTutorialStep aStep = SCTutorialManager.Instance().GetDetailsOfTutorial(SCTutorialManager.Instance().GetCurrentTutorialNumber());
-			return aStep != null && aStep.mWaitForButton.Length > 0 && aStep.mWaitForButton != inButtonTag.ToString();
+			return IsHeldBack(aStep, inButtonTag.ToString());
 		}
 
 		public bool RecipeSceneAddedToCartButtonTappedCallback(object inObject)
