@@ -37,8 +37,16 @@ namespace StarChef
 				DebugLog.Log("No localization file at " + aPath);
 				return;
 			}
+			SetLocalizedStrings(aTexts);
+		}
+
+		/// <summary>
+		/// Replaces the table by these key-to-text pairs.
+		/// </summary>
+		public void SetLocalizedStrings(Dictionary<string, object> inTexts)
+		{
 			mLocalizedStrings.Clear();
-			foreach(KeyValuePair<string, object> aText in aTexts)
+			foreach(KeyValuePair<string, object> aText in inTexts)
 			{
 				mLocalizedStrings[aText.Key] = aText.Value as string;
 			}

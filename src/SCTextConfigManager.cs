@@ -52,7 +52,7 @@ namespace StarChef
 			string aPath = CPathUtilities.GetFullPathForPathFromDocumentDirectory(CLocalizationManager.kLocalizationFilePath);
 			Directory.CreateDirectory(Path.GetDirectoryName(aPath));
 			File.WriteAllText(aPath, MiniJSON.Json.Serialize(aTexts));
-			CLocalizationManager.Instance().LoadLocalizationForCurrentLanguage();
+			CLocalizationManager.Instance().SetLocalizedStrings(aTexts);
 		}
 
 		/// <summary>
