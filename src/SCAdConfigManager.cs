@@ -45,12 +45,12 @@ namespace StarChef
 
 		public SCAdConfig GetInterstitialAdConfigWithName(string inName)
 		{
-			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == SCAdConfigType.SCAdConfigTypeInterstitial && aAdConfig.GetName() == inName);
+			return GetAdConfigWithName(SCAdConfigType.SCAdConfigTypeInterstitial, inName);
 		}
 
 		public SCAdConfig GetBannerAdConfigWithName(string inName)
 		{
-			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == SCAdConfigType.SCAdConfigTypeBanner && aAdConfig.GetName() == inName);
+			return GetAdConfigWithName(SCAdConfigType.SCAdConfigTypeBanner, inName);
 		}
 
 		public SCAdConfig GetBannerAdConfigWithAdMobAdUnitId(string inAdUnitId)
@@ -62,6 +62,11 @@ namespace StarChef
 		{
 			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == inAdConfigType && aAdConfig.GetAdNetworkType() == SCAdNetworkType.SCAdNetworkAdMob
 				&& aAdConfig.GetAdUnitId() == inAdUnitId);
+		}
+
+		private SCAdConfig GetAdConfigWithName(SCAdConfigType inAdConfigType, string inName)
+		{
+			return mAdConfigs.Find(aAdConfig => aAdConfig.GetAdConfigType() == inAdConfigType && aAdConfig.GetName() == inName);
 		}
 	}
 }

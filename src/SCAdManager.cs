@@ -46,8 +46,7 @@ namespace StarChef
 		/// </summary>
 		private string GetBannerAdUnitId(SCBannerAdConfigId inConfigId)
 		{
-			SCAdConfig aAdConfig = SCAdConfigManager.Instance.GetBannerAdConfigWithName(inConfigId.ToString());
-			return (aAdConfig != null) ? aAdConfig.GetAdUnitId() : null;
+			return GetAdUnitId(SCAdConfigManager.Instance.GetBannerAdConfigWithName(inConfigId.ToString()));
 		}
 
 		/// <summary>
@@ -55,8 +54,12 @@ namespace StarChef
 		/// </summary>
 		private string GetInterstitialAdUnitId(SCInterstitialAdConfigId inConfigId)
 		{
-			SCAdConfig aAdConfig = SCAdConfigManager.Instance.GetInterstitialAdConfigWithName(inConfigId.ToString());
-			return (aAdConfig != null) ? aAdConfig.GetAdUnitId() : null;
+			return GetAdUnitId(SCAdConfigManager.Instance.GetInterstitialAdConfigWithName(inConfigId.ToString()));
+		}
+
+		private string GetAdUnitId(SCAdConfig inAdConfig)
+		{
+			return (inAdConfig != null) ? inAdConfig.GetAdUnitId() : null;
 		}
 
 		/// <summary>
