@@ -56,8 +56,7 @@ namespace StarChef
 		/// </summary>
 		public void SpendCoins(int inCoins)
 		{
-			mCoinsCount -= inCoins;
-			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+			AddToCoinsCount(-inCoins, false, true);
 		}
 
 		public int GetXpCount()
@@ -145,7 +144,7 @@ namespace StarChef
 		/// </summary>
 		public int GetGeneratedGoodiesCount()
 		{
-			return mGoodiesCount;
+			return GetGoodiesCount();
 		}
 
 		/// <summary>
@@ -882,11 +881,7 @@ namespace StarChef
 		/// </summary>
 		public void UseGoodies(int inGoodies, bool inSave)
 		{
-			mGoodiesCount -= inGoodies;
-			if (inSave)
-			{
-				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
-			}
+			AddToGoodiesCount(-inGoodies, inSave);
 		}
 
 		private double mDecorativeOfferStartTime = 0.0;
