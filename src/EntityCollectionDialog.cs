@@ -77,9 +77,13 @@ namespace StarChef
 					{
 						SCUserDetailsManager.Instance.AddXP(aReward.Value);
 					}
-					else if(SCChefHatsConfigManager.Instance.GetChefHatsInfos().Exists(aInfo => aInfo.GetCollectibleEntityId() == aReward.Key))
+					else
 					{
-						SCUserDetailsManager.Instance.AddToChefHats(SCChefHatsConfigManager.Instance.GetChefHatsInfos().Find(aInfo => aInfo.GetCollectibleEntityId() == aReward.Key).GetId(), aReward.Value);
+						SCChefHatsInfo aChefHat = SCChefHatsConfigManager.Instance.GetChefHatsInfos().Find(aInfo => aInfo.GetCollectibleEntityId() == aReward.Key);
+						if(aChefHat != null)
+						{
+							SCUserDetailsManager.Instance.AddToChefHats(aChefHat.GetId(), aReward.Value);
+						}
 					}
 				}
 				SCUserStateManager.Instance.SaveUserStateForPlayer(true);
@@ -106,9 +110,13 @@ namespace StarChef
 			{
 				aKey = "XP";
 			}
-			else if(SCGameEntityManager.Instance.GetGameEntity((uint)inEntityId) != null)
+			else
 			{
-				aKey = SCGameEntityManager.Instance.GetGameEntity((uint)inEntityId).GetEntityName();
+				SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity((uint)inEntityId);
+				if(aEntity != null)
+				{
+					aKey = aEntity.GetEntityName();
+				}
 			}
 			return CLocalizationManager.Instance().GetLocalizedStringForKey(aKey, aKey);
 		}

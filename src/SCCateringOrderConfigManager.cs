@@ -45,13 +45,13 @@ namespace StarChef
 
 		public string GetLeftBannerForEventName(string inEventName)
 		{
-			SCCateringEventInfo aEvent = mCateringEvents.Find(aInfo => aInfo.mName == inEventName);
+			SCCateringEventInfo aEvent = GetEventInfoForEventName(inEventName);
 			return (aEvent != null) ? aEvent.mLeftBanner : string.Empty;
 		}
 
 		public string GetRightBannerForEventName(string inEventName)
 		{
-			SCCateringEventInfo aEvent = mCateringEvents.Find(aInfo => aInfo.mName == inEventName);
+			SCCateringEventInfo aEvent = GetEventInfoForEventName(inEventName);
 			return (aEvent != null) ? aEvent.mRightBanner : string.Empty;
 		}
 	}
