@@ -2056,9 +2056,10 @@ namespace StarChef
                     SCUtilityItem refItem = (SCUtilityItem)cookStation.GetGameEntityRef();
                     SCEventManager.Instance.SendRecipeCookedEvent(refItem.GetEntityName(), recipeEntity.GetEntityName(), true, false, (int)cookStation.GetSlotCookInfos()[mSelectedSlotIndex].mSelectedCountToCook);
 
-                    if (mRecipeMenuItemReqCounts.ContainsKey(recipeEntity.GetEntityID()) && mRecipeMenuItems.Contains(recipeEntity.GetEntityID()))
+                    int menuIndex = mRecipeMenuItems.IndexOf(recipeEntity.GetEntityID());
+                    if (mRecipeMenuItemReqCounts.ContainsKey(recipeEntity.GetEntityID()) && menuIndex >= 0)
                     {
-                        m_RecipeCookTags.m_MenuCartItemList.GetComponent<ScrollRect>().content.GetChild(mRecipeMenuItems.IndexOf(recipeEntity.GetEntityID())).GetComponent<AddCartView>().m_NeedMoreMark.SetActive(false);
+                        m_RecipeCookTags.m_MenuCartItemList.GetComponent<ScrollRect>().content.GetChild(menuIndex).GetComponent<AddCartView>().m_NeedMoreMark.SetActive(false);
                     }
                     // Each sub-recipe and each ingredient is consumed at per-serving count ×
                     // servings.
