@@ -112,17 +112,11 @@ namespace StarChef
 				aContainer.mContainerTick.SetActive(aIsFilled);
 				aContainer.mHaveText.gameObject.SetActive(!aIsFilled);
 				aContainer.mNeedText.gameObject.SetActive(!aIsFilled);
-				aContainer.mHaveText.text = GetCookedCount(aRecipeId).ToString();
+				aContainer.mHaveText.text = SCGameStateManager.Instance.GetCookedRecipeCount((uint)aRecipeId).ToString();
 				aContainer.mNeedText.text = string.Format("/{0}", SCCateringOrderManager.Instance.GetRecipePerContainerCountForTruckIdAndRecipeId(mTruckId, aRecipeId));
 				aContainer.mCoinText.text = aEvent.mContainerCoins.ToString();
 				aContainer.mXpText.text = aEvent.mContainerXp.ToString();
 			}
-		}
-
-		private int GetCookedCount(int inRecipeId)
-		{
-			uint aCount;
-			return SCGameStateManager.Instance.GetCookedRecipes().TryGetValue((uint)inRecipeId, out aCount) ? (int)aCount : 0;
 		}
 
 		/// <summary>
@@ -137,7 +131,7 @@ namespace StarChef
 				return;
 			}
 			int aNeedCount = SCCateringOrderManager.Instance.GetRecipePerContainerCountForTruckIdAndRecipeId(mTruckId, aRecipeId);
-			if (GetCookedCount(aRecipeId) < aNeedCount)
+			if (SCGameStateManager.Instance.GetCookedRecipeCount((uint)aRecipeId) < aNeedCount)
 			{
 				OnHelpTapped();
 				return;
