@@ -47,7 +47,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The game started in this process, as the host starts it, once for all the tests.
+		/// The game started in this process, as the host starts it, once for all the tests; each later call
+		/// begins a frame on.
 		/// </summary>
 		public static StarChef.SCUserInterfaceScene StartInProcess()
 		{
@@ -57,6 +58,11 @@ namespace Tests
 				UnityEngine.SystemInfo.operatingSystem = "Android OS 5.1 / API-22 (standin)";
 				new UnityEngine.GameObject("Initializer").AddComponent<Initializer>();
 				Frames(60);
+			}
+			else
+			{
+				// What the last test closed is destroyed at the end of a frame; one frame clears it.
+				Frames(1);
 			}
 			return StarChef.SCUserInterfaceManager.Instance().GetUserInterfaceScene();
 		}
