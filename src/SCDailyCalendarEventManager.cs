@@ -151,7 +151,8 @@ namespace StarChef
 			int aLevel = (int)SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
 			List<SCDailyCalendarEventGoalInfo> aGoals = new List<SCDailyCalendarEventGoalInfo>();
 			AddGoals(aGoals, SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeRecipe, aLevel), SCDailyCalendarGoalType.eSCGoalTypeRecipe, inLevel.mNumberOfRecipeGoals, inLevel.mMaxRecipeQuantity, inDifficulty);
-			AddGoals(aGoals, SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeFarmItems, aLevel), SCDailyCalendarGoalType.eSCGoalTypeIngredient, inLevel.mNumberOfCropGoals, inLevel.mMaxCropQuantity, inDifficulty);
+			// Crop goals ask for crops, the farm items without a sub type (not soil, tables or trees).
+			AddGoals(aGoals, SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel(SCGameEntityTypes.eSCGameEntityTypeFarmItems, aLevel).FindAll(aItem => aItem.GetEntitySubType() == 0), SCDailyCalendarGoalType.eSCGoalTypeIngredient, inLevel.mNumberOfCropGoals, inLevel.mMaxCropQuantity, inDifficulty);
 			return aGoals;
 		}
 

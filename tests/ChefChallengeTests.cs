@@ -66,6 +66,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EveryDaysCropGoalAsksForACrop()
+		{
+			using(HostSession host = new HostSession())
+			{
+				// Six days of goals at level 1, where the carrot is the only crop beside soil, a farm table and an apple tree.
+				string day = "tap SCUserInterfaceScene.ShowChefChallengeGoalScene;show;key Escape;wait 86400;";
+				string output = host.Run("wait 5;" + string.Concat(System.Linq.Enumerable.Repeat(day, 6)), "--api 22");
+				Assert.Equal(6, output.Split(kRow + "mRecipeName: Carrot\n").Length - 1);
+			}
+		}
+
+		[Fact]
 		public void TheCounterStopsAtItsMaximum()
 		{
 			CounterElement counter = new GameObject("Counter").AddComponent<CounterElement>();
