@@ -198,11 +198,31 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The player opened the own store.
+		/// The player opened the own store: it comes from the server, as a visited one does. A sale
+		/// that another player bought there reads sold, with its buyer, saved, and the store redraws.
 		/// </summary>
 		public void VisitChefStore()
 		{
 			DebugLog.Log("Chef store visited with " + GetSaleItems().Count + " items for sale");
+			Dictionary<string, object> aRequest = new Dictionary<string, object>();
+			aRequest["player_id"] = SCUtilities.GetAndroidID();
+			SCNetworkInterface.Instance().PostRequest(aRequest, SC_MESSAGE_TYPE.SCM_CHEF_STORE_FETCH, this, null, (object inReply) => {
+				List<SCChefStoreSlotInfo> aSold = ReadSlots(SCJsonValue.Get(inReply as Dictionary<string, object>, "message_data") as Dictionary<string, object>).FindAll(aSlot =>
+					aSlot.mSaleStatus == SCChefStoreSlotStates.eSCChefStoreSlotStateSold && aSlot.mSlotID < mSlots.Count && mSlots[aSlot.mSlotID].mItermID == aSlot.mItermID && mSlots[aSlot.mSlotID].mSaleTime == aSlot.mSaleTime);
+				foreach(SCChefStoreSlotInfo aSlot in aSold)
+				{
+					mSlots[aSlot.mSlotID] = aSlot;
+				}
+				if(aSold.Count > 0)
+				{
+					SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+					ChefStoreScene aScene = UnityEngine.Object.FindObjectOfType<ChefStoreScene>();
+					if(aScene != null)
+					{
+						aScene.UpdateItemAllItems(null);
+					}
+				}
+			}, null);
 		}
 
 		public void RemoveAllUpdateSelectors()

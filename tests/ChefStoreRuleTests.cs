@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The chef store's rule that J31's visit rests on: coins promised to pending purchases can't be spent again.</summary>
+	/// <summary>The chef store's rules that J31 rests on: coins promised to pending purchases can't be spent again; a sale bought stays sold.</summary>
 	public class ChefStoreRuleTests
 	{
 		static SCChefStoreSlotInfo ForSale(int inPrice, bool inPending)
@@ -41,6 +41,30 @@ namespace Tests
 			{
 				SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneMainInGameUserKitchen);
 			}
+		}
+
+		[Fact]
+		public void AnOwnersPostKeepsTheSaleThatAnotherPlayerBoughtSoldWithItsBuyer()
+		{
+			SCUserInterfaceScene hud = HostSession.StartInProcess();
+			SCGameStateManager.Instance.AddCookedRecipe(2001, 4);
+			SCChefStoreManager.Instance.LoadStoreJson(new Dictionary<string, object> { { "chef_store", new List<object> { new Dictionary<string, object>(), new Dictionary<string, object>() } } });
+			hud.OnChefStoreButtonTapped();
+			HostSession.Frames(30);
+			SCChefStoreManager.Instance.PlaceAnItemToSale(0, 2001, 3, 120, null);
+			HostSession.Frames(1);
+			// While the store is open, another player buys the sale; the owner's next change posts it as for sale.
+			Server.GameServer.Post(Server.GameServer.SCM_CHEF_STORE_PURCHASE, new Dictionary<string, object> { { "owner_id", SystemInfo.deviceUniqueIdentifier }, { "slot", 0 }, { "player_id", "bot_2" }, { "name", "Chef Marco" } });
+			SCChefStoreManager.Instance.PlaceAnItemToSale(1, 2001, 1, 50, null);
+			HostSession.Frames(1);
+			Object.FindObjectOfType<ChefStoreScene>().CloseDialog();
+			HostSession.Frames(30);
+			hud.OnChefStoreButtonTapped();
+			HostSession.Frames(30);
+			SCChefStoreSlotInfo slot = SCChefStoreManager.Instance.GetSaleSlotInfo(0);
+			Assert.Equal(SCChefStoreSlotStates.eSCChefStoreSlotStateSold, slot.mSaleStatus);
+			Assert.Equal("Chef Marco", slot.mPurchasedUserName);
+			Object.FindObjectOfType<ChefStoreScene>().CloseDialog();
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Tests
@@ -69,6 +70,25 @@ namespace Tests
 				Assert.Contains("OutOfCurrencyDialog", shows[2]);
 				Assert.Contains("coins\\u0022:40,", host.Prefs());
 				Assert.Contains("recipes\\u0022:{\\u00222001\\u0022:2}", host.Prefs());
+			}
+		}
+
+		[Fact]
+		public void AnOwnSlotThatTheServerHoldsAsSoldReadsSoldAndPaysOnce()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"coins\": 10, \"chef_store\": [{\"item\": 2001, \"count\": 3, \"price\": 120, \"time\": 1000, \"status\": 1}]}");
+				// Another player bought the sale: the server holds it sold to them.
+				File.WriteAllText(Path.Combine(host.SaveFolder, "game_server.json"), "{\"chef_stores\": [\"" + UnityEngine.SystemInfo.deviceUniqueIdentifier
+					+ "|[{\\\"item\\\": 2001, \\\"count\\\": 3, \\\"price\\\": 120, \\\"time\\\": 1000, \\\"status\\\": 2, \\\"buyer_id\\\": \\\"bot_2\\\", \\\"buyer_name\\\": \\\"Chef Marco\\\"}]\"]}");
+				string[] shows = host.Run("tap SCUserInterfaceScene.OnChefStoreButtonTapped;show;tap StoreSceneSoldItem.OnSelected;show", "--api 22").Split("> show");
+				Assert.Contains(kList + "m_ListSoldItemPrefab(Clone)/m_SoldBannerSoldText: Sold\n", shows[1]);
+				Assert.Contains(kList + "m_ListAddItemPrefab(Clone)/m_AddSceneAddText: Add\n", shows[2]);
+				Assert.Contains("coins\\u0022:130,", host.Prefs());
+				// Started again, the collected sale neither shows nor pays again.
+				Assert.DoesNotContain("m_ListSoldItemPrefab", host.Run("tap SCUserInterfaceScene.OnChefStoreButtonTapped;show", "--api 22"));
+				Assert.Contains("coins\\u0022:130,", host.Prefs());
 			}
 		}
 	}

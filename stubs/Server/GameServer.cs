@@ -90,7 +90,7 @@ namespace Server
 				data = Contribute(inRequest);
 				break;
 			case SCM_CHEF_STORE_UPDATE:
-				SetStore(Field(inRequest, "player_id"), inRequest.ContainsKey("chef_store") ? inRequest["chef_store"] : null);
+				SetStore(Field(inRequest, "player_id"), KeepSold(GetStore(Field(inRequest, "player_id")), inRequest.ContainsKey("chef_store") ? inRequest["chef_store"] as List<object> : null));
 				data = new Dictionary<string, object> { { "status", STATUS_OK } };
 				break;
 			case SCM_CHEF_STORE_FETCH:
@@ -258,6 +258,25 @@ namespace Server
 				}
 			}
 			return new List<object>();
+		}
+
+		/// <summary>
+		/// The owner's posted rows, save that a slot the server holds as sold stays sold, with its
+		/// buyer, while the post holds the same sale (item and time); an emptied slot is taken.
+		/// </summary>
+		static List<object> KeepSold(List<object> inStored, List<object> inPosted)
+		{
+			List<object> slots = new List<object>(inPosted ?? new List<object>());
+			for(int i = 0; i < slots.Count && i < inStored.Count; i++)
+			{
+				Dictionary<string, object> stored = inStored[i] as Dictionary<string, object>;
+				Dictionary<string, object> posted = slots[i] as Dictionary<string, object>;
+				if(stored != null && posted != null && Field(stored, "status") == "2" && Field(stored, "item") == Field(posted, "item") && Field(stored, "time") == Field(posted, "time"))
+				{
+					slots[i] = stored;
+				}
+			}
+			return slots;
 		}
 
 		static void SetStore(string inPlayerId, object inSlots)
