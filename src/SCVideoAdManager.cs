@@ -143,18 +143,17 @@ namespace StarChef
         }
 
         /// <summary>
-        /// Same priority as ShowVideoAd, SuperSonic before AdMob, but the daily caps are not
-        /// checked here.
+        /// Same priority as ShowVideoAd, SuperSonic before AdMob, each within its daily cap.
         /// </summary>
         public void ShowVideoAdBeginDialog()
         {
-            if (CSuperSonicManager.Instance().isSuperSonicVideoAvaialbityChanged())
+            if (CanShowSuperSonicVideoAd())
             {
                 // SuperSonic Video
                 SCEventManager.Instance.SendSuperSonicVideoAdTVClickEvent();
                 SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowVideoAdBeginDialog();
             }
-            else if (SCAdMobManager.Instance.IsRewardedVideoLoaded())
+            else if (CanShowAdMobVideoAd())
             {
                 // AdMob Video
                 SCEventManager.Instance.SendAdMobVideoAdTVClickEvent();
@@ -171,7 +170,7 @@ namespace StarChef
         /// </summary>
         public void ShowVideoAd()
         {
-            if(CSuperSonicManager.Instance().isSuperSonicVideoAvaialbityChanged())
+            if(CanShowSuperSonicVideoAd())
             {
                 // SuperSonic Video
                 SCEventManager.Instance.SendSuperSonicVideoAdViewsEvent();
@@ -179,7 +178,7 @@ namespace StarChef
                 SCUserDetailsManager.Instance.SetVideoAdPlacement((int)SCVideoAdType.SCVideoAdTypeSuperSonic);
                 ShowSuperSonicVideoAdsInTerrainTV();
             }
-            else if(SCAdMobManager.Instance.IsRewardedVideoLoaded())
+            else if(CanShowAdMobVideoAd())
             {
                 // AdMob Video
                 SCEventManager.Instance.SendAdMobVideoAdViewsEvent();
@@ -418,6 +417,8 @@ namespace StarChef
                 // call changes nothing, and a later call has to do the work.
                 if(SCUserInterfaceManager.Instance().GetGameScene().IsGameLoadingCompleted())
                 {
+                    // The videos load once the game has loaded, and again after each one is shown.
+                    LoadVideoAds();
                     if(CanShowVideoAds())
                     {
                         List<SCGameObject> aVideoAdTVGameObjectList = SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)SCGameEntityId.eSCGameEntityIdVideoAdTV);

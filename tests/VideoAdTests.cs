@@ -23,6 +23,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithTheFirstNetworksDayCappedTheTVPlaysTheAdMobVideoAndCreditsItsReward()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"level\": 3, \"coins\": 100, \"ss_ad_count\": 10, \"ss_ad_time\": " + System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + "}");
+				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 2;tap VideoAdBeginDialog.OnPlayButtonTapped;wait 1;show"
+					+ ";tap VideoAdEndDialog.OnOkButtonTapped;tap EntityCollectionDialog.OnCollectButtonClick", "--api 22");
+				Assert.Contains("[ad] rewarded video", host.Log);
+				Assert.DoesNotContain("SuperSonic video started", host.Log);
+				Assert.Contains("VideoAdEndDialog(Clone)/mVidAdBeginCash: +50\n", output);
+				string prefs = host.Prefs();
+				Assert.Contains("coins\\u0022:150,", prefs);
+				Assert.Contains("admob_ad_count\\u0022:1,", prefs);
+				Assert.Contains("ss_ad_count\\u0022:10,", prefs);
+			}
+		}
+
+		[Fact]
 		public void TestCaseSendsTheSampleUserEventOnceSegTarIsReady()
 		{
 			using(HostSession host = new HostSession())
