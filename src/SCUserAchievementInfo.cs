@@ -32,6 +32,11 @@ namespace StarChef
 			return mValue;
 		}
 
+		public void AddValue(int inValue)
+		{
+			mValue += inValue;
+		}
+
 		public bool IsCompleted()
 		{
 			return mValue >= SCGameCenterConfig.Instance.GetAchievementInfoWithId(mId).GetMaxCount();

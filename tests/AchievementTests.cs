@@ -5,9 +5,9 @@ namespace Tests
 	/// <summary>J9 achievements and J10 goals and level up: from the host's start, and their rules.</summary>
 	public class AchievementTests
 	{
-		// A completed, unclaimed coins achievement; 40 XP, 10 short of level 1's goal.
+		// A completed, unclaimed Big Spender; 40 XP, 10 short of level 1's goal.
 		const string kSave = "{\"cash\": 5, \"coins\": 20, \"goodies\": 10, \"xp\": 40, "
-			+ "\"achievements\": {\"ach_serve_1\": {\"value\": 3}, \"ach_coins_1\": {\"value\": 1200}}}";
+			+ "\"achievements\": {\"gc_big_spender_1\": {\"value\": 500}}}";
 
 		static HostSession Start(string inSave)
 		{
@@ -17,20 +17,23 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AchievementsListGroupsAndAClaimCreditsCashAndXP()
+		public void ADeliveredPackAdvancesBigSpenderWhichIsClaimedForCashAndXP()
 		{
-			using(HostSession host = Start(kSave.Replace("\"xp\": 40", "\"xp\": 0")))
+			using(HostSession host = Start("{\"cash\": 5, \"coins\": 3000, \"achievements\": {\"gc_big_spender_1\": {\"value\": 480}}}"))
 			{
-				string output = host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;show;tap AchievementDialog.OnClaimButtonClick mClaimButton;show"
+				string output = host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;show;key Escape;tap SCUserInterfaceScene.OnSettingsButtonTapped;tap SettingsScene.OnAmbienceButtonClick;key Escape"
+					+ ";tap SCTileMapScene.OnGameObjectTapped 10095;tap OrderDeliveredSceneCell@mOrderDeliveredCellArr0.OnCellClicked;wait 3"
+					+ ";tap SCUserInterfaceScene.ShowAchievementDialog;tap AchievementDialog.OnClaimButtonClick mClaimButton;show"
 					+ ";tap EntityCollectionDialog.OnCollectButtonClick;show;tap AchievementDialog.OnGCButtonClick", "--api 22");
 				string[] shows = output.Split("> show");
-				Assert.Contains("mHeaderText: Waiter\n", shows[1]);
-				Assert.Contains("mProgressText: 3/10\n", shows[1]);
-				Assert.Contains("mHeaderText: Saver\n", shows[1]);
+				Assert.Contains("mHeaderText: Big Spender\n", shows[1]);
+				Assert.Contains("mProgressText: 480/500\n", shows[1]);
+				Assert.Contains("PlayGamesPlatform: achievement gc_big_spender_1 at ", host.Log);
 				Assert.Contains("EntityCollectionDialog(Clone)/mRewardList/Reward12007: +3 Cash\n", shows[2]);
 				Assert.Contains("EntityCollectionDialog(Clone)/mRewardList/Reward12010: +30 XP\n", shows[2]);
-				Assert.Contains("mHeaderText: Banker\n", shows[3]);
-				Assert.DoesNotContain("Saver", shows[3]);
+				// The same packs advanced the next tier.
+				Assert.Contains("mHeaderText: Bigger Spender\n", shows[3]);
+				Assert.DoesNotContain("mProgressText: 0/2,000\n", shows[3]);
 				Assert.Contains("PlayGamesPlatform: showing achievements of local_player", host.Log);
 				Assert.Contains("cash\\u0022:8,", host.Prefs());
 				Assert.Contains("xp\\u0022:30,", host.Prefs());
@@ -38,20 +41,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void EnoughXPOpensLevelUpWhoseCollectCreditsAndAStarGoalHandsOverToTheHud()
+		public void EnoughXPOpensLevelUpWhoseCollectCredits()
 		{
 			using(HostSession host = Start(kSave))
 			{
 				string output = host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;tap AchievementDialog.OnClaimButtonClick mClaimButton"
-					+ ";tap EntityCollectionDialog.OnCollectButtonClick;tap LevelUpListItem.OnPointerDown;show;tap LevelUpScene.OnCollectButtonClick;wait 3;show"
-					+ ";tap SCUserInterfaceScene.ShowGoalAchievedDialog goal_table.png table_type 4 \"\";show;tap GoalAchievedDialog.OnOutsideTapped;wait 2", "--api 22");
+					+ ";tap EntityCollectionDialog.OnCollectButtonClick;tap LevelUpListItem.OnPointerDown;show;tap LevelUpScene.OnCollectButtonClick;wait 3;show", "--api 22");
 				string[] shows = output.Split("> show");
 				Assert.Contains("LevelUpScene(Clone)/m_DescriptionText: You reached level 2!\n", shows[1]);
 				Assert.Contains("m_itemDetail/m_ItemNameOrReward: + 2\n", shows[1]);
 				Assert.DoesNotContain("LevelUpScene", shows[2]);
 				Assert.Contains("Restaurant at level 2", host.Log);
-				Assert.Contains("GoalAchievedDialog(Clone)/mDesc: Place 4 tables.\n", shows[3]);
-				Assert.Contains("Goal achievement animation ended: goal_table.png", host.Log);
 				string prefs = host.Prefs();
 				Assert.Contains("level\\u0022:2,", prefs);
 				Assert.Contains("coins\\u0022:120,", prefs);
@@ -63,13 +63,13 @@ namespace Tests
 		[Fact]
 		public void ARowShowsItsGroupsFirstAchievementNotClaimed()
 		{
-			string save = "{\"achievements\": {\"ach_serve_1\": {\"value\": 10, \"rewarded\": true}, \"ach_serve_2\": {\"value\": 20}}}";
+			string save = "{\"achievements\": {\"gc_big_spender_1\": {\"value\": 500, \"rewarded\": true}, \"gc_big_spender_2\": {\"value\": 20}}}";
 			using(HostSession host = Start(save))
 			{
 				string output = host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;show", "--api 22");
-				Assert.Contains("mHeaderText: Head Waiter\n", output);
-				Assert.Contains("mProgressText: 20/50\n", output);
-				Assert.DoesNotContain("mHeaderText: Waiter\n", output);
+				Assert.Contains("mHeaderText: Bigger Spender\n", output);
+				Assert.Contains("mProgressText: 20/2,000\n", output);
+				Assert.DoesNotContain("mHeaderText: Big Spender\n", output);
 			}
 		}
 

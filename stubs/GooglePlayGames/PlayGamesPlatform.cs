@@ -1,5 +1,6 @@
-// Stand-in for Google Play Games for Unity: activation of the Play Games platform, the player's sign-in and the achievements view (logged).
+// Stand-in for Google Play Games for Unity: activation of the Play Games platform, the player's sign-in, the steps of incremental achievements and the achievements view (logged).
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -10,6 +11,8 @@ namespace GooglePlayGames
 		static PlayGamesPlatform sInstance = null;
 
 		readonly PlayGamesLocalUser mLocalUser = new PlayGamesLocalUser();
+
+		readonly Dictionary<string, int> mAchievementSteps = new Dictionary<string, int>();
 
 		/// <summary>Makes Play Games the active Social platform.</summary>
 		public static PlayGamesPlatform Activate()
@@ -32,6 +35,19 @@ namespace GooglePlayGames
 		public void ShowAchievementsUI()
 		{
 			Debug.Log("PlayGamesPlatform: showing achievements of " + mLocalUser.id);
+		}
+
+		/// <summary>Adds steps to an incremental achievement of the signed-in player.</summary>
+		public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
+		{
+			int total;
+			mAchievementSteps.TryGetValue(achievementID, out total);
+			mAchievementSteps[achievementID] = total + steps;
+			Debug.Log("PlayGamesPlatform: achievement " + achievementID + " at " + (total + steps) + " steps");
+			if(callback != null)
+			{
+				callback(true);
+			}
 		}
 
 		public void SignOut()
