@@ -91,6 +91,21 @@ namespace StarChef
 			return mStarRating;
 		}
 
+		/// <summary>
+		/// Once the player meets the next star's goal, the star rating rises by one, saved, and the
+		/// HUD shows the goal dialog.
+		/// </summary>
+		public void CheckForStarGoal()
+		{
+			Dictionary<string, object> aGoal = SCStarRatingConfigManager.Instance().GetMetGoalForStar((int)mStarRating + 1);
+			if (aGoal != null)
+			{
+				mStarRating++;
+				SCUserStateManager.Instance.SaveUserStateForPlayer(true);
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowGoalAchievedDialog(SCJsonValue.GetString(aGoal, "image", string.Empty), SCJsonValue.GetString(aGoal, "goal_type", string.Empty), SCJsonValue.GetInt(aGoal, "count", 0), string.Empty);
+			}
+		}
+
 		public void SetHasTappedLevelUpDialog(bool inHasTapped)
 		{
 			mHasTappedLevelUpDialog = inHasTapped;

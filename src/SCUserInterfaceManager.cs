@@ -43,6 +43,7 @@ namespace StarChef
 					}
 				}
 				aGameObject.Release();
+				SCUserDetailsManager.Instance.CheckForStarGoal();
 			}
 		}
 

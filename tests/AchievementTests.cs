@@ -61,6 +61,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PlacingTablesUpToEachStarGoalOpensItsDialogAndTheStarsStay()
+		{
+			using(HostSession host = Start("{\"coins\": 1000}"))
+			{
+				const string kTable = "tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped;";
+				string output = host.Run(kTable + "show;" + kTable + "show;tap GoalAchievedDialog.OnOutsideTapped;wait 2;" + kTable + kTable + "show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.DoesNotContain("GoalAchievedDialog", shows[1]);
+				Assert.Contains("GoalAchievedDialog(Clone)/mDesc: Place 2 tables.\n", shows[2]);
+				Assert.Contains("GoalAchievedDialog(Clone)/mStarText: 1\n", shows[2]);
+				Assert.Contains("Goal achievement animation ended: goal_table.png", host.Log);
+				Assert.Contains("GoalAchievedDialog(Clone)/mDesc: Place 4 tables.\n", shows[3]);
+				Assert.Contains("GoalAchievedDialog(Clone)/mStarText: 2\n", shows[3]);
+				// Started again: the statue that two stars unlock can be bought.
+				output = host.Run("tap SCUserInterfaceScene.ShowDecorativesScene;tap DecorativesScene.OnSelectedDecorativeTab 0;tap DecorativesScene.OnSelectedDecorativeSubTab 3"
+					+ ";tap DecorativesScene.SelectedCoverFlowElementIndex 1;show", "--api 22");
+				Assert.Contains("DecorativesScene(Clone)/mNameText: Statue\n", output);
+				Assert.DoesNotContain("Unlocks at 2 stars", output);
+				Assert.Contains("star_rating\\u0022:2,", host.Prefs());
+			}
+		}
+
+		[Fact]
 		public void ARowShowsItsGroupsFirstAchievementNotClaimed()
 		{
 			string save = "{\"achievements\": {\"gc_big_spender_1\": {\"value\": 500, \"rewarded\": true}, \"gc_big_spender_2\": {\"value\": 20}}}";
