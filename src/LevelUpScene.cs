@@ -688,6 +688,9 @@ namespace StarChef {
 			}
 			
 			base.CloseDialog();
+			// The next level-up follows when the XP already reaches it.
+			SceneHandler.Instance().CloseDialogScene(mDialogId);
+			SCUserDetailsManager.Instance.CheckForLevelUp();
 		}
 
 

@@ -230,6 +230,15 @@ namespace StarChef
 			return IsActive() ? inValue - (int)(inValue * (mMultiplier / 100.0f)) : inValue;
 		}
 
+		/// <summary>
+		/// XP earned plus the pack's multiplier percent while an XP pack (a fixed percent more) is
+		/// active, e.g. 30 with 50: 45.
+		/// </summary>
+		public int GetBoostedXP(int inXP)
+		{
+			return (IsActive() && IsOfType(SCBoosterPackType.eSCBoosterPackTypeFixed)) ? inXP + (int)(inXP * (mMultiplier / 100.0f)) : inXP;
+		}
+
 		public int GetMultiplier()
 		{
 			return mMultiplier;

@@ -64,9 +64,12 @@ namespace StarChef
 			return mXpCount;
 		}
 
+		/// <summary>
+		/// XP earned is raised while an XP booster pack is active.
+		/// </summary>
 		public void AddXP(int inXP)
 		{
-			mXpCount += inXP;
+			mXpCount += mCurrentBoosterPackInfo.GetBoostedXP(inXP);
 			CheckForLevelUp();
 		}
 

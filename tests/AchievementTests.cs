@@ -61,6 +61,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithTheXPPackActiveARewardAddsHalfMoreAndTwoLevelUpsFollowEachOther()
+		{
+			// 160 XP and Big Spender's 30 with the pack's 50% more: 205, past level 1's 50 and level 2's 200.
+			using(HostSession host = Start(kSave.Replace("\"cash\": 5", "\"cash\": 70").Replace("\"xp\": 40", "\"xp\": 160")))
+			{
+				string output = host.Run("tap SCUserInterfaceScene.OnBoosterPackPanelTapped;tap BoosterPackDialog.OnTappedBuyButton;tap EtceteraAndroidManager.alertButtonClicked OK;key Escape"
+					+ ";tap SCUserInterfaceScene.ShowAchievementDialog;tap AchievementDialog.OnClaimButtonClick mClaimButton;tap EntityCollectionDialog.OnCollectButtonClick"
+					+ ";show;tap LevelUpScene.OnCollectButtonClick;wait 3;show;tap LevelUpScene.OnCollectButtonClick;wait 3;show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains("LevelUpScene(Clone)/m_DescriptionText: You reached level 2!\n", shows[1]);
+				Assert.Contains("LevelUpScene(Clone)/m_DescriptionText: You reached level 3!\n", shows[2]);
+				Assert.DoesNotContain("LevelUpScene", shows[3]);
+				Assert.Contains("xp\\u0022:205,", host.Prefs());
+				Assert.Contains("level\\u0022:3,", host.Prefs());
+			}
+		}
+
+		[Fact]
 		public void PlacingTablesUpToEachStarGoalOpensItsDialogAndTheStarsStay()
 		{
 			using(HostSession host = Start("{\"coins\": 1000}"))
