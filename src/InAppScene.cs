@@ -6,8 +6,8 @@ namespace StarChef
 {
 	/// <summary>
 	/// The store: the packs of one tab, each in an InAppScrollViewCell. Cash and coin packs are
-	/// bought through the app store; goodie and chef hat packs cost cash, and with too little cash
-	/// the cash tab opens.
+	/// bought through the app store; goodie and chef hat packs, and the goodies tab's first cell that
+	/// raises the goodies limit, cost cash, and with too little cash the cash tab opens.
 	/// </summary>
 	public class InAppScene : DialogScene, ListDelegate, SCInappPurchaseManagerDelegate
 	{
@@ -104,6 +104,11 @@ namespace StarChef
 				break;
 			case SCInAppTabNames.eSCInAppTabTrade:
 				SCGoodieStore aGoodieStore = (SCGoodieStore)aPack;
+				if (aPack == mPacks[0])
+				{
+					RaiseGoodiesMaxLimit();
+					break;
+				}
 				BuyWithCash((int)aGoodieStore.GetGoodieCost(), SCCurrencyType.eSCCurrencyGoodies, GetDiscountedCount(aGoodieStore.GetGoodieCount(aLevel), aGoodieStore.GetGoodieDiscount()));
 				break;
 			case SCInAppTabNames.eSCInAppTabChefHats:
@@ -121,11 +126,39 @@ namespace StarChef
 			return (int)(inCount * (1 + inDiscount / 100.0));
 		}
 
-		private void BuyWithCash(int inCash, SCCurrencyType inCurrencyType, int inCount)
+		/// <summary>
+		/// The goodies tab's first cell: the goodies limit rises to the next one for the cash that
+		/// the cell shows, and the cell then shows the limit after that.
+		/// </summary>
+		private void RaiseGoodiesMaxLimit()
+		{
+			int aCash = (int)SCGameVariablesConfigManager.Instance().GetCashValueToIncreaseMaxLimit();
+			uint aNextLimit = SCGameVariablesConfigManager.Instance().GetNextGoodiesMaxLimit();
+			if (aNextLimit > 0 && HasCashOrShowCashTab(aCash))
+			{
+				SCUserDetailsManager.Instance.SetBoughtGoodiesMaxLimit((int)aNextLimit);
+				SCUserDetailsManager.Instance.SpendCash(aCash);
+				ShowTab(mTabName);
+			}
+		}
+
+		/// <summary>
+		/// With too little cash the cash tab opens.
+		/// </summary>
+		private bool HasCashOrShowCashTab(int inCash)
 		{
 			if (SCUserDetailsManager.Instance.GetCashCount() < inCash)
 			{
 				ShowTab(SCInAppTabNames.eSCInAppTabCash);
+				return false;
+			}
+			return true;
+		}
+
+		private void BuyWithCash(int inCash, SCCurrencyType inCurrencyType, int inCount)
+		{
+			if (!HasCashOrShowCashTab(inCash))
+			{
 				return;
 			}
 			SCUserDetailsManager.Instance.SpendCash(inCash);

@@ -416,7 +416,7 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The goodies limit of the first level above the player's that raises it.
+		/// The goodies limit of the first level above the player's that raises the player's limit.
 		/// </summary>
 		public uint GetNextGoodiesMaxLimit()
 		{
@@ -431,7 +431,7 @@ namespace StarChef
 		private KeyValuePair<uint, uint> GetNextGoodiesMaxLimitTier()
 		{
 			uint aLevel = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
-			uint aLimit = SCJsonValue.GetForLevel(mGoodiesMaxLimitForLevel, aLevel);
+			uint aLimit = (uint)SCUserDetailsManager.Instance.GetMaxLimitOfGoodies(true);
 			foreach (KeyValuePair<uint, uint> aTier in mGoodiesMaxLimitForLevel)
 			{
 				if (aTier.Key > aLevel && aTier.Value > aLimit)

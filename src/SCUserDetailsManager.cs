@@ -167,11 +167,16 @@ namespace StarChef
 
 		/// <summary>
 		/// The most goodies the player can hold at the current level (inAtCurrentLevel) or at the
-		/// level before.
+		/// level before, or the limit bought with cash when that is higher.
 		/// </summary>
 		public int GetMaxLimitOfGoodies(bool inAtCurrentLevel)
 		{
-			return (int)SCGameVariablesConfigManager.Instance().GetGoodiesMaxLimit(inAtCurrentLevel ? mLevelNumber : mLevelNumber - 1);
+			return Math.Max((int)SCGameVariablesConfigManager.Instance().GetGoodiesMaxLimit(inAtCurrentLevel ? mLevelNumber : mLevelNumber - 1), mBoughtGoodiesMaxLimit);
+		}
+
+		public void SetBoughtGoodiesMaxLimit(int inLimit)
+		{
+			mBoughtGoodiesMaxLimit = inLimit;
 		}
 
 		/// <summary>
@@ -203,6 +208,9 @@ namespace StarChef
 		private int mCoinsCount = 0;
 
 		private int mGoodiesCount = 0;
+
+		// The goodies limit bought with cash; 0 before one is.
+		private int mBoughtGoodiesMaxLimit = 0;
 
 		// The chef hats of each kind (by its id) the player has.
 		private Dictionary<int, int> mChefHats = new Dictionary<int, int>();
@@ -317,6 +325,7 @@ namespace StarChef
 			SCChefStoreManager.Instance.LoadStoreJson(inJsonValue);
 			mFBChefStoreSlotsCount = SCJsonValue.GetInt(inJsonValue, "fb_chef_store_slots", mFBChefStoreSlotsCount);
 			mGoodiesCount = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodiesCount);
+			mBoughtGoodiesMaxLimit = SCJsonValue.GetInt(inJsonValue, "goodies_max_limit", mBoughtGoodiesMaxLimit);
 			Dictionary<string, object> aChefHatsJson = SCJsonValue.Get(inJsonValue, "chef_hats") as Dictionary<string, object>;
 			if (aChefHatsJson != null)
 			{
@@ -406,6 +415,7 @@ namespace StarChef
 			SCChefStoreManager.Instance.AddStoreJson(aJson);
 			aJson["fb_chef_store_slots"] = mFBChefStoreSlotsCount;
 			aJson["goodies"] = mGoodiesCount;
+			aJson["goodies_max_limit"] = mBoughtGoodiesMaxLimit;
 			aJson["chef_hats"] = mChefHats;
 			aJson["third_waiter"] = mHasHiredThirdWaiter;
 			aJson["speedy_service"] = mSpeedyServiceCount;

@@ -48,6 +48,35 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheFirstGoodiesCellRaisesTheLimitForItsCashAndALevelUpFillsPastTheOldOne()
+		{
+			using(HostSession host = new HostSession())
+			{
+				// Enough XP from a claim for level 2, whose own limit is 30.
+				host.Save("{\"cash\": 60, \"xp\": 40, \"achievements\": {\"gc_big_spender_1\": {\"value\": 500}}}");
+				const string kRaise = "tap \"InAppScrollViewCell@Ask Friends.OnCellSelected\" true;show;";
+				string output = host.Run("tap SCUserInterfaceScene.ShowInAppScene eSCCurrencyGoodies;show;" + kRaise + kRaise + "key Escape"
+					+ ";tap SCUserInterfaceScene.ShowAchievementDialog;tap AchievementDialog.OnClaimButtonClick mClaimButton;tap EntityCollectionDialog.OnCollectButtonClick"
+					+ ";tap LevelUpScene.OnCollectButtonClick;wait 3", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains(kCell + "mBuyButtonCashReqText: 25\n", shows[1]);
+				Assert.Contains(kCell + "mMaxLimitText: Raise your limit to 30 at level 2\n", shows[1]);
+				Assert.Contains(kCell + "mMaxLimitText: Raise your limit to 40 at level 3\n", shows[2]);
+				Assert.Contains(kCell + "mMaxLimitText: Highest limit reached\n", shows[3]);
+				string prefs = host.Prefs();
+				Assert.Contains("goodies\\u0022:40,", prefs);
+				// 60 less twice 25, with 3 from the claim and 2 from the level-up.
+				Assert.Contains("cash\\u0022:15,", prefs);
+			}
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"cash\": 20}");
+				string output = host.Run("tap SCUserInterfaceScene.ShowInAppScene eSCCurrencyGoodies;tap \"InAppScrollViewCell@Ask Friends.OnCellSelected\" true;show", "--api 22");
+				Assert.Contains("InAppScene(Clone)/mHeaderText: Cash\n", output);
+			}
+		}
+
+		[Fact]
 		public void ShortCurrencyIsCoveredWithCashOrSendsToTheStore()
 		{
 			using(HostSession host = new HostSession())
