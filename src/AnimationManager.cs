@@ -23,10 +23,23 @@ namespace StarChef
 
 		/// <summary>
 		/// Plays inAnimPath (its frames from inSubPath under inImagePath) on inElement, inCount times
-		/// or for ever when inIsLooping; inCallback gets the AnimationElement when it ends.
+		/// or for ever when inIsLooping. An animation of its own images (inImagePath) is loaded as an
+		/// object under inElement, holding the holder that callers fill (a buyer's details), and its
+		/// end hands inCallback the AnimationElement; without, inCallback gets the element's GameObject.
 		/// </summary>
 		public AnimationElement LoadAnimationForElement(GameObject inElement, string inAnimPath, string inSubPath = null, string inImagePath = null, bool inIsLooping = false, int inCount = 1, Action<object> inCallback = null)
 		{
+			if(string.IsNullOrEmpty(inImagePath))
+			{
+				Action<object> aCallback = inCallback;
+				inCallback = (aCallback == null) ? null : (object inObject) => aCallback(inElement);
+			}
+			else if(inElement.transform.childCount == 0)
+			{
+				GameObject aAnimObject = new GameObject(inAnimPath.Substring(inAnimPath.LastIndexOf('/') + 1));
+				aAnimObject.transform.SetParent(inElement.transform, false);
+				new GameObject("holder").transform.SetParent(aAnimObject.transform, false);
+			}
 			AnimationElement aElement = inElement.GetComponent<AnimationElement>();
 			if(aElement == null)
 			{
@@ -37,15 +50,18 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A guide animation (a bounce or a pulse) on an element, to draw the eye to it.
+		/// A guide animation (a bounce or a pulse) on an element, to draw the eye to it; its end hands
+		/// inCallback the GuideAnimationElement.
 		/// </summary>
 		public AnimationElement LoadGuideAnimationForElement(GameObject inElement, string inAnimPath, bool inIsLooping = false, Action<object> inCallback = null)
 		{
-			if(inElement.GetComponent<AnimationElement>() == null)
+			GuideAnimationElement aElement = inElement.GetComponent<GuideAnimationElement>();
+			if(aElement == null)
 			{
-				inElement.AddComponent<GuideAnimationElement>();
+				aElement = inElement.AddComponent<GuideAnimationElement>();
 			}
-			return LoadAnimationForElement(inElement, inAnimPath, null, null, inIsLooping, 1, inCallback);
+			aElement.Play(inAnimPath, inIsLooping, 1, inCallback);
+			return aElement;
 		}
 
 		/// <summary>

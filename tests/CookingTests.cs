@@ -14,13 +14,16 @@ namespace Tests
 			{
 				host.Save("{\"cash\": 50, \"level\": 3, \"ingredients\": {\"4001\": 5, \"4002\": 2}}");
 				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 1;tap RecipeCookScene.HandleUnitCountPlus;show"
-					+ ";tap RecipeCookScene.HandleButtonAction 2;wait 200;show;tap RecipeCookScene.HandleButtonAction 4;show", "--api 22");
+					+ ";tap RecipeCookScene.HandleButtonAction 2;wait 200;show;tap RecipeCookScene.HandleButtonAction 4;show"
+					+ ";key Escape;tap SCTileMapScene.OnGameObjectTapped 1;wait 2", "--api 22");
 				string[] shows = output.Split("> show");
 				Assert.Contains("m_RecipeCookTags/m_RecipeName: Tomato Soup\n", shows[1]);
 				Assert.Contains("m_RecipeIngrediantTags0/m_IngrediantNeedValueText: /4\n", shows[1]);
 				Assert.Contains("m_RecipeCookTags/m_CookTimeText: 1m 48s\n", shows[1]);
 				Assert.Contains("m_DishReadyText: Dish ready!\n", shows[2]);
 				Assert.Contains("m_RecipeCookTags/m_RecipeCount: 2\n", shows[3]);
+				// Reopened, its menu rows pop up and settle.
+				Assert.DoesNotContain("Exception", host.Log);
 				string prefs = host.Prefs();
 				Assert.Contains("recipes\\u0022:{\\u00222001\\u0022:2}", prefs);
 				Assert.Contains("ingredients\\u0022:{\\u00224001\\u0022:1,\\u00224002\\u0022:0}", prefs);

@@ -57,7 +57,7 @@ namespace Tests
 			using(HostSession host = new HostSession())
 			{
 				host.Save("{\"cash\": 10, \"coins\": 50}");
-				string output = host.Run("tap SCUserInterfaceScene.ShowSpecialRewardClaimDialog 1;show;tap SpecialRewardClaimDialog.OnCloseButtonClick"
+				string output = host.Run("tap SCUserInterfaceScene.ShowSpecialRewardClaimDialog 1;wait 3;show;tap SpecialRewardClaimDialog.OnCloseButtonClick"
 					+ ";tap SCUserInterfaceScene.ShowSpecialEventRewardDialog 1;tap SpecialEventRewardDialog.OnCollectButtonClick;show"
 					+ ";tap EntityCollectionDialog.OnCollectButtonClick;tap SCUserInterfaceScene.ShowSpecialRewardClaimDialog 1;show", "--api 22");
 				string[] shows = output.Split("> show");
@@ -68,6 +68,8 @@ namespace Tests
 				Assert.Contains("cash\\u0022:15,", host.Prefs());
 				Assert.Contains("coins\\u0022:550,", host.Prefs());
 				Assert.Contains("claimed_rewards\\u0022:[1]", host.Prefs());
+				// Its sparkles, one after another, hide the one that ended.
+				Assert.DoesNotContain("Exception", host.Log);
 			}
 		}
 
