@@ -272,7 +272,7 @@ namespace StarChef
 										break;
 
 									case (uint)SCChefStoreSlotStates.eSCChefStoreSlotStateKeptForSale: {
-											StoreSceneSaleItem tSaleItem = inObject as StoreSceneSaleItem;
+											SelectableView tSaleItem = inObject as SelectableView;
 											SCAudioManager.SC_PLAY_SFX("tap");
 											OnKeptForSaleSlotTapped(tSaleItem.gameObject, tSlotInfo.mSlotID, 0);
 										}

@@ -61,7 +61,7 @@ namespace Tests
 			{
 				host.Save("{\"coins\": 100}");
 				string output = host.Run("tap SCUserInterfaceScene.ShowFriendRestaurantWithID bot_1;wait 1;tap SCUserInterfaceScene.OnChefStoreButtonTapped;show"
-					+ ";tap ChefStoreScene.KeptForSaleSlotTapped m_ListUnlockItemPrefab(Clone) 1 0;tap StoreSceneSaleItem@60.OnSelected;tap StoreSceneSaleItem@60.OnSelected;wait 1"
+					+ ";tap StoreSceneUnlockItem.OnSelected;tap StoreSceneUnlockItem.OnSelected;tap StoreSceneSaleItem@60.OnSelected;tap StoreSceneSaleItem@60.OnSelected;wait 1"
 					+ ";tap StoreSceneSaleItem@50.OnSelected;tap StoreSceneSaleItem@50.OnSelected;show", "--api 22");
 				string[] shows = output.Split("> show");
 				Assert.Contains(kList + "m_ListUnlockItemPrefab(Clone)/m_UnlockSceneUnlockLevel: Unlocks at level 6\n", shows[1]);
@@ -69,6 +69,8 @@ namespace Tests
 				Assert.Contains("OutOfCurrencyDialog", shows[2]);
 				Assert.Contains("coins\\u0022:40,", host.Prefs());
 				Assert.Contains("recipes\\u0022:{\\u00222001\\u0022:2}", host.Prefs());
+				// The locked item's taps reach the level rule, which keeps it.
+				Assert.DoesNotContain("Exception", host.Log);
 			}
 		}
 	}
