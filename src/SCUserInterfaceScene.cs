@@ -1137,6 +1137,17 @@ namespace StarChef
 			DebugLog.Log("Visiting restaurant " + inUserId);
 		}
 
+		/// <summary>
+		/// The Home button on the HUD while visiting: the visit ends and the player's own restaurant,
+		/// with its chef store, is back.
+		/// </summary>
+		public void OnHomeButtonTapped()
+		{
+			SCAudioManager.SC_PLAY_SFX("tap");
+			SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneMainInGameUserKitchen);
+			DebugLog.Log("Back in the player's own restaurant");
+		}
+
 		public ScrollRect mSocialPanelList;
 		public GameObject mSocialPanelItemPrefab;
 
