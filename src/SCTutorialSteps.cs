@@ -6,5 +6,6 @@ namespace StarChef
 	public enum SCTutorialSteps : uint
 	{
 		DAILY_CALENDAR = 315,
+		VIDEO_AD = 1101,
 	}
 }

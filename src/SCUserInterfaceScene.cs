@@ -223,9 +223,12 @@ namespace StarChef
 			aDialogScene.gameObject.SendMessage("SetTextForVideoAdHeader", inSuccess, SendMessageOptions.DontRequireReceiver);
 		}
 
+		/// <summary>
+		/// The video-ad TV's tutorial: its step of the tutorial, in the tutorial dialog.
+		/// </summary>
 		public void ShowVideoAdTutorial()
 		{
-			OpenDialog("VideoAdTutorialDialog", eDialogID.eDialogID_VideoAdTutorial);
+			SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialSteps.VIDEO_AD);
 		}
 
 		public void ShowVideoAdUnAvailableAlert()

@@ -23,6 +23,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ReachingLevel3ShowsTheTVsTutorialThatOKCloses()
+		{
+			using(HostSession host = new HostSession())
+			{
+				// 10 XP short of level 3; the completed achievement gives 30.
+				host.Save("{\"level\": 2, \"xp\": 190, \"achievements\": {\"ach_coins_1\": {\"value\": 1200}}}");
+				string output = host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;tap AchievementDialog.OnClaimButtonClick mClaimButton;tap EntityCollectionDialog.OnCollectButtonClick"
+					+ ";tap LevelUpScene.OnCollectButtonClick;wait 3;show;tap Button@mOkButton.Press;key Escape;show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains("TutorialBigDialog(Clone)/mHeaderText: Free rewards on TV\n", shows[1]);
+				Assert.Contains("TutorialBigDialog(Clone)/mDescriptionText: Tap the TV in your restaurant and watch a video for a reward.\n", shows[1]);
+				// OK closes it, and the back key then closes the achievements.
+				Assert.DoesNotContain("Dialog(Clone)", shows[2]);
+				Assert.DoesNotContain("alert:", shows[2]);
+			}
+		}
+
+		[Fact]
 		public void TestCaseSendsTheSampleUserEventOnceSegTarIsReady()
 		{
 			using(HostSession host = new HostSession())
