@@ -138,5 +138,14 @@ namespace StarChef
             // Calls the base close directly, with no extra close step of its own.
             base.CloseDialog();
         }
+
+        /// <summary>
+        /// However the page closes (its close button or the back key), the HUD's help button is back.
+        /// </summary>
+        public override void DialogHideComplete(Neuron.CAnimation canimation = null)
+        {
+            base.DialogHideComplete(canimation);
+            SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowHelpButton(true, true);
+        }
     }
 }
