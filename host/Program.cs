@@ -202,7 +202,7 @@ namespace Host
 
 		static bool Matches(GameObject go, string selector)
 		{
-			if(selector == null || go.name == selector) return true;
+			if(selector == null || go.name == selector || PathOf(go.transform).EndsWith("/" + selector)) return true;
 			foreach(Text t in go.GetComponentsInChildren<Text>()) if(t.text == selector) return true;
 			return false;
 		}
