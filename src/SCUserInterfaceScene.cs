@@ -223,9 +223,12 @@ namespace StarChef
 			aDialogScene.gameObject.SendMessage("SetTextForVideoAdHeader", inSuccess, SendMessageOptions.DontRequireReceiver);
 		}
 
+		/// <summary>
+		/// The video-ad TV's tutorial: its step of the tutorial, in the tutorial dialog.
+		/// </summary>
 		public void ShowVideoAdTutorial()
 		{
-			OpenDialog("VideoAdTutorialDialog", eDialogID.eDialogID_VideoAdTutorial);
+			SCTutorialManager.Instance().ShowTutorialStep((uint)SCTutorialSteps.VIDEO_AD);
 		}
 
 		public void ShowVideoAdUnAvailableAlert()
@@ -1135,6 +1138,17 @@ namespace StarChef
 			SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneFriendKitchen);
 			SCChefStoreManager.Instance.LoadVisitedStore(inUserId);
 			DebugLog.Log("Visiting restaurant " + inUserId);
+		}
+
+		/// <summary>
+		/// The Home button on the HUD while visiting: the visit ends and the player's own restaurant,
+		/// with its chef store, is back.
+		/// </summary>
+		public void OnHomeButtonTapped()
+		{
+			SCAudioManager.SC_PLAY_SFX("tap");
+			SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneMainInGameUserKitchen);
+			DebugLog.Log("Back in the player's own restaurant");
 		}
 
 		public ScrollRect mSocialPanelList;
