@@ -821,8 +821,8 @@ namespace StarChef
         {
             SCAudioManager.SC_PLAY_SFX("tap");
 
-            // Places the selected entity and closes the shop. This method itself deducts no coins
-            // and checks neither lock nor limit.
+            // Places the selected entity and closes the shop; the placement step takes the price
+            // and checks the lock and the limit.
             SCGameEntity entity = mCoverFlowItems[mSelectedItemIndex];
 
             SCUserInterfaceManager.Instance().AddNewGameObject(entity.GetEntityType(), entity.GetEntityID());

@@ -22,11 +22,18 @@ namespace StarChef
 		public const float kUIBottomPanelMoveUpDownSpeed = 0.3f;
 
 		/// <summary>
-		/// A new object of the entity is placed on the terrain (inIsNew: bought or given now). A new
-		/// appliance is delivered once its build time has passed; a cook works at its station.
+		/// A new object of the entity is placed on the terrain (inIsNew: bought or given now). An
+		/// appliance or a decorative is paid for first (PayForGameObject); the staff and backyard
+		/// shops pay before they place. A new appliance is delivered once its build time has passed;
+		/// a cook works at its station. The state is saved with the object.
 		/// </summary>
 		public void AddNewGameObject(SCGameEntityTypes inEntityType, uint inEntityID, bool inIsNew = false)
 		{
+			SCGameEntity aShopEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityType, inEntityID);
+			if (aShopEntity != null && (inEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance || inEntityType == SCGameEntityTypes.eSCGameEntityTypeDecorative) && !PayForGameObject(aShopEntity))
+			{
+				return;
+			}
 			SCGameObject aGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(new Neuron.CPoint(0f, 0f), inEntityType, inEntityID, 0, SCGameObjectStates.eSCGameObjectStateZero, false);
 			if (aGameObject != null)
 			{
@@ -43,7 +50,74 @@ namespace StarChef
 					}
 				}
 				aGameObject.Release();
+				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 			}
+		}
+
+		/// <summary>
+		/// The appliance, table and decorative shops leave the purchase to the placement. With the
+		/// shops' checks on (ShouldCheck), a locked item and one at its maximum (an appliance's own
+		/// count, a table's count of its kind; other decoratives have none) are refused. Else the
+		/// price the shop shows is taken: the first of its coins, cash or chef hats, less the running
+		/// sale's percent (tables have none). Short of it, the out-of-currency dialog (coins; the
+		/// purchase is tried again once they are covered) or the store at that currency opens, and
+		/// nothing is taken.
+		/// </summary>
+		private bool PayForGameObject(SCGameEntity inEntity)
+		{
+			SCGameEntityTypes aEntityType = inEntity.GetEntityType();
+			uint aEntityID = inEntity.GetEntityID();
+			uint aSubType = inEntity.GetEntitySubType();
+			int aLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int aUnlockStar = SCStarRatingConfigManager.Instance().GetUnlockStarLevel((int)aEntityID);
+			bool aIsTable = aEntityType == SCGameEntityTypes.eSCGameEntityTypeDecorative && (aSubType == (uint)eEntitySubType.ECI_UTIL_ITEM_TABLE || aSubType == (uint)eEntitySubType.ECI_UTIL_ITEM_TABLE_GREENHOUSE);
+			int aCount = aIsTable ? SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(aEntityType, aSubType, false).Count : SCGameObjectManager.Instance.GetObjectCountOfEntity(inEntity);
+			bool aIsLocked = (aUnlockStar == 0 && SCGameStateManager.Instance.GetGameEntityUnlockLevel(inEntity) > aLevel) || aUnlockStar > (int)SCUserDetailsManager.Instance.GetStarRating();
+			bool aIsAtMaximum = (aIsTable || aEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance) && aCount >= SCGameEntityManager.Instance.GetMaxQuantityOfEntity(aEntityType, (int)aSubType, aLevel);
+			if (ShouldCheck && (aIsLocked || aIsAtMaximum))
+			{
+				DebugLog.Log(string.Format("Entity {0} not placed: locked or at its maximum", aEntityID));
+				return false;
+			}
+
+			SCCurrencyType aCurrency = SCCurrencyType.eSCCurrencyCoins;
+			int aPrice = inEntity.GetPriceCoins();
+			if (aPrice == 0 && inEntity.GetPriceCash() > 0)
+			{
+				aCurrency = SCCurrencyType.eSCCurrencyCash;
+				aPrice = inEntity.GetPriceCash();
+			}
+			else if (aPrice == 0)
+			{
+				aCurrency = SCCurrencyType.eSCCurrencyChefHats;
+				aPrice = inEntity.GetChefHatsRequired();
+			}
+			int aOfferPercent = aIsTable ? 0 : (aEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance) ? SCSalesManager.Instance.GetOfferPercentForApplianceWithId((int)aEntityID) : SCSalesManager.Instance.GetOfferPercentForDecorativeWithId((int)aEntityID);
+			aPrice = ((100 - aOfferPercent) * aPrice) / 100;
+
+			SCUserDetailsManager aUser = SCUserDetailsManager.Instance;
+			int aHeld = (aCurrency == SCCurrencyType.eSCCurrencyCoins) ? aUser.GetCoinsCount() : (aCurrency == SCCurrencyType.eSCCurrencyCash) ? aUser.GetCashCount() : aUser.GetChefHats(1);
+			if (aHeld < aPrice && aCurrency == SCCurrencyType.eSCCurrencyCoins)
+			{
+				GetUserInterfaceScene().ShowOutOfCurrencyDialog(aCurrency, (uint)aPrice, new Neuron.CSelectorWithParam(aDialog => AddNewGameObject(aEntityType, aEntityID, true)), null);
+			}
+			else if (aHeld < aPrice)
+			{
+				GetUserInterfaceScene().ShowInAppScene(aCurrency);
+			}
+			else if (aCurrency == SCCurrencyType.eSCCurrencyCoins)
+			{
+				aUser.SpendCoins(aPrice);
+			}
+			else if (aCurrency == SCCurrencyType.eSCCurrencyCash)
+			{
+				aUser.SpendCash(aPrice);
+			}
+			else
+			{
+				aUser.SpendChefHats(1, aPrice);
+			}
+			return aHeld >= aPrice;
 		}
 
 		public static SCUserInterfaceManager Instance()

@@ -41,6 +41,7 @@ namespace Tests
 			using(HostSession host = new HostSession())
 			{
 				const string kScene = "SCMainScene/SCUserInterfaceScene(Clone)/DecorativesScene(Clone)/";
+				host.Save("{\"coins\": 100}");
 				string output = host.Run("tap SCUserInterfaceScene.ShowDecorativesScene;wait 1;show;tap DecorativesScene.OnSelectedDecorativeSubTab 3;wait 1;show"
 					+ ";tap Button@mOfferSaleUIBuy.Press;tap SCUserInterfaceScene.ShowDecorativesScene;tap DecorativesScene.OnSelectedDecorativeTab 1;wait 1;show", "--api 22");
 				string[] shows = output.Split("> show");
@@ -50,6 +51,8 @@ namespace Tests
 				Assert.Contains(kScene + "mOfferSaleUIOffVal: 80\n", shows[2]);
 				Assert.Contains("Placed game object 2 of entity 10201", host.Log);
 				Assert.Contains(kScene + "mNameText: Shelf\n", shows[3]);
+				// The palm's sale price, 80 of its 100 coins.
+				Assert.Contains("coins\\u0022:20,", host.Prefs());
 			}
 		}
 	}

@@ -29,11 +29,11 @@ namespace Tests
 				Assert.Contains("ApplianceDeliveryStatusScene(Clone)/m_InsantDeliverText: 4\n", shows[3]);
 				// Delivered: the station now opens its recipes.
 				Assert.Contains("Showing RecipeCookScene", host.Log.Substring(host.Log.IndexOf("Showing ApplianceDeliveryStatusScene")));
-				Assert.Contains("cash\\u0022:1,", host.Prefs());
+				Assert.Contains("cash\\u0022:1,\\u0022coins\\u0022:1400,", host.Prefs());
 			}
 			using(HostSession host = new HostSession())
 			{
-				host.Save("{\"cash\": 3}");
+				host.Save("{\"cash\": 3, \"coins\": 600}");
 				string output = host.Run("tap SCUserInterfaceScene.ShowApplianceScene;tap ApplianceScene.BuyButtonTapped;wait 120;tap SCTileMapScene.OnGameObjectTapped 2"
 					+ ";tap ApplianceDeliveryStatusScene.OnInstantDeliveryButtonTapped;show", "--api 22");
 				Assert.Contains(kHud + "InAppScene(Clone)/mHeaderText: Cash\n", output);
@@ -45,12 +45,14 @@ namespace Tests
 		{
 			using(HostSession host = new HostSession())
 			{
+				host.Save("{\"coins\": 100}");
 				string output = host.Run("tap SCUserInterfaceScene.ShowTableSetScene;show;tap TableSetScene.BuyButtonTapped;tap SCUserInterfaceScene.ShowTableSetScene;show", "--api 22");
 				string[] shows = output.Split("> show");
 				Assert.Contains(kHud + "TableSetScene(Clone)/mSceneNameText: Wooden Table\n", shows[1]);
 				Assert.Contains(kHud + "TableSetScene(Clone)/mSceneMaxValueText: 0/4\n", shows[1]);
 				Assert.Contains("Placed game object 2 of entity 1101", host.Log);
 				Assert.Contains(kHud + "TableSetScene(Clone)/mSceneMaxValueText: 1/4\n", shows[2]);
+				Assert.Contains("coins\\u0022:0,", host.Prefs());
 				output = host.Run("tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.OnClickGardenTableTab;show", "--api 22");
 				Assert.Contains(kHud + "TableSetScene(Clone)/mSceneLockedText: Unlocks at level 99\n", output);
 			}
@@ -61,6 +63,35 @@ namespace Tests
 				string output = host.Run("tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.OnClickGardenTableTab;show", "--api 22");
 				Assert.Contains(kHud + "TableSetScene(Clone)/mSceneBuyButtonText: 150\n", output);
 				Assert.DoesNotContain("mSceneLockedText", output);
+			}
+		}
+
+		[Fact]
+		public void APurchaseShortOfCoinsLockedOrAtItsMaximumPlacesNothingAndTakesNothing()
+		{
+			using(HostSession host = new HostSession())
+			{
+				// 100 coins for the Fryer's 600: the dialog offers cash for the 500 missing; the locked Grill is refused.
+				host.Save("{\"coins\": 100}");
+				string output = host.Run("tap SCUserInterfaceScene.ShowApplianceScene;tap Button@mOfferSaleUIBuy.Press;show;key Escape"
+					+ ";tap SCUserInterfaceScene.ShowApplianceScene;tap CoverFlowElement.CoverFlowSlideToIndex 1 1;show;tap ApplianceScene.BuyButtonTapped", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains(kHud + "OutOfCurrencyDialog(Clone)/mReqItemCount: 500\n", shows[1]);
+				Assert.Contains(kHud + "ApplianceScene(Clone)/mNameText: Grill\n", shows[2]);
+				Assert.Contains("Entity 3102 not placed", host.Log);
+				Assert.DoesNotContain("of entity 310", host.Log);
+				Assert.Contains("coins\\u0022:100,", host.Prefs());
+			}
+			using(HostSession host = new HostSession())
+			{
+				// Coins for five wooden tables; the limit is four.
+				host.Save("{\"coins\": 500}");
+				host.Run("tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped;tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped"
+					+ ";tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped;tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped"
+					+ ";tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped", "--api 22");
+				Assert.Equal(4, host.Log.Split("of entity 1101").Length - 1);
+				Assert.Contains("Entity 1101 not placed", host.Log);
+				Assert.Contains("coins\\u0022:100,", host.Prefs());
 			}
 		}
 
