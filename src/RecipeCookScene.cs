@@ -2000,6 +2000,7 @@ namespace StarChef
                         cookInfo.mIsJustUnlockedNow = false;
                         cookInfo.mCookStateNeedsUIUpdate = true;
                     }
+                    SCUserStateManager.Instance.SaveUserStateForPlayer(false);
                     // Jumps back to slot 0 with its first recipe after the purchase.
                     UpdateUIForSlotSelection(0, 0);
                 }
@@ -3041,6 +3042,7 @@ namespace StarChef
                 if (cookInfo.mCurrentCapacity < slotInfoList[inSlotId].mMaxCapacity)
                 {
                     cookInfo.mCurrentCapacity++;
+                    SCUserStateManager.Instance.SaveUserStateForPlayer(false);
                     if (mRecipeCookCount[inSlotId] < cookInfo.mCurrentCapacity)
                     {
                         mRecipeCookCount[inSlotId]++;

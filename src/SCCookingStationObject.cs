@@ -38,6 +38,28 @@ namespace StarChef
 			return mSlotCookInfos;
 		}
 
+		/// <summary>
+		/// With its slots and the recipes cooked here; the object manager finds its chef again.
+		/// </summary>
+		public override Dictionary<string, object> ToJson()
+		{
+			Dictionary<string, object> aJson = base.ToJson();
+			aJson["cooked"] = mNumberOfRecipesCooked;
+			aJson["slots"] = mSlotCookInfos.ConvertAll(aCookInfo => (object)aCookInfo.ToJson());
+			return aJson;
+		}
+
+		public override void LoadFromJson(Dictionary<string, object> inJsonValue)
+		{
+			base.LoadFromJson(inJsonValue);
+			mNumberOfRecipesCooked = SCJsonValue.GetUInt(inJsonValue, "cooked", mNumberOfRecipesCooked);
+			List<Dictionary<string, object>> aSlotsJson = SCJsonValue.GetRows(inJsonValue, "slots", aRow => aRow);
+			for (int i = 0; i < aSlotsJson.Count && i < mSlotCookInfos.Count; i++)
+			{
+				mSlotCookInfos[i].LoadFromJson(aSlotsJson[i]);
+			}
+		}
+
 		public SCGameObject GetAssociatedChef()
 		{
 			return mAssociatedChef;
@@ -114,12 +136,13 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The slot's dish is done now: its start moves back by its whole cook time.
+		/// The slot's dish is done now: its start moves back by its whole cook time; it is saved.
 		/// </summary>
 		public void SpeedupCookForSlot(int inSlotIndex)
 		{
 			SCSlotCookInfo aCookInfo = mSlotCookInfos[inSlotIndex];
 			aCookInfo.mCookStartTime = SCGameTimeManager.Instance().GetCurrentTime() - aCookInfo.mTotalCookTime;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 		}
 
 		/// <summary>

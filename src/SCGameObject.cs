@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace StarChef
 {
 	/// <summary>
@@ -58,6 +60,30 @@ namespace StarChef
 		public uint GetObjectID()
 		{
 			return mObjectID;
+		}
+
+		/// <summary>
+		/// The object as the player's saved state keeps it (SCGameObjectManager); a kind of object
+		/// adds its own state.
+		/// </summary>
+		public virtual Dictionary<string, object> ToJson()
+		{
+			Dictionary<string, object> aJson = new Dictionary<string, object>();
+			aJson["id"] = mObjectID;
+			aJson["type"] = (int)mGameEntityRef.GetEntityType();
+			aJson["entity"] = mGameEntityRef.GetEntityID();
+			aJson["x"] = mTilePosition.x;
+			aJson["y"] = mTilePosition.y;
+			aJson["start"] = mObjectStateStartTime;
+			return aJson;
+		}
+
+		/// <summary>
+		/// Reads back the state ToJson kept beyond the object's id, entity and tile.
+		/// </summary>
+		public virtual void LoadFromJson(Dictionary<string, object> inJsonValue)
+		{
+			mObjectStateStartTime = SCJsonValue.GetDouble(inJsonValue, "start", mObjectStateStartTime);
 		}
 
 		public SCGameEntity GetGameEntityRef()

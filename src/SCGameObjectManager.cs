@@ -17,6 +17,9 @@ namespace StarChef
 
 		private const uint kThirdWaiterEntityID = 6025;
 
+		// The objects of the saved state, until the terrain is loaded and they stand again.
+		private List<Dictionary<string, object>> mSavedGameObjects = null;
+
 		private static readonly SCGameObjectManager instance = new SCGameObjectManager();
 
 		private SCGameObjectManager()
@@ -222,6 +225,68 @@ namespace StarChef
 		public int GetObjectCountOfEntity(SCGameEntity inEntity)
 		{
 			return GetGameObjectsOfEntityId(inEntity.GetEntityID()).Count;
+		}
+
+		/// <summary>
+		/// Reads the placed objects of the player's saved state ("game_objects") and the last object
+		/// id given; the objects stand again once the terrain is loaded (PlaceSavedGameObjects).
+		/// </summary>
+		public void LoadGameObjectsJson(Dictionary<string, object> inJsonValue)
+		{
+			mSavedGameObjects = SCJsonValue.GetRows(inJsonValue, "game_objects", aRow => aRow);
+			mLastObjectID = Math.Max(mLastObjectID, SCJsonValue.GetUInt(inJsonValue, "last_object_id", 0));
+		}
+
+		/// <summary>
+		/// The objects the player placed, bought, hired or built, each with its own state (the
+		/// terrain plots stand again from their unlock times), or those read, until they stand again.
+		/// </summary>
+		public void AddGameObjectsJson(Dictionary<string, object> inJsonValue)
+		{
+			List<object> aObjectsJson = new List<object>();
+			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+			{
+				aObjectsJson.AddRange(aGameObjects.FindAll(aObject => aObject.GetTerrainGroupID() == 0).ConvertAll(aObject => (object)aObject.ToJson()));
+			}
+			inJsonValue["game_objects"] = (mSavedGameObjects != null) ? mSavedGameObjects.ConvertAll(aJson => (object)aJson) : aObjectsJson;
+			inJsonValue["last_object_id"] = mLastObjectID;
+		}
+
+		/// <summary>
+		/// The saved objects stand again under their own ids with their own state, and the hired
+		/// cooks work at their stations again.
+		/// </summary>
+		public void PlaceSavedGameObjects()
+		{
+			List<SCGameObject> aPlaced = new List<SCGameObject>();
+			foreach (Dictionary<string, object> aJson in mSavedGameObjects ?? new List<Dictionary<string, object>>())
+			{
+				Neuron.CPoint aTilePosition = new Neuron.CPoint((float)SCJsonValue.GetDouble(aJson, "x", 0.0), (float)SCJsonValue.GetDouble(aJson, "y", 0.0));
+				SCGameObject aGameObject = PlaceFixedGameObject(aTilePosition, (SCGameEntityTypes)SCJsonValue.GetInt(aJson, "type", 0), SCJsonValue.GetUInt(aJson, "entity", 0), SCJsonValue.GetUInt(aJson, "id", 0));
+				if (aGameObject != null)
+				{
+					aGameObject.LoadFromJson(aJson);
+					aGameObject.Release();
+					aPlaced.Add(aGameObject);
+				}
+			}
+			mSavedGameObjects = null;
+			aPlaced.ForEach(SetChefOfStations);
+		}
+
+		/// <summary>
+		/// A hired cook works at the placed stations of its appliance.
+		/// </summary>
+		public void SetChefOfStations(SCGameObject inChef)
+		{
+			SCGameEntity aEntity = inChef.GetGameEntityRef();
+			if (aEntity is SCCharacterEntity && aEntity.GetAssociatedItems().Count > 0)
+			{
+				foreach (SCGameObject aStation in GetGameObjectsOfEntityId((uint)aEntity.GetAssociatedItems()[0].mItemID))
+				{
+					((SCCookingStationObject)aStation).SetAssociatedChef(inChef);
+				}
+			}
 		}
 
 		/// <summary>

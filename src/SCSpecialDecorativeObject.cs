@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace StarChef
 {
 	/// <summary>
@@ -17,6 +19,22 @@ namespace StarChef
 		public long GetSpecialDecorativeGeneStartTime()
 		{
 			return mSpecialDecorativeGeneStartTime;
+		}
+
+		/// <summary>
+		/// With the start of its round of earning.
+		/// </summary>
+		public override Dictionary<string, object> ToJson()
+		{
+			Dictionary<string, object> aJson = base.ToJson();
+			aJson["gene_start"] = mSpecialDecorativeGeneStartTime;
+			return aJson;
+		}
+
+		public override void LoadFromJson(Dictionary<string, object> inJsonValue)
+		{
+			base.LoadFromJson(inJsonValue);
+			mSpecialDecorativeGeneStartTime = (long)SCJsonValue.GetDouble(inJsonValue, "gene_start", mSpecialDecorativeGeneStartTime);
 		}
 	}
 }

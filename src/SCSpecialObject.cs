@@ -37,6 +37,32 @@ namespace StarChef
 			return mSlotProcessInfos;
 		}
 
+		/// <summary>
+		/// With its slots, its slot and stage levels and its working state.
+		/// </summary>
+		public override Dictionary<string, object> ToJson()
+		{
+			Dictionary<string, object> aJson = base.ToJson();
+			aJson["slot_level"] = mCurrentSlotLevel;
+			aJson["stage_level"] = mCurrentStageLevel;
+			aJson["working_state"] = (int)mCurrentWorkingState;
+			aJson["slots"] = mSlotProcessInfos.ConvertAll(aProcessInfo => (object)aProcessInfo.ToJson());
+			return aJson;
+		}
+
+		public override void LoadFromJson(Dictionary<string, object> inJsonValue)
+		{
+			base.LoadFromJson(inJsonValue);
+			mCurrentSlotLevel = SCJsonValue.GetInt(inJsonValue, "slot_level", mCurrentSlotLevel);
+			mCurrentStageLevel = SCJsonValue.GetInt(inJsonValue, "stage_level", mCurrentStageLevel);
+			mCurrentWorkingState = (SCSpecialObjectStates)SCJsonValue.GetInt(inJsonValue, "working_state", (int)mCurrentWorkingState);
+			List<Dictionary<string, object>> aSlotsJson = SCJsonValue.GetRows(inJsonValue, "slots", aRow => aRow);
+			for (int i = 0; i < aSlotsJson.Count && i < mSlotProcessInfos.Count; i++)
+			{
+				mSlotProcessInfos[i].LoadFromJson(aSlotsJson[i]);
+			}
+		}
+
 		public int GetCurrentSlotLevel()
 		{
 			return mCurrentSlotLevel;

@@ -140,6 +140,7 @@ namespace StarChef
 		{
 			mIsGameLoadingCompleted = true;
 			DebugLog.Log("Game loading completed");
+			SCGameObjectManager.Instance.PlaceSavedGameObjects();
 			if (SCGameObjectManager.Instance.GetGameObjectFromId(SCDefaults.SC_STARTER_STATION_OBJECT_ID) == null)
 			{
 				SCGameObjectManager.Instance.GetNewTiledGameObject(SCDefaults.SC_STARTER_STATION_POSITION, SCGameEntityTypes.eSCGameEntityTypeAppliance, SCDefaults.SC_STARTER_STATION_ENTITY_ID, SCDefaults.SC_STARTER_STATION_OBJECT_ID, SCGameObjectStates.eSCGameObjectStateZero, false);

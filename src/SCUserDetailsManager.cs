@@ -295,6 +295,7 @@ namespace StarChef
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			SCGameStateManager.Instance.LoadStockJson(inJsonValue);
+			SCGameObjectManager.Instance.LoadGameObjectsJson(inJsonValue);
 			SCCateringOrderManager.Instance.LoadStateJson(SCJsonValue.Get(inJsonValue, "catering") as Dictionary<string, object>);
 			SCChefStoreManager.Instance.LoadStoreJson(inJsonValue);
 			mFBChefStoreSlotsCount = SCJsonValue.GetInt(inJsonValue, "fb_chef_store_slots", mFBChefStoreSlotsCount);
@@ -384,6 +385,7 @@ namespace StarChef
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
 			SCGameStateManager.Instance.AddStockJson(aJson);
+			SCGameObjectManager.Instance.AddGameObjectsJson(aJson);
 			aJson["catering"] = SCCateringOrderManager.Instance.GetStateJson();
 			SCChefStoreManager.Instance.AddStoreJson(aJson);
 			aJson["fb_chef_store_slots"] = mFBChefStoreSlotsCount;

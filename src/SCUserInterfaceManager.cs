@@ -42,13 +42,7 @@ namespace StarChef
 				{
 					aGameObject.SetObjectStateStartTime(SCGameTimeManager.Instance().GetCurrentTime());
 				}
-				else if (aEntity is SCCharacterEntity && aEntity.GetAssociatedItems().Count > 0)
-				{
-					foreach (SCGameObject aStation in SCGameObjectManager.Instance.GetGameObjectsOfEntityId((uint)aEntity.GetAssociatedItems()[0].mItemID))
-					{
-						((SCCookingStationObject)aStation).SetAssociatedChef(aGameObject);
-					}
-				}
+				SCGameObjectManager.Instance.SetChefOfStations(aGameObject);
 				aGameObject.Release();
 				SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 			}

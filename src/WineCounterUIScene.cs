@@ -342,6 +342,7 @@ namespace StarChef
 						lProcessInfo.mIsUnlocked = true;
 						lWineCounterRef.GenerateIngredientForSlot(inIndex);
 					}
+					SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 					// Locked and unlocked cells are laid out differently when created, so all
 					// cells are rebuilt rather than redrawn.
 					ReloadList();
@@ -487,6 +488,7 @@ namespace StarChef
 						lWineCounterRef.GenerateIngredientForSlot(inIndex);
 						
 						lWineCounterRef.SetCurrentWorkingState(SCSpecialObjectStates.eSCSpecialObjectStateIdle);
+						SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 					}
 				}
 				else

@@ -96,6 +96,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WhatWasBoughtHiredAndCookedStandsAgainAtTheNextStart()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"cash\": 30, \"coins\": 1200, \"ingredients\": {\"4001\": 2, \"4002\": 1}}");
+				host.Run("tap SCUserInterfaceScene.ShowApplianceScene;tap Button@mOfferSaleUIBuy.Press;tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped"
+					+ ";tap SCUserInterfaceScene.ShowStaffsScene eSCStaffsTabPurchase;tap StaffsScene.OnClickBuyButton;tap InstantDialog.OnInstantButtonTapped;tap InstantDialog.OnInstantButtonTapped"
+					+ ";tap SCTileMapScene.OnGameObjectTapped 1;tap RecipeCookScene.HandleButtonAction 2", "--api 22");
+				string output = host.Run("tap SCUserInterfaceScene.ShowApplianceScene;show;key Escape;tap SCUserInterfaceScene.ShowTableSetScene;show;key Escape"
+					+ ";tap SCUserInterfaceScene.ShowStaffsScene eSCStaffsTabPurchase;show;key Escape;wait 70;tap SCTileMapScene.OnGameObjectTapped 1;show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains(kHud + "ApplianceScene(Clone)/mCountText: 1/1\n", shows[1]);
+				Assert.Contains(kHud + "TableSetScene(Clone)/mSceneMaxValueText: 1/4\n", shows[2]);
+				Assert.Contains(kHud + "StaffsScene(Clone)/mHiredText: Hired\n", shows[3]);
+				// The soup begun before the restart is ready.
+				Assert.Contains("m_DishReadyText: Dish ready!\n", shows[4]);
+				Assert.Contains("cash\\u0022:10,\\u0022coins\\u0022:0,", host.Prefs());
+			}
+		}
+
+		[Fact]
 		public void CooksAreHiredAtOnceForCashAndSkatesCostChefHats()
 		{
 			using(HostSession host = new HostSession())
