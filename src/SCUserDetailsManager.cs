@@ -354,6 +354,7 @@ namespace StarChef
 			mTapjoyAddTime = SCJsonValue.GetDouble(inJsonValue, "tapjoy_ad_time", mTapjoyAddTime);
 			mTapjoyUserViewedAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "tapjoy_ad_count", mTapjoyUserViewedAdCountPerDay);
 			mVideoAdPlacement = SCJsonValue.GetInt(inJsonValue, "video_ad_placement", mVideoAdPlacement);
+			mVideoAdItemRewardInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "video_ad_rewards") as Dictionary<string, object>);
 			SCCommunityEventManager.Instance().LoadFromJson(SCJsonValue.Get(inJsonValue, "community_event") as Dictionary<string, object>);
 			mPoolPartyInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "pool_party") as Dictionary<string, object>);
 			mParkingLotInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "parking_lot") as Dictionary<string, object>);
@@ -420,6 +421,7 @@ namespace StarChef
 			aJson["tapjoy_ad_time"] = mTapjoyAddTime;
 			aJson["tapjoy_ad_count"] = mTapjoyUserViewedAdCountPerDay;
 			aJson["video_ad_placement"] = mVideoAdPlacement;
+			aJson["video_ad_rewards"] = mVideoAdItemRewardInfo.ToJson();
 			aJson["community_event"] = SCCommunityEventManager.Instance().ToJson();
 			aJson["pool_party"] = mPoolPartyInfo.GetJson();
 			aJson["parking_lot"] = mParkingLotInfo.GetJson();

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace StarChef
 {
 	/// <summary>
@@ -17,6 +19,25 @@ namespace StarChef
 		private int mIngredientsCount;
 
 		private double mChefhatCredTime;
+
+		/// <summary>
+		/// The tallies as the player's saved state keeps them, beside the day's view counts.
+		/// </summary>
+		public Dictionary<string, object> ToJson()
+		{
+			return new Dictionary<string, object> { { "coins", mCoins }, { "goodies", mGoodies }, { "chef_hats", mChefhats }, { "recipe_time", mRecipeTime },
+				{ "ingredients", mIngredientsCount }, { "chef_hat_time", mChefhatCredTime } };
+		}
+
+		public void LoadFromJson(Dictionary<string, object> inJsonValue)
+		{
+			mCoins = SCJsonValue.GetInt(inJsonValue, "coins", mCoins);
+			mGoodies = SCJsonValue.GetInt(inJsonValue, "goodies", mGoodies);
+			mChefhats = SCJsonValue.GetInt(inJsonValue, "chef_hats", mChefhats);
+			mRecipeTime = SCJsonValue.GetInt(inJsonValue, "recipe_time", mRecipeTime);
+			mIngredientsCount = SCJsonValue.GetInt(inJsonValue, "ingredients", mIngredientsCount);
+			mChefhatCredTime = SCJsonValue.GetDouble(inJsonValue, "chef_hat_time", mChefhatCredTime);
+		}
 
 		public void ResetVideoAdRewardInfo()
 		{
