@@ -155,12 +155,13 @@ namespace StarChef
 		}
 		
 		/// <summary>
-		/// Completion handler for the reward collection. The event is terminated before the open
-		/// CommunityEventDialog is told, and this dialog closes last.
+		/// Completion handler for the reward collection. The event is terminated and saved before
+		/// the open CommunityEventDialog is told, and this dialog closes last.
 		/// </summary>
 		public void RewardCollectionDidFinish( object inObj )
 		{
 			SCCommunityEventManager.Instance().TerminateCommunityEvent();
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
 			
 			if(SceneHandler.Instance().IsCommunityEventDialogVisible())
 			{

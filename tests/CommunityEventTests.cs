@@ -39,6 +39,10 @@ namespace Tests
 				Assert.Contains("m_TitleText: Truck Away\n", shows[4]);
 				Assert.Contains("coins\\u0022:500,", host.Prefs());
 				Assert.Contains("cash\\u0022:20,", host.Prefs());
+				// Started again, the ended event pays nothing more.
+				output = host.Run("wait 1;tap SCTileMapScene.OnTerrainPlotTapped 35;show", "--api 22");
+				Assert.Contains("m_TitleText: Truck Away\n", output);
+				Assert.Contains("cash\\u0022:20,", host.Prefs());
 			}
 		}
 
