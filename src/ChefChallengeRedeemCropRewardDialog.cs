@@ -117,6 +117,7 @@ namespace StarChef{
 				// Hats of type 1 are spent before the entity lookup, so the spend happens even
 				// when the lookup finds nothing.
 				SCUserDetailsManager.Instance.SpendChefHats(1 , mChefHatsToSpend);
+				SCDailyCalendarUtilManager.Instance.SetCropBundleTaken(mChefHatsToSpend);
 				SCGameEntity ingredientEntity = SCGameEntityManager.Instance.GetGameEntity(SCGameEntityTypes.eSCGameEntityTypeFarmItems,(uint)(mEntityId != 0 ? mEntityId : 4003));
 
 				if (ingredientEntity != null) {

@@ -49,7 +49,7 @@ namespace StarChef
 				aCell.mDateBlockCompleted.SetActive(aIsCompleted);
 				aCell.mDateBlockHighlight.SetActive(i + 1 == aToday);
 			}
-			bool aIsRewardDay = SCDailyCalendarEventConfigManager.Instance.IsRewardDay(aEventId, aToday);
+			bool aIsRewardDay = SCDailyCalendarEventConfigManager.Instance.IsRewardDay(aEventId, aToday) && !SCDailyCalendarUtilManager.Instance.IsCropBundleTaken();
 			mKeyButton.mKeyButton.SetActive(aIsRewardDay);
 			SCTextConfigManager.Instance().ApplyTextToTextComponent(mKeyButton.mSncAmtText, "dly_cal_scne_key");
 			mKeyButton.mSncAmtText.text = aIsRewardDay ? CLocalizationManager.Instance().GetLocalizedStringForKey("DLY_CAL_SCNE_KEY", "Crop bundle") : string.Empty;
@@ -67,7 +67,7 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The key button: on a reward day, the crop bundle for chef hats.
+		/// The key button: on a reward day, the crop bundle for chef hats, until it is taken.
 		/// </summary>
 		public void OnKeyButtonTapped()
 		{

@@ -329,7 +329,7 @@ namespace StarChef
 			DebugLog.Log("Daily calendar completion gift sent to friends");
 		}
 
-		private void Save()
+		public void Save()
 		{
 			Dictionary<string, object> aJson = new Dictionary<string, object>();
 			aJson["event"] = mEventId;
@@ -340,7 +340,7 @@ namespace StarChef
 			List<object> aDays = new List<object>();
 			foreach (SCDailyCalendarDayInfo aDay in mDays.Values)
 			{
-				aDays.Add(new Dictionary<string, object>() { { "day", aDay.mDayNumber }, { "status", aDay.mGoalStatus }, { "difficulty", aDay.mDifficultyLevel }, { "hats", aDay.mChefHatRewardCount }, { "sent", aDay.mIsUserProgressSent } });
+				aDays.Add(aDay.ToJson());
 			}
 			aJson["days"] = aDays;
 			List<object> aGoals = new List<object>();
@@ -361,7 +361,7 @@ namespace StarChef
 			mStartTime = SCJsonValue.GetDouble(aJson, "start", 0.0);
 			mGoalDay = SCJsonValue.GetInt(aJson, "goal_day", 0);
 			mDays.Clear();
-			foreach (SCDailyCalendarDayInfo aDay in SCJsonValue.GetRows(aJson, "days", aRow => new SCDailyCalendarDayInfo() { mDayNumber = SCJsonValue.GetInt(aRow, "day", 0), mGoalStatus = SCJsonValue.GetInt(aRow, "status", 0), mDifficultyLevel = SCJsonValue.GetInt(aRow, "difficulty", 0), mChefHatRewardCount = SCJsonValue.GetInt(aRow, "hats", 0), mIsUserProgressSent = SCJsonValue.GetBool(aRow, "sent", false) }))
+			foreach (SCDailyCalendarDayInfo aDay in SCJsonValue.GetRows(aJson, "days", aRow => new SCDailyCalendarDayInfo(aRow)))
 			{
 				mDays[aDay.mDayNumber] = aDay;
 			}

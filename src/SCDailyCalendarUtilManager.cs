@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace StarChef
@@ -17,6 +18,28 @@ public class SCDailyCalendarDayInfo {
 	public int mChefHatRewardCount;			// keep track of total chefHatReward
 	public int mChefHatSpendCount;			// keep track of total chefHatSpend
 	public bool mIsUserProgressSent;
+	public bool mHasTakenCropBundle;		// the day's crop bundle was taken
+
+	public SCDailyCalendarDayInfo() {
+	}
+
+	/// <summary>
+	/// A day as the calendar's saved state keeps it (ToJson).
+	/// </summary>
+	public SCDailyCalendarDayInfo( Dictionary<string, object> inJsonValue ) {
+		mDayNumber = SCJsonValue.GetInt( inJsonValue, "day", 0 );
+		mGoalStatus = SCJsonValue.GetInt( inJsonValue, "status", 0 );
+		mDifficultyLevel = SCJsonValue.GetInt( inJsonValue, "difficulty", 0 );
+		mChefHatRewardCount = SCJsonValue.GetInt( inJsonValue, "hats", 0 );
+		mChefHatSpendCount = SCJsonValue.GetInt( inJsonValue, "spent", 0 );
+		mIsUserProgressSent = SCJsonValue.GetBool( inJsonValue, "sent", false );
+		mHasTakenCropBundle = SCJsonValue.GetBool( inJsonValue, "bundle_taken", false );
+	}
+
+	public Dictionary<string, object> ToJson() {
+		return new Dictionary<string, object>() { { "day", mDayNumber }, { "status", mGoalStatus }, { "difficulty", mDifficultyLevel }, { "hats", mChefHatRewardCount },
+			{ "spent", mChefHatSpendCount }, { "sent", mIsUserProgressSent }, { "bundle_taken", mHasTakenCropBundle } };
+	}
 }
 
 public class SCDailyCalendarDecorOrMystryRewardInfo {
@@ -46,6 +69,25 @@ public class SCDailyCalendarUtilManager {
 	
 	public void SetEasyGoalFactor( float factor ) {
 		mEasyGoalFactor = factor;
+	}
+
+	/// <summary>
+	/// Today's crop bundle was taken for inChefHats: it is recorded on today's day (made with the
+	/// day's goals when it was not yet) and saved, and not offered again.
+	/// </summary>
+	public void SetCropBundleTaken( int inChefHats ) {
+		SCDailyCalendarEventManager.Instance.GetDailyCalendarGoalCount();
+		SCDailyCalendarDayInfo aDay = SCDailyCalendarEventManager.Instance.GetDayInfo( SCDailyCalendarEventManager.Instance.GetDailyCalendarDayNumber() );
+		if( aDay != null ) {
+			aDay.mChefHatSpendCount += inChefHats;
+			aDay.mHasTakenCropBundle = true;
+			SCDailyCalendarEventManager.Instance.Save();
+		}
+	}
+
+	public bool IsCropBundleTaken() {
+		SCDailyCalendarDayInfo aDay = SCDailyCalendarEventManager.Instance.GetDayInfo( SCDailyCalendarEventManager.Instance.GetDailyCalendarDayNumber() );
+		return aDay != null && aDay.mHasTakenCropBundle;
 	}
 	
 	OrderedDictionary dayWiseMap;

@@ -63,6 +63,18 @@ namespace Tests
 				Assert.Contains("InAppScene(Clone)", shows[2]);
 				Assert.Contains("ChefChallengeRedeemCropRewardDialog(Clone)/mCollectText: 50\n", shows[2]);
 			}
+			using(HostSession host = new HostSession())
+			{
+				// Taken once, the bundle is not offered again, nor after a restart.
+				SaveCalendar(host, "{\"chef_hats\": {\"1\": 100}, \"ingredients\": {\"4101\": 10}}", 2, "{\"day\": 1, \"status\": 1, \"hats\": 40}, {\"day\": 2}", "");
+				host.Run("tap SCUserInterfaceScene.OnDailyCalendarButtonTapped;tap ChefsChallengeCalendarScene.OnKeyButtonTapped;tap ChefChallengeRedeemCropRewardDialog.OnCollectButtonTapped;wait 2", "--api 22");
+				string output = host.Run("tap SCUserInterfaceScene.OnDailyCalendarButtonTapped;tap ChefsChallengeCalendarScene.OnKeyButtonTapped;show", "--api 22");
+				Assert.Contains("ChefsChallengeCalendarScene(Clone)/mHeaderText", output);
+				Assert.DoesNotContain("Crop bundle", output);
+				Assert.DoesNotContain("ChefChallengeRedeemCropRewardDialog", output);
+				Assert.Contains("chef_hats\\u0022:{\\u00221\\u0022:50}", host.Prefs());
+				Assert.Contains("ingredients\\u0022:{\\u00224101\\u0022:15}", host.Prefs());
+			}
 		}
 
 		[Fact]
