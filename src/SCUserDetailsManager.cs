@@ -321,6 +321,7 @@ namespace StarChef
 			mCashCount = SCJsonValue.GetInt(inJsonValue, "cash", mCashCount);
 			mCoinsCount = SCJsonValue.GetInt(inJsonValue, "coins", mCoinsCount);
 			SCGameStateManager.Instance.LoadStockJson(inJsonValue);
+			SCGameObjectManager.Instance.LoadGameObjectsJson(inJsonValue);
 			SCCateringOrderManager.Instance.LoadStateJson(SCJsonValue.Get(inJsonValue, "catering") as Dictionary<string, object>);
 			SCChefStoreManager.Instance.LoadStoreJson(inJsonValue);
 			mFBChefStoreSlotsCount = SCJsonValue.GetInt(inJsonValue, "fb_chef_store_slots", mFBChefStoreSlotsCount);
@@ -380,6 +381,7 @@ namespace StarChef
 			mTapjoyAddTime = SCJsonValue.GetDouble(inJsonValue, "tapjoy_ad_time", mTapjoyAddTime);
 			mTapjoyUserViewedAdCountPerDay = SCJsonValue.GetInt(inJsonValue, "tapjoy_ad_count", mTapjoyUserViewedAdCountPerDay);
 			mVideoAdPlacement = SCJsonValue.GetInt(inJsonValue, "video_ad_placement", mVideoAdPlacement);
+			mVideoAdItemRewardInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "video_ad_rewards") as Dictionary<string, object>);
 			SCCommunityEventManager.Instance().LoadFromJson(SCJsonValue.Get(inJsonValue, "community_event") as Dictionary<string, object>);
 			mPoolPartyInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "pool_party") as Dictionary<string, object>);
 			mParkingLotInfo.LoadFromJson(SCJsonValue.Get(inJsonValue, "parking_lot") as Dictionary<string, object>);
@@ -411,6 +413,7 @@ namespace StarChef
 			aJson["cash"] = mCashCount;
 			aJson["coins"] = mCoinsCount;
 			SCGameStateManager.Instance.AddStockJson(aJson);
+			SCGameObjectManager.Instance.AddGameObjectsJson(aJson);
 			aJson["catering"] = SCCateringOrderManager.Instance.GetStateJson();
 			SCChefStoreManager.Instance.AddStoreJson(aJson);
 			aJson["fb_chef_store_slots"] = mFBChefStoreSlotsCount;
@@ -446,6 +449,7 @@ namespace StarChef
 			aJson["tapjoy_ad_time"] = mTapjoyAddTime;
 			aJson["tapjoy_ad_count"] = mTapjoyUserViewedAdCountPerDay;
 			aJson["video_ad_placement"] = mVideoAdPlacement;
+			aJson["video_ad_rewards"] = mVideoAdItemRewardInfo.ToJson();
 			aJson["community_event"] = SCCommunityEventManager.Instance().ToJson();
 			aJson["pool_party"] = mPoolPartyInfo.GetJson();
 			aJson["parking_lot"] = mParkingLotInfo.GetJson();
