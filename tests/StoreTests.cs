@@ -34,10 +34,11 @@ namespace Tests
 			{
 				string output = host.Run("tap SCUserInterfaceScene.ShowInAppScene eSCCurrencyCash;show;tap InAppScene.ShowTab eSCInAppTabCoins;show"
 					+ ";tap InAppScene.ShowTab eSCInAppTabTrade;show;tap InAppScene.ShowTab eSCInAppTabChefHats;show"
-					+ ";tap InAppScene.ShowTab eSCInAppTabCash;tap \"InAppScrollViewCell@$1.99.OnCellSelected\" true;show", "--api 22");
+					+ ";tap InAppScene.ShowTab eSCInAppTabCash;tap \"InAppScrollViewCell@$4.99.OnCellSelected\" true;show", "--api 22");
 				string[] shows = output.Split("> show");
-				// The second cash pack: 60 cash and 20% more, at the store's second price.
-				Assert.Contains(kCell + "mBuyButtonPriceText: $1.99\n" + kCell.Replace("InAppScene", "SCMainScene/SCUserInterfaceScene(Clone)/InAppScene") + "mPackCountText: 72\n", shows[1]);
+				// The second cash pack: 60 cash and 20% more, at its own price and name.
+				Assert.Contains(kCell + "mBuyButtonPriceText: $4.99\n" + kCell.Replace("InAppScene", "SCMainScene/SCUserInterfaceScene(Clone)/InAppScene") + "mPackCountText: 72\n", shows[1]);
+				Assert.Contains(kCell + "mNameText: Case of Cash\n", shows[1]);
 				Assert.Contains(kCell + "mPackCountText: 6,600\n", shows[2]);
 				Assert.Contains(kCell + "mNameText: Box of Goodies\n", shows[3]);
 				Assert.Contains(kCell + "mSpeedUpCashText: 12\n", shows[3]);

@@ -25,7 +25,7 @@ namespace UnityEngine.Purchasing
 		{
 			if(mProducts.WithID(inDefinition.id) == null)
 			{
-				mProducts.Add(new Product(inDefinition, UnityPurchasing.MetadataFor(inDefinition.id, mProducts.Count)));
+				mProducts.Add(new Product(inDefinition, UnityPurchasing.MetadataFor(inDefinition.id)));
 			}
 		}
 
