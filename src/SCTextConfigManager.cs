@@ -58,7 +58,8 @@ namespace StarChef
 		/// <summary>
 		/// Styles the label as its text id says and sets its localized text. inKeepText keeps the
 		/// label's own text (a value the caller writes), inUpperCase shows the text in capitals and
-		/// inBestFit lets the text shrink to fit. An unknown id leaves the label as it is.
+		/// inBestFit lets the text shrink to fit. An unknown id leaves the label as it is; a row
+		/// without a text only styles it.
 		/// </summary>
 		public void ApplyTextToTextComponent(Text inTextComponent, string inTextId, bool inKeepText = false, bool inUpperCase = false, bool inBestFit = false)
 		{
@@ -76,7 +77,7 @@ namespace StarChef
 			}
 			inTextComponent.resizeTextForBestFit = inBestFit;
 			string aText = inTextComponent.text;
-			if(!inKeepText)
+			if(!inKeepText && aTextInfo.ContainsKey("text"))
 			{
 				string aKey = SCJsonValue.GetString(aTextInfo, "text", string.Empty);
 				aText = CLocalizationManager.Instance().GetLocalizedStringForKey(aKey, aKey);
