@@ -162,12 +162,18 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// A completed slot's servings go to the cooked stock and the slot is free again.
+		/// A completed slot's servings go to the cooked stock and the slot is free again. When they
+		/// don't all fit in the pantry, its full warning opens and they stay in the slot.
 		/// </summary>
 		public void CollectRecipeWithSlotInfo(SCSlotCookInfo inCookInfo)
 		{
 			if (inCookInfo.mCookState != SCCookStates.eSCCookStateComplete)
 			{
+				return;
+			}
+			if (SCGameStateManager.Instance.GetAvailableRecipeCount() + (int)inCookInfo.mSelectedCountToCook > SCGameStateManager.Instance.GetMaxAvailableRecipeCount())
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowStorageFullDialog((int)SCStorageSubTypes.eSCStorageTypePantry);
 				return;
 			}
 			SCGameStateManager.Instance.AddCookedRecipe(inCookInfo.mSelectedRecipeID, inCookInfo.mSelectedCountToCook);

@@ -97,12 +97,12 @@ namespace StarChef
 
 		/// <summary>
 		/// A storage can grow while a storage entity of its sub type has a larger capacity at a
-		/// later level (its level limits).
+		/// later level (its level limits), searched from the level after the player's.
 		/// </summary>
 		public bool CanUpgradeStorageCapacity(SCStorageSubTypes inStorageSubType)
 		{
 			int aLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
-			return SCGameEntityManager.Instance.GetNextUpgradeLevelOfEntity(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)inStorageSubType, aLevel) > 0;
+			return SCGameEntityManager.Instance.GetNextUpgradeLevelOfEntity(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)inStorageSubType, aLevel + 1) > 0;
 		}
 
 		/// <summary>

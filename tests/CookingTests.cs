@@ -31,13 +31,30 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AFullRefrigeratorOffersItsUpgrade()
+		public void AFullStorageKeepsWhatDoesNotFitAndOffersItsNextSize()
 		{
 			using(HostSession host = new HostSession())
 			{
-				string output = host.Run("tap SCUserInterfaceScene.ShowStorageFullDialog 2;show", "--api 22");
-				string show = output.Split("> show")[1];
+				// The pantry never grows past 40: two servings collected into 39 stay at the stove.
+				host.Save("{\"level\": 3, \"ingredients\": {\"4001\": 5, \"4002\": 2}, \"recipes\": {\"2002\": 39}}");
+				string show = host.Run("tap SCTileMapScene.OnGameObjectTapped 1;tap RecipeCookScene.HandleUnitCountPlus;tap RecipeCookScene.HandleButtonAction 2"
+					+ ";wait 200;tap RecipeCookScene.HandleButtonAction 4;show", "--api 22").Split("> show")[1];
 				Assert.Contains("StorageFullDialog(Clone)/m_Tags/m_HeaderText: Storage full!\n", show);
+				Assert.DoesNotContain("m_OkText", show);
+				Assert.Contains("m_DishReadyText: Dish ready!\n", show);
+				Assert.Contains("recipes\\u0022:{\\u00222002\\u0022:39}", host.Prefs());
+			}
+			using(HostSession host = new HostSession())
+			{
+				// The refrigerator at its largest (level 5) offers Empty.
+				host.Save("{\"level\": 5}");
+				string show = host.Run("tap SCUserInterfaceScene.ShowStorageFullDialog 2;show", "--api 22").Split("> show")[1];
+				Assert.Contains("m_Tags/mDescriptionText: Empty the refrigerator to make room.\n", show);
+				Assert.Contains("m_Tags/m_OkText: Empty\n", show);
+			}
+			using(HostSession host = new HostSession())
+			{
+				string show = host.Run("tap SCUserInterfaceScene.ShowStorageFullDialog 2;show", "--api 22").Split("> show")[1];
 				Assert.Contains("m_Tags/mDescriptionText: Upgrade the refrigerator to store more.\n", show);
 				Assert.Contains("m_Tags/m_OkText: Upgrade\n", show);
 			}
