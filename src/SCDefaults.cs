@@ -38,5 +38,9 @@ namespace StarChef
 		public static readonly Neuron.CColor SC_WHITE_COLOR = new Neuron.CColor(1f, 1f, 1f, 1f);
 		public const uint SC_WINE_COUNTER_ENTITY_ID = 11001;
 		public const uint SC_CALL_BOOTH_ENTITY_ID = 10095;
+		// The kitchen storages every restaurant has: the pantry, the refrigerator and the wooden cabinet.
+		public const uint SC_PANTRY_ENTITY_ID = 5001;
+		public const uint SC_REFRIGERATOR_ENTITY_ID = 5002;
+		public const uint SC_WOODEN_CABINET_ENTITY_ID = 5003;
 	}
 }

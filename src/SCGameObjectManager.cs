@@ -97,11 +97,11 @@ namespace StarChef
 
 		/// <summary>
 		/// A storage can grow while a storage entity of its sub type has a larger capacity at a
-		/// later level (its level limits), searched from the level after the player's.
+		/// later level (its level limits), searched from the level after the storage's.
 		/// </summary>
 		public bool CanUpgradeStorageCapacity(SCStorageSubTypes inStorageSubType)
 		{
-			int aLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
+			int aLevel = SCGameStateManager.Instance.GetStorageLevel(inStorageSubType);
 			return SCGameEntityManager.Instance.GetNextUpgradeLevelOfEntity(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)inStorageSubType, aLevel + 1) > 0;
 		}
 

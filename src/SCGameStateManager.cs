@@ -9,7 +9,8 @@ namespace StarChef
 	/// The state of the game's connections (Facebook counts as enabled while its session is open),
 	/// which unlocked items are new to the player, and the restaurant's stock, saved with the
 	/// player's state: cooked recipes and available ingredients by entity id, the recipes cooked at
-	/// least once, and the ingredient requests of the cart, by recipe and slot.
+	/// least once, the level each storage was bought up to, and the ingredient requests of the cart,
+	/// by recipe and slot.
 	/// </summary>
 	public class SCGameStateManager
 	{
@@ -39,6 +40,9 @@ namespace StarChef
 		// The items kept in storage, by entity id.
 		private Dictionary<int, int> mStock = new Dictionary<int, int>();
 
+		// The level whose size each storage (by sub type) was bought up to.
+		private Dictionary<uint, uint> mStorageLevels = new Dictionary<uint, uint>();
+
 		public static SCGameStateManager Instance
 		{
 			get { return instance; }
@@ -52,6 +56,7 @@ namespace StarChef
 			mCookedRecipes = ReadCounts(inJsonValue, "recipes");
 			mAvailableIngredients = ReadCounts(inJsonValue, "ingredients");
 			mCookedOnceRecipes = SCJsonValue.GetUIntList(inJsonValue, "cooked_once").ConvertAll(aId => (int)aId);
+			mStorageLevels = ReadCounts(inJsonValue, "storage_levels");
 		}
 
 		public void AddStockJson(Dictionary<string, object> inJsonValue)
@@ -59,6 +64,7 @@ namespace StarChef
 			inJsonValue["recipes"] = WriteCounts(mCookedRecipes);
 			inJsonValue["ingredients"] = WriteCounts(mAvailableIngredients);
 			inJsonValue["cooked_once"] = new List<int>(mCookedOnceRecipes);
+			inJsonValue["storage_levels"] = WriteCounts(mStorageLevels);
 		}
 
 		private static Dictionary<uint, uint> ReadCounts(Dictionary<string, object> inJsonValue, string inKey)
@@ -316,12 +322,27 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// The storage's capacity ("limits" of its item) at the player's level; 0 without one.
+		/// The storage's capacity ("limits" of its item) at its level; 0 without one.
 		/// </summary>
-		private int GetStorageLimit(SCStorageSubTypes inStorageSubType)
+		public int GetStorageLimit(SCStorageSubTypes inStorageSubType)
 		{
 			List<SCGameEntity> aStorages = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)inStorageSubType);
-			return (aStorages.Count > 0) ? aStorages[0].GetRecentLimitForLevel((int)SCUserDetailsManager.Instance.GetCurrentLevelNumber()) : 0;
+			return (aStorages.Count > 0) ? aStorages[0].GetRecentLimitForLevel(GetStorageLevel(inStorageSubType)) : 0;
+		}
+
+		/// <summary>
+		/// The level whose size the storage has: the player's, or the later one its size was bought up to.
+		/// </summary>
+		public int GetStorageLevel(SCStorageSubTypes inStorageSubType)
+		{
+			uint aLevel;
+			mStorageLevels.TryGetValue((uint)inStorageSubType, out aLevel);
+			return Math.Max((int)aLevel, (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber());
+		}
+
+		public void SetStorageLevel(SCStorageSubTypes inStorageSubType, int inLevel)
+		{
+			mStorageLevels[(uint)inStorageSubType] = (uint)inLevel;
 		}
 
 		/// <summary>

@@ -160,12 +160,12 @@ namespace StarChef
 		/// </summary>
 		public const int kCommunityTruckPlotID = 35;
 		/// <summary>
-		/// The wine counter, the call booth, the pool and the parking lot stand in every restaurant
-		/// (their object id is their entity id).
+		/// The wine counter, the call booth, the pool, the parking lot and the kitchen storages stand
+		/// in every restaurant (their object id is their entity id).
 		/// </summary>
 		private void PlaceSpecialObjects()
 		{
-			foreach (uint aEntityID in new uint[] { SCDefaults.SC_WINE_COUNTER_ENTITY_ID, SCDefaults.SC_CALL_BOOTH_ENTITY_ID, SCPoolPartyManager.kPoolEntityID, SCParkingLotManager.kParkingLotEntityID })
+			foreach (uint aEntityID in new uint[] { SCDefaults.SC_WINE_COUNTER_ENTITY_ID, SCDefaults.SC_CALL_BOOTH_ENTITY_ID, SCPoolPartyManager.kPoolEntityID, SCParkingLotManager.kParkingLotEntityID, SCDefaults.SC_PANTRY_ENTITY_ID, SCDefaults.SC_REFRIGERATOR_ENTITY_ID, SCDefaults.SC_WOODEN_CABINET_ENTITY_ID })
 			{
 				if (SCGameObjectManager.Instance.GetGameObjectFromId(aEntityID) == null)
 				{

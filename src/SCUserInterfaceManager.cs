@@ -139,12 +139,12 @@ namespace StarChef
 		}
 
 		/// <summary>
-		/// Opens the storage object inObjectID (inCanUpgrade: with its upgrade offer); no storage
-		/// screen is joined yet, so it is only logged.
+		/// Opens the storage object inObjectID (inCanUpgrade: with its upgrade offer).
 		/// </summary>
 		public void ShowStorageUIWithID(uint inObjectID, bool inCanUpgrade)
 		{
-			DebugLog.Log(string.Format("Storage {0} opened (upgrade {1})", inObjectID, inCanUpgrade));
+			StorageUIScene aDialog = (StorageUIScene)SceneHandler.Instance().ShowDialogScene("StorageUIScene", (int)eDialogID.eDialogID_StorageUI, GetUserInterfaceScene().transform, true);
+			aDialog.SetupStorage(inObjectID, inCanUpgrade);
 		}
 
 		/// <summary>

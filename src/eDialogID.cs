@@ -25,6 +25,7 @@ namespace StarChef
 		eDialogID_InApp = 12002,
 		eDialogID_RecipeCookScene = 22001,
 		eDialogID_StorageFull = 22002,
+		eDialogID_StorageUI = 22003,
 		eDialogID_OutOfCurrency = 12003,
 		eDialogID_Instant = 12004,
 		eDialogID_BoosterPack = 12005,

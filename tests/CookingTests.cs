@@ -54,9 +54,22 @@ namespace Tests
 			}
 			using(HostSession host = new HostSession())
 			{
-				string show = host.Run("tap SCUserInterfaceScene.ShowStorageFullDialog 2;show", "--api 22").Split("> show")[1];
-				Assert.Contains("m_Tags/mDescriptionText: Upgrade the refrigerator to store more.\n", show);
-				Assert.Contains("m_Tags/m_OkText: Upgrade\n", show);
+				// Full at level 1: Upgrade opens it; 200 coins short, 2 cash cover them and the next size is bought, once.
+				host.Save("{\"coins\": 300, \"cash\": 10, \"ingredients\": {\"4001\": 12, \"4002\": 8}}");
+				string[] shows = host.Run("tap SCUserInterfaceScene.ShowStorageFullDialog 2;show;tap Button@m_OkControl.Press;show;tap Button@mUpgradeButton.Press"
+					+ ";tap Button@mInstantButton.Press;tap Button@mInstantButton.Press;show", "--api 22").Split("> show");
+				Assert.Contains("m_Tags/mDescriptionText: Upgrade the refrigerator to store more.\n", shows[1]);
+				Assert.Contains("m_Tags/m_OkText: Upgrade\n", shows[1]);
+				Assert.Contains("StorageUIScene(Clone)/mCountText: 20/20\n", shows[2]);
+				Assert.Contains("StorageUIScene(Clone)/mNextSizeText: Next size: 30\n", shows[2]);
+				Assert.Contains("StorageUIScene(Clone)/mPriceText: Upgrade for 500 coins\n", shows[2]);
+				Assert.Contains("StorageUIScene(Clone)/mCountText: 20/30\n", shows[3]);
+				Assert.DoesNotContain("mUpgradeButton", shows[3]);
+				shows = host.Run("tap SCUserInterfaceScene.ShowStorageFullDialog 2;tap Button@m_OkControl.Press;show", "--api 22").Split("> show");
+				Assert.Contains("StorageUIScene(Clone)/mCountText: 20/30\n", shows[1]);
+				Assert.DoesNotContain("mNextSizeText", shows[1]);
+				Assert.Contains("cash\\u0022:8,\\u0022coins\\u0022:0,", host.Prefs());
+				Assert.DoesNotContain("Exception", host.Log);
 			}
 		}
 
