@@ -86,6 +86,7 @@ namespace Tests
 					+ "|[{\\\"item\\\": 2001, \\\"count\\\": 3, \\\"price\\\": 120, \\\"time\\\": 1000, \\\"status\\\": 2, \\\"buyer_id\\\": \\\"bot_2\\\", \\\"buyer_name\\\": \\\"Chef Marco\\\"}]\"]}");
 				string[] shows = host.Run("tap SCUserInterfaceScene.OnChefStoreButtonTapped;show;tap StoreSceneSoldItem.OnSelected;show", "--api 22").Split("> show");
 				Assert.Contains(kList + "m_ListSoldItemPrefab(Clone)/m_SoldBannerSoldText: Sold\n", shows[1]);
+				Assert.Contains("m_PlayerName: Chef Marco\n", shows[1]);
 				Assert.Contains(kList + "m_ListAddItemPrefab(Clone)/m_AddSceneAddText: Add\n", shows[2]);
 				Assert.Contains("coins\\u0022:130,", host.Prefs());
 				// Started again, the collected sale neither shows nor pays again.
