@@ -244,11 +244,18 @@ namespace StarChef
 		public void AddGameObjectsJson(Dictionary<string, object> inJsonValue)
 		{
 			List<object> aObjectsJson = new List<object>();
-			foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+			if (mSavedGameObjects != null)
 			{
-				aObjectsJson.AddRange(aGameObjects.FindAll(aObject => aObject.GetTerrainGroupID() == 0).ConvertAll(aObject => (object)aObject.ToJson()));
+				aObjectsJson.AddRange(mSavedGameObjects);
 			}
-			inJsonValue["game_objects"] = (mSavedGameObjects != null) ? mSavedGameObjects.ConvertAll(aJson => (object)aJson) : aObjectsJson;
+			else
+			{
+				foreach (List<SCGameObject> aGameObjects in mGameObjectsByEntityId.Values)
+				{
+					aObjectsJson.AddRange(aGameObjects.FindAll(aObject => aObject.GetTerrainGroupID() == 0).ConvertAll(aObject => (object)aObject.ToJson()));
+				}
+			}
+			inJsonValue["game_objects"] = aObjectsJson;
 			inJsonValue["last_object_id"] = mLastObjectID;
 		}
 
