@@ -7,8 +7,9 @@ namespace StarChef
 {
 	/// <summary>
 	/// Lists rewards, each an entity id and an amount, and credits them once when it closes: cash
-	/// (12007), coins (12008), XP (12010) and chef hats (a chef-hats kind's entity). Its finish
-	/// selector then hears that the collection ended.
+	/// (12007), coins (12008), XP (12010), chef hats (a chef-hats kind's entity), a recipe to the
+	/// cooked dishes and an ingredient or farm item to the ingredients. Its finish selector then
+	/// hears that the collection ended.
 	/// </summary>
 	public class EntityCollectionDialog : DialogScene
 	{
@@ -80,9 +81,18 @@ namespace StarChef
 					else
 					{
 						SCChefHatsInfo aChefHat = SCChefHatsConfigManager.Instance.GetChefHatsInfos().Find(aInfo => aInfo.GetCollectibleEntityId() == aReward.Key);
+						SCGameEntity aEntity = SCGameEntityManager.Instance.GetGameEntity((uint)aReward.Key);
 						if(aChefHat != null)
 						{
 							SCUserDetailsManager.Instance.AddToChefHats(aChefHat.GetId(), aReward.Value);
+						}
+						else if(aEntity != null && aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeRecipe)
+						{
+							SCGameStateManager.Instance.AddCookedRecipe((uint)aReward.Key, aReward.Value);
+						}
+						else if(aEntity != null && (aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeIngredients || aEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeFarmItems))
+						{
+							SCGameStateManager.Instance.AddIngredient((uint)aReward.Key, (uint)aReward.Value);
 						}
 					}
 				}

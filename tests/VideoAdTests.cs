@@ -41,6 +41,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithTheDaysCoinsGivenTheVideosIngredientIsAddedToTheStockOnce()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"level\": 3, \"ingredients\": {\"4001\": 2}, \"video_ad_rewards\": {\"coins\": 200}, \"ss_ad_count\": 1, \"ss_ad_time\": " + System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + "}");
+				string output = host.Run("tap SCTileMapScene.OnGameObjectTapped 2;tap VideoAdBeginDialog.OnPlayButtonTapped;wait 1"
+					+ ";tap VideoAdEndDialog.OnOkButtonTapped;show;tap EntityCollectionDialog.OnCollectButtonClick;tap EntityCollectionDialog.OnCollectButtonClick", "--api 22");
+				// One of the ingredients unlocked at level 3, drawn at random.
+				string id = System.Text.RegularExpressions.Regex.Match(output, "mRewardList/Reward(400[123]): \\+1 ").Groups[1].Value;
+				Assert.NotEqual(string.Empty, id);
+				Assert.Contains("\\u0022" + id + "\\u0022:" + (id == "4001" ? 3 : 1), host.Prefs());
+			}
+		}
+
+		[Fact]
 		public void ReachingLevel3ShowsTheTVsTutorialThatOKCloses()
 		{
 			using(HostSession host = new HostSession())
