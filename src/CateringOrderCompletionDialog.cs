@@ -5,8 +5,8 @@ using UnityEngine.UI;
 namespace StarChef
 {
     /// <summary>
-    /// Shown when a truck's catering order is done. OK runs a level-up check, sends the truck for
-    /// its next order, drops the truck's info and parks its van.
+    /// Shown when a truck's catering order is done. OK runs a level-up check, counts the order,
+    /// sends the truck for its next order, drops the truck's info and parks its van.
     /// </summary>
     public class CateringOrderCompletionDialog : DialogScene
     {
@@ -134,6 +134,7 @@ namespace StarChef
         {
             // The level-up check runs before the truck info is removed.
             SCUserDetailsManager.Instance.CheckForLevelUp();
+            SCUserDetailsManager.Instance.IncrementCompletedCateringOrderCount();
             RemoveTruckInfo();
         }
         #endregion

@@ -32,7 +32,8 @@ namespace StarChef
 		/// <summary>
 		/// Replaces the held items with the config's list; each item is a dictionary with "id",
 		/// "type" (the type's number or name) and the keys SCGameEntity.LoadFromJson reads.
-		/// Placeable kinds become SCUtilityItem, actors SCCharacterEntity.
+		/// Placeable kinds (terrain, such as the restaurant boards, too) become SCUtilityItem, actors
+		/// SCCharacterEntity.
 		/// </summary>
 		public void InitFromJSON(List<object> inItemList)
 		{
@@ -50,6 +51,7 @@ namespace StarChef
 				case SCGameEntityTypes.eSCGameEntityTypeAppliance:
 				case SCGameEntityTypes.eSCGameEntityTypeStorage:
 				case SCGameEntityTypes.eSCGameEntityTypeStore:
+				case SCGameEntityTypes.eSCGameEntityTypeTerrain:
 					aEntity = new SCUtilityItem(aEntityID, aEntityType);
 					break;
 				case SCGameEntityTypes.eSCGameEntityTypeActor:

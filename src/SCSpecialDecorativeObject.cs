@@ -22,6 +22,32 @@ namespace StarChef
 		}
 
 		/// <summary>
+		/// Once its round is over (as the status dialog counts it, to its last second), what it
+		/// earned is credited (XP or cash; upgrade components have no stock here), the next round
+		/// starts now and the state is saved: true. During a round: false, and nothing changes.
+		/// </summary>
+		public bool CollectEarnedItem()
+		{
+			SCUtilityItem aItem = (SCUtilityItem)GetGameEntityRef();
+			long aNow = (long)SCGameTimeManager.Instance().GetCurrentTime();
+			if (aItem.GetDuraToEarnItem() - (aNow - mSpecialDecorativeGeneStartTime) > 1)
+			{
+				return false;
+			}
+			if (aItem.GetTypeOfItemEarned() == (int)SCItemEarnedType.eSCItemEarnedTypeXP)
+			{
+				SCUserDetailsManager.Instance.AddXP(aItem.GetQtyOfItemEarned());
+			}
+			else if (aItem.GetTypeOfItemEarned() == (int)SCItemEarnedType.eSCItemEarnedTypeCash)
+			{
+				SCUserDetailsManager.Instance.AddToCashCount(aItem.GetQtyOfItemEarned(), true, false);
+			}
+			mSpecialDecorativeGeneStartTime = aNow;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(true);
+			return true;
+		}
+
+		/// <summary>
 		/// With the start of its round of earning.
 		/// </summary>
 		public override Dictionary<string, object> ToJson()

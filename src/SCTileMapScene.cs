@@ -48,6 +48,8 @@ namespace StarChef
 				return;
 			}
 			int aUnlockLevel = SCTerrainPlotConfigManager.Instance().GetUnlockLevelNumberForTerrainPlot(inTerrainGroupID);
+			// The second van's plot opens once the first van's is built and enough catering orders are completed.
+			bool aOrdersDone = inTerrainGroupID != 34 || (SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(33) && SCUserDetailsManager.Instance.GetCompletedCateringOrderCount() >= SCGameVariablesConfigManager.Instance().GetCateringCountToUnlockExtendedArea());
 			bool aUnlocked = SCTerrainUnlockManager.Instance.IsTerrainGroupUnlocked(inTerrainGroupID);
 			if (aUnlocked && inTerrainGroupID >= 33 && inTerrainGroupID <= 35)
 			{
@@ -62,7 +64,7 @@ namespace StarChef
 			{
 				aUserInterfaceScene.ShowTerrainConstructingScene((int)aPlot.GetObjectID());
 			}
-			else if (aUnlockLevel <= SCUserDetailsManager.Instance.GetCurrentLevelNumber())
+			else if (aOrdersDone && aUnlockLevel <= SCUserDetailsManager.Instance.GetCurrentLevelNumber())
 			{
 				aUserInterfaceScene.ShowTerrainConstructScene(aPlot.GetObjectID(), new CPoint(inTerrainGroupID, 0f));
 			}
@@ -89,7 +91,8 @@ namespace StarChef
 
 		/// <summary>
 		/// A placed object was tapped: an appliance still being delivered shows its delivery, a
-		/// cooking station opens its recipe scene, a special decorative shows its reward status, the pool
+		/// cooking station opens its recipe scene, a special decorative pays what it earned once its
+		/// round is over and else shows its reward status, the pool
 		/// and the parking lot open the dialog their state calls for, the video-ad TV offers a video.
 		/// </summary>
 		public void OnGameObjectTapped(int inObjectID)
@@ -105,7 +108,10 @@ namespace StarChef
 			}
 			else if (aGameObject is SCSpecialDecorativeObject)
 			{
-				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowSplDecorativeStatusScene(inObjectID);
+				if (!((SCSpecialDecorativeObject)aGameObject).CollectEarnedItem())
+				{
+					SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowSplDecorativeStatusScene(inObjectID);
+				}
 			}
 			else if (aGameObject != null && aGameObject.GetGameEntityRef().GetEntityID() == SCPoolPartyManager.kPoolEntityID)
 			{
@@ -134,7 +140,8 @@ namespace StarChef
 
 		/// <summary>
 		/// Called once the config has been read: the game is loaded, the terrain's video-ad TV is
-		/// placed or removed now that it can be, and the HUD comes up over the restaurant (once).
+		/// placed or removed now that it can be, and the HUD comes up over the restaurant (once),
+		/// with a level-up not yet collected.
 		/// </summary>
 		public void GameConfiLoadingCompleted()
 		{
@@ -152,6 +159,10 @@ namespace StarChef
 			{
 				Instantiate(Resources.Load<GameObject>(kUserInterfacePrefabPath), transform.parent);
 			}
+			if (!SCUserDetailsManager.Instance.HasTappedLevelUpDialog())
+			{
+				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowLevelUpScene();
+			}
 			CSceneManager.Instance().CurrentScene().gameObject.GetComponent<SCMainScene>().SetLoadingStage(SCGameLoadingStage.eSCGameLoadingStageCompleted);
 		}
 
@@ -159,9 +170,11 @@ namespace StarChef
 		/// The community truck stands on this terrain group.
 		/// </summary>
 		public const int kCommunityTruckPlotID = 35;
+		public const uint kBasicBoardEntityID = 10086;
 		/// <summary>
 		/// The wine counter, the call booth, the pool, the parking lot and the kitchen storages stand
-		/// in every restaurant (their object id is their entity id).
+		/// in every restaurant (their object id is their entity id), and so does a restaurant board:
+		/// the basic one until another takes its place.
 		/// </summary>
 		private void PlaceSpecialObjects()
 		{
@@ -171,6 +184,10 @@ namespace StarChef
 				{
 					SCGameObjectManager.Instance.PlaceFixedGameObject(new CPoint(2f, aEntityID % 100), SCGameEntity.GetGameEntityType(aEntityID), aEntityID, aEntityID);
 				}
+			}
+			if (SCGameEntityManager.Instance.GetRestaurantBoardGameObjectsList().Count == 0)
+			{
+				SCGameObjectManager.Instance.PlaceFixedGameObject(new CPoint(2f, kBasicBoardEntityID % 100), SCGameEntityTypes.eSCGameEntityTypeTerrain, kBasicBoardEntityID, kBasicBoardEntityID);
 			}
 		}
 

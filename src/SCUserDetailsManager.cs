@@ -41,6 +41,15 @@ namespace StarChef
 			return mCompletedCateringOrderCount;
 		}
 
+		/// <summary>
+		/// One more catering order completed, saved.
+		/// </summary>
+		public void IncrementCompletedCateringOrderCount()
+		{
+			mCompletedCateringOrderCount++;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(false);
+		}
+
 		public double GetTerrainUnlockStartTime(int inTerrainGroupID)
 		{
 			return SCJsonValue.GetDouble(mTerrainUnlockStartTimes, inTerrainGroupID.ToString(), 0.0);
@@ -109,9 +118,18 @@ namespace StarChef
 			}
 		}
 
+		/// <summary>
+		/// Saved, so that a level-up not yet collected shows again at the next start.
+		/// </summary>
 		public void SetHasTappedLevelUpDialog(bool inHasTapped)
 		{
 			mHasTappedLevelUpDialog = inHasTapped;
+			SCUserStateManager.Instance.SaveUserStateForPlayer(true);
+		}
+
+		public bool HasTappedLevelUpDialog()
+		{
+			return mHasTappedLevelUpDialog;
 		}
 
 		public int GetFBLikeDialogShowCount()
@@ -309,6 +327,7 @@ namespace StarChef
 			mStarRating = (float)SCJsonValue.GetDouble(inJsonValue, "star_rating", mStarRating);
 			mHasTappedLevelUpDialog = SCJsonValue.GetBool(inJsonValue, "level_up_tapped", mHasTappedLevelUpDialog);
 			mFBLikeDialogShowCount = SCJsonValue.GetInt(inJsonValue, "fb_like_count", mFBLikeDialogShowCount);
+			mCompletedCateringOrderCount = SCJsonValue.GetInt(inJsonValue, "catering_orders_completed", mCompletedCateringOrderCount);
 			mTerrainUnlockStartTimes = SCJsonValue.Get(inJsonValue, "terrain_unlocks") as Dictionary<string, object> ?? mTerrainUnlockStartTimes;
 			Dictionary<string, object> aAchievementsJson = SCJsonValue.Get(inJsonValue, "achievements") as Dictionary<string, object>;
 			if (aAchievementsJson != null)
@@ -403,6 +422,7 @@ namespace StarChef
 			aJson["star_rating"] = mStarRating;
 			aJson["level_up_tapped"] = mHasTappedLevelUpDialog;
 			aJson["fb_like_count"] = mFBLikeDialogShowCount;
+			aJson["catering_orders_completed"] = mCompletedCateringOrderCount;
 			aJson["terrain_unlocks"] = mTerrainUnlockStartTimes;
 			Dictionary<string, object> aAchievementsJson = new Dictionary<string, object>();
 			foreach (KeyValuePair<string, SCUserAchievementInfo> aItem in mUserAchievementInfos)

@@ -23,16 +23,22 @@ namespace StarChef
 
 		/// <summary>
 		/// A new object of the entity is placed on the terrain (inIsNew: bought or given now). An
-		/// appliance or a decorative is paid for first (PayForGameObject); the staff and backyard
+		/// appliance, a decorative or a restaurant board is paid for first (PayForGameObject), and a
+		/// board takes the place of the board that stood; the staff and backyard
 		/// shops pay before they place. A new appliance is delivered once its build time has passed;
 		/// a cook works at its station. The state is saved with the object.
 		/// </summary>
 		public void AddNewGameObject(SCGameEntityTypes inEntityType, uint inEntityID, bool inIsNew = false)
 		{
 			SCGameEntity aShopEntity = SCGameEntityManager.Instance.GetGameEntity(inEntityType, inEntityID);
-			if (aShopEntity != null && (inEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance || inEntityType == SCGameEntityTypes.eSCGameEntityTypeDecorative) && !PayForGameObject(aShopEntity))
+			bool aIsBoard = SCGameEntityManager.Instance.IsEntityIdRestaurantBoard(inEntityID);
+			if (aShopEntity != null && (inEntityType == SCGameEntityTypes.eSCGameEntityTypeAppliance || inEntityType == SCGameEntityTypes.eSCGameEntityTypeDecorative || aIsBoard) && !PayForGameObject(aShopEntity))
 			{
 				return;
+			}
+			if (aShopEntity != null && aIsBoard)
+			{
+				SCGameEntityManager.Instance.GetRestaurantBoardGameObjectsList().ForEach(aBoardID => SCGameObjectManager.Instance.GetGameObjectsOfEntityId(aBoardID).ForEach(SCGameObjectManager.Instance.TerminateGameObject));
 			}
 			SCGameObject aGameObject = SCGameObjectManager.Instance.GetNewTiledGameObject(new Neuron.CPoint(0f, 0f), inEntityType, inEntityID, 0, SCGameObjectStates.eSCGameObjectStateZero, false);
 			if (aGameObject != null)

@@ -61,6 +61,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ALevelUpLeftOpenAtQuitShowsAgainAtTheNextStartAndItsCollectCreditsOnce()
+		{
+			using(HostSession host = Start(kSave))
+			{
+				host.Run("tap SCUserInterfaceScene.ShowAchievementDialog;tap AchievementDialog.OnClaimButtonClick mClaimButton;tap EntityCollectionDialog.OnCollectButtonClick", "--api 22");
+				Assert.Contains("coins\\u0022:20,", host.Prefs());
+				string output = host.Run("show;tap LevelUpScene.OnCollectButtonClick", "--api 22");
+				Assert.Contains("LevelUpScene(Clone)/m_DescriptionText: You reached level 2!\n", output);
+				Assert.Contains("coins\\u0022:120,", host.Prefs());
+				output = host.Run("wait 3;show", "--api 22");
+				Assert.DoesNotContain("LevelUpScene", output);
+				Assert.Contains("coins\\u0022:120,", host.Prefs());
+			}
+		}
+
+		[Fact]
 		public void WithTheXPPackActiveARewardAddsHalfMoreAndTwoLevelUpsFollowEachOther()
 		{
 			// 160 XP and Big Spender's 30 with the pack's 50% more: 205, past level 1's 50 and level 2's 200.

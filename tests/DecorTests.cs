@@ -55,5 +55,50 @@ namespace Tests
 				Assert.Contains("coins\\u0022:20,", host.Prefs());
 			}
 		}
+
+		[Fact]
+		public void TheBoardSubTabListsTheThreeBoardsAndTheGrandBoardIsBoughtInPlaceOfTheBasicOne()
+		{
+			using(HostSession host = new HostSession())
+			{
+				const string kScene = "SCMainScene/SCUserInterfaceScene(Clone)/DecorativesScene(Clone)/";
+				host.Save("{\"coins\": 1000}");
+				string output = host.Run("tap SCUserInterfaceScene.ShowDecorativesScene;wait 1;tap DecorativesScene.OnSelectedDecorativeSubTab 4;wait 1;show"
+					+ ";tap CoverFlowElement.CoverFlowSlideToIndex 1 1;wait 1;show;tap CoverFlowElement.CoverFlowSlideToIndex 2 1;wait 1;show;tap DecorativesScene.OnClickBuyButton 0", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.DoesNotContain("Exception", host.Log);
+				// The basic board stands: it is placed, not bought.
+				Assert.Contains(kScene + "mNameText: Basic Board\n", shows[1]);
+				Assert.Contains(kScene + "mBuyButtonText: Place\n", shows[1]);
+				Assert.Contains(kScene + "mNameText: Advanced Board\n", shows[2]);
+				Assert.Contains(kScene + "mNameText: Grand Board\n", shows[3]);
+				Assert.Contains(kScene + "mBuyButtonText: 600\n", shows[3]);
+				Assert.Contains("Terminated game object 10086 of entity 10086", host.Log);
+				Assert.Contains("coins\\u0022:400,", host.Prefs());
+				host.Run("", "--api 22");
+				Assert.Contains("Placed game object 2 of entity 10185", host.Log);
+				Assert.DoesNotContain("of entity 10086", host.Log);
+			}
+		}
+
+		[Fact]
+		public void LuckyClockPaysItsCashOnceAfterItsHourAndThenCountsDownANewHour()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"coins\": 300, \"cash\": 5}");
+				string output = host.Run("tap SCUserInterfaceScene.ShowDecorativesScene;wait 1;tap DecorativesScene.OnSelectedDecorativeSubTab 2;wait 1;tap DecorativesScene.OnClickBuyButton 0"
+					+ ";wait 1800;tap SCTileMapScene.OnGameObjectTapped 2;wait 1;show;key Escape;wait 1800;tap SCTileMapScene.OnGameObjectTapped 2;wait 1;show"
+					+ ";tap SCTileMapScene.OnGameObjectTapped 2;wait 1;show", "--api 22");
+				string[] shows = output.Split("> show");
+				Assert.Contains("SplDecorativeStatusScene(Clone)/m_Tags/m_CurrencyText: 5/10\n", shows[1]);
+				Assert.DoesNotContain("SplDecorativeStatusScene", shows[2]);
+				Assert.Contains("m_Tags/m_TimeRemainingText: 59m ", shows[3]);
+				Assert.Contains("m_Tags/m_CurrencyText: 0/10\n", shows[3]);
+				Assert.Contains("cash\\u0022:15,", host.Prefs());
+				host.Run("tap SCTileMapScene.OnGameObjectTapped 2", "--api 22");
+				Assert.Contains("cash\\u0022:15,", host.Prefs());
+			}
+		}
 	}
 }
