@@ -745,7 +745,7 @@ namespace StarChef
             {
                 if (entity.GetUnlockLevel() > currentLevel && SCUserInterfaceManager.ShouldCheck == true)
                 {
-                        mBuyButton.SetActive(true);
+                        mBuyButton.SetActive(!SCSalesManager.Instance.HasAnyOffersForApplianceWithId((int)entity.GetEntityID()));
                         mBoughtButton.SetActive(false);
                         mBuyButton.GetComponent<Button>().interactable = false;
                         mCoinIcon.SetGrayScale();
@@ -754,7 +754,7 @@ namespace StarChef
                 }
                 else
                 {
-                        mBuyButton.SetActive(true);
+                        mBuyButton.SetActive(!SCSalesManager.Instance.HasAnyOffersForApplianceWithId((int)entity.GetEntityID()));
                         mBoughtButton.SetActive(false);
                         mBuyButton.GetComponent<Button>().interactable = true;
                         mCoinIcon.material = null;
