@@ -158,7 +158,7 @@ namespace StarChef
 		{
 			// The collection animation plays only while the pack is still active. A close
 			// triggered by expiry in Update skips it.
-			if (mBoosterPackInfo.IsActive() == true)
+			if (mBoosterPackInfo != null && mBoosterPackInfo.IsActive() == true)
 			{
 				SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowBoosterPackCollectionAnimation(mBoosterPackInfo, mBoosterAnim);
 			}
