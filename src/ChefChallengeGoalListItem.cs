@@ -606,7 +606,7 @@ namespace StarChef
 						mItemInfoDescTwo.fontSize = 16;
 					}
 					
-					mItemInfoDescTwo.text = SCUtilities.GetShortStringForTime(goalItemInfo.GetBuildTime());
+					mItemInfoDescTwo.text = goalItemInfo != null ? SCUtilities.GetShortStringForTime(goalItemInfo.GetBuildTime()) : string.Empty;
 				}
 			}
 		}
