@@ -44,7 +44,10 @@ namespace StarChef
 				SCTextConfigManager.Instance().ApplyTextToTextComponent(mHdrNameTxt,"dl_cal_brf_hdr_name_txt_ip",false,false,false);
 			}
 			mHdrNameTxt.text = CLocalizationManager.Instance().GetLocalizedStringForKey(SCDailyCalendarEventConfigManager.Instance.GetCalendarEventHeaderText(eventID),string.Empty);
-			mTutorialArrow.SetActive(false);
+			if(mTutorialArrow != null)
+			{
+				mTutorialArrow.SetActive(false);
+			}
 		}
 
 		public void SetUpMysteryBox()
