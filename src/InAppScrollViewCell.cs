@@ -260,9 +260,11 @@ namespace StarChef
 				if (cellIndex != 0)  //Max Limit for Larger goody packs
 				{
 					mSelectionGO.SetActive(true);
+					mSelectionGO.GetComponent<Button>().interactable = true;
 					this.mBuyButtonCashIconGO.gameObject.SetActive(true);
 
 					this.mMaxLimitText.gameObject.SetActive(false);
+					this.mPackCountText.gameObject.SetActive(true);
 					mGoodyTabIncBgGO.SetActive(false);
 					mChefHatTabBgGO.SetActive(false);
 					this.mItemIcon.gameObject.SetActive(true);
