@@ -257,9 +257,13 @@ public class Initializer : MonoBehaviour {
 				int queryIndex = result.TargetUrl.IndexOf(key);
 				if(queryIndex != -1)
 				{
-					// This reads two characters beginning 13 past the start of "fb_reward" (its 9
+					// This reads up to two characters beginning 13 past the start of "fb_reward" (its 9
 					// letters plus 4).
-					stringRward = result.TargetUrl.Substring(queryIndex + key.Length + 4, 2);
+					int rewardStart = queryIndex + key.Length + 4;
+					if(rewardStart < result.TargetUrl.Length)
+					{
+						stringRward = result.TargetUrl.Substring(rewardStart, Math.Min(2, result.TargetUrl.Length - rewardStart));
+					}
 				}
 				// An empty or "0" value claims nothing.
 				if(!string.IsNullOrEmpty(stringRward) && stringRward != "0")
