@@ -82,7 +82,8 @@ namespace StarChef
         {
             // Confirmation is asked only when the player's setting requires it and the purchase
             // can succeed; a cash shortfall goes straight to the store path.
-            if (PlayerPrefsManager.Instance().GetDoubleTapRequirementForPlayer() && SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired)
+            if (PlayerPrefsManager.Instance().GetDoubleTapRequirementForPlayer() && (mCurrencyToShow == SCCurrencyType.eSCCurrencyCoins || mCurrencyToShow == SCCurrencyType.eSCCurrencyGoodies)
+                && SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired)
             {
                 if (mHasTappedOnce == true)
                 {
@@ -110,7 +111,8 @@ namespace StarChef
         {
             if (!mIsDialogClosing)
             {
-                if (SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired)
+                if ((mCurrencyToShow == SCCurrencyType.eSCCurrencyCoins || mCurrencyToShow == SCCurrencyType.eSCCurrencyGoodies)
+                    && SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired)
                 {
                     SCAudioManager.SC_PLAY_SFX("sfx_instant_complete");
                     SCEventManager.Instance.SendBypassWithCashEvents((int)mCashRequired);

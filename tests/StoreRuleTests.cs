@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The rules J11, J13 and J17 rest on: a paid purchase, the double-tap confirm, the shortfall price, the instant-hire price.</summary>
+	/// <summary>The rules J11, J13 and J17 rest on: a paid purchase, the double-tap confirm, the shortfall price, a cash shortfall, the instant-hire price.</summary>
 	public class StoreRuleTests
 	{
 		[Fact]
@@ -46,6 +46,20 @@ namespace Tests
 			Assert.Equal(7, user.GetCashCount());
 			Assert.Equal(coins + 250, user.GetCoinsCount());
 			Assert.Same(dialog, paidBy);
+		}
+
+		[Fact]
+		public void ACashShortfallsInstantOpensTheCashStoreAndGrantsNoCoins()
+		{
+			SCUserDetailsManager user = SCUserDetailsManager.Instance;
+			user.AddToCashCount(4 - user.GetCashCount());
+			int coins = user.GetCoinsCount();
+			HostSession.StartInProcess().ShowOutOfCurrencyDialog(SCCurrencyType.eSCCurrencyCash, 50);
+			UnityEngine.Object.FindObjectOfType<OutOfCurrencyDialog>().OnInstantButtonTapped();
+			HostSession.Frames(10);
+			Assert.Equal(4, user.GetCashCount());
+			Assert.Equal(coins, user.GetCoinsCount());
+			Assert.NotNull(SceneHandler.Instance().GetDialogScene<InAppScene>((int)eDialogID.eDialogID_InApp));
 		}
 
 		[Fact]
