@@ -689,6 +689,10 @@ namespace StarChef
                             if (state.ContainsKey(recipeIndex))
                             {
                                 mSelectedRecipeIndex[i] = Convert.ToInt32(state[recipeIndex]);
+                                if (mSelectedRecipeIndex[i] >= mRecipeCoverFlowItems.Count)
+                                {
+                                    mSelectedRecipeIndex[i] = 0;
+                                }
                             }
                         }
                         for (int i = 0; i < 4; i++)
@@ -3075,11 +3079,11 @@ namespace StarChef
                     int haveCount = 0;
                     if (SCGameEntity.GetGameEntityType((uint)info.mItemID) == SCGameEntityTypes.eSCGameEntityTypeRecipe)
                     {
-                        haveCount = (int)stateMgr.GetCookedRecipes()[(uint)info.mItemID];
+                        haveCount = (int)(stateMgr.GetCookedRecipes().ContainsKey((uint)info.mItemID) ? stateMgr.GetCookedRecipes()[(uint)info.mItemID] : 0);
                     }
                     else
                     {
-                        haveCount = (int)stateMgr.GetAvailableIngredients()[(uint)info.mItemID];
+                        haveCount = (int)(stateMgr.GetAvailableIngredients().ContainsKey((uint)info.mItemID) ? stateMgr.GetAvailableIngredients()[(uint)info.mItemID] : 0);
                     }
                     int requiredIngri = info.mCount * mRecipeCookCount[mSelectedSlotIndex];
                     if (haveCount < requiredIngri)
