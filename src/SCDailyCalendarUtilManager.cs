@@ -182,7 +182,7 @@ public class SCDailyCalendarUtilManager {
 				}
 			}
 			
-			difficulty = UnityEngine.Random.Range( 1,2 );
+			difficulty = UnityEngine.Random.Range( 1,5 );
 			if( difficulty < 3 ) {
 				if( num_easy_goals < easyDaysCount ) {
 					calculatedDifficulty = difficulty;
