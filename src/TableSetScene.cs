@@ -146,6 +146,7 @@ namespace StarChef
 			mCoverFlowElement.SetDelegate(null);
 			SCAdManager.Instance.HideBannerAd(SCBannerAdConfigId.eSCBannerAdConfigIdTableSet);
 			
+			CancelItemLoadTweens();
 			base.OnDestroy();
 		}
 		
@@ -636,6 +637,8 @@ namespace StarChef
 				mTweenIds = new List<int>();
 			}
 			
+			CancelItemLoadTweens();
+			
 			List<CoverFlowItem> anCoverFlowItemList = new List<CoverFlowItem>();
 
 			for (int i=0; i < mCoverFlowItems.Count; i++) 
@@ -695,6 +698,21 @@ namespace StarChef
 			}
 			
 			return anCoverFlowItemList;
+		}
+
+		private void CancelItemLoadTweens()
+		{
+			if (mTweenIds == null)
+			{
+				return;
+			}
+			
+			foreach (int aTweenId in mTweenIds)
+			{
+				LeanTween.cancel(aTweenId);
+			}
+			
+			mTweenIds.Clear();
 		}
 
 		public void Update()
@@ -876,7 +894,7 @@ namespace StarChef
 		
 		public void UpdateControls()
 		{
-			if(mCoverFlowItems.Count > 0)
+			if(mCoverFlowItems.Count > 0 && mSelectedItemIndex < mCoverFlowItems.Count)
 			{
 				SCGameEntity anEntity = mCoverFlowItems[mSelectedItemIndex];
 
