@@ -152,8 +152,8 @@ namespace StarChef
 			
 			mBg.gameObject.SetActive(true);
 			mToolTip.SetActive(true);
-			// Turned on regardless of the mascot id.
-			mMascotImage.gameObject.SetActive(true);
+			// Turned on only for the mascot ids that have a picture.
+			mMascotImage.gameObject.SetActive(lTutorial.mMascotImageID >= 1 && lTutorial.mMascotImageID <= 4);
 			mDoneButton.gameObject.SetActive(lTutorial.mShowOkButton);
 			
 			if(lTutorial.mContentTextID.Length > 0)
