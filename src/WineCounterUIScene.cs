@@ -732,12 +732,12 @@ namespace StarChef
 							lNameText.gameObject.SetActive(true);
 							SCGameEntity lRecItem = SCGameEntityManager.Instance.GetGameEntity(lProcessInfo.mSelectedNextIngreID);
 							lRecipe.SetActive(true);
-							// isDisabled is true for an empty slot. FillImageForSupply applies the
-							// grey stencil only when it is false, that is while the slot is
-							// processing.
-							FillImageForSupply(lRecipe.GetComponent<Image>(), lRecItem, lProcessInfo.mProcessStartTime <= 0);
 							if(lRecItem != null)
 							{
+								// isDisabled is true for an empty slot. FillImageForSupply applies the
+								// grey stencil only when it is false, that is while the slot is
+								// processing.
+								FillImageForSupply(lRecipe.GetComponent<Image>(), lRecItem, lProcessInfo.mProcessStartTime <= 0);
 								lNameText.text = CLocalizationManager.Instance().GetLocalizedStringForKey(lRecItem.GetEntityName(), string.Empty);
 							}
 							else
