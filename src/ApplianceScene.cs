@@ -549,7 +549,7 @@ namespace StarChef
 
                 // entity and coverItem are declared inside the loop body, so each delayed call
                 // captures its own item.
-                LeanTween.delayedCall(itemLoadTime, delegate () {
+                LeanTween.delayedCall(coverFlowGO, itemLoadTime, delegate () {
                     LoadEntityImageToElement(entity, coverItem.mItemImage, false);
                 });
 

@@ -742,7 +742,7 @@ namespace StarChef
 						}
 					}
 					
-					LeanTween.delayedCall(delay, ()=>{
+					LeanTween.delayedCall(inItemCell.gameObject, delay, ()=>{
 						LoadEntityImageToElement (entity, inItemCell.mItemImage);
 					});
 					

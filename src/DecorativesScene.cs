@@ -2374,7 +2374,7 @@ namespace StarChef
 				
 				// The closure captures this iteration's entity and coverItem. Each delayed call
 				// therefore fills its own element even after the loop has moved on.
-				LeanTween.delayedCall(waitTime, delegate() {
+				LeanTween.delayedCall(customElement, waitTime, delegate() {
 					LoadEntityImageToElement(entity, coverItem.mItemImage, false);
 				});
 				

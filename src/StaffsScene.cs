@@ -676,7 +676,7 @@ namespace StarChef
 							// With item 3 selected, items 0 to 5 get offsets 3, 2, 1, 0, 1, 2.
 							// With item 0 selected the offset is simply i, which is the same
 							// distance.
-							LeanTween.delayedCall ((SC_ITEM_LOAD_START_DELAY / 2) + (SC_ITEM_LOAD_OFFSET_DELAY * staggerOffset), () => {
+							LeanTween.delayedCall (csElem, (SC_ITEM_LOAD_START_DELAY / 2) + (SC_ITEM_LOAD_OFFSET_DELAY * staggerOffset), () => {
 								// applianceEntity and wsElem are declared inside the loop, so each
 								// delayed call captures its own item's values.
 								LoadEntityImageToElement (applianceEntity, wsElem.mAppliance);
