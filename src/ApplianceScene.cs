@@ -549,7 +549,7 @@ namespace StarChef
 
                 // entity and coverItem are declared inside the loop body, so each delayed call
                 // captures its own item.
-                LeanTween.delayedCall(itemLoadTime, delegate () {
+                LeanTween.delayedCall(coverFlowGO, itemLoadTime, delegate () {
                     LoadEntityImageToElement(entity, coverItem.mItemImage, false);
                 });
 
@@ -745,7 +745,7 @@ namespace StarChef
             {
                 if (entity.GetUnlockLevel() > currentLevel && SCUserInterfaceManager.ShouldCheck == true)
                 {
-                        mBuyButton.SetActive(true);
+                        mBuyButton.SetActive(!SCSalesManager.Instance.HasAnyOffersForApplianceWithId((int)entity.GetEntityID()));
                         mBoughtButton.SetActive(false);
                         mBuyButton.GetComponent<Button>().interactable = false;
                         mCoinIcon.SetGrayScale();
@@ -754,7 +754,7 @@ namespace StarChef
                 }
                 else
                 {
-                        mBuyButton.SetActive(true);
+                        mBuyButton.SetActive(!SCSalesManager.Instance.HasAnyOffersForApplianceWithId((int)entity.GetEntityID()));
                         mBoughtButton.SetActive(false);
                         mBuyButton.GetComponent<Button>().interactable = true;
                         mCoinIcon.material = null;
