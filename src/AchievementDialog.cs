@@ -368,14 +368,14 @@ namespace StarChef
 				// Zero amounts are left out, so the collection dialog lists only real rewards.
 				if ( inCash > 0 )
 				{
-					inRewards.Add(new KeyValuePair<int, int>(12007, inCash));
+					inRewards.Add(new KeyValuePair<int, int>((int)EntityId.KEY, inCash));
 				}
 				if ( inXP > 0 )
 				{
-					inRewards.Add(new KeyValuePair<int, int>(12010, inXP));
+					inRewards.Add(new KeyValuePair<int, int>((int)EntityId.XP, inXP));
 				}
 
-				SceneHandler.Instance().ShowEntityCollectionDialog(inRewards, 30008, 90);
+				SceneHandler.Instance().ShowEntityCollectionDialog(inRewards, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, (int)DialogTypes.ST);
 				
 				inUserAchievementInfo.SetRewarded(true);
 				

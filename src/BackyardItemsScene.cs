@@ -352,9 +352,9 @@ namespace StarChef
             // below the price, nothing is bought or spent.
             SCGameEntity purchasedEntity = mCoverFlowItems[mSelectedItemIndex];
             
-            // Subtype 1 is paid in coins. Every other subtype is paid in goodies, with the booster
+            // Soil is paid in coins. Every other subtype is paid in goodies, with the booster
             // reduction applied first.
-            if( purchasedEntity.GetEntitySubType() == 1 )
+            if( purchasedEntity.GetEntitySubType() == (uint)SCFarmItemTypes.eSCFarmItemTypeSoil )
             {
                 int price = purchasedEntity.GetPriceCoins();
                 int availableSpend = SCUserDetailsManager.Instance.GetCoinsCount();
@@ -545,9 +545,9 @@ namespace StarChef
 						inItemCell.mItemBgSpecialButton.GetComponent<Image> ().enabled = false;
 					}
 					
-                    // Subtype 1 swaps to the special background, shows owned/max and the coin
+                    // Soil swaps to the special background, shows owned/max and the coin
                     // price, and nudges the image down.
-                    if( entitySubType == 1 )
+                    if( entitySubType == (uint)SCFarmItemTypes.eSCFarmItemTypeSoil )
 					{
 						inItemCell.mItemBgButton.GetComponent<Image> ().enabled = false;
 						if(inItemCell.mItemBgSpecialButton != null)

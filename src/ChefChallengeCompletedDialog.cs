@@ -100,9 +100,9 @@ namespace StarChef
 
             List<KeyValuePair<int, int>> rewardPairList = new List<KeyValuePair<int, int>>();
 
-            rewardPairList.Add(new KeyValuePair<int, int>(12008, coinsReward));
-            rewardPairList.Add(new KeyValuePair<int, int>(12010, xpReward));
-            rewardPairList.Add(new KeyValuePair<int, int>(12007, cashReward));
+            rewardPairList.Add(new KeyValuePair<int, int>((int)EntityId.COIN, coinsReward));
+            rewardPairList.Add(new KeyValuePair<int, int>((int)EntityId.XP, xpReward));
+            rewardPairList.Add(new KeyValuePair<int, int>((int)EntityId.KEY, cashReward));
             rewardPairList.Add(new KeyValuePair<int, int>(12009, goodiesReward));
 
 
@@ -113,7 +113,7 @@ namespace StarChef
             //remove item id
             rewardPairList.RemoveAt(removeItemId);
 
-            SceneHandler.Instance().ShowEntityCollectionDialog(rewardPairList, eSceneOrDialog.DailyCalendarRewardCollection, 90);
+            SceneHandler.Instance().ShowEntityCollectionDialog(rewardPairList, eSceneOrDialog.DailyCalendarRewardCollection, (int)DialogTypes.ST);
 
             var calendarSceneScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
             // The dialog is fetched after it is shown. If it is not found, no finish callback is

@@ -141,7 +141,7 @@ namespace StarChef
 				mRecipe.gameObject.SetActive(false);
 				mCropImage.gameObject.SetActive(false);
 
-				if (goalType == 1)
+				if (goalType == (int)SCDailyCalendarGoalType.eSCGoalTypeRecipe)
                 {
 					SCGameEntity recipeGameEntity = SCGameEntityManager.Instance.GetGameEntity((uint) goalId);
 					if(recipeGameEntity != null)
@@ -153,7 +153,7 @@ namespace StarChef
 					string ingredientName = CLocalizationManager.Instance().GetLocalizedStringForKey(recipeGameEntity.GetEntityName(), string.Empty);
                     mRecipeName.text = ingredientName;
                 } 
-				else if (goalType == 2)
+				else if (goalType == (int)SCDailyCalendarGoalType.eSCGoalTypeIngredient)
 				{
 					SCGameEntity ingredientGameEntity = SCGameEntityManager.Instance.GetGameEntity((uint) goalId);
 					if(ingredientGameEntity != null)
@@ -236,7 +236,7 @@ namespace StarChef
 				{
 					if(SCTutorialManager.Instance().GetIsTutorialActive())
 					{
-						if(SCTutorialManager.Instance().GetCurrentTutorialNumber() == 315 || SCTutorialManager.Instance().GetCurrentTutorialNumber() == 316)
+						if(SCTutorialManager.Instance().GetCurrentTutorialNumber() == (uint)SCTutorialSteps.DAILY_CALENDAR || SCTutorialManager.Instance().GetCurrentTutorialNumber() == 316)
 						{
 							mIncreDecreText.SetTextMaterial("Materials/Description_01_FontMat");
 							return;

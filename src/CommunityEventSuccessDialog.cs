@@ -87,10 +87,10 @@ namespace StarChef
 			List<KeyValuePair<int, int>> rewardList= new List<KeyValuePair<int, int>>();
 			rewardList.Add(new KeyValuePair<int, int>(eventRewardConfig.GetRewardItemId(), eventRewardConfig.GetRewardItemCount()));
 			
-			// The same id 30008 is used to show the collection dialog and then to fetch it, so the
+			// The same id is used to show the collection dialog and then to fetch it, so the
 			// two must match.
-			SceneHandler.Instance( ).ShowEntityCollectionDialog( rewardList, 30008, 90 );
-			EntityCollectionDialog entityCollectionDialog = SceneHandler.Instance().GetDialogScene<EntityCollectionDialog> (30008);
+			SceneHandler.Instance( ).ShowEntityCollectionDialog( rewardList, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, (int)DialogTypes.ST );
+			EntityCollectionDialog entityCollectionDialog = SceneHandler.Instance().GetDialogScene<EntityCollectionDialog> ((int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG);
 			// If the dialog cannot be fetched, RewardCollectionDidFinish is never hooked up from
 			// here.
 			if (entityCollectionDialog != null) {entityCollectionDialog.SetCollectionDidFinishSelector( this.RewardCollectionDidFinish );}

@@ -143,10 +143,10 @@ namespace StarChef
 			
 			List<KeyValuePair<int, int>> inCollectionItems = new List<KeyValuePair<int, int>>();
 			inCollectionItems.Add( new KeyValuePair<int, int>( inCommunityEventReward.GetRewardItemId(), inCommunityEventReward.GetRewardItemCount() ) );
-			// The selector is attached only if dialog 30008 can be found. If it can't, the event
+			// The selector is attached only if the collection dialog can be found. If it can't, the event
 			// is not terminated and this dialog stays open.
-			SceneHandler.Instance().ShowEntityCollectionDialog(inCollectionItems, 30008, 90);
-			EntityCollectionDialog inEntityCollectionDialog = SceneHandler.Instance().GetDialogScene<EntityCollectionDialog>(30008);
+			SceneHandler.Instance().ShowEntityCollectionDialog(inCollectionItems, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, (int)DialogTypes.ST);
+			EntityCollectionDialog inEntityCollectionDialog = SceneHandler.Instance().GetDialogScene<EntityCollectionDialog>((int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG);
 			if(inEntityCollectionDialog != null)
 			{
 				inEntityCollectionDialog.SetCollectionDidFinishSelector(RewardCollectionDidFinish);
@@ -165,7 +165,7 @@ namespace StarChef
 			
 			if(SceneHandler.Instance().IsCommunityEventDialogVisible())
 			{
-				CommunityEventDialog inCommunityEventDialog = SceneHandler.Instance().GetDialogScene<CommunityEventDialog>(15098);
+				CommunityEventDialog inCommunityEventDialog = SceneHandler.Instance().GetDialogScene<CommunityEventDialog>((int)eDialogID.eDialogID_CommunityEvent);
 				if( inCommunityEventDialog != null)
 				{
 					inCommunityEventDialog.TopContributorRewardCollectionDidFinish(this); 

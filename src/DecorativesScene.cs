@@ -1242,8 +1242,8 @@ namespace StarChef
 							// The board sub-tab lists three fixed entity ids rather than a subtype
 							// group. IsEntityRestaurantBoard checks the same three ids, and both
 							// must change together.
-							entities.Add(SCGameEntityManager.Instance.GetGameEntity(10086));
-							entities.Add(SCGameEntityManager.Instance.GetGameEntity(10184));
+							entities.Add(SCGameEntityManager.Instance.GetGameEntity(SCTileMapScene.kBasicBoardEntityID));
+							entities.Add(SCGameEntityManager.Instance.GetGameEntity((uint)SC_ENTITIES.SC_ENTITY_ID_BOARD_ADVANCED));
 							entities.Add(SCGameEntityManager.Instance.GetGameEntity(10185));
 							mCoverFlowItems.AddRange(entities);
 							
@@ -3573,7 +3573,7 @@ namespace StarChef
 		/// </summary>
 		public bool IsEntityRestaurantBoard(SCGameEntity entity)
 		{
-			return entity.GetEntityID() == 10086 || entity.GetEntityID() == 10184 || entity.GetEntityID() == 10185;
+			return entity.GetEntityID() == SCTileMapScene.kBasicBoardEntityID || entity.GetEntityID() == (uint)SC_ENTITIES.SC_ENTITY_ID_BOARD_ADVANCED || entity.GetEntityID() == 10185;
 		}
 
 		public void DisableRestaurantBoardTab()

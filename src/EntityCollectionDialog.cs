@@ -66,15 +66,15 @@ namespace StarChef
 				mCollected = true;
 				foreach(KeyValuePair<int, int> aReward in mRewards)
 				{
-					if(aReward.Key == 12007)
+					if(aReward.Key == (int)EntityId.KEY)
 					{
 						SCUserDetailsManager.Instance.AddToCashCount(aReward.Value, true, false);
 					}
-					else if(aReward.Key == 12008)
+					else if(aReward.Key == (int)EntityId.COIN)
 					{
 						SCUserDetailsManager.Instance.AddToCoinsCount(aReward.Value, true, false);
 					}
-					else if(aReward.Key == 12010)
+					else if(aReward.Key == (int)EntityId.XP)
 					{
 						SCUserDetailsManager.Instance.AddXP(aReward.Value);
 					}
@@ -108,15 +108,15 @@ namespace StarChef
 		private string GetRewardName(int inEntityId)
 		{
 			string aKey = string.Empty;
-			if(inEntityId == 12007)
+			if(inEntityId == (int)EntityId.KEY)
 			{
 				aKey = "CASH";
 			}
-			else if(inEntityId == 12008)
+			else if(inEntityId == (int)EntityId.COIN)
 			{
 				aKey = "COINS";
 			}
-			else if(inEntityId == 12010)
+			else if(inEntityId == (int)EntityId.XP)
 			{
 				aKey = "XP";
 			}

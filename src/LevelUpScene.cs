@@ -428,16 +428,16 @@ namespace StarChef {
 			}
 
 			// Bonus entries are appended after the sort so they always sit at the end of the list,
-			// coin before cash. 12008 and 12007 are the ids that ListItemAtIndex and
+			// coin before cash. EntityId.COIN and EntityId.KEY are the ids that ListItemAtIndex and
 			// ShowItemDetail treat as the coin and cash entries.
 			if ( mShowCoin )
 			{
-				mUnlockedItems.Add(12008);
+				mUnlockedItems.Add((uint)EntityId.COIN);
 			}
 
 			if ( mShowCash )
 			{
-				mUnlockedItems.Add(12007);
+				mUnlockedItems.Add((uint)EntityId.KEY);
 			}
 
 		}
@@ -767,7 +767,7 @@ namespace StarChef {
 			
 			int itemId = (int)mUnlockedItems[y];
 
-			if( itemId == 12008 ) // coin
+			if( itemId == (int)EntityId.COIN ) // coin
 			{ 
 				script.m_BonusIcon.gameObject.SetActive( true );
 				script.m_BonusText.text     = CLocalizationManager.Instance().GetLocalizedStringForKey( "BONUS", string.Empty );
@@ -776,7 +776,7 @@ namespace StarChef {
 				
 				script.m_NewText.gameObject.SetActive( false );
 			}
-			else if( itemId == 12007 ) // cash
+			else if( itemId == (int)EntityId.KEY ) // cash
 			{
 				script.m_BonusIcon.gameObject.SetActive( true );
 				script.m_BonusText.text  = CLocalizationManager.Instance().GetLocalizedStringForKey( "BONUS", string.Empty );
@@ -874,14 +874,14 @@ namespace StarChef {
 				GameObject_Ext.RemoveAllChilds( m_itemDetail.m_ItemImage.gameObject ); 
 
 				int itemId = (int)mUnlockedItems[inIndex];
-				if( itemId ==  12008 ) // coin
+				if( itemId == (int)EntityId.COIN ) // coin
 				{
 					m_itemDetail.m_ItemNameOrReward.text    = "+ " + GetCoinValue();
 					UIUtilities.FillImage( m_itemDetail.m_ItemImage, "assets/images/ui_graphics/gameplay_scene/coin_icon.png", null, "gen_texture/", true );
 
 					m_itemDetail.m_LocationOrType.text      = CLocalizationManager.Instance().GetLocalizedStringForKey( "COINS", string.Empty );
 				}
-				else if( itemId == 12007 ) // cash
+				else if( itemId == (int)EntityId.KEY ) // cash
 				{
 					uint level = SCUserDetailsManager.Instance.GetCurrentLevelNumber();
 					int cashValue = (int)SCGameLevelConfigManager.Instance().GetDetailsOfLevel(level).GetCashVal();

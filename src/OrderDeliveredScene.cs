@@ -795,7 +795,7 @@ namespace StarChef
             SCUserDetailsManager.Instance.SpendCash((int)orderDeliveryInfo.GetOfferCost(), true);
 
             //update Joe
-            List<SCGameObject> joes = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10095);
+            List<SCGameObject> joes = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(SCDefaults.SC_CALL_BOOTH_ENTITY_ID);
             // Requires at least one object with this entity id, since joes[0] is read without a
             // check.
             SCUserInterfaceManager.Instance().ShowSpecialObjectOfType(joes[0].GetGameEntityRef().GetEntitySubType(), joes[0].GetObjectID());

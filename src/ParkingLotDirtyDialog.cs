@@ -57,7 +57,7 @@ namespace StarChef
 			
 			if (info.GetState () == 1)
 			{
-				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10172);
+				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(SCParkingLotManager.kParkingLotEntityID);
 				if (gos.Count > 0)
 				{
 					SCGameObject go  = gos[0];

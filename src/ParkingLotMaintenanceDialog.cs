@@ -134,7 +134,7 @@ namespace StarChef
 			
 			if (info.IsMaintenanceActive ())
 			{
-				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10172);
+				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(SCParkingLotManager.kParkingLotEntityID);
 				if (gos.Count > 0)
 				{
 					SCGameObject go  = gos[0];

@@ -57,7 +57,7 @@ namespace StarChef
 			
 			if (info.GetState () == (int)SCPartyState.eSCpStateDirty)
 			{
-				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10171);
+				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(SCPoolPartyManager.kPoolEntityID);
 				if (gos.Count > 0)
 				{
 					SCGameObject go  = gos[0];
@@ -88,7 +88,7 @@ namespace StarChef
 			if (coins <= value)
 			{
 				SCUserDetailsManager.Instance.SpendCoins(coins);
-				SCPoolPartyManager.Instance.SetPartyState(6);
+				SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateMaintenance);
 				CloseDialog ();
 			}
 			else

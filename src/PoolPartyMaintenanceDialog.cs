@@ -109,7 +109,7 @@ namespace StarChef
 			if (remaining <= SCUserDetailsManager.Instance.GetCashCount())
 			{
 				SCUserDetailsManager.Instance.SpendCash(remaining);
-				SCPoolPartyManager.Instance.SetPartyState(0);
+				SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateNone);
 				CloseDialog ();
 			}
 			else
@@ -128,7 +128,7 @@ namespace StarChef
 			
 			if (info.IsMaintenanceActive ())
 			{
-				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(10171);
+				System.Collections.Generic.List<SCGameObject> gos = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(SCPoolPartyManager.kPoolEntityID);
 				if (gos.Count > 0)
 				{
 					SCGameObject go  = gos[0];

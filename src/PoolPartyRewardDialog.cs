@@ -177,9 +177,9 @@ namespace StarChef
 				rewardInfos.Add(new KeyValuePair<int, int>(chefHatsInfo.GetCollectibleEntityId(), poolPartyUserInfo.GetRewardChefHatsAmount()));
 				// Each pair is (entity id, amount). This amount is the same base-plus-bonus sum
 				// shown in m_XPAmountText.
-				rewardInfos.Add(new KeyValuePair<int, int>(12010, (poolPartyUserInfo.GetRewardXP() + poolPartyUserInfo.GetRewardBonusXP()) ) );
+				rewardInfos.Add(new KeyValuePair<int, int>((int)EntityId.XP, (poolPartyUserInfo.GetRewardXP() + poolPartyUserInfo.GetRewardBonusXP()) ) );
 
-				SceneHandler.Instance().ShowEntityCollectionDialog(rewardInfos, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, 90);
+				SceneHandler.Instance().ShowEntityCollectionDialog(rewardInfos, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, (int)DialogTypes.ST);
 				
 				// The instance is looked up after ShowEntityCollectionDialog, so the callback
 				// attaches to the dialog that was just shown.

@@ -1293,11 +1293,11 @@ public class SCGameConfigManager
         mConfigReloadCount++;
         if(mConfigReloadCount == 1)
         {
-            SCStarChefDelegate.Instance().ShowLoadingErrorAlert(221);
+            SCStarChefDelegate.Instance().ShowLoadingErrorAlert(SCStarChefDelegate.kLoadingErrorAlertId);
         }
         else
         {
-            SCStarChefDelegate.Instance().ShowLoadingErrorAlert(222);
+            SCStarChefDelegate.Instance().ShowLoadingErrorAlert(SCStarChefDelegate.kLoadingErrorAgainAlertId);
         }
     }
 

@@ -10,7 +10,7 @@ namespace StarChef
 	/// </summary>
 	public partial class SCGameEntityManager
 	{
-		private static readonly uint[] kRestaurantBoardEntityIDs = { 10086, 10184, 10185 };
+		private static readonly uint[] kRestaurantBoardEntityIDs = { SCTileMapScene.kBasicBoardEntityID, (uint)SC_ENTITIES.SC_ENTITY_ID_BOARD_ADVANCED, 10185 };
 
 		private Dictionary<uint, SCGameEntity> mGameEntities;
 

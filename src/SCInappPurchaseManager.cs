@@ -881,7 +881,7 @@ namespace StarChef
 					} 
 
                     SCEventManager.Instance.SendInAppEvents(offerName, cashStore.GetCashBoxName(), 1, cash, roundedCost, cost, currencyCode, true, GetCompletePackId(cashStore.GetCashStoreID()),
-                        0, isFirstPurchase);
+                        SCConsts.OFFER_BUYING_LOCATION_SHOP, isFirstPurchase);
 
 					SCEventManager.Instance.SendInAppStorePackPurchasedEvent((int)SCConsts.InAppProductType.INAPP_PRODUCT_CASH, offerName, roundedCost, true);
 
@@ -946,7 +946,7 @@ namespace StarChef
 					} 
 
                     SCEventManager.Instance.SendInAppEvents(offerName, coinStore.GetCoinBoxName(), 2, coins, roundedCost, cost, currencyCode, true, GetCompletePackId(coinStore.GetCoinStoreID()),
-                        0, isFirstPurchase);
+                        SCConsts.OFFER_BUYING_LOCATION_SHOP, isFirstPurchase);
 
 					SCEventManager.Instance.SendInAppStorePackPurchasedEvent((int)SCConsts.InAppProductType.INAPP_PRODUCT_COIN, offerName, roundedCost, true);
 

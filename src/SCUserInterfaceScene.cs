@@ -1077,7 +1077,7 @@ namespace StarChef
 		{
 			List<KeyValuePair<int, int>> aRewards = new List<KeyValuePair<int, int>>();
 			aRewards.Add(new KeyValuePair<int, int>((int)inEntityID, inCount));
-			SceneHandler.Instance().ShowEntityCollectionDialog(aRewards, (int)eDialogID.eDialogID_VideoAdRewardCollect, 90);
+			SceneHandler.Instance().ShowEntityCollectionDialog(aRewards, (int)eDialogID.eDialogID_VideoAdRewardCollect, (int)DialogTypes.ST);
 		}
 
 		/// <summary>

@@ -47,16 +47,16 @@ namespace StarChef
 					switch( rewardItemInfo.GetRewardType() )
 					{
 					case SCRewardManager.RewardType.CASH:
-						rewardValues.Add(new KeyValuePair<int, int>(12007, rewardItemInfo.GetAmount()));
+						rewardValues.Add(new KeyValuePair<int, int>((int)EntityId.KEY, rewardItemInfo.GetAmount()));
 						break;
 					case SCRewardManager.RewardType.COINS:
-						rewardValues.Add(new KeyValuePair<int, int>(12008, rewardItemInfo.GetAmount()));
+						rewardValues.Add(new KeyValuePair<int, int>((int)EntityId.COIN, rewardItemInfo.GetAmount()));
 						break;
 					case SCRewardManager.RewardType.XP:
-						rewardValues.Add(new KeyValuePair<int, int>(12010, rewardItemInfo.GetAmount()));
+						rewardValues.Add(new KeyValuePair<int, int>((int)EntityId.XP, rewardItemInfo.GetAmount()));
 						break;					
 					case SCRewardManager.RewardType.CHEFHATS:
-						rewardValues.Add(new KeyValuePair<int, int>(12009, rewardItemInfo.GetAmount()));
+						rewardValues.Add(new KeyValuePair<int, int>((int)EntityId.STAR, rewardItemInfo.GetAmount()));
 						break;
 					}
 				}
@@ -65,7 +65,7 @@ namespace StarChef
 				// recorded as claimed even when none did.
 				if( rewardValues.Count > 0 )
 				{
-					SceneHandler.Instance().ShowEntityCollectionDialog( rewardValues, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, 90);
+					SceneHandler.Instance().ShowEntityCollectionDialog( rewardValues, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, (int)DialogTypes.ST);
 				}
 				
 				SCUserDetailsManager.Instance.AddClaimedSpecialRewardId(GetRewardInfo().GetId());

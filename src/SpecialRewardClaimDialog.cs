@@ -59,7 +59,7 @@ namespace StarChef {
 				// The collection dialog opens only if at least one item mapped. The reward id
 				// below is recorded as claimed even when nothing mapped.
 				if (lRewardList.Count > 0) {
-					SceneHandler.Instance ().ShowEntityCollectionDialog (lRewardList, 30008, (int)DialogTypes.ST);
+					SceneHandler.Instance ().ShowEntityCollectionDialog (lRewardList, (int)DIALOG_SCENE_ID.ENTITY_COLLECTION_DIALOG, (int)DialogTypes.ST);
 				}
 				SCUserDetailsManager.Instance.AddClaimedSpecialRewardId (GetRewardInfo ().GetId());
 			}
@@ -75,7 +75,7 @@ namespace StarChef {
 					if(lIcons.Count > 0) {
 						UIUtilities.FillImage(m_Icon, lIcons[0], null, "gen_texture/", true);
 					}
-					if (lRewardInfo.GetRewardType() == 1) {
+					if (lRewardInfo.GetRewardType() == (int)SCRewardType.Cash) {
 						m_Icon.gameObject.SetActive(false);
 						m_CashIcon.gameObject.SetActive(true);
 					}

@@ -1546,13 +1546,13 @@ namespace StarChef
 			switch(inTabIndex)
 			{
 			// Switching tabs always starts at the first item of the new tab.
-			case 0:
+			case (int)SCStaffsTabNames.eSCStaffsTabPurchase:
 				SCAudioManager.SC_PLAY_SFX("tap");
 				
 				mSelectedItemIndex = 0;
 				SelectTab(SCStaffsTabNames.eSCStaffsTabPurchase);
 				break;
-			case 1:
+			case (int)SCStaffsTabNames.eSCStaffsTabBoosters:
 				SCAudioManager.SC_PLAY_SFX("tap");
 				
 				mSelectedItemIndex = 0;

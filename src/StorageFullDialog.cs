@@ -75,10 +75,10 @@ namespace StarChef
 			
 			List<SCGameEntity> list = new List<SCGameEntity>();
 			
-			// The store button is allowed only in scene 0 from level 9 up. The store must be
+			// The store button is allowed only in the restaurant from level 9 up. The store must be
 			// enabled or a tutorial active, and either the game is not in local save or the server
 			// is reachable.
-			if (SCUserSceneManager.Instance().GetCurrentUserScene() == 0 && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= 9 && (!SCGameVariablesConfigManager.Instance().IsChefStoreDisabled() || SCTutorialManager.Instance().GetIsTutorialActive()) && (!SCGameTimeManager.Instance().IsInLocalSave() || SCNetworkInterface.Instance().IsServerReachable()))
+			if (SCUserSceneManager.Instance().GetCurrentUserScene() == UserScenes.eUserSceneTypeRestaurant && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= 9 && (!SCGameVariablesConfigManager.Instance().IsChefStoreDisabled() || SCTutorialManager.Instance().GetIsTutorialActive()) && (!SCGameTimeManager.Instance().IsInLocalSave() || SCNetworkInterface.Instance().IsServerReachable()))
 			{
 				flag = true;
 			}
@@ -87,9 +87,9 @@ namespace StarChef
 			// other value leaves the header, description and image path empty.
 			switch (mStorageSubType)
 			{
-			case 2:
+			case (int)SCStorageSubTypes.eSCStorageTypeRefrigerator:
 				localizedString = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_DIALOG_HEADER_REFRIG");
-				Dictionary<uint, SCGameEntity> gameEntities = SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeStorage, 2);
+				Dictionary<uint, SCGameEntity> gameEntities = SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)SCStorageSubTypes.eSCStorageTypeRefrigerator);
 				foreach (SCGameEntity value in gameEntities.Values)
 				{
 					list.Add(value);
@@ -113,9 +113,9 @@ namespace StarChef
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_REFRIG_DESC_EMP");
 				}
 				break;
-			case 3:
+			case (int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet:
 				localizedString = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_DIALOG_HEADER_WOODEN");
-				Dictionary<uint, SCGameEntity> gameEntities2 = SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeStorage, 3);
+				Dictionary<uint, SCGameEntity> gameEntities2 = SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet);
 				foreach (SCGameEntity value2 in gameEntities2.Values)
 				{
 					list.Add(value2);
@@ -137,9 +137,9 @@ namespace StarChef
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_WOODEN_DESC_STR");
 				}
 				break;
-			case 1:
+			case (int)SCStorageSubTypes.eSCStorageTypePantry:
 				localizedString = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_DIALOG_HEADER_RECIPE");
-				Dictionary<uint, SCGameEntity> gameEntities3 = SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeStorage, 1);
+				Dictionary<uint, SCGameEntity> gameEntities3 = SCGameEntityManager.Instance.GetGameEntities(SCGameEntityTypes.eSCGameEntityTypeStorage, (int)SCStorageSubTypes.eSCStorageTypePantry);
 				foreach (SCGameEntity value3 in gameEntities3.Values)
 				{
 					list.Add(value3);
@@ -236,9 +236,9 @@ namespace StarChef
 			uint num = 0u;
 			switch (mStorageSubType)
 			{
-			case 2:
+			case (int)SCStorageSubTypes.eSCStorageTypeRefrigerator:
 			{
-				List<SCGameObject> gameObjectsOfEntitySubType2 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, 2u);
+				List<SCGameObject> gameObjectsOfEntitySubType2 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageSubTypes.eSCStorageTypeRefrigerator);
 				if (gameObjectsOfEntitySubType2.Count > 0)
 				{
 					SCGameObject sCGameObject2 = gameObjectsOfEntitySubType2[0];
@@ -246,9 +246,9 @@ namespace StarChef
 				}
 				break;
 			}
-			case 3:
+			case (int)SCStorageSubTypes.eSCStorageTypeWoodenCabinet:
 			{
-				List<SCGameObject> gameObjectsOfEntitySubType3 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, 3u);
+				List<SCGameObject> gameObjectsOfEntitySubType3 = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageSubTypes.eSCStorageTypeWoodenCabinet);
 				if (gameObjectsOfEntitySubType3.Count > 0)
 				{
 					SCGameObject sCGameObject3 = gameObjectsOfEntitySubType3[0];
@@ -256,9 +256,9 @@ namespace StarChef
 				}
 				break;
 			}
-			case 1:
+			case (int)SCStorageSubTypes.eSCStorageTypePantry:
 			{
-				List<SCGameObject> gameObjectsOfEntitySubType = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, 1u);
+				List<SCGameObject> gameObjectsOfEntitySubType = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeStorage, (uint)SCStorageSubTypes.eSCStorageTypePantry);
 				if (gameObjectsOfEntitySubType.Count > 0)
 				{
 					SCGameObject sCGameObject = gameObjectsOfEntitySubType[0];

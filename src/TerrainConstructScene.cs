@@ -101,7 +101,7 @@ namespace StarChef
         {
             // Also asks SceneHandler to close the dialog scene with this id, then runs the base
             // close.
-            SceneHandler.Instance().CloseDialogScene(28001);
+            SceneHandler.Instance().CloseDialogScene((int)eDialogID.eDialogID_TerrainConstruct);
             base.CloseDialog();
         }
 
