@@ -417,7 +417,7 @@ namespace StarChef
 		/// <param name="y">The y coordinate.</param>
 		public GameObject ListItemAtIndex(GameObject list, int x, int y)
 		{
-			GameObject inAchievementListItem = (GameObject)GameObject.Instantiate(mAchievementListItemPrefab);
+			GameObject inAchievementListItem = GameObject.Instantiate(mAchievementListItemPrefab);
 			inAchievementListItem.SetActive(true);
 			AchievementListItem inAchievementListItemComponent = inAchievementListItem.GetComponent<AchievementListItem>();
 			// Each new row routes its claim button back to this dialog.

@@ -523,7 +523,7 @@ namespace StarChef
             {
                 SCGameEntity entity = mCoverFlowItems[i];
 
-                GameObject coverFlowGO = (GameObject)UnityEngine.Object.Instantiate(mCoverFlowItemGORef);
+                GameObject coverFlowGO = UnityEngine.Object.Instantiate(mCoverFlowItemGORef);
                 CoverFlowItem coverItem = coverFlowGO.GetComponent<CoverFlowItem>();
                 coverItem.SetFrame(CGeometry.CRectMake(0f, 0f, mElementSize.width, mElementSize.height));
                 coverItem.SetColor(SCDefaults.SC_CLEAR_COLOR);

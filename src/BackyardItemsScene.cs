@@ -416,7 +416,7 @@ namespace StarChef
 		
 		void AddToBackyardItemView(int inIndex)
 		{
-			GameObject itemView = GameObject.Instantiate (mScrollRectItemPrefab) as GameObject;
+			GameObject itemView = GameObject.Instantiate (mScrollRectItemPrefab);
 			itemView.transform.SetParent(mScrollRectContentView.transform);
 			itemView.transform.localPosition = Vector3.zero;
 			itemView.transform.localScale = Vector3.one;
@@ -834,7 +834,7 @@ namespace StarChef
 			{
 				// The unlock label is cloned so the cell's own label stays hidden and can be
 				// cloned again.
-				GameObject unlockTextObj = GameObject.Instantiate(itemCell.mItemUnlock.gameObject) as GameObject;
+				GameObject unlockTextObj = GameObject.Instantiate(itemCell.mItemUnlock.gameObject);
 				unlockTextObj.SetActive(true);
 				unlockTextObj.transform.parent = itemCell.mItemUnlock.transform.parent;
 				Text unlockText = unlockTextObj.GetComponent<Text>();
@@ -864,7 +864,7 @@ namespace StarChef
 			if (cell != null && cell.mItemUnlock != null && !cell.mIsShowingMaxLimitText)
 			{
 				cell.mIsShowingMaxLimitText = true;
-				GameObject unlockTextObj = GameObject.Instantiate(cell.mMaxLimitRecahed) as GameObject;
+				GameObject unlockTextObj = GameObject.Instantiate(cell.mMaxLimitRecahed);
 				unlockTextObj.SetActive(true);
 				unlockTextObj.transform.parent = cell.mItemUnlock.transform.parent;
 				Text unlockText = unlockTextObj.GetComponent<Text>();

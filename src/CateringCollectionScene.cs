@@ -127,7 +127,7 @@ namespace StarChef
 			// one second; ShowXpAndCoins runs when it lands.
 			headerTextPos.x = -SCUserInterfaceManager.Instance().GetUIScreenSize().width;
 			mGiftHeaderText.transform.localPosition = headerTextPos;
-			LTDescr ScaleTween = LeanTween.moveLocalX(mGiftHeaderText.gameObject, headerTextOldPos.x, 1.0f).setEase(LeanTweenType.easeOutQuad).setOnComplete( (System.Action) ( () => { ShowXpAndCoins(); } ) );
+			LeanTween.moveLocalX(mGiftHeaderText.gameObject, headerTextOldPos.x, 1.0f).setEase(LeanTweenType.easeOutQuad).setOnComplete( () => { ShowXpAndCoins(); } );
 		}
 
 		public void ShowXpAndCoins()

@@ -571,7 +571,7 @@ namespace StarChef
 
 			if(goalItemInfo != null && goalItemInfo.GetStations().Count > 0)
 			{
-				stationItemInfo = SCGameEntityManager.Instance.GetGameEntity((uint)goalItemInfo.GetStations()[0]);
+				stationItemInfo = SCGameEntityManager.Instance.GetGameEntity(goalItemInfo.GetStations()[0]);
 			}
 
 			string gameEntityName = string.Empty;

@@ -32,7 +32,7 @@ namespace StarChef
 			GameObject aPrefab = Resources.Load<GameObject>("prefabs/ChefChallengeGoalListItem");
 			for (int i = 0; i < SCDailyCalendarEventManager.Instance.GetDailyCalendarGoalCount(); i++)
 			{
-				GameObject aItemObject = (GameObject)GameObject.Instantiate(aPrefab);
+				GameObject aItemObject = GameObject.Instantiate(aPrefab);
 				aItemObject.transform.SetParent(mGoalListContent.transform, false);
 				ChefChallengeGoalListItem aItem = aItemObject.GetComponent<ChefChallengeGoalListItem>();
 				aItem.Setup(i, gameObject);

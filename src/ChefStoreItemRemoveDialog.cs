@@ -79,7 +79,7 @@ namespace StarChef {
 				m_RemoveDialog.m_ItemCount.text = Neuron.CUtilities.CStringWithFormat("%d",tSlotInfo.mSaleCount);
 				
 				//Cash Val
-				int tCashVal = (int)SCGameVariablesConfigManager.Instance().GetCashToEmptyChefStoreSlot();
+				int tCashVal = SCGameVariablesConfigManager.Instance().GetCashToEmptyChefStoreSlot();
 				m_RemoveDialog.m_CashVal.text =Neuron.CUtilities.CStringWithFormat("%d",tCashVal);				
 			}
 		}
@@ -113,7 +113,7 @@ namespace StarChef {
 			SCChefStoreSlotInfo 	tSlotInfo = SCChefStoreManager.Instance.GetSaleSlotInfo(mSlotId);			
 			if(tSlotInfo != null) {
 
-				int tCashVal = (int)SCGameVariablesConfigManager.Instance().GetCashToEmptyChefStoreSlot();
+				int tCashVal = SCGameVariablesConfigManager.Instance().GetCashToEmptyChefStoreSlot();
 
 				// Confirmation applies only when double-tap is on and cash covers the fee. When
 				// cash is short, the flow goes straight to the purchase prompt.
@@ -148,7 +148,7 @@ namespace StarChef {
 				
 				ChefStoreScene tChefStoreScene = SceneHandler.Instance().GetDialogScene<ChefStoreScene>(SCScenes.Type.CHEF_STORE);	
 
-				int tCashVal = (int)SCGameVariablesConfigManager.Instance().GetCashToEmptyChefStoreSlot();
+				int tCashVal = SCGameVariablesConfigManager.Instance().GetCashToEmptyChefStoreSlot();
 				
 				// Cash is checked again here, since this method can be reached without the earlier
 				// check.

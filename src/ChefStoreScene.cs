@@ -360,8 +360,7 @@ namespace StarChef
 
 						    float tPanPos = mAnimSlotIndex / tTotalItems;
 
-						    ListHandler tChefListHandler = tListHandler as ListHandler;
-						    tChefListHandler.PanContentsBy(tPanPos, true, null);
+						    tListHandler.PanContentsBy(tPanPos, true, null);
 					    }						
 					}
 				}
@@ -504,7 +503,7 @@ namespace StarChef
 						// out-of-currency dialog asks for 550.
 						tCurrentCoinCount -= tAllItemsPriceCount;
 						
-						if (tCurrentCoinCount >= (int)tSlotInfo.mSalePrice)
+						if (tCurrentCoinCount >= tSlotInfo.mSalePrice)
 						{
 							if (inItem != null && SCGameVariablesConfigManager.Instance().IsStrictPurchaseFromFoodTruck())
 							{
@@ -513,7 +512,7 @@ namespace StarChef
 							}
 							if (tGameEntity != null)
 							{
-								SCEventManager.Instance.SendChefStore_PlayerVisitAndPurchaseEvent(tGameEntity.GetEntityName(), tSlotInfo.mSaleCount, (int)tSlotInfo.mSalePrice);
+								SCEventManager.Instance.SendChefStore_PlayerVisitAndPurchaseEvent(tGameEntity.GetEntityName(), tSlotInfo.mSaleCount, tSlotInfo.mSalePrice);
 							}
 							SCChefStoreManager.Instance.RequestForPurchaseOfItem(inSlotId, inCoinCredited, new CSelectorWithParam(UpdatePurchasedItemAtIndex));
 							
@@ -930,7 +929,7 @@ namespace StarChef
 			GameObject tRotateAnim = null;
 			switch(tItemType) {
 				case (int)SCChefStoreSlotStates.eSCChefStoreSlotStateNone: {
-						GameObject tListAddItem = (GameObject)Instantiate(m_ListAddItemPrefab);
+						GameObject tListAddItem = Instantiate(m_ListAddItemPrefab);
 						StoreSceneAddItem tAddScript = tListAddItem.GetComponent<StoreSceneAddItem>();
 						tAddScript.SetDelegate(this);
 						tAddScript.itemData = inItemIndex;
@@ -966,7 +965,7 @@ namespace StarChef
 
 						GameObject tListSaleItemContainer = null;
 						if(tIsItemLocked) {
-							tListSaleItemContainer = (GameObject)Instantiate(m_ListUnlockItemPrefab);
+							tListSaleItemContainer = Instantiate(m_ListUnlockItemPrefab);
 							StoreSceneUnlockItem tItemScript = tListSaleItemContainer.GetComponent<StoreSceneUnlockItem>();
 							tItemScript.SetDelegate(this);
 							tItemScript.itemData = inItemIndex;
@@ -985,7 +984,7 @@ namespace StarChef
 									if(tPlayerVisitHolder != null) {
 										GameObject tPlayerVisit = tPlayerVisitHolder.transform.childCount > 0 ? tPlayerVisitHolder.transform.GetChild(0).gameObject : null;
 										if(tPlayerVisit == null) {
-											tPlayerVisit = (GameObject)Instantiate(m_BuyerDetailItemPrefab);
+											tPlayerVisit = Instantiate(m_BuyerDetailItemPrefab);
 											tPlayerVisit.transform.SetParent(tPlayerVisitHolder.transform);
 											tPlayerVisit.transform.localPosition = Vector3.zero;
 											tPlayerVisit.transform.localScale = Vector3.one;
@@ -1015,7 +1014,7 @@ namespace StarChef
 							tRotateAnim = tItemScript.m_RotatingItem;
 						}
 						else {
-							tListSaleItemContainer = (GameObject)Instantiate(m_ListSaleItemPrefab);
+							tListSaleItemContainer = Instantiate(m_ListSaleItemPrefab);
 							StoreSceneSaleItem tItemScript = tListSaleItemContainer.GetComponent<StoreSceneSaleItem>();
 							tItemScript.SetDelegate(this);
 							tItemScript.itemData = inItemIndex;
@@ -1095,7 +1094,7 @@ namespace StarChef
 						}
 						GameObject tListSoldItemContainer = null;
 						if(tIsItemLocked) {
-							tListSoldItemContainer = (GameObject)Instantiate(m_ListUnlockItemPrefab);
+							tListSoldItemContainer = Instantiate(m_ListUnlockItemPrefab);
 							StoreSceneUnlockItem tItemScript = tListSoldItemContainer.GetComponent<StoreSceneUnlockItem>();
 							tItemScript.SetDelegate(this);
 							tItemScript.itemData = inItemIndex;
@@ -1114,7 +1113,7 @@ namespace StarChef
 									if(tPlayerVisitHolder != null) {
 										GameObject tPlayerVisit = tPlayerVisitHolder.transform.childCount > 0 ? tPlayerVisitHolder.transform.GetChild(0).gameObject : null;
 										if(tPlayerVisit == null) {
-											tPlayerVisit = (GameObject)Instantiate(m_BuyerDetailItemPrefab);
+											tPlayerVisit = Instantiate(m_BuyerDetailItemPrefab);
 											tPlayerVisit.transform.SetParent(tPlayerVisitHolder.transform);
 											tPlayerVisit.transform.localPosition = Vector3.zero;
 											tPlayerVisit.transform.localScale = Vector3.one;
@@ -1141,7 +1140,7 @@ namespace StarChef
 							tRotateAnim = tItemScript.m_RotatingItem;
 						}
 						else {
-							tListSoldItemContainer = (GameObject)Instantiate(m_ListSoldItemPrefab);
+							tListSoldItemContainer = Instantiate(m_ListSoldItemPrefab);
 							StoreSceneSoldItem tItemScript = tListSoldItemContainer.GetComponent<StoreSceneSoldItem>();
 							tItemScript.SetDelegate(this);
 							tItemScript.itemData = inItemIndex;
@@ -1160,7 +1159,7 @@ namespace StarChef
 									if(tPlayerVisitHolder != null) {
 										GameObject tPlayerVisit = tPlayerVisitHolder.transform.childCount > 0 ? tPlayerVisitHolder.transform.GetChild(0).gameObject : null;
 										if(tPlayerVisit == null) {
-											tPlayerVisit = (GameObject)Instantiate(m_BuyerDetailItemPrefab);
+											tPlayerVisit = Instantiate(m_BuyerDetailItemPrefab);
 											tPlayerVisit.transform.SetParent(tPlayerVisitHolder.transform);
 											tPlayerVisit.transform.localPosition = Vector3.zero;
 											tPlayerVisit.transform.localScale = Vector3.one;
@@ -1199,7 +1198,7 @@ namespace StarChef
 
 				case 3: {
 						// buy slot
-						GameObject tListBuyItem = (GameObject)Instantiate(m_ListBuyItemPrefab);
+						GameObject tListBuyItem = Instantiate(m_ListBuyItemPrefab);
 						StoreSceneBuyItem tBuyScript = tListBuyItem.GetComponent<StoreSceneBuyItem>();
 						tBuyScript.SetDelegate(this);
 						tBuyScript.itemData = inItemIndex;
@@ -1217,7 +1216,7 @@ namespace StarChef
 
 				case 4: {
 						// fb slot
-						GameObject tFBItem = (GameObject)Instantiate(m_ListFbItemPrefab);
+						GameObject tFBItem = Instantiate(m_ListFbItemPrefab);
 						StoreSceneFBItem tFBScript = tFBItem.GetComponent<StoreSceneFBItem>();
 						tFBScript.SetDelegate(this);
 						tFBScript.itemData = inItemIndex;
@@ -1252,7 +1251,7 @@ namespace StarChef
 
 				case 5: {
 						// fb slot
-						GameObject tFBItem = (GameObject)Instantiate(m_ListFbItemPrefab);
+						GameObject tFBItem = Instantiate(m_ListFbItemPrefab);
 						StoreSceneFBItem tFBScript = tFBItem.GetComponent<StoreSceneFBItem>();
 						tFBScript.SetDelegate(this);
 						tFBScript.itemData = inItemIndex;
@@ -1272,7 +1271,7 @@ namespace StarChef
 						SCNativeAdInfo tNativeAdInfo = SCAdConfigManager.Instance.GetNativeAdInfoWithId(6);
 						if (tNativeAdInfo != null)
 						{
-							GameObject tFBItem = (GameObject)Instantiate(m_ListNativeAdIconPrefab);
+							GameObject tFBItem = Instantiate(m_ListNativeAdIconPrefab);
 							StoreSceneNativeAdItem tStoreSceneNativeAdScript = tFBItem.GetComponent<StoreSceneNativeAdItem>();
 							tStoreSceneNativeAdScript.SetDelegate(this);
 							tStoreSceneNativeAdScript.itemData = inItemIndex;
@@ -1309,7 +1308,7 @@ namespace StarChef
 					break;
 
 				default: {
-						GameObject tListAddItem = (GameObject)Instantiate(m_ListAddItemPrefab);
+						GameObject tListAddItem = Instantiate(m_ListAddItemPrefab);
 						StoreSceneAddItem tAddScript = tListAddItem.GetComponent<StoreSceneAddItem>();
 						tAddScript.SetDelegate(this);
 						tAddScript.itemData = inItemIndex;
@@ -1435,8 +1434,7 @@ namespace StarChef
 						float tTotalItems = tListHandler.ItemOrder.y;
 						float tPanPos = (float)tAnimSlotIndex / tTotalItems;
 
-						ListHandler tChefListHandler = tListHandler as ListHandler;
-						tChefListHandler.PanContentsBy(tPanPos, false, null);
+						tListHandler.PanContentsBy(tPanPos, false, null);
 					}
 				}
 			}

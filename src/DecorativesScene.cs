@@ -2683,8 +2683,6 @@ namespace StarChef
 					{
 						price = coinPrice;
 
-						List<string> coinPaths = new List<string>();
-						coinPaths.Add("assets/images/ui_graphics/common/coin_holder.png");
 						// Each loaded texture name is recorded once in mLoadedTextureNames. Null
 						// textures and names already present are skipped.
 						UIUtilities.FillImage( mCoinIcon.GetComponent<Image>(), "assets/images/ui_graphics/gameplay_scene/coin_icon.png", delegate(Texture2D texObj) {
@@ -2698,8 +2696,6 @@ namespace StarChef
 					else if (cashPrice > 0)
 					{
 						price = cashPrice;
-						List<string> cashPaths = new List<string>();
-						cashPaths.Add("assets/images/ui_graphics/common/cash_holder.png");
 						UIUtilities.FillImage( mCoinIcon.GetComponent<Image>(), "assets/images/ui_graphics/gameplay_scene/cash_icon.png", delegate(Texture2D texObj) {
 							if (mLoadedTextureNames != null && texObj != null && !mLoadedTextureNames.Contains(texObj.name))
 							{
@@ -2711,8 +2707,6 @@ namespace StarChef
 					else if (hatPrice > 0)
 					{
 						price = hatPrice;
-						List<string> hatPaths = new List<string>();
-						hatPaths.Add("assets/images/ui_graphics/common/chef_hat_holder.png");
 						UIUtilities.FillImage( mCoinIcon.GetComponent<Image>(), "assets/images/ui_graphics/gameplay_scene/chef_hat_standard_icon.png", delegate(Texture2D texObj) {
 							if (mLoadedTextureNames != null && texObj != null && !mLoadedTextureNames.Contains(texObj.name))
 							{

@@ -188,7 +188,7 @@ namespace StarChef
 					// Stays "Ask friends" when the level's goodie count is zero.
 					rewardvalue = "Ask friends";
 					UInt32 goodieLevel = SCUserDetailsManager.Instance.GetCurrentUserLevelNumber();
-					UInt32 count = (UInt32)goodieStore.GetGoodieCount(goodieLevel);
+					UInt32 count = goodieStore.GetGoodieCount(goodieLevel);
 					if(count > 0)
 					{
 						rewardvalue = string.Format("{0:n0}",((double)(count) * (1 + ((double)discount/100)))); // Calculating with discount

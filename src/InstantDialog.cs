@@ -264,10 +264,10 @@ namespace StarChef
         /// </summary>
         public void ShowDialogFor(SCInstantType inInstantType, uint inCashCount, List<int> inItems, CSelectorWithParam inSuccessSelector, CSelectorWithParam inFailSelector, CSelector inCloseSelector)
         {
-            mSuccesSelector = inSuccessSelector as CSelectorWithParam;
-            mFailSelector = inFailSelector as CSelectorWithParam;
+            mSuccesSelector = inSuccessSelector;
+            mFailSelector = inFailSelector;
             mInstantType = inInstantType;
-            mCloseSelector = inCloseSelector as CSelector;
+            mCloseSelector = inCloseSelector;
 
             if (inInstantType == SCInstantType.eSCInstantCook || inInstantType == SCInstantType.eSCInstantServe || inInstantType == SCInstantType.eSCInstantCateringServe || inInstantType == SCInstantType.eSCInstantCounterItem)
             {
@@ -434,10 +434,10 @@ namespace StarChef
         /// </summary>
         public void ShowNewDialogFor(SCInstantType inInstantType, uint inCashCount, List<InstantPurchaseInfo> inItems, CSelectorWithParam inSuccessSelector, CSelectorWithParam inFailSelector, CSelector inCloseSelector)
         {
-            mSuccesSelector = inSuccessSelector as CSelectorWithParam;
-            mFailSelector = inFailSelector as CSelectorWithParam;
+            mSuccesSelector = inSuccessSelector;
+            mFailSelector = inFailSelector;
             mInstantType = inInstantType;
-            mCloseSelector = inCloseSelector as CSelector;
+            mCloseSelector = inCloseSelector;
 
             if (inInstantType == SCInstantType.eSCInstantCook || inInstantType == SCInstantType.eSCInstantServe || inInstantType == SCInstantType.eSCInstantCateringServe || inInstantType == SCInstantType.eSCInstantCounterItem)
             {

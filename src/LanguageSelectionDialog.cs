@@ -109,7 +109,7 @@ namespace StarChef {
 		// Returns the list item from the prefab //
 		public GameObject ListItemAtIndex(GameObject list, int x, int y)
 		{
-			GameObject lListItem 	= GameObject.Instantiate(mLanguageListItemPrefab) as GameObject;			
+			GameObject lListItem 	= GameObject.Instantiate(mLanguageListItemPrefab);			
 			LanguageListItem lLang 	= lListItem.GetComponent<LanguageListItem>();
 
 			string	lSelLang = SCUtilities.GetSelectedLanguage();

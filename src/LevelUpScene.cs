@@ -946,7 +946,7 @@ namespace StarChef {
 						SCGameEntity station = null;
 						if( entity.GetStations().Count > 0 )
 						{
-							station = SCGameEntityManager.Instance.GetGameEntity( (uint)entity.GetStations()[0] );
+							station = SCGameEntityManager.Instance.GetGameEntity( entity.GetStations()[0] );
 						}
 
 						string stationName = string.Empty;

@@ -467,24 +467,23 @@ namespace StarChef
 					UIUtilities.FillImage(mItem, path, null, "gen_texture/", true);
 				}
 				
-				SCOrderNowItemInfo rcvdItemInfo = inItemInfo;
                 SCUserOrderDeliveryOfferInfo orderDeliveryInfo = SCUserDetailsManager.Instance.GetOrderDeliveryOfferInfo();
                 if (orderDeliveryInfo.IsActive())
                 {
                     // This must match the discount formula in OrderDeliveredScene.BuyItem so the
                     // label equals what is spent. For example, 200 at 10% shows 180, with 200 in
                     // the original-price text.
-                    mCoinValue.text = ((int)(rcvdItemInfo.mSalePrice * (1.0 - ((float)orderDeliveryInfo.GetDiscountPercent() / 100.0)))).ToString();
-                    mOriginalCoinValue.text =  rcvdItemInfo.mSalePrice.ToString();
+                    mCoinValue.text = ((int)(inItemInfo.mSalePrice * (1.0 - ((float)orderDeliveryInfo.GetDiscountPercent() / 100.0)))).ToString();
+                    mOriginalCoinValue.text =  inItemInfo.mSalePrice.ToString();
                 }
                 else
                 {
-                    mCoinValue.text = rcvdItemInfo.mSalePrice.ToString();
+                    mCoinValue.text = inItemInfo.mSalePrice.ToString();
                 }
 
                 // Both count labels show the pack size, as in "x5".
-                mOriginalCount.text = "x" + rcvdItemInfo.mSaleCount.ToString();
-				mCountText.text = "x" + rcvdItemInfo.mSaleCount.ToString();
+                mOriginalCount.text = "x" + inItemInfo.mSaleCount.ToString();
+				mCountText.text = "x" + inItemInfo.mSaleCount.ToString();
 			}
 		}
 		

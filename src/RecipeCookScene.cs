@@ -259,7 +259,7 @@ namespace StarChef
             {
                 extraLevels = restCount;
             }
-            unlockLevel = (int)inRecipeEntity.GetUnlockLevel() + extraLevels;
+            unlockLevel = inRecipeEntity.GetUnlockLevel() + extraLevels;
             bool isImportedRecipe = (inRecipeEntity.GetHarvestState() == (int)SCHarvestState.eSCHarvestState_Imported);
             uint entityId = inRecipeEntity.GetEntityID();
 
@@ -1226,7 +1226,7 @@ namespace StarChef
                         if (helpReqInfo == null && ((maxTotalReq + cookCount) <= maxReqPerDay))
                         {
                             double currentTime = SCGameTimeManager.Instance().GetCurrentTime();
-                            int leftTime = ((int)cookInfo.mTotalCookTime) - ((int)(currentTime - cookInfo.mCookStartTime));
+                            int leftTime = cookInfo.mTotalCookTime - ((int)(currentTime - cookInfo.mCookStartTime));
                             // The ask-help tutorial is offered only when at least 600 units of
                             // cook time remain, in the same units as mTotalCookTime.
                             if (leftTime >= 600)
@@ -1411,7 +1411,7 @@ namespace StarChef
             for (int i = 0; i < mRecipeCoverFlowItems.Count; i++)
             {
                 SCGameEntity entity = SCGameEntityManager.Instance.GetGameEntity((uint)mRecipeCoverFlowItems[i]);
-                GameObject newCoverFlowItem = GameObject.Instantiate(m_CoverFlowElementItemRef) as GameObject;
+                GameObject newCoverFlowItem = GameObject.Instantiate(m_CoverFlowElementItemRef);
                 CoverFlowItem coverItem = newCoverFlowItem.GetComponent<CoverFlowItem>();
                 coverItem.SetFrame(CGeometry.CRectMake(0, 0, mRecipeElementSize.width, mRecipeElementSize.height));
                 coverItem.SetColor(SCDefaults.SC_CLEAR_COLOR);
@@ -1631,7 +1631,7 @@ namespace StarChef
             if (index < mRecipeMenuItems.Count)
             {
                 uint recipeId = mRecipeMenuItems[index];
-                newItem = GameObject.Instantiate(m_RecipeMenuCartItemPrefab) as GameObject;
+                newItem = GameObject.Instantiate(m_RecipeMenuCartItemPrefab);
                 AddCartView recipeItem = newItem.GetComponent<AddCartView>();
 
                 recipeItem.SetDelegate(this);
@@ -2331,7 +2331,7 @@ namespace StarChef
                 // capacity 1 → 162 × 0.95² = 146.2 → ceiling 147.
                 if (mRecipeCookCount[mSelectedSlotIndex] > 1)
                 {
-                    cookTime -= (int)(cookTime * (float)(slotInfo.mCookTimeReduction / 100.0f));
+                    cookTime -= (int)(cookTime * (slotInfo.mCookTimeReduction / 100.0f));
                     float percentageOfSlotIncreaseUnitCount = (float)slotInfo.mCookTimeReductionPercent / 100.0f;
                     float noOfSlotsInHaveToIncreaseCookPoints = (mRecipeCookCount[mSelectedSlotIndex] - slotInfo.mInitialCapacity);
                     cookTime = (int)Math.Ceiling(cookTime * Math.Pow((double)(1.0f - percentageOfSlotIncreaseUnitCount), (double)(noOfSlotsInHaveToIncreaseCookPoints)));
@@ -2676,7 +2676,7 @@ namespace StarChef
                             if (ingriEntity.GetEntityType() == SCGameEntityTypes.eSCGameEntityTypeRecipe)
                             {
                                 m_RecipeIngrediantTags[i].m_IngrediantImage.RemoveAllChilds();
-                                SCGameObjectManager.Instance.FillRecipeForElement(m_RecipeIngrediantTags[i].m_IngrediantImage.GetComponent<Image>(), (int)assocItems[assocItemPos].mItemID, SCCookStates.eSCCookStateComplete, true, (Texture2D texObj) =>
+                                SCGameObjectManager.Instance.FillRecipeForElement(m_RecipeIngrediantTags[i].m_IngrediantImage.GetComponent<Image>(), assocItems[assocItemPos].mItemID, SCCookStates.eSCCookStateComplete, true, (Texture2D texObj) =>
                                 {
                                     if (mLoadedTextureNames != null && texObj != null && !mLoadedTextureNames.Contains(texObj.name))
                                     {
@@ -3169,7 +3169,7 @@ namespace StarChef
 
                 // A temporary copy of the alert text is faded out and destroyed on completion. The
                 // template stays hidden.
-                GameObject textReqSentGO = GameObject.Instantiate(m_RecipeCookSceneTags.m_AlertText.gameObject) as GameObject;
+                GameObject textReqSentGO = GameObject.Instantiate(m_RecipeCookSceneTags.m_AlertText.gameObject);
                 textReqSentGO.SetActive(true);
                 textReqSentGO.transform.parent = m_RecipeCookSceneTags.m_AlertText.transform.parent;
                 RectTransform textTrans = textReqSentGO.GetComponent<RectTransform>();
@@ -3252,7 +3252,7 @@ namespace StarChef
         /// </summary>
         public void ShareHelpRequestComplete(object inObject)
         {
-            GameObject textReqSentGO = GameObject.Instantiate(m_RecipeCookSceneTags.m_AlertText.gameObject) as GameObject;
+            GameObject textReqSentGO = GameObject.Instantiate(m_RecipeCookSceneTags.m_AlertText.gameObject);
             textReqSentGO.SetActive(true);
             textReqSentGO.transform.parent = transform;
             RectTransform textTrans = textReqSentGO.GetComponent<RectTransform>();

@@ -123,7 +123,7 @@ namespace StarChef
 			int aCookTime = inBuildTime * inCount;
 			if (inCount > 1)
 			{
-				aCookTime -= (int)(aCookTime * (float)(inSlotInfo.mCookTimeReduction / 100.0f));
+				aCookTime -= (int)(aCookTime * (inSlotInfo.mCookTimeReduction / 100.0f));
 				float aPercent = (float)inSlotInfo.mCookTimeReductionPercent / 100.0f;
 				aCookTime = (int)Math.Ceiling(aCookTime * Math.Pow((double)(1.0f - aPercent), (double)(inCount - inSlotInfo.mInitialCapacity)));
 			}

@@ -194,16 +194,12 @@ namespace StarChef
         /// </summary>
         public double GetReloadTimeForGiftSentByUser()
         {
-            double lReloadTime = 0.0;
-            lReloadTime = mSocialFriendInfo.mReloadTimeForGiftSentByUser;
-            return lReloadTime;
+            return mSocialFriendInfo.mReloadTimeForGiftSentByUser;
         }
 
         public double GetReloadTimeForRequestSentByUser()
         {
-            double lReloadTime = 0.0;
-            lReloadTime = mSocialFriendInfo.mReloadTimeForRequestSentByUser;
-            return lReloadTime;
+            return mSocialFriendInfo.mReloadTimeForRequestSentByUser;
         }
 
         /// <summary>

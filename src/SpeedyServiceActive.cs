@@ -37,7 +37,7 @@ namespace StarChef {
 			mHeaderText.text = CLocalizationManager.Instance().GetLocalizedStringForKey("SPEEDY_DLG_HDR", string.Empty);
 			SCTextConfigManager.Instance().ApplyTextToTextComponent( mDescriptionText, "speedy_service_dlg_desc");
 			string lDescriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("SPEEDY_DLG_DESC", string.Empty);
-			mDescriptionText.text = mDescriptionText.text = CUtilities.CStringWithFormat(lDescriptionText,mServiceCount );
+			mDescriptionText.text = CUtilities.CStringWithFormat(lDescriptionText,mServiceCount );
 		}
 
 		public void OnOkButtonClick ()

@@ -239,7 +239,7 @@ namespace StarChef
 
 			if (inStaffEntity != null) {
 
-				unlockLevel = (int)inStaffEntity.GetUnlockLevel ();
+				unlockLevel = inStaffEntity.GetUnlockLevel ();
 
 				if (inStaffEntity.GetAssociatedItems ().Count > 0 
 				    && inStaffEntity.GetAssociatedItems ()[0].mItemID == 1021) {
@@ -250,7 +250,7 @@ namespace StarChef
 					// constructed level of 3 and an entity unlock level of 2, the result is 2 + 2
 					// = 4. While that offset is zero or below, the level is 99, which sorts the
 					// item after every lower level.
-					gardenContructedLevel = (int)(SCGameStateManager.Instance.GetGardenRestaurantContructedLevel () - 1);
+					gardenContructedLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel () - 1;
 					if (gardenContructedLevel > 0) {
 						unlockLevel = gardenContructedLevel + unlockLevel;
 					} else {
@@ -639,7 +639,7 @@ namespace StarChef
 				for (int i = 0; i < mCoverFlowItems.Count; i++)
 				{
 					SCGameEntity entity = mCoverFlowItems [i];
-					GameObject csElem = GameObject.Instantiate (mCoverFlowItemGORef) as GameObject;
+					GameObject csElem = GameObject.Instantiate (mCoverFlowItemGORef);
 					CoverFlowItem coverItem = csElem.GetComponent<CoverFlowItem> ();
 
 					coverItem.SetFrame(CGeometry.CRectMake(0, 0, mElementSize.width, mElementSize.height));
@@ -647,7 +647,7 @@ namespace StarChef
 
 					// Load Element Images
 					{
-						GameObject staffListElemGO = GameObject.Instantiate (mStaffListGORef) as GameObject;
+						GameObject staffListElemGO = GameObject.Instantiate (mStaffListGORef);
 						staffListElemGO.transform.SetParent (csElem.transform);
 						staffListElemGO.transform.localPosition = Vector3.zero;
 						staffListElemGO.transform.localScale = Vector3.one;
@@ -715,7 +715,7 @@ namespace StarChef
 				{
 					SCGameEntity entity = mCoverFlowItems [i];
 					
-					GameObject csElem = GameObject.Instantiate (mCoverFlowItemGORef) as GameObject;
+					GameObject csElem = GameObject.Instantiate (mCoverFlowItemGORef);
 					RectTransform csRT = csElem.GetComponent<RectTransform> ();
 					csRT.localPosition = Vector3.zero;
 					csRT.SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, mElementSize.width);
@@ -727,7 +727,7 @@ namespace StarChef
                     if (entity.GetEntityType ()== SCGameEntityTypes.eSCGameEntityTypeCurrency && entity.GetEntitySubType() == (uint)SCCurrencyType.eSCCurrencyWaiterSkates) {
 						coverItem.mItemImage.gameObject.SetActive (false);
 												
-						GameObject wsElemGO = GameObject.Instantiate (mWaiterSkatesGORef) as GameObject;
+						GameObject wsElemGO = GameObject.Instantiate (mWaiterSkatesGORef);
 						wsElemGO.transform.SetParent(csElem.transform);
 						wsElemGO.transform.localPosition = Vector3.zero;
 						wsElemGO.transform.localScale = Vector3.one;
@@ -820,7 +820,7 @@ namespace StarChef
 				if (mCurrentSelectedTab == SCStaffsTabNames.eSCStaffsTabPurchase)
 				{
 					// If Selected Chef is Alisha Check if Garden Resaurant Constructed
-					int gardenContructedLevel = (int)(SCGameStateManager.Instance.GetGardenRestaurantContructedLevel () - 1);
+					int gardenContructedLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel () - 1;
 					// A cook is in one of three states: tied to item 1021 before the garden
 					// restaurant is built, above the player's level, or unlocked. The garden check
 					// must come first. GetUnlockLevelForStaff returns 99 for that case, which
@@ -1051,7 +1051,7 @@ namespace StarChef
 
 						} else if (entity.GetEntityID () == 6020) {		// Garden Waders
 
-							int gardenContructedLevel = (int)(SCGameStateManager.Instance.GetGardenRestaurantContructedLevel () - 1);
+							int gardenContructedLevel = SCGameStateManager.Instance.GetGardenRestaurantContructedLevel () - 1;
 							if (gardenContructedLevel <= 0 ) {
 								mDescriptionText.gameObject.SetActive (false);
 								if (mLockedText != null) {

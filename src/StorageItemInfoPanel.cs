@@ -95,7 +95,7 @@ namespace StarChef
                             // it falls back to the recipe's associated appliance, and with neither
                             // the image is untouched.
                             if(entity.GetStations().Count > 0){
-                                appEntity = SCGameEntityManager.Instance.GetGameEntity((uint)entity.GetStations()[0]);
+                                appEntity = SCGameEntityManager.Instance.GetGameEntity(entity.GetStations()[0]);
                             }else{
                                 appEntity = SCGameEntityManager.Instance.GetRecipeAssociatedApplianceEntity(entity);
                             }

@@ -22,8 +22,8 @@ public class TestCase : MonoBehaviour
 			SegTar.STEUserEvent ste = new SegTar.STEUserEvent ();
 			ste.gcID = "gc1234567890";
 			Dictionary<string,System.Object> dictSte = new Dictionary<string,System.Object> ();
-			dictSte ["l"] = (System.Object)1;
-			dictSte ["cash"] = (System.Object)840;
+			dictSte ["l"] = 1;
+			dictSte ["cash"] = 840;
 			ste.details = dictSte;
 
 			SegTarEventsManager.Instance.SendUserEvent (ste);

@@ -117,7 +117,7 @@ namespace StarChef
 				// because one cell is added per slot in order.
 				while(mScrollCellViewList.Count > 0)
 				{
-					GameObject.DestroyObject((System.Object)mScrollCellViewList[0] as UnityEngine.Object);
+					GameObject.DestroyObject(mScrollCellViewList[0] as UnityEngine.Object);
 					mScrollCellViewList.RemoveAt(0);
 				}
 				
@@ -530,7 +530,7 @@ namespace StarChef
 			}
 			// The row is found by walking up the hierarchy: two levels for fruit cells here, three
 			// for recipe cells in BoxOpenAnimDidEnd. Prefab changes must keep these depths.
-			Transform lParent = (Transform)lAnimElement.transform.parent.parent;
+			Transform lParent = lAnimElement.transform.parent.parent;
 			if(lParent != null)
 			{
 				GameObject lParentObj = lParent.gameObject;
@@ -557,7 +557,7 @@ namespace StarChef
 			{
 				lAnimElement.gameObject.SetActive(false);
 			}
-			Transform lParent = (Transform)lAnimElement.transform.parent.parent.parent;
+			Transform lParent = lAnimElement.transform.parent.parent.parent;
 			if(lParent != null)
 			{
 				GameObject lParentObj = lParent.gameObject;
@@ -1205,7 +1205,7 @@ namespace StarChef
 				lNeedExtraCount = inNeededCount - lNeedExtraCount;
 				if(lSelectedGameEntity != null && lNeedExtraCount > 0)
 				{
-					lGoodies += lSelectedGameEntity.GetGoodiesRequired() * (int)lNeedExtraCount;
+					lGoodies += lSelectedGameEntity.GetGoodiesRequired() * lNeedExtraCount;
 				}
 
 				int lTempCash = 0;
@@ -1243,7 +1243,7 @@ namespace StarChef
 						SCGameEntity lTempItem = SCGameEntityManager.Instance.GetGameEntity((uint)lInfo.mItemID);
 						// The requirement per ingredient scales with the shortfall: 2 per dish × 4
 						// missing dishes = 8.
-						int lTempNeedCount = lInfo.mCount * (int)lNeedExtraCount;
+						int lTempNeedCount = lInfo.mCount * lNeedExtraCount;
 						// A sub-recipe ingredient is priced by the goodies of its own ingredients.
 						// If one unit of it takes 3 goodies and 8 units are needed, 24 goodies are
 						// added.
@@ -1257,13 +1257,13 @@ namespace StarChef
 								SCGameEntity lTempSelectedGameEntity = SCGameEntityManager.Instance.GetGameEntity((uint)lInfo2.mItemID);
 								lAssociatedGoodiesCount += lTempSelectedGameEntity.GetGoodiesRequired() * lInfo2.mCount;
 							}
-							lGoodies = lGoodies + lAssociatedGoodiesCount * (int)lTempNeedCount;
+							lGoodies = lGoodies + lAssociatedGoodiesCount * lTempNeedCount;
 							lTempCash = (int)SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)(lAssociatedItem.GetBuildTime() * lTempNeedCount), SCTimeLinearType.eSCPurposeRecipeCook);
 							lCash += lTempCash;
 						}
 						else
 						{
-							lGoodies += lTempItem.GetGoodiesRequired() * (int)lTempNeedCount;
+							lGoodies += lTempItem.GetGoodiesRequired() * lTempNeedCount;
 						}
 					}
 					// The price is cash for all goodies plus cash for the cooking time of the
@@ -1334,7 +1334,7 @@ namespace StarChef
 
 				if(lIsRecipeType)
 				{
-					GameObject currentGameObject = (GameObject)GameObject.Instantiate(mRecipeFillViewGORef);
+					GameObject currentGameObject = GameObject.Instantiate(mRecipeFillViewGORef);
 					currentGameObject.transform.SetParent(mScrollRectContentView.transform);
 					currentGameObject.transform.localPosition = Vector3.zero;
 					currentGameObject.transform.localScale = Vector3.one;
@@ -1385,7 +1385,7 @@ namespace StarChef
 				}
 				else
 				{
-					GameObject currentGameObject = (GameObject)GameObject.Instantiate(mFruitFillViewGORef);
+					GameObject currentGameObject = GameObject.Instantiate(mFruitFillViewGORef);
 					currentGameObject.transform.SetParent(mScrollRectContentView.transform);
 					currentGameObject.transform.localPosition = Vector3.zero;
 					currentGameObject.transform.localScale = Vector3.one;
