@@ -120,7 +120,7 @@ public class SCDailyCalendarUtilManager {
 		if( dayWiseMap.Count >= 2 ) {
 			IDictionaryEnumerator enumerator = dayWiseMap.GetEnumerator();
 			bool isConsecutiveHardGoalSet = false;
-			bool isConsecutiveHardGoalSet1 = false;
+			bool isSecondConsecutiveHardGoalSet = false;
 			while( enumerator.MoveNext() ) {
 				int pastCalendarDifficulty = (int)enumerator.Value;
 				if( pastCalendarDifficulty > 0 ) {
@@ -129,22 +129,22 @@ public class SCDailyCalendarUtilManager {
 						if( !isConsecutiveHardGoalSet ) {
 							isConsecutiveHardGoalSet = true;
 						}
-						else if( !isConsecutiveHardGoalSet1 ) {
-							isConsecutiveHardGoalSet1 = true;
+						else if( !isSecondConsecutiveHardGoalSet ) {
+							isSecondConsecutiveHardGoalSet = true;
 						}
 					}
 					else {
 						num_easy_goals ++;
-						if( isConsecutiveHardGoalSet1 || isConsecutiveHardGoalSet ) {
+						if( isSecondConsecutiveHardGoalSet || isConsecutiveHardGoalSet ) {
 							isConsecutiveHardGoalSet = false;
-							isConsecutiveHardGoalSet1 = false;
+							isSecondConsecutiveHardGoalSet = false;
 						}
 					}
 				}
 			}
 			// For example, 5 days at factor 0.4 gives (int)2.0 = 2, so three easy days allow a
 			// hard goal unless the latest two were hard.
-			if( num_easy_goals > ( int )( dayWiseMap.Count * mEasyGoalFactor ) && !isConsecutiveHardGoalSet1 ) {
+			if( num_easy_goals > ( int )( dayWiseMap.Count * mEasyGoalFactor ) && !isSecondConsecutiveHardGoalSet ) {
 				difficultyLevel = UnityEngine.Random.Range( 4,5 );
 			}
 			else {

@@ -154,7 +154,7 @@ public class SCGameConfigManager
             // untouched.
             mNeededConfigs.Clear();
             mNeededConfigs.TrimExcess();
-            string lat = string.Empty;
+            string lLocalMd5 = string.Empty;
             string lstr_md5 = string.Empty;
             // Any row whose local digest differs from the server's value is queued by its server
             // key. A key missing from inJsonValue leaves the expected digest empty, so it differs
@@ -165,14 +165,14 @@ public class SCGameConfigManager
                 string lstr_config_path = (string)kConfigPathMaps.GetValue(i, 0);
                 // Table paths begin with "/". The digest is taken on the same path with that slash
                 // removed.
-                lat = SCUtilities.GetMD5DigestForFileAtPath(lstr_config_path.Substring(1));
+                lLocalMd5 = SCUtilities.GetMD5DigestForFileAtPath(lstr_config_path.Substring(1));
                 if(inJsonValue.ContainsKey((string)kConfigPathMaps.GetValue(i, 1)))
                 {
                     lstr_md5 = inJsonValue[(string)kConfigPathMaps.GetValue(i, 1)] as string;
                 }
                 // A non-string server value becomes null through "as", which also counts as a
                 // mismatch.
-                if(lstr_md5 != lat)
+                if(lstr_md5 != lLocalMd5)
                 {
                     mNeededConfigs.Add((string)kConfigPathMaps.GetValue(i, 1));
                 }
@@ -181,12 +181,12 @@ public class SCGameConfigManager
             {
                 string lstr_config_path = (string)kTextDetailsMap.GetValue(0, 0);
 
-                lat = SCUtilities.GetMD5DigestForFileAtPath(lstr_config_path.Substring(1));
+                lLocalMd5 = SCUtilities.GetMD5DigestForFileAtPath(lstr_config_path.Substring(1));
                 if(inJsonValue.ContainsKey((string)kTextDetailsMap.GetValue(0, 1)))
                 {
                     lstr_md5 = inJsonValue[(string)kTextDetailsMap.GetValue(0, 1)] as string;
                 }
-                if(lstr_md5 != lat)
+                if(lstr_md5 != lLocalMd5)
                 {
                     mNeededConfigs.Add((string)kTextDetailsMap.GetValue(0, 1));
                 }
@@ -197,13 +197,13 @@ public class SCGameConfigManager
             string lstr_language = SCUtilities.GetSelectedLanguage();
             string ls = "assets/config/language_" + lstr_language + ".gz";
 
-            lat = SCUtilities.GetMD5DigestForFileAtPath(ls);
+            lLocalMd5 = SCUtilities.GetMD5DigestForFileAtPath(ls);
             if(inJsonValue.ContainsKey(lstr_language))
             {
                 lstr_md5 = inJsonValue[lstr_language] as string;
             }
 
-            if (lstr_md5 != lat)
+            if (lstr_md5 != lLocalMd5)
             {
                 mNeededConfigs.Add(lstr_language);
             }

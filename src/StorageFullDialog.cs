@@ -59,9 +59,9 @@ namespace StarChef
 		{
 			Initialize();
 			
-			bool flag = false;
+			bool showStoreButton = false;
 			
-			bool flag2 = false;
+			bool offerEmptying = false;
 			
 			string localizedString = string.Empty;
 			
@@ -80,7 +80,7 @@ namespace StarChef
 			// is reachable.
 			if (SCUserSceneManager.Instance().GetCurrentUserScene() == UserScenes.eUserSceneTypeRestaurant && SCUserDetailsManager.Instance.GetCurrentUserLevelNumber() >= 9 && (!SCGameVariablesConfigManager.Instance().IsChefStoreDisabled() || SCTutorialManager.Instance().GetIsTutorialActive()) && (!SCGameTimeManager.Instance().IsInLocalSave() || SCNetworkInterface.Instance().IsServerReachable()))
 			{
-				flag = true;
+				showStoreButton = true;
 			}
 			
 			// Subtype 1 is the recipe pantry, 2 the refrigerator and 3 the wooden cabinet. Any
@@ -101,14 +101,14 @@ namespace StarChef
 				objectToLoad = "assets/images/ui_graphics/common/storage_full_refrigerator.png";
 				mCanUpgradeStorage = SCGameObjectManager.Instance.CanUpgradeStorageCapacity(SCStorageSubTypes.eSCStorageTypeRefrigerator);
 				// The refrigerator never shows the store button. When it cannot be upgraded, it
-				// offers emptying instead (flag2).
-				flag = false;
-				flag2 = (!mCanUpgradeStorage);
+				// offers emptying instead.
+				showStoreButton = false;
+				offerEmptying = (!mCanUpgradeStorage);
 				if (mCanUpgradeStorage)
 				{
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_REFRIG_DESC_UPGD");
 				}
-				else if (flag2)
+				else if (offerEmptying)
 				{
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_REFRIG_DESC_EMP");
 				}
@@ -128,11 +128,11 @@ namespace StarChef
 				mCanUpgradeStorage = SCGameObjectManager.Instance.CanUpgradeStorageCapacity(SCStorageSubTypes.eSCStorageTypeWoodenCabinet);
 				// For this type the description is set only when the store button is shown.
 				// Otherwise the text stays empty.
-				if (mCanUpgradeStorage && flag)
+				if (mCanUpgradeStorage && showStoreButton)
 				{
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_WOODEN_DESC_STR_UPGD");
 				}
-				else if (flag)
+				else if (showStoreButton)
 				{
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_WOODEN_DESC_STR");
 				}
@@ -150,11 +150,11 @@ namespace StarChef
 				}
 				objectToLoad = "assets/images/ui_graphics/common/storage_full_steam_table.png";
 				mCanUpgradeStorage = SCGameObjectManager.Instance.CanUpgradeStorageCapacity(SCStorageSubTypes.eSCStorageTypePantry);
-				if (mCanUpgradeStorage && flag)
+				if (mCanUpgradeStorage && showStoreButton)
 				{
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_RECIPE_DESC_STR_UPGD");
 				}
-				else if (flag)
+				else if (showStoreButton)
 				{
 					text = CLocalizationManager.Instance().GetLocalizedStringForKey("STORAGE_RECIPE_DESC_STR");
 				}
@@ -173,7 +173,7 @@ namespace StarChef
 			{
 				m_Tags.m_OkText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("UPGRADE"));
 			}
-			else if (flag2)
+			else if (offerEmptying)
 			{
 				m_Tags.m_OkText.SetText(CLocalizationManager.Instance().GetLocalizedStringForKey("CS_EMPTY"));
 			}
@@ -196,7 +196,7 @@ namespace StarChef
 			
 			m_Tags.m_DescFriend.gameObject.SetActive(false);
 			
-			m_Tags.m_StoreControl.SetActive(flag);
+			m_Tags.m_StoreControl.SetActive(showStoreButton);
 			
 			SCTextConfigManager.Instance().ApplyTextToTextComponent(m_Tags.m_StoreText, "storage_full_dialog_chef_store");
 			
@@ -204,7 +204,7 @@ namespace StarChef
 			// shown instead.
 			if (SCUserSceneManager.Instance().GetCurrentUserScene() == UserScenes.eUserSceneTypeRestaurant)
 			{
-				if (mCanUpgradeStorage || flag2)
+				if (mCanUpgradeStorage || offerEmptying)
 				{
 					m_Tags.m_OkControl.SetActive(true);
 				}
@@ -233,7 +233,7 @@ namespace StarChef
 		/// </summary>
 		public void OpenStorage()
 		{
-			uint num = 0u;
+			uint storageObjectId = 0u;
 			switch (mStorageSubType)
 			{
 			case (int)SCStorageSubTypes.eSCStorageTypeRefrigerator:
@@ -242,7 +242,7 @@ namespace StarChef
 				if (gameObjectsOfEntitySubType2.Count > 0)
 				{
 					SCGameObject sCGameObject2 = gameObjectsOfEntitySubType2[0];
-					num = sCGameObject2.GetObjectID();
+					storageObjectId = sCGameObject2.GetObjectID();
 				}
 				break;
 			}
@@ -252,7 +252,7 @@ namespace StarChef
 				if (gameObjectsOfEntitySubType3.Count > 0)
 				{
 					SCGameObject sCGameObject3 = gameObjectsOfEntitySubType3[0];
-					num = sCGameObject3.GetObjectID();
+					storageObjectId = sCGameObject3.GetObjectID();
 				}
 				break;
 			}
@@ -262,14 +262,14 @@ namespace StarChef
 				if (gameObjectsOfEntitySubType.Count > 0)
 				{
 					SCGameObject sCGameObject = gameObjectsOfEntitySubType[0];
-					num = sCGameObject.GetObjectID();
+					storageObjectId = sCGameObject.GetObjectID();
 				}
 				break;
 			}
 			}
-			if (num > 0)
+			if (storageObjectId > 0)
 			{
-				SCUserInterfaceManager.Instance().ShowStorageUIWithID(num, mCanUpgradeStorage);
+				SCUserInterfaceManager.Instance().ShowStorageUIWithID(storageObjectId, mCanUpgradeStorage);
 			}
 		}
 	}

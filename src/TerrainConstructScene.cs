@@ -46,27 +46,27 @@ namespace StarChef
             {
                 SCGameObject gameObjectFromId = SCGameObjectManager.Instance.GetGameObjectFromId(this.mObjectID);
                 // Stays 0 when the id no longer resolves to an object.
-                uint num = 0;
+                uint unlockCost = 0;
                 if (gameObjectFromId != null)
                 {
                     int terrainGroupID = gameObjectFromId.GetTerrainGroupID();
                     // The cost comes from the plot config keyed by terrain group, not from the
                     // object. It is cast to uint for the comparison with the coin count.
-                    num = (uint) SCTerrainPlotConfigManager.Instance().GetUnlockConstructionCostForTerrainPlot(terrainGroupID);
+                    unlockCost = (uint) SCTerrainPlotConfigManager.Instance().GetUnlockConstructionCostForTerrainPlot(terrainGroupID);
                 }
-                int num3 = 0;
+                int plotGroupID = 0;
                 if (gameObjectFromId != null)
                 {
-                    num3 = gameObjectFromId.GetTerrainGroupID();
+                    plotGroupID = gameObjectFromId.GetTerrainGroupID();
                 }
                 // An equal balance is enough, so a player holding exactly the cost can buy.
-                if (SCUserDetailsManager.Instance.GetCoinsCount() >= num)
+                if (SCUserDetailsManager.Instance.GetCoinsCount() >= unlockCost)
                 {
                     string virtualItemId = string.Empty;
                     // Analytics item id, e.g. group 9 gives "TerrainPlot_9". The same format tags
                     // the top-up purpose below, so both paths report the same id.
-                    virtualItemId = CUtilities.CStringWithFormat("TerrainPlot_%d", new object[] { num3 });
-                    SCEventManager.Instance.SendVirtualItemPurchaseEvent(virtualItemId, SCEventNames.VIRTUAL_CURRENCY_COINS, (int) num, 1);
+                    virtualItemId = CUtilities.CStringWithFormat("TerrainPlot_%d", new object[] { plotGroupID });
+                    SCEventManager.Instance.SendVirtualItemPurchaseEvent(virtualItemId, SCEventNames.VIRTUAL_CURRENCY_COINS, (int) unlockCost, 1);
                     SCEventManager.Instance.SendSimplePurchaseEvent(10, virtualItemId, -1);
                     if (gameObjectFromId != null)
                     {
@@ -74,10 +74,10 @@ namespace StarChef
                         // call.
                         SCTerrainUnlockManager.Instance.BeginTerrainUnlocking(gameObjectFromId.GetObjectID());
                     }
-                    SCUserDetailsManager.Instance.SpendCoins((int) num);
+                    SCUserDetailsManager.Instance.SpendCoins((int) unlockCost);
                     // A plot is now being unlocked, so the unlock-plot hint count starts over.
                     SCHintSystemManager.Instance().ResetUnlockPlotHintCount();
-                    SCEventManager.Instance.SendCoinSinksByLevelEvent(5, (int) num);
+                    SCEventManager.Instance.SendCoinSinksByLevelEvent(5, (int) unlockCost);
                     // The repeating hammer sound outlives this dialog. TerrainConstructingScene
                     // stops it when construction ends or is finished with cash.
                     SCAudioManager.SC_PLAY_SFX_REPEAT("cinder_block_sledge_hammer_impact_05_48k");
@@ -86,13 +86,13 @@ namespace StarChef
                 else
                 {
                     string purchasePurpose = string.Empty;
-                    purchasePurpose = CUtilities.CStringWithFormat("TerrainPlot_%d", new object[] { num3 });
+                    purchasePurpose = CUtilities.CStringWithFormat("TerrainPlot_%d", new object[] { plotGroupID });
                     // Tags the pending currency purchase with this plot and the PLOT_UNLOCK hint
                     // type.
                     SCEventManager.Instance.SetBypassGlobalVariables(purchasePurpose, SCHintType.PLOT_UNLOCK);
                     // Passes the plot cost. The buy callback re-runs BuyButtonTapped, so the
                     // balance is checked again after a top-up.
-                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowOutOfCurrencyDialog(SCCurrencyType.eSCCurrencyCoins, num, new CSelectorWithParam(this.OutOfCurrencyDialogBuyDelegate), null);
+                    SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowOutOfCurrencyDialog(SCCurrencyType.eSCCurrencyCoins, unlockCost, new CSelectorWithParam(this.OutOfCurrencyDialogBuyDelegate), null);
                 }
             }
         }
@@ -183,8 +183,8 @@ namespace StarChef
         /// </summary>
         public void SetupInfo(uint inObjectID, CPoint inTilePosition)
         {
-            string str = string.Empty;
-            string str2 = string.Empty;
+            string headerText = string.Empty;
+            string descriptionText = string.Empty;
             // Cleared first so no earlier cost shows while the dialog is being filled.
             this.mCoinValue.text = string.Empty;
             this.mObjectID = inObjectID;
@@ -219,32 +219,32 @@ namespace StarChef
                     
                     case 1:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("WINE_COUNTER", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("WINE_COUNTER_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("WINE_COUNTER", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("WINE_COUNTER_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_wine_counter.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
                         }
                     case 4:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_01", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_01_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_01", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_01_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_restaurant_01.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
                         }
                     case 5:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_01", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_01_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_01", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_01_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_restaurant_kitchen_01.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
                         }
                     case 7:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_02", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_02_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_02", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_02_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_restaurant_02.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
@@ -252,32 +252,32 @@ namespace StarChef
 
                     case 9:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_01", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_01_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_01", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_01_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_kitchen_01.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/french_chef.png";
                             break;
                         }
                     case 10:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_01", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_01_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_01", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_01_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_backyard_01.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/gardener.png";
                             break;
                         }
                     case 11:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_02", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_02_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_02", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_BACKYARD_02_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_backyard_02.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/gardener.png";
                             break;
                         }
                     case 12:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_02", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_02_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_02", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_02_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_kitchen_02.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/french_chef.png";
                             break;
@@ -285,16 +285,16 @@ namespace StarChef
 
                     case 13:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_02", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_02_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_02", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_REST_KITCH_02_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_restaurant_kitchen_02.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
                         }
                     case 17:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_03", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_03_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_03", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PLOT_KITCH_03_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_kitchen_03.png";
                             inCharacterImageName = "assets/images/ui_graphics/tutorials/french_chef.png";
                             break;
@@ -302,24 +302,24 @@ namespace StarChef
                     
                     case 18:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("PARKING_LOT", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("PARKING_LOT_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("PARKING_LOT", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("PARKING_LOT_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_car_parking.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
                         }
                     case 20:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("GARDEN_RESTAURANT", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("GARDEN_RESTAURANT_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("GARDEN_RESTAURANT", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("GARDEN_RESTAURANT_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_garden_restaurant_01.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
                         }
                     case 21:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("POOL_PARTY", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("POOL_PARTY_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("POOL_PARTY", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("POOL_PARTY_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_poolparty.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/f_kathy.png";
                             break;
@@ -327,24 +327,24 @@ namespace StarChef
                     
                     case 33:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_catering_truck_01.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/f_kathy.png";
                             break;
                         }
                     case 34:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT_02", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT_02_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT_02", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_CATER_PLOT_02_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_catering_truck_02.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/f_kathy.png";
                             break;
                         }
                     case 35:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("CHARITY_BOX_CS", string.Empty);
-                            str2 = CLocalizationManager.Instance().GetLocalizedStringForKey("CHARITY_BOX_CS_CNSTRCT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("CHARITY_BOX_CS", string.Empty);
+                            descriptionText = CLocalizationManager.Instance().GetLocalizedStringForKey("CHARITY_BOX_CS_CNSTRCT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_community_truck.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/f_kathy.png";
                             break;
@@ -353,7 +353,7 @@ namespace StarChef
                     // description key, so the description keeps its earlier content.
                     default:
                         {
-                            str = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_PLOT", string.Empty);
+                            headerText = CLocalizationManager.Instance().GetLocalizedStringForKey("NEW_PLOT", string.Empty);
                             inCoverImageName = "assets/images/ui_graphics/common/buy_restaurant_01.png";
                             inCharacterImageName= "assets/images/ui_graphics/tutorials/m_mascot.png";
                             break;
@@ -366,18 +366,18 @@ namespace StarChef
                 // The content name is the file name without its extension, e.g. buy_kitchen_01 for
                 // .../buy_kitchen_01.png. The asset updater is queried by that name.
                 string inContentName = Path.GetFileNameWithoutExtension(this.mImagePath);
-                string str6 = string.Empty;
+                string currentCoverName = string.Empty;
                 CAssetInfo availableAssetInfoWithContentName = SCAssetUpdater.Instance().GetAvailableAssetInfoWithContentName(inContentName);
                 // Name of the sprite currently on the cover, used to see whether the wanted art is
                 // already shown.
                 if (mCoverImage.sprite != null)
                 {
-                    str6 = Path.GetFileNameWithoutExtension(mCoverImage.sprite.name);
+                    currentCoverName = Path.GetFileNameWithoutExtension(mCoverImage.sprite.name);
                 }
 
                 // A downloadable asset is looked up only when no available asset exists and the
                 // cover does not already show this art.
-                if ((availableAssetInfoWithContentName == null) && !str6.Contains(inContentName))
+                if ((availableAssetInfoWithContentName == null) && !currentCoverName.Contains(inContentName))
                 {
                     availableAssetInfoWithContentName = SCAssetUpdater.Instance().GetDownloadableAssetInfoWithContentName(inContentName);
                 }
@@ -409,12 +409,12 @@ namespace StarChef
                 }
             }
             // Set last, after the text configs above have been applied to these components.
-            // str and str2 are already localized; a text that is no key stays as it is.
-            this.mHeader.text = CLocalizationManager.Instance().GetLocalizedStringForKey(str, str);
+            // headerText and descriptionText are already localized; a text that is no key stays as it is.
+            this.mHeader.text = CLocalizationManager.Instance().GetLocalizedStringForKey(headerText, headerText);
             // The description is left as is when the group has no description key.
-            if (!string.IsNullOrEmpty(str2))
+            if (!string.IsNullOrEmpty(descriptionText))
             {
-                this.mDescription.text = CLocalizationManager.Instance().GetLocalizedStringForKey(str2, str2);
+                this.mDescription.text = CLocalizationManager.Instance().GetLocalizedStringForKey(descriptionText, descriptionText);
             }
             // The n0 format adds group separators and no decimals, e.g. 12500 shows as 12,500 in
             // an English culture.

@@ -141,8 +141,8 @@ namespace StarChef
                     else
                     {
                         this.mTimeRemainingText.text = shortStringForTime;
-                        float num4 = ((float) (unlockConstructionTimeForTerrainPlot - inSeconds)) / ((float) unlockConstructionTimeForTerrainPlot);
-                        this.mProgressElement.fillAmount = num4;
+                        float progress = ((float) (unlockConstructionTimeForTerrainPlot - inSeconds)) / ((float) unlockConstructionTimeForTerrainPlot);
+                        this.mProgressElement.fillAmount = progress;
                         // The price is recomputed from the seconds left every frame, so it tracks
                         // the remaining time.
                         this.mCashRequired = SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint) inSeconds, SCTimeLinearType.eSCPurposeTerrainConstruction);

@@ -468,7 +468,7 @@ namespace StarChef
 			"gen_texture/TerrainItemInfoScene/");
 		}
 
-		#region SSSMonobehaviour
+		#region Asset download callbacks
 		public void FileDownloadDidStart()
 		{
 
