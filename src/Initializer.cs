@@ -192,8 +192,8 @@ public class Initializer : MonoBehaviour {
 		SCMainController.Instance();
 		IAPInterface.SharedInstance();
 		
-		// Loclytics
-		setUpLoclytics();
+		// Localytics
+		setUpLocalytics();
 		
 		// BackKeyController
 		SCBackKeyController.SharedInstance();
@@ -202,7 +202,7 @@ public class Initializer : MonoBehaviour {
 		StarChef.SCAdMobManager.Instance.Initialize();
 	}
 	
-	void setUpLoclytics()
+	void setUpLocalytics()
 	{
 		string adID = null;
 

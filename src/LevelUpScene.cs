@@ -122,7 +122,7 @@ namespace StarChef {
 				float itemWidth = m_UnlockedItemListPrefab.GetComponent<RectTransform>().rect.width;
 				float spacing = mScrollRect.content.GetComponent<GridLayoutGroup>().spacing.x;
 				RectTransform scrollRectT = mScrollRect.gameObject.GetComponent<RectTransform>();
-				// Mended: one spacing between each two items, spacing * (count - 1), not spacing * count - 1.
+				// One spacing between each two items: spacing * (count - 1).
 				float sizeX = itemWidth * mMaxItemCount + (spacing * ((float)mMaxItemCount - 1));
 
 				scrollRectT.SetSizeWithCurrentAnchors( RectTransform.Axis.Horizontal, sizeX );
