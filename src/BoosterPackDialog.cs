@@ -264,9 +264,9 @@ namespace StarChef
                     mActiveTimeText.text = SCUtilities.GetShortStringForTime(mBoosterPackInfo.GetActiveDuration());
 												
 					// Offer time left, using the same formula as Update.
-					string displayStartTime = SCUtilities.GetShortStringForTime(mBoosterPackInfo.GetDisplayStartTime() + mBoosterPackInfo.GetDisplayDuration() - SCGameTimeManager.Instance().GetCurrentTime());
+					string offerTimeLeft = SCUtilities.GetShortStringForTime(mBoosterPackInfo.GetDisplayStartTime() + mBoosterPackInfo.GetDisplayDuration() - SCGameTimeManager.Instance().GetCurrentTime());
 					string formatString = CLocalizationManager.Instance().GetLocalizedStringForKey("BOOST_EXPR");
-					string expireString = Neuron.CUtilities.CStringWithFormat(formatString, new object[] {displayStartTime});
+					string expireString = Neuron.CUtilities.CStringWithFormat(formatString, new object[] {offerTimeLeft});
 					mExpireText.text = expireString;
 
 					// Description

@@ -51,12 +51,12 @@ namespace StarChef
 			int bonusCoinTime = SCGameVariablesConfigManager.Instance().GetCatBonusCoinFactor();
 			// Duration minus the time since start gives the time left, which goes negative once
 			// the event overruns.
-			double timeElapsed = cateringDuration - (currentTime - startTime);
+			double timeLeft = cateringDuration - (currentTime - startTime);
 			// One unit per started block of the factor, rounded up. With 3000 s left and a factor
 			// of 70, 42.86 shows as 43. A factor of zero makes the quotient infinite, and then the
 			// decimal cast throws.
-			mBonusXpVal = (int)System.Math.Ceiling((decimal)(timeElapsed / bonusXpTime));
-			mBonusCoinVal = (int)System.Math.Ceiling((decimal)(timeElapsed / bonusCoinTime));
+			mBonusXpVal = (int)System.Math.Ceiling((decimal)(timeLeft / bonusXpTime));
+			mBonusCoinVal = (int)System.Math.Ceiling((decimal)(timeLeft / bonusCoinTime));
 
 			// Rounding up a negative still leaves values like -2, so both are clamped to zero
 			// after the deadline.

@@ -47,18 +47,18 @@ namespace StarChef
         // Update is called once per frame
         private void Update()
         {
-            // Closes itself once the rest is over. Despite its name, endTime holds the rest start
-            // time, and 0 means the van is not resting.
-            double endTime = 0.0;
-            endTime = SCCateringOrderManager.Instance.GetRestStartTimeForTruckId(mTruckId);
-            if (endTime > 0)
+            // Closes itself once the rest is over. A rest start time of 0 means the van is not
+            // resting.
+            double restStartTime = 0.0;
+            restStartTime = SCCateringOrderManager.Instance.GetRestStartTimeForTruckId(mTruckId);
+            if (restStartTime > 0)
             {
                 double currentTime = SCGameTimeManager.Instance().GetCurrentTime();
                 int duration = SCGameVariablesConfigManager.Instance().GetCateringVanCoolDownDuration();
 
                 // Seconds left are the duration minus the elapsed time, truncated to whole
                 // seconds. Example: duration 3600, start 1000 and now 1600 give 3000.
-                int remainingTime = duration - (int)(currentTime - endTime);
+                int remainingTime = duration - (int)(currentTime - restStartTime);
                 if(remainingTime <= 0)
                 {
                     base.CloseDialog();
@@ -72,7 +72,7 @@ namespace StarChef
                 mCashText.text = speedUpCost.ToString();
 
             }
-            if (endTime == 0)
+            if (restStartTime == 0)
             {
                 base.CloseDialog();
             }
@@ -204,22 +204,22 @@ namespace StarChef
             }
             else
             {
-                double oldEndTime = 0.0;
-                oldEndTime = SCCateringOrderManager.Instance.GetRestStartTimeForTruckId(mTruckId);
-                if (oldEndTime > 0)
+                double restStartTime = 0.0;
+                restStartTime = SCCateringOrderManager.Instance.GetRestStartTimeForTruckId(mTruckId);
+                if (restStartTime > 0)
                 {
-                    double timeDiff = duration - (currentTime - oldEndTime);
-                    uint newTime = 0;
+                    double timeDiff = duration - (currentTime - restStartTime);
+                    uint speedUpCost = 0;
                     // An expired rest costs 0.
                     if (timeDiff > 0)
                     {
-                        newTime = SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)timeDiff, SCTimeLinearType.eSCPurposeTerrainConstruction);
+                        speedUpCost = SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)timeDiff, SCTimeLinearType.eSCPurposeTerrainConstruction);
                     }
 
                     bool doubleTap = PlayerPrefsManager.Instance().GetDoubleTapRequirementForPlayer();
                     // Confirmation is asked for only when the player can pay. Otherwise
                     // SpeedUpBreak runs at once and opens the cash store.
-                    if (doubleTap && (SCUserDetailsManager.Instance.GetCashCount() >= newTime))
+                    if (doubleTap && (SCUserDetailsManager.Instance.GetCashCount() >= speedUpCost))
                     {
                         if (mHasTappedOnce)
                         {
@@ -264,25 +264,25 @@ namespace StarChef
             }
             else
             {
-                double oldEndTime = 0.0;
-                oldEndTime = SCCateringOrderManager.Instance.GetRestStartTimeForTruckId(mTruckId);
-                if (oldEndTime > 0)
+                double restStartTime = 0.0;
+                restStartTime = SCCateringOrderManager.Instance.GetRestStartTimeForTruckId(mTruckId);
+                if (restStartTime > 0)
                 {
                     // The price is computed again here, so the amount charged is for the time left
                     // at the confirming tap.
-                    double timeDiff = duration - (currentTime - oldEndTime);
-                    uint newTime = 0;
+                    double timeDiff = duration - (currentTime - restStartTime);
+                    uint speedUpCost = 0;
                     if (timeDiff > 0)
                     {
-                        newTime = SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)timeDiff, SCTimeLinearType.eSCPurposeTerrainConstruction);
+                        speedUpCost = SCGameVariablesConfigManager.Instance().GetEquivalentCashForTime((uint)timeDiff, SCTimeLinearType.eSCPurposeTerrainConstruction);
                     }
 
                     uint cash = 0;
                     cash = (uint)SCUserDetailsManager.Instance.GetCashCount();
 
-                    if (cash >= newTime)
+                    if (cash >= speedUpCost)
                     {
-                        SCUserDetailsManager.Instance.SpendCash((int)newTime);
+                        SCUserDetailsManager.Instance.SpendCash((int)speedUpCost);
                         // timeDiff - 1 is one second short of the remaining rest. With duration
                         // 3600 and 600 s elapsed, timeDiff is 3000 and 2999 is passed. Cash is
                         // spent before the rest time changes.

@@ -134,9 +134,9 @@ namespace StarChef
                 }
             }
             //Change based on complete count
-            int neededItemsCount = SCCateringOrderManager.Instance.GetFilledContainerCountForTruckIdAndRecipeId(mTruckId, recipeId);
+            int filledContainerCount = SCCateringOrderManager.Instance.GetFilledContainerCountForTruckIdAndRecipeId(mTruckId, recipeId);
             // Filled count over the fixed 3, for example "2/3".
-            fillCountText.text = string.Format("{0}/{1}", neededItemsCount, 3);
+            fillCountText.text = string.Format("{0}/{1}", filledContainerCount, 3);
             // Outside StarChefProScene the count is hidden. This method never shows it again.
             if ((currentState != (int)eSceneType.StarChefProScene))
             {
@@ -145,7 +145,7 @@ namespace StarChef
             
             // The tick shows only when all 3 containers are filled.
             tickImageObj.SetActive(true);
-            if (neededItemsCount != 3)
+            if (filledContainerCount != 3)
             {
                 tickImageObj.SetActive(false);
             }

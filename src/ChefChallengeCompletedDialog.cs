@@ -115,13 +115,13 @@ namespace StarChef
 
             SceneHandler.Instance().ShowEntityCollectionDialog(rewardPairList, eSceneOrDialog.DailyCalendarRewardCollection, (int)DialogTypes.ST);
 
-            var calendarSceneScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
+            var userInterfaceScene = SCUserInterfaceManager.Instance().GetUserInterfaceScene();
             // The dialog is fetched after it is shown. If it is not found, no finish callback is
             // set.
             EntityCollectionDialog collectionDialog = SceneHandler.Instance().GetDialogScene<EntityCollectionDialog>(eSceneOrDialog.DailyCalendarRewardCollection);
             if (collectionDialog != null)
             {
-                collectionDialog.SetCollectionDidFinishSelector(calendarSceneScene.DailyCalendarEventRewardCollectionEnded);
+                collectionDialog.SetCollectionDidFinishSelector(userInterfaceScene.DailyCalendarEventRewardCollectionEnded);
             }
         }
 

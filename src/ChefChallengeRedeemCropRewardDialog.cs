@@ -50,7 +50,7 @@ namespace StarChef{
 
 			AnimationManager.Instance().LoadAnimationForElement(mStarGlowAnim, "ui/star_glow_anim");
 
-			mEntityId = SCDailyCalendarEventConfigManager.Instance.GetBundleEntityTypeForDay (
+			mEntityId = SCDailyCalendarEventConfigManager.Instance.GetBundleEntityIdForDay (
 				SCDailyCalendarEventManager.Instance.GetDailyCalendarEventId (), SCDailyCalendarEventManager.Instance.GetDailyCalendarDayNumber ());
 
 			SCGameEntity gameEnitY = null;

@@ -47,15 +47,15 @@ namespace StarChef {
 			m_RemoveDialog.m_Secondary.text= CLocalizationManager.Instance().GetLocalizedStringForKey("STORE_ITEM_REM_WARN");
 						
 			if(m_RemoveDialog.m_CloseBtn!=null && m_RemoveDialog.m_CloseBtn.GetComponent<Button>() != null) {
-				Button tArcadeButton = m_RemoveDialog.m_CloseBtn.GetComponent<Button>();
-				tArcadeButton.onClick.RemoveAllListeners ();
-				tArcadeButton.onClick.AddListener(() => {HandleButtonAction(0);});
+				Button tCloseButton = m_RemoveDialog.m_CloseBtn.GetComponent<Button>();
+				tCloseButton.onClick.RemoveAllListeners ();
+				tCloseButton.onClick.AddListener(() => {HandleButtonAction(0);});
 			}
 			
 			if(m_RemoveDialog.m_RemoveBtn!=null && m_RemoveDialog.m_RemoveBtn.GetComponent<Button>() != null) {
-				Button tArcadeButton = m_RemoveDialog.m_RemoveBtn.GetComponent<Button>();
-				tArcadeButton.onClick.RemoveAllListeners ();
-				tArcadeButton.onClick.AddListener(() => {HandleButtonAction(1);});
+				Button tRemoveButton = m_RemoveDialog.m_RemoveBtn.GetComponent<Button>();
+				tRemoveButton.onClick.RemoveAllListeners ();
+				tRemoveButton.onClick.AddListener(() => {HandleButtonAction(1);});
 			}
 		}
 		

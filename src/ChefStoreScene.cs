@@ -456,8 +456,8 @@ namespace StarChef
 
 				GameObject tItem = inItem;
 				if(tItem != null) {
-					StoreSceneSaleItem tSoldItemScript = tItem.GetComponent<StoreSceneSaleItem>();
-					AnimationManager.Instance().LoadAnimationForElement(tSoldItemScript.m_RotatingItem, "ui/connection_busy_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui");
+					StoreSceneSaleItem tSaleItemScript = tItem.GetComponent<StoreSceneSaleItem>();
+					AnimationManager.Instance().LoadAnimationForElement(tSaleItemScript.m_RotatingItem, "ui/connection_busy_anim", string.Empty, "assets/images/ui_graphics/chefs_store_ui");
 				}
 
 #endregion

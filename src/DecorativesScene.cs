@@ -482,16 +482,16 @@ namespace StarChef
 			if (SCSalesManager.Instance.HasAnyOffersForDecorative())
 			{
 				// Restaurant Tab Wall
-				List<SCGameEntity> inGardenEntities = new List<SCGameEntity>();
+				List<SCGameEntity> subTabEntities = new List<SCGameEntity>();
 				List<SCGameEntity> ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 2);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 4);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 10);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						// The Contains check keeps each main tab index unique in the list, however
 						// many of its sub-tabs have offers.
@@ -505,14 +505,14 @@ namespace StarChef
 				}
 
 				// Restaurant Tab Floor
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 3);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 5);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(0) == false)
 						{
@@ -524,16 +524,16 @@ namespace StarChef
 				}
 
 				// Restaurant Tab Wall Deco
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 9);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 12);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 22);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(0) == false)
 						{
@@ -545,12 +545,12 @@ namespace StarChef
 				}
 
 				// Restaurant Tab Floor Deco
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 8);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(0) == false)
 						{
@@ -562,16 +562,16 @@ namespace StarChef
 				}
 
 				// Kitchen Tab Wall
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 16);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 17);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 21);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(1) == false)
 						{
@@ -583,14 +583,14 @@ namespace StarChef
 				}
 
 				// Kitchen Tab Floor
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 14);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 15);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(1) == false)
 						{
@@ -602,16 +602,16 @@ namespace StarChef
 				}
 
 				// Kitchen Tab Wall Deco
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 19);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 20);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 23);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(1) == false)
 						{
@@ -623,12 +623,12 @@ namespace StarChef
 				}
 
 				// Kitchen Tab Floor Deco
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 18);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(1) == false)
 						{
@@ -640,14 +640,14 @@ namespace StarChef
 				}
 
 				//Backyard Tab Wall
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 11);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 24);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(2) == false)
 						{
@@ -660,16 +660,16 @@ namespace StarChef
 				}
 
 				//Garden Tab Wall
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 27);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 28);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 32);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(3) == false)
 						{
@@ -681,14 +681,14 @@ namespace StarChef
 				}
 				
 				//Garden Tab Floor
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 25);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 26);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(3) == false)
 						{
@@ -700,16 +700,16 @@ namespace StarChef
 				}
 
 				// Garden Tab Wall Deco
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 30);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 31);
-				inGardenEntities.AddRange(ingameEntities);
+				subTabEntities.AddRange(ingameEntities);
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 33);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(3) == false)
 						{
@@ -721,12 +721,12 @@ namespace StarChef
 				}
 
 				// Garden Tab Floor Deco
-				inGardenEntities.Clear();
+				subTabEntities.Clear();
 				ingameEntities = SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeDecorative, 29);
-				inGardenEntities.AddRange(ingameEntities);
-				for (int i = 0; i < inGardenEntities.Count; i++)
+				subTabEntities.AddRange(ingameEntities);
+				for (int i = 0; i < subTabEntities.Count; i++)
 				{
-					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)inGardenEntities[i].GetEntityID()))
+					if (SCSalesManager.Instance.HasAnyOffersForDecorativeWithId((int)subTabEntities[i].GetEntityID()))
 					{
 						if (mDecorativeTabOfferTagList.Contains(3) == false)
 						{

@@ -332,9 +332,9 @@ namespace StarChef
 				UInt32 cashValue =  SCGameVariablesConfigManager.Instance().GetCashValueToIncreaseMaxLimit();
 				this.mBuyButtonCashReqText.text = string.Format("{0:n0}", cashValue);
 				
-				string strForActivityTime = CLocalizationManager.Instance().GetLocalizedStringForKey("GOODIES_MAX_LIMIT", string.Empty);
-				strForActivityTime = Neuron.CUtilities.CStringWithFormat(strForActivityTime,SCGameVariablesConfigManager.Instance().GetNextGoodiesMaxLimit(), SCGameVariablesConfigManager.Instance().GetNextGoodiesMaxLimitLevel());
-				limiText = strForActivityTime;
+				string maxLimitText = CLocalizationManager.Instance().GetLocalizedStringForKey("GOODIES_MAX_LIMIT", string.Empty);
+				maxLimitText = Neuron.CUtilities.CStringWithFormat(maxLimitText,SCGameVariablesConfigManager.Instance().GetNextGoodiesMaxLimit(), SCGameVariablesConfigManager.Instance().GetNextGoodiesMaxLimitLevel());
+				limiText = maxLimitText;
 			}
 			else
 			{

@@ -272,10 +272,10 @@ namespace StarChef
 		{
 			// The background bar is collapsed to zero width, then grown to half width. Its
 			// completion starts icon 2.
-			RectTransform localScale = m_HappinessBarBG.gameObject.GetComponent<RectTransform>();
-			Vector3 temp = localScale.localScale;
+			RectTransform barTransform = m_HappinessBarBG.gameObject.GetComponent<RectTransform>();
+			Vector3 temp = barTransform.localScale;
 			temp.x = 0.0f;
-			localScale.localScale = temp;
+			barTransform.localScale = temp;
 			m_HappinessBarBG.gameObject.SetActive(true);
 
 			LeanTween.scaleX(m_HappinessBarBG.gameObject, 0.5f, 0.2f).setDelay(0.1f)
@@ -294,10 +294,10 @@ namespace StarChef
 			// untouched.
 			if( poolPartyUserInfo.GetGuestHappinessLevel() > 1 )
 			{
-				localScale = m_HappinessBarFill.gameObject.GetComponent<RectTransform>();
-				temp = localScale.localScale;
+				barTransform = m_HappinessBarFill.gameObject.GetComponent<RectTransform>();
+				temp = barTransform.localScale;
 				temp.x = 0.0f;
-				localScale.localScale = temp;
+				barTransform.localScale = temp;
 
 				LeanTween.scaleX(m_HappinessBarFill.gameObject, 0.5f, 0.2f).setDelay(0.1f)
 				.setOnStart(()=>

@@ -3741,16 +3741,16 @@ namespace StarChef
                     LeanTween.cancel(slotObj);
                     RectTransform slotRectTrans = slotObj.GetComponent<RectTransform>();
                     float slotWidth = slotRectTrans.rect.width;
-                    float disY = 0;
+                    float destX = 0;
                     if (shouldShow)
                     {
-                        disY = slotRectTrans.localPosition.x - slotWidth;
+                        destX = slotRectTrans.localPosition.x - slotWidth;
                     }
                     else
                     {
-                        disY = slotRectTrans.localPosition.x + slotWidth;
+                        destX = slotRectTrans.localPosition.x + slotWidth;
                     }
-                    LeanTween.moveLocalX(slotObj, disY, (0.3f + i * 0.05f)).setEase(LeanTweenType.easeInQuad);
+                    LeanTween.moveLocalX(slotObj, destX, (0.3f + i * 0.05f)).setEase(LeanTweenType.easeInQuad);
                 }
             }
         }

@@ -171,7 +171,7 @@ namespace StarChef
 			return GetLevelInfo(inEventId).mMysteryBoxRewardXp;
 		}
 
-		public int GetBundleEntityTypeForDay(int inEventId, int inDay)
+		public int GetBundleEntityIdForDay(int inEventId, int inDay)
 		{
 			return GetRewardDay(inEventId, inDay).mBundleEntityId;
 		}

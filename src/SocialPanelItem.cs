@@ -93,13 +93,13 @@ namespace StarChef
             GridLayoutGroup _GridLayout = inScrollRect.content.GetComponent<GridLayoutGroup>();
             // Columns that fit in the viewport, rounded up: a 600-wide view with 180 cells and 20
             // spacing gives ceil(600 / 200) = 3.
-            int _StartDisplayIndex = (int)Mathf.Ceil(inScrollRect.GetComponent<RectTransform>().sizeDelta.x / (_GridLayout.cellSize.x + _GridLayout.spacing.x));
+            int _LastVisibleColumn = (int)Mathf.Ceil(inScrollRect.GetComponent<RectTransform>().sizeDelta.x / (_GridLayout.cellSize.x + _GridLayout.spacing.x));
             // First column treated as visible, one before the leftmost: a content x of -450 gives
             // |floor(-2.25)| - 1 = 2.
-            int _EndChildIndex = (int)Mathf.Abs(Mathf.Floor(inScrollRect.content.localPosition.x / (_GridLayout.cellSize.x + _GridLayout.spacing.x))) - 1;
+            int _FirstVisibleColumn = (int)Mathf.Abs(Mathf.Floor(inScrollRect.content.localPosition.x / (_GridLayout.cellSize.x + _GridLayout.spacing.x))) - 1;
             // Now the last visible column: 2 + 3 = 5, so columns 2 through 5 count as visible,
             // both ends included.
-            _StartDisplayIndex = _EndChildIndex + _StartDisplayIndex;
+            _LastVisibleColumn = _FirstVisibleColumn + _LastVisibleColumn;
 
             for (int i = 0; i < inScrollRect.content.transform.childCount; i++)
             {
@@ -108,7 +108,7 @@ namespace StarChef
                 // Children without a SocialPanelItem are skipped.
                 if ((_FriendItem != null))
                 {
-                    if (_EndChildIndex <= _FriendItem.m_Index.y && _FriendItem.m_Index.y <= _StartDisplayIndex)
+                    if (_FirstVisibleColumn <= _FriendItem.m_Index.y && _FriendItem.m_Index.y <= _LastVisibleColumn)
                     {
                         _FriendItem.mSceneObj.SetActive(true);
                         _FriendItem.LoadPlayerInfo(true, true, true, true, true);

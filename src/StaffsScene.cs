@@ -733,12 +733,12 @@ namespace StarChef
 						wsElemGO.transform.localScale = Vector3.one;
 						wsElem = wsElemGO.GetComponent<WaiterSkatesElement>();
 						
-						List<SCGameObject> wdGameObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(6015);		//Hoverboard Skates
-						List<SCGameObject> hsGameObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(6025);     //3rd waiter
+						List<SCGameObject> hoverboardSkatesObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(6015);		//Hoverboard Skates
+						List<SCGameObject> thirdWaiterObjects = SCGameObjectManager.Instance.GetGameObjectsOfEntityId(6025);     //3rd waiter
 
 						wsElem.mSkatingBoot.SetActive(true);
-						wsElem.mWaiterSkatesTwo.SetActive(wdGameObjects.Count > 0);
-						wsElem.mWaiterSkatesThree.SetActive(hsGameObjects.Count > 0);
+						wsElem.mWaiterSkatesTwo.SetActive(hoverboardSkatesObjects.Count > 0);
+						wsElem.mWaiterSkatesThree.SetActive(thirdWaiterObjects.Count > 0);
 					} else {
 						LoadEntityImageToElement (entity, coverItem.mItemImage);
 					}
@@ -1281,10 +1281,10 @@ namespace StarChef
 
 		public override bool CanCloseDialog()
 		{
-			bool canClose = false;
+			bool tutorialTookTap = false;
 			// A true result means the tutorial handled the tap, so the dialog may not close.
-			canClose = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)DialogType.eSCUserInterfaceStore); 
-			return !canClose;
+			tutorialTookTap = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)DialogType.eSCUserInterfaceStore); 
+			return !tutorialTookTap;
 		}
 
 		public override void CloseDialog()
@@ -1292,8 +1292,8 @@ namespace StarChef
 			SCAudioManager.SC_PLAY_SFX("tap");
 			// The tutorial callback returns true when the tutorial takes this tap, and the dialog
 			// then stays open. CanCloseDialog uses the same callback, negated.
-			bool condition = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)DialogType.eSCUserInterfaceStore); 
-			if (condition)
+			bool tutorialTookTap = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)DialogType.eSCUserInterfaceStore); 
+			if (tutorialTookTap)
 			{
 				return;
 			}
@@ -1401,7 +1401,7 @@ namespace StarChef
 						}
 					} else {
 
-						int requiredCoinToHire = entity.GetPriceCash ();
+						int requiredCashToHire = entity.GetPriceCash ();
 
 						SCCookingStationObject chefAppliance = GetAssociatedStation ();
 						SCCharacterEntity chefEntity = (SCCharacterEntity)mCoverFlowItems [mSelectedItemIndex];
@@ -1413,10 +1413,10 @@ namespace StarChef
 						// This branch runs only while fewer recipes are cooked than required, so
 						// the factor stays above zero and recipesRequired is not zero.
 						float multiplierFactor = 1 - ((float)chefAppliance.GetNumberOfRecipesCooked () / recipesRequired);
-						requiredCoinToHire = (int)Math.Ceiling (requiredCoinToHire * multiplierFactor);
+						requiredCashToHire = (int)Math.Ceiling (requiredCashToHire * multiplierFactor);
 
 						SCEventManager.Instance.SetBypassGlobalVariables(chefEntity.GetEntityName(), 3);
-						SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowInstantDialog(SCInstantType.eSCInstantHire, (uint)requiredCoinToHire, new List<InstantPurchaseInfo>(), new CSelectorWithParam(DoInstantHire), new CSelectorWithParam(CloseDialogDelegate), null);
+						SCUserInterfaceManager.Instance().GetUserInterfaceScene().ShowInstantDialog(SCInstantType.eSCInstantHire, (uint)requiredCashToHire, new List<InstantPurchaseInfo>(), new CSelectorWithParam(DoInstantHire), new CSelectorWithParam(CloseDialogDelegate), null);
 					}
 				}
 		}
@@ -1588,8 +1588,8 @@ namespace StarChef
 		public void OnClickCloseButton()
 		{
 			SCAudioManager.SC_PLAY_SFX("tap");
-			bool condition = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)DialogType.eSCUserInterfaceStore); 
-			if (condition != true)
+			bool tutorialTookTap = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback((uint)DialogType.eSCUserInterfaceStore); 
+			if (tutorialTookTap != true)
 			{
 				base.CloseDialog();
 			}

@@ -86,7 +86,7 @@ namespace StarChef
                 if(mItemSourceImage != null)
                 {
                     SCGameEntityTypes eEntityType = entity.GetEntityType();
-                    uint entityType = entity.GetEntitySubType();
+                    uint entitySubType = entity.GetEntitySubType();
                     switch(eEntityType){
                         case SCGameEntityTypes.eSCGameEntityTypeRecipe:
                         {
@@ -119,7 +119,7 @@ namespace StarChef
                         }break;
 
                         case SCGameEntityTypes.eSCGameEntityTypeIngredients:{
-                            switch((SCIngredientSubTypes)entityType)
+                            switch((SCIngredientSubTypes)entitySubType)
                             {
                                 case SCIngredientSubTypes.eSCIngredientTypeMilkProducts:{
                                     string strPath = "assets/images/ui_graphics/common/dairy_store_icon.png";

@@ -938,21 +938,21 @@ namespace StarChef
 		/// </summary>
 		public override bool CanCloseDialog()
 		{
-			bool canCloseDialog = false;
-			canCloseDialog = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback(5222);
+			bool tutorialTookTap = false;
+			tutorialTookTap = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback(5222);
 			
-			return !canCloseDialog;
+			return !tutorialTookTap;
 		}
 		
 		public override void CloseDialog()
 		{
-			bool canCloseDialog = true;
+			bool tutorialTookTap = true;
 			
-			canCloseDialog = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback(5222);
+			tutorialTookTap = SCTutorialManager.Instance().GetTutorialHandler().UserInterfaceSceneButtonTappedCallback(5222);
 			
 			// State is saved and the banner hidden only when the tutorial lets the close go
 			// through.
-			if (!canCloseDialog)
+			if (!tutorialTookTap)
 			{
 				SaveCurrentState();
 

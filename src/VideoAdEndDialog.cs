@@ -178,7 +178,7 @@ namespace StarChef {
                     SCUserInterfaceManager.Instance ().GetUserInterfaceScene ().CheckAndShowIngredientSceneVideoAd ();
                 }else{
                     if(SCUserDetailsManager.Instance.GetSuperSonicAdCountPerDay() + SCUserDetailsManager.Instance.GetAdMobRewardedVideoAdCountPerDay()==1){
-                        int coinsCount = (int)SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount();
+                        int cashCount = (int)SCFestiveRewardConfigManager.Instance.GetVideoRewardCashCount();
                         SCUserInterfaceScene sceneScript = SCUserInterfaceManager.Instance ().GetUserInterfaceScene ();
                         List<SCGameEntity> gameEntityList =SCGameEntityManager.Instance.GetGameEntityList(SCGameEntityTypes.eSCGameEntityTypeCollectible, (int)SCCollectibleEntityManager.CollectibleCategories.eCC_VideoAd);
                         // With no video-ad collectible configured, no dialog is shown, but the
@@ -186,10 +186,10 @@ namespace StarChef {
                         if(gameEntityList.Count > 0){
                             SCGameEntity gameEntity = gameEntityList[0];
                             if(gameEntity != null){
-                                sceneScript.ShowVideoAdRewardCollectDialog(gameEntity.GetEntityID(), coinsCount);
+                                sceneScript.ShowVideoAdRewardCollectDialog(gameEntity.GetEntityID(), cashCount);
                             }
                         }
-                        SCEventManager.Instance.SendSuperSonicVideoAdRewardEvent((int)SCEventConstants.VIDEO_AD_TYPE.SEG_CASH_TYPE,coinsCount);
+                        SCEventManager.Instance.SendSuperSonicVideoAdRewardEvent((int)SCEventConstants.VIDEO_AD_TYPE.SEG_CASH_TYPE,cashCount);
                     }else{
                         GiftRandomReward();
                     }
@@ -242,10 +242,10 @@ namespace StarChef {
                 }
 
                 if(mRandomRwdItemId > 0){
-                    // maxIngrReached is true when one more still fits. With 9 held and a cap of
+                    // rewardFits is true when one more still fits. With 9 held and a cap of
                     // 10, 10 <= 10, so the recipe or farm item is kept. Otherwise, and for any
                     // other entity type, the reward becomes ingredients or coins.
-                    bool maxIngrReached = false; 
+                    bool rewardFits = false; 
                     SCGameEntity entity = SCGameEntityManager.Instance.GetGameEntity((uint)mRandomRwdItemId);
                     SCGameEntityTypes type = entity.GetEntityType();
                     if (type == SCGameEntityTypes.eSCGameEntityTypeRecipe) {
@@ -253,15 +253,15 @@ namespace StarChef {
                         int maxAvailCount = SCGameStateManager.Instance.GetMaxAvailableRecipeCount();
                         mRandomRwdCount = 1;
                         int totalCount = availCount+mRandomRwdCount;
-                        maxIngrReached = totalCount <= maxAvailCount;
+                        rewardFits = totalCount <= maxAvailCount;
                     }else if (type == SCGameEntityTypes.eSCGameEntityTypeFarmItems) {
                         int availCount = SCGameStateManager.Instance.GetAvailableWoodenCabinetIngredientsCount();
                         int maxAvailCount = SCGameStateManager.Instance.GetMaxWoodenCabinetIngredientsCount();
                         mRandomRwdCount = 1;
                         int totalCount = availCount+mRandomRwdCount;
-                        maxIngrReached = totalCount <= maxAvailCount;
+                        rewardFits = totalCount <= maxAvailCount;
                     }
-                    if(!maxIngrReached){
+                    if(!rewardFits){
                         GetIngredientOrCoinReward();
                     }
                 }
@@ -273,21 +273,21 @@ namespace StarChef {
         }
 
         /// <summary>
-        /// Gives refrigerator ingredients when they fit, otherwise coins. Here maxIngrReached means
+        /// Gives refrigerator ingredients when they fit, otherwise coins. Here rewardFits means
         /// the reward fits: 95 held plus 3 rewarded against a cap of 100 gives 98 &lt;= 100, so
         /// ingredients are given.
         /// </summary>
         void GetIngredientOrCoinReward () {
 
-            bool maxIngrReached = false; 
+            bool rewardFits = false; 
             
-            if (!maxIngrReached) {
+            if (!rewardFits) {
                 int availCount = SCGameStateManager.Instance.GetAvailableRefrigeratorIngredientsCount();
                 int maxAvailCount = SCGameStateManager.Instance.GetMaxRefrigeratorIngredientsCount();
                 mRandomRwdCount = GetIngredientRewardCount ();
                 int totalCount = availCount+mRandomRwdCount;
-                maxIngrReached = totalCount <= maxAvailCount;
-                if (maxIngrReached) {
+                rewardFits = totalCount <= maxAvailCount;
+                if (rewardFits) {
                     int userLevel = (int)SCUserDetailsManager.Instance.GetCurrentLevelNumber();
                     List<SCGameEntity> availableIngrList = SCGameEntityManager.Instance.GetGameEntityListUnlockedToLevel (SCGameEntityTypes.eSCGameEntityTypeIngredients, userLevel);
                     if (availableIngrList.Count > 0) {
@@ -306,7 +306,7 @@ namespace StarChef {
             // refrigerator.
             mRandomRwdType = (int)SCUserDetailsManager.VideoAdReward.eVideoAdRwd_Ingredients;
 
-            if (!maxIngrReached) {
+            if (!rewardFits) {
                 mRandomRwdType = (int)SCUserDetailsManager.VideoAdReward.eVideoAdRwd_Coins;
                 mRandomRwdCount = (int)SCFestiveRewardConfigManager.Instance.GetVideoRewardCoinsCount ();
             }
@@ -322,13 +322,13 @@ namespace StarChef {
         int GetRewardType(){
             int type = 0;
             List<int> tempList = new List<int>();
-            int cividantGroupId =    SCGameConfigManager.Instance ().GetInAppSegGroupId();
+            int segmentGroupId =    SCGameConfigManager.Instance ().GetInAppSegGroupId();
 
             SCVideoAdItemRewardInfo videoAdItemRewardInfo = SCUserDetailsManager.Instance.GetVideoAdItemRewardInfo();
             for (int i = 25; i <= 100;i+= 25) {
                  // Coins 
                 int  totalVideoCoins  = videoAdItemRewardInfo.GetCoins();
-                int maxCoinsForDay =  SCVideoRewardConfigManager.Instance().GetCoinsMaxLimitForSegment(cividantGroupId);
+                int maxCoinsForDay =  SCVideoRewardConfigManager.Instance().GetCoinsMaxLimitForSegment(segmentGroupId);
                 int usedPercentage = 0;
                 // A maximum of 0 or less removes the category from the draw.
                 if(maxCoinsForDay > 0){
@@ -341,7 +341,7 @@ namespace StarChef {
                 }
                 //Goodies
                 int totalVideoGoodies = videoAdItemRewardInfo.GetGoodies();
-                int maxGoodies = SCVideoRewardConfigManager.Instance().GetGoodiesMaxLimitForSegment(cividantGroupId);
+                int maxGoodies = SCVideoRewardConfigManager.Instance().GetGoodiesMaxLimitForSegment(segmentGroupId);
                 if(maxGoodies > 0){
                     usedPercentage = (int)((totalVideoGoodies*100.0d)/maxGoodies);
                     if(usedPercentage < i){
@@ -350,7 +350,7 @@ namespace StarChef {
                 }
                 //Chefhat
                 int totalVideoChefhats = videoAdItemRewardInfo.GetChefhats();
-                int maxChefHats = SCVideoRewardConfigManager.Instance().GetChefHatMaxLimitForSegment(cividantGroupId);
+                int maxChefHats = SCVideoRewardConfigManager.Instance().GetChefHatMaxLimitForSegment(segmentGroupId);
                 if(maxChefHats > 0){
                     usedPercentage = (int)((totalVideoChefhats*100.0d)/maxChefHats);
                     int chefHatLvl = SCGameVariablesConfigManager.Instance ().GetChefHatsLevel ();
@@ -360,7 +360,7 @@ namespace StarChef {
                     if(usedPercentage < i && playerLevel >= chefHatLvl){
                         double currentTime = SCGameTimeManager.Instance().GetCurrentTime();
                         double chefCTime = videoAdItemRewardInfo.GetChefhatCredTime();
-                        int chefHatFreq =  SCVideoRewardConfigManager.Instance().GetChefHatFreqForSegment(cividantGroupId);
+                        int chefHatFreq =  SCVideoRewardConfigManager.Instance().GetChefHatFreqForSegment(segmentGroupId);
                         if ((currentTime - chefCTime) > chefHatFreq) { 
                             tempList.Add((int)SCUserDetailsManager.VideoAdReward.eVideoAdRwd_Chefhats);
                         } 
@@ -368,7 +368,7 @@ namespace StarChef {
                 }
                 //Recipe
                 int totalVideoRecipeTime = videoAdItemRewardInfo.GetRecipeTime();
-                int maxRecipeTime = SCVideoRewardConfigManager.Instance().GetRecipeMaxLimitForSegment(cividantGroupId);
+                int maxRecipeTime = SCVideoRewardConfigManager.Instance().GetRecipeMaxLimitForSegment(segmentGroupId);
                 if(maxRecipeTime > 0){
                     usedPercentage = (int)((totalVideoRecipeTime*100.0d)/maxRecipeTime);
                     if(usedPercentage < i){
@@ -377,7 +377,7 @@ namespace StarChef {
                 }
                 //Ingredients
                 int totalVideoIngredients = videoAdItemRewardInfo.GetIngredientsCount();
-                int maxIngredientCnt = SCVideoRewardConfigManager.Instance().GetIngredientMaxLimitForSegment(cividantGroupId);
+                int maxIngredientCnt = SCVideoRewardConfigManager.Instance().GetIngredientMaxLimitForSegment(segmentGroupId);
                 if(maxIngredientCnt > 0){
                     usedPercentage = (int)((totalVideoIngredients*100.0d)/maxIngredientCnt);
                     if(usedPercentage < i){

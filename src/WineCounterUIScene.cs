@@ -431,11 +431,11 @@ namespace StarChef
 								lPath = lPath + "/" + lImgName;
 								AnimationManager.Instance().LoadAnimationForElement(tossAnim,"ui/add_supply_lid_toss_anim", lPath, "assets/images/ui_graphics/collection_scene",false, 1, LidTossAnimDidEnd);
 							}
-							GameObject lArrowAnimPlace = lCurrentView.mSceneSupplyFood;
-							if(lArrowAnimPlace != null)
+							GameObject lSupplyFoodRef = lCurrentView.mSceneSupplyFood;
+							if(lSupplyFoodRef != null)
 							{
-								GameObject lPossiblBox = lCurrentView.mArrowAnimPlace;
-								lPossiblBox.SetActive(false);
+								GameObject lArrowAnimPlace = lCurrentView.mArrowAnimPlace;
+								lArrowAnimPlace.SetActive(false);
 							}
 							SCEventManager.Instance.SendNewWineCounterFillEvent(lSelectedGameEntity.GetEntityName());
 							// On a bypass only the units actually held are taken from stock. The
@@ -461,11 +461,11 @@ namespace StarChef
 
 								AnimationManager.Instance().LoadAnimationForElement(lBoxOpenAnim,"ui/add_supply_lid_open_anim", lPath, "assets/images/ui_graphics/collection_scene",false, 1, BoxOpenAnimDidEnd);
 							}
-							GameObject lArrowAnimPlace = lCurrentView.mSupplyFood;
-							if(lArrowAnimPlace != null)
+							GameObject lSupplyFoodRef = lCurrentView.mSupplyFood;
+							if(lSupplyFoodRef != null)
 							{
-								GameObject lPossiblBox = lCurrentView.mArrowAnimPlace;
-								lPossiblBox.SetActive(false);
+								GameObject lArrowAnimPlace = lCurrentView.mArrowAnimPlace;
+								lArrowAnimPlace.SetActive(false);
 							}
 							SCEventManager.Instance.SendNewWineCounterFillEvent(lSelectedGameEntity.GetEntityName());
 							SCGameStateManager.Instance.UseRecipe(lSelectedIngreID, shouldSkip ? lAvaliableCount : (int)lNeedCount);
@@ -539,8 +539,8 @@ namespace StarChef
 				{
 					GameObject lBarrelCap = lRow.mBarrelCap;
 					lBarrelCap.SetActive(true);
-					GameObject lPossiblBox = lRow.mArrowAnimPlace;
-					lPossiblBox.SetActive(true);
+					GameObject lArrowAnimPlace = lRow.mArrowAnimPlace;
+					lArrowAnimPlace.SetActive(true);
 				}
 				// Redraws now and once more 0.3 s later through LeanTween.
 				UpdateUIForCurrentState();
@@ -564,8 +564,8 @@ namespace StarChef
 				RecipeFillView lRow = lParentObj.GetComponent<RecipeFillView>();
 				GameObject lBoxCap = lRow.mBoxCap;
 				lBoxCap.SetActive(true);
-				GameObject lPossiblBox = lRow.mArrowAnimPlace;
-				lPossiblBox.SetActive(true);
+				GameObject lArrowAnimPlace = lRow.mArrowAnimPlace;
+				lArrowAnimPlace.SetActive(true);
 				UpdateUIForCurrentState();
 				LeanTween.delayedCall(0.3f, ()=>{
 					UpdateUIForCurrentState();
