@@ -146,7 +146,6 @@ namespace StarChef
 			mCoverFlowElement.SetDelegate(null);
 			SCAdManager.Instance.HideBannerAd(SCBannerAdConfigId.eSCBannerAdConfigIdTableSet);
 			
-			CancelItemLoadTweens();
 			base.OnDestroy();
 		}
 		
@@ -627,8 +626,8 @@ namespace StarChef
 		
 		/// <summary>
 		/// Instantiates one cover-flow item per entity in mCoverFlowItems, so it must run after the
-		/// list has been filtered and sorted. Images load through LeanTween delayed calls, whose
-		/// ids are collected in mTweenIds.
+		/// list has been filtered and sorted. Images load through LeanTween delayed calls tied to
+		/// their item, so one whose item is gone is dropped; their ids are collected in mTweenIds.
 		/// </summary>
 		public List<CoverFlowItem> GetElementsForEntities()
 		{
@@ -636,8 +635,6 @@ namespace StarChef
 			{
 				mTweenIds = new List<int>();
 			}
-			
-			CancelItemLoadTweens();
 			
 			List<CoverFlowItem> anCoverFlowItemList = new List<CoverFlowItem>();
 
@@ -676,7 +673,7 @@ namespace StarChef
 
 				// anEntity and anCoverItem are declared inside the loop, so each callback captures
 				// its own item rather than the last one.
-				LTDescr anItemLoadTween = LeanTween.delayedCall(aDelayDuration, () =>
+				LTDescr anItemLoadTween = LeanTween.delayedCall(anCoverFlowItemGO, aDelayDuration, () =>
 				{
 					LoadEntityImageToElement(anEntity, anCoverItem.mItemImage, false);						
 				} );
@@ -698,21 +695,6 @@ namespace StarChef
 			}
 			
 			return anCoverFlowItemList;
-		}
-
-		private void CancelItemLoadTweens()
-		{
-			if (mTweenIds == null)
-			{
-				return;
-			}
-			
-			foreach (int aTweenId in mTweenIds)
-			{
-				LeanTween.cancel(aTweenId);
-			}
-			
-			mTweenIds.Clear();
 		}
 
 		public void Update()

@@ -155,12 +155,6 @@ public class LeanTween : MonoBehaviour
 		s_Tweens.RemoveAll(d => ReferenceEquals(d.m_Target, gameObject));
 	}
 
-	/// <summary>Stops the tween with that uniqueId; its onComplete does not run.</summary>
-	public static void cancel(int uniqueId)
-	{
-		s_Tweens.RemoveAll(d => d.uniqueId == uniqueId);
-	}
-
 	public static LTDescr scaleY(GameObject gameObject, float to, float time)
 	{
 		Transform t = gameObject.transform;
