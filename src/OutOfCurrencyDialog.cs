@@ -82,8 +82,7 @@ namespace StarChef
         {
             // Confirmation is asked only when the player's setting requires it and the purchase
             // can succeed; a cash shortfall goes straight to the store path.
-            if (PlayerPrefsManager.Instance().GetDoubleTapRequirementForPlayer() && (mCurrencyToShow == SCCurrencyType.eSCCurrencyCoins || mCurrencyToShow == SCCurrencyType.eSCCurrencyGoodies)
-                && SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired)
+            if (PlayerPrefsManager.Instance().GetDoubleTapRequirementForPlayer() && CanCoverWithCash())
             {
                 if (mHasTappedOnce == true)
                 {
@@ -104,6 +103,16 @@ namespace StarChef
         }
 
         /// <summary>
+        /// Only coins and goodies have a cash price (ShowDialogFor); a cash or chef hats shortfall
+        /// can't be covered with cash.
+        /// </summary>
+        bool CanCoverWithCash()
+        {
+            return (mCurrencyToShow == SCCurrencyType.eSCCurrencyCoins || mCurrencyToShow == SCCurrencyType.eSCCurrencyGoodies)
+                && SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired;
+        }
+
+        /// <summary>
         /// Runs the purchase or the store redirect, then always closes the dialog, also when it is
         /// already closing.
         /// </summary>
@@ -111,8 +120,7 @@ namespace StarChef
         {
             if (!mIsDialogClosing)
             {
-                if ((mCurrencyToShow == SCCurrencyType.eSCCurrencyCoins || mCurrencyToShow == SCCurrencyType.eSCCurrencyGoodies)
-                    && SCUserDetailsManager.Instance.GetCashCount() >= mCashRequired)
+                if (CanCoverWithCash())
                 {
                     SCAudioManager.SC_PLAY_SFX("sfx_instant_complete");
                     SCEventManager.Instance.SendBypassWithCashEvents((int)mCashRequired);
