@@ -278,7 +278,7 @@ namespace StarChef
 										}
 										break;
 									case (uint)SCChefStoreSlotStates.eSCChefStoreSlotStateSold: {
-											StoreSceneSoldItem tSaleItem = inObject as StoreSceneSoldItem;
+											SelectableView tSaleItem = inObject as SelectableView;
 											SCAudioManager.SC_PLAY_SFX("tap");
 											SoldSlotTapped(tSaleItem.gameObject, tSlotInfo.mSlotID);
 											break;
@@ -1047,12 +1047,12 @@ namespace StarChef
 									if (tPercent >= tUpperPercentRange)
 									{
 										tItemScript.m_DiscountBadgePurple.SetActive(false);
-										tItemScript.m_DiscountBadgeText.SetText("% " + CLocalizationManager.Instance().GetLocalizedStringForKey("FOOD_TRUCK_OFF"));
+										tItemScript.m_DiscountBadgeText.SetText(tPercent + "% " + CLocalizationManager.Instance().GetLocalizedStringForKey("FOOD_TRUCK_OFF"));
 									}
 									else if (tPercent >= tLowerPercentRange && tPercent <= tUpperPercentRange)
 									{										
 										tItemScript.m_DiscountBadgeRed.SetActive(false);
-										tItemScript.m_DiscountBadgeText.SetText("% " + CLocalizationManager.Instance().GetLocalizedStringForKey("FOOD_TRUCK_OFF"));
+										tItemScript.m_DiscountBadgeText.SetText(tPercent + "% " + CLocalizationManager.Instance().GetLocalizedStringForKey("FOOD_TRUCK_OFF"));
 									}
 									else
 									{

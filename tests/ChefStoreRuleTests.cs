@@ -44,6 +44,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AVisitedSalesBadgeShowsItsDiscountAndALockedSoldSlotTakesATap()
+		{
+			SCUserInterfaceScene hud = HostSession.StartInProcess();
+			SCGameVariablesConfigManager.Instance().LoadSegTarOverrideForSales(new Dictionary<string, object> { { "show_food_truck_discount", 1 }, { "food_truck_min_discount", 10 }, { "food_truck_max_discount", 50 } });
+			SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneFriendKitchen);
+			try
+			{
+				SCChefStoreSlotInfo aSold = ForSale(100, false);
+				aSold.mItermID = 7004;
+				aSold.mSaleStatus = SCChefStoreSlotStates.eSCChefStoreSlotStateSold;
+				SCChefStoreManager.Instance.SetVisitedSlots(new List<SCChefStoreSlotInfo> { ForSale(30, false), aSold });
+				hud.OnChefStoreButtonTapped();
+				// A soup worth 40 offered for 30 is a quarter off.
+				Assert.Equal("25% off", Object.FindObjectOfType<StoreSceneSaleItem>().m_DiscountBadgeText.text);
+				// The sold orange tree unlocks above the player's level: its tile is the locked one.
+				Object.FindObjectOfType<StoreSceneUnlockItem>().OnSelected();
+				Object.FindObjectOfType<ChefStoreScene>().CloseDialog();
+			}
+			finally
+			{
+				SCGameVariablesConfigManager.Instance().LoadSegTarOverrideForSales(new Dictionary<string, object> { { "show_food_truck_discount", 0 } });
+				SCUserSceneManager.Instance().SetCurrentUserScene(eSCUserScene.eSCUserSceneMainInGameUserKitchen);
+			}
+		}
+
+		[Fact]
 		public void AnOwnersPostKeepsTheSaleThatAnotherPlayerBoughtSoldWithItsBuyer()
 		{
 			SCUserInterfaceScene hud = HostSession.StartInProcess();
