@@ -67,18 +67,17 @@ namespace StarChef
 				SCEventManager.Instance.SendPoolPartyStausEvent(userHappinessLevel, ratingInfo.GetRating(), poolPartyUserInfo.GetServedSpecialRecipesCount());
 			}
 
-			// The first userHappinessLevel icons are made non-interactable and the rest
-			// interactable, the opposite of the rating loop below. With level 2 and three icons,
-			// icons 0 and 1 are off and icon 2 is on.
+			// The first userHappinessLevel icons are interactable, as in the rating loop below.
+			// With level 2 and three icons, icons 0 and 1 are on and icon 2 is off.
 			for (int i = 0; i < m_HappinessIcons.Length; i++)
 			{
 				if( i < userHappinessLevel )
 				{
-					m_HappinessIcons[i].interactable = false;
+					m_HappinessIcons[i].interactable = true;
 				}
 				else
 				{
-					m_HappinessIcons[i].interactable = true;
+					m_HappinessIcons[i].interactable = false;
 				}
 			}
 

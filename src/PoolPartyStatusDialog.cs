@@ -39,15 +39,15 @@ namespace StarChef
 
       for (int i = 0; i < m_HappinessIcons.Length; i++)
       {
-        // The first h_level icons are made non-interactable, the opposite of the rating icons
-        // below. For example, level 2 with 5 icons disables icons 0–1.
+        // The first h_level icons are interactable, as the rating icons below. For example,
+        // level 2 with 5 icons enables icons 0–1.
         if (i < h_level)
         {
-          m_HappinessIcons[i].interactable = false;
+          m_HappinessIcons[i].interactable = true;
         }
         else
         {
-          m_HappinessIcons[i].interactable = true;
+          m_HappinessIcons[i].interactable = false;
         }
       }
 

@@ -87,6 +87,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheHappinessEarnedLightsItsIconsAsTheRatingDoes()
+		{
+			HostSession.StartInProcess();
+			SCUserDetailsManager.Instance.GetPoolPartyInfo().SetServedSpecialRecipesCount(12);
+			SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateReward);
+			HostSession.StartInProcess().ShowPoolPartyScene();
+			// 12 served earn rating 2 and happiness 2: two of the three icons of each row lit.
+			PoolPartyRewardDialog reward = SceneHandler.Instance().GetDialogScene<PoolPartyRewardDialog>((int)eDialogID.eDialogID_PoolPartyReward);
+			Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(reward.m_RatingIcons, aIcon => aIcon.interactable));
+			Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(reward.m_HappinessIcons, aIcon => aIcon.interactable));
+			reward.CloseDialog();
+			SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateActive);
+			HostSession.StartInProcess().ShowPoolPartyScene();
+			PoolPartyStatusDialog status = SceneHandler.Instance().GetDialogScene<PoolPartyStatusDialog>((int)eDialogID.eDialogID_PoolPartyStatus);
+			Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(status.m_HappinessIcons, aIcon => aIcon.interactable));
+			status.CloseDialog();
+			SCUserDetailsManager.Instance.GetPoolPartyInfo().SetServedSpecialRecipesCount(0);
+			SCPoolPartyManager.Instance.SetPartyState((int)SCPartyState.eSCpStateNone);
+		}
+
+		[Fact]
 		public void CleaningUpStartsMaintenanceWhosePriceFollowsTheTimeLeft()
 		{
 			HostSession.StartInProcess();
