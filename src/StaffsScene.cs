@@ -1180,9 +1180,9 @@ namespace StarChef
 				{					
 					List<SCGameObject> tableList = SCGameObjectManager.Instance.GetGameObjectsOfEntitySubType(SCGameEntityTypes.eSCGameEntityTypeDecorative, (uint)SCDecorativeTypes.eSCDecorativeTypeTable);
 					
-					// Hiring is offered only when enough tables are placed and the third waiter
-					// has not been hired yet.
-					if(tableList.Count >= SCGameVariablesConfigManager.Instance().GetTableCntToUnlktirdWaiter() && !SCUserDetailsManager.Instance.GetHasHiredThirdWaiter())
+					// With enough tables placed, the third waiter is offered for hire, or shows as
+					// hired once hired.
+					if(tableList.Count >= SCGameVariablesConfigManager.Instance().GetTableCntToUnlktirdWaiter())
 					{					
 						SCTextConfigManager.Instance().ApplyTextToTextComponent(mBuyButtonText, "staff_scene_hire", true);
 						mBuyButtonText.text = string.Format ("{0:n0}", entity.GetPriceCoins());

@@ -117,6 +117,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheThirdWaiterIsHiredBesideTwoTablesAndStaysHired()
+		{
+			using(HostSession host = new HostSession())
+			{
+				host.Save("{\"coins\": 1200}");
+				const string kWaiter = "tap SCUserInterfaceScene.ShowStaffsScene eSCStaffsTabBoosters;tap CoverFlowElement.CoverFlowSlideToIndex 2 1;wait 1";
+				host.Run("tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped;tap SCUserInterfaceScene.ShowTableSetScene;tap TableSetScene.BuyButtonTapped;" + kWaiter + ";tap StaffsScene.OnClickBuyButton", "--api 22");
+				string output = host.Run(kWaiter + ";show", "--api 22").Split("> show")[1];
+				Assert.Contains(kHud + "StaffsScene(Clone)/mNameText: Third Waiter\n", output);
+				Assert.Contains(kHud + "StaffsScene(Clone)/mHiredText: Hired\n", output);
+				Assert.DoesNotContain("mBuyButtonText", output);
+				Assert.Contains("coins\\u0022:0,", host.Prefs());
+			}
+		}
+
+		[Fact]
 		public void CooksAreHiredAtOnceForCashAndSkatesCostChefHats()
 		{
 			using(HostSession host = new HostSession())
